@@ -1,0 +1,9 @@
+namespace ValbeMex.Domain {
+    /// <summary>
+    /// Common root type, so collections can hold any wrapped item.
+    /// </summary>
+    public abstract class BaseItem {
+        protected BaseItem() {
+        }
+    }
+}

@@ -1,0 +1,201 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace IxmeLin
+{
+    /// <summary>
+    /// Grid where Enter acts as Tab, and moving the cursor or selection skips greyed-out cells,
+    /// wrapping to the next or previous row.
+    /// </summary>
+    public class BelretecDataGridView : DataGridView
+    {
+        /// <summary>
+        /// Holds iLastColumn, which is compared with the target column to tell whether the cursor
+        /// is moving right or left.
+        /// </summary>
+        private DataGridPage m_dataGridPage;
+
+        /// <summary>
+        /// Must be called before the grid moves its current cell; the skip logic reads
+        /// m_dataGridPage.
+        /// </summary>
+        public void SetDataGridPage(DataGridPage dataGridPage)
+        {
+            m_dataGridPage = dataGridPage;
+        }
+
+        /// <summary>
+        /// Enter is handled both here and in ProcessDataGridViewKey, so it acts as Tab whichever
+        /// key path delivers it.
+        /// </summary>
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            if (keyData == Keys.Enter)
+            {
+                ProcessTabKey(Keys.Tab);
+                return true;
+            }
+            return base.ProcessDialogKey(keyData);
+        }
+
+        protected override bool ProcessDataGridViewKey(KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                ProcessTabKey(Keys.Tab);
+                return true;
+            }
+            return base.ProcessDataGridViewKey(e);
+        }
+
+        protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
+        {
+            try
+            {
+                DataGridViewCell cell = Rows[rowIndex].Cells[columnIndex];
+                // A cell is treated as greyed out, and skipped, only when its own style BackColor
+                // equals the grid's BackgroundColor.
+                if (cell.Style.BackColor == BackgroundColor)
+                {
+                    // If we are moving to the right
+                    int columnIndexLocal = columnIndex;
+                    // A target column past iLastColumn counts as a move to the right; anything
+                    // else counts as a move to the left.
+                    if (columnIndex > m_dataGridPage.iLastColumn)
+                    {
+                        // Scan right from the target column until a cell that is not greyed out is
+                        // found, or the row ends.
+                        do
+                        {
+                            cell = Rows[rowIndex].Cells[columnIndexLocal];
+                            columnIndexLocal++;
+                        } while ((columnIndexLocal < Columns.Count) && (cell.Style.BackColor == BackgroundColor));
+
+                        if (ColumnCount != 0)
+                        {
+                            if (columnIndexLocal < Columns.Count)
+                            {
+                                return base.SetCurrentCellAddressCore(cell.ColumnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+                            }
+                            // The scan reached the end of the row, so the cursor wraps to column 0
+                            // of the next row.
+                            return base.SetCurrentCellAddressCore(0, rowIndex + 1, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+                        }
+                    }
+                    else // if we are moving to the left
+                    {
+                        do
+                        {
+                            cell = Rows[rowIndex].Cells[columnIndexLocal];
+                            columnIndexLocal--;
+                        } while ((columnIndexLocal >= 0) && (cell.Style.BackColor == BackgroundColor));
+
+                        if (ColumnCount != 0)
+                        {
+                            if (columnIndexLocal >= -1)
+                            {
+                                return base.SetCurrentCellAddressCore(cell.ColumnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+                            }
+                            else
+                            {
+                                // When wrapping left, iLastColumn is updated so the next move is
+                                // judged against the new column. With 5 columns, the cursor goes
+                                // to column 3 of the previous row.
+                                m_dataGridPage.iLastColumn = ColumnCount - 2;
+                                return base.SetCurrentCellAddressCore(ColumnCount - 2, rowIndex - 1, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+                            }
+                        }
+                    }
+                }
+            }
+            catch(Exception ex)
+            {
+                // Errors are only logged; execution falls through to a plain move to the requested
+                // cell.
+                Utils.WriteDebugLog(ex);
+            }
+
+            // Reached when the target cell is not greyed out, or when an error occurred above.
+            try
+            {
+                return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+            }
+            catch(Exception ex)
+            {
+                Utils.WriteDebugLog(ex);
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Same skip and wrap rules as SetCurrentCellAddressCore, applied to selection, so
+        /// greyed-out cells are not highlighted.
+        /// </summary>
+        protected override void SetSelectedCellCore(int columnIndex, int rowIndex, bool selected)
+        {
+            try
+            {
+                DataGridViewCell cell = Rows[rowIndex].Cells[columnIndex];
+                if (cell.Style.BackColor == BackgroundColor)
+                {
+                    // If we are moving to the right
+                    int columnIndexLocal = columnIndex;
+                    if (columnIndex > m_dataGridPage.iLastColumn)
+                    {
+                        do
+                        {
+                            cell = Rows[rowIndex].Cells[columnIndexLocal];
+                            columnIndexLocal++;
+                        } while ((columnIndexLocal < Columns.Count) && (cell.Style.BackColor == BackgroundColor));
+
+                        if (ColumnCount != 0)
+                        {
+                            if (columnIndexLocal < Columns.Count)
+                            {
+                                base.SetSelectedCellCore(cell.ColumnIndex, rowIndex, selected);
+                            }
+                            else
+                            {
+                                base.SetSelectedCellCore(0, rowIndex + 1, selected);
+                            }
+                        }
+                    }
+                    else // if we are moving to the left
+                    {
+                        do
+                        {
+                            cell = Rows[rowIndex].Cells[columnIndexLocal];
+                            columnIndexLocal--;
+                        } while ((columnIndexLocal >= 0) && (cell.Style.BackColor == BackgroundColor));
+
+                        if (ColumnCount != 0)
+                        {
+                            if (columnIndexLocal >= -1)
+                            {
+                                base.SetSelectedCellCore(cell.ColumnIndex, rowIndex, selected);
+                            }
+                            else
+                            {
+                                // Unlike the cursor wrap, selection wraps to the last column of
+                                // the previous row, and iLastColumn is left unchanged.
+                                base.SetSelectedCellCore(ColumnCount - 1, rowIndex - 1, selected);
+                            }
+                        }
+                    }
+                }
+                else
+                {
+                    base.SetSelectedCellCore(columnIndex, rowIndex, selected);
+                }
+            }
+            catch(Exception ex)
+            {
+                // On error, the requested cell is selected anyway so the selection request is not
+                // dropped.
+                Utils.WriteDebugLog(ex);
+                base.SetSelectedCellCore(columnIndex, rowIndex, selected);
+            }
+        }
+    }
+}
