@@ -9,6 +9,7 @@ using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.PlottingServices;
 using Autodesk.AutoCAD.Runtime;
 using Microsoft.Win32;
+using Application = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 
 namespace Autodesk.Civil.SyroLin {
 	public class ExtensionApplication : IExtensionApplication {

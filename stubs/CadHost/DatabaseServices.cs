@@ -1,0 +1,420 @@
+// Stand-in of the CAD host's drawing database: objects with ids and handles, symbol tables, transactions and basic entities, all in memory.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Xml.Serialization;
+using Autodesk.AutoCAD.Geometry;
+using Autodesk.AutoCAD.Runtime;
+using Exception = Autodesk.AutoCAD.Runtime.Exception;
+
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    public enum OpenMode { ForRead = 0, ForWrite = 1, ForNotify = 2 }
+
+    public struct Handle
+    {
+        public Handle(long value) { Value = value; }
+        public long Value { get; }
+        public override string ToString() => Value.ToString("X");
+        public static bool operator ==(Handle a, Handle b) => a.Value == b.Value;
+        public static bool operator !=(Handle a, Handle b) => a.Value != b.Value;
+        public override bool Equals(object o) => o is Handle h && h.Value == Value;
+        public override int GetHashCode() => Value.GetHashCode();
+    }
+
+    /// <summary>Identifies an object of an open drawing; the stand-in keeps the object itself.</summary>
+    public struct ObjectId : IComparable<ObjectId>
+    {
+        internal ObjectId(DBObject obj) { Object = obj; }
+        internal DBObject Object { get; }
+        public static ObjectId Null => default;
+        public bool IsNull => Object == null;
+        public bool IsValid => Object != null;
+        public bool IsErased => Object != null && Object.IsErased;
+        public Handle Handle => Object?.Handle ?? default;
+        public Database Database => Object?.Database;
+        public RXClass ObjectClass => Object == null ? null : RXClass.GetClass(Object.GetType());
+        public DBObject GetObject(OpenMode mode) => GetObject(mode, false);
+        public DBObject GetObject(OpenMode mode, bool openErased)
+        {
+            var tr = Database?.TransactionManager.TopTransaction;
+            if (tr == null) throw new Exception(ErrorStatus.NoActiveTransactions);
+            return tr.GetObject(this, mode, openErased);
+        }
+        public int CompareTo(ObjectId other) => Handle.Value.CompareTo(other.Handle.Value);
+        public static bool operator ==(ObjectId a, ObjectId b) => ReferenceEquals(a.Object, b.Object);
+        public static bool operator !=(ObjectId a, ObjectId b) => !(a == b);
+        public override bool Equals(object o) => o is ObjectId id && id == this;
+        public override int GetHashCode() => Object?.GetHashCode() ?? 0;
+        public override string ToString() => "(" + Handle + ")";
+    }
+
+    public class ObjectIdCollection : System.Collections.ObjectModel.Collection<ObjectId>
+    {
+        public ObjectIdCollection() { }
+        public ObjectIdCollection(ObjectId[] ids) : base(ids.ToList()) { }
+    }
+
+    public class ObjectErasedEventArgs : EventArgs
+    {
+        public ObjectErasedEventArgs(DBObject obj, bool erased) { DBObject = obj; Erased = erased; }
+        public DBObject DBObject { get; }
+        public bool Erased { get; }
+    }
+    public delegate void ObjectErasedEventHandler(object sender, ObjectErasedEventArgs e);
+
+    public class ObjectEventArgs : EventArgs
+    {
+        public ObjectEventArgs(DBObject obj) { DBObject = obj; }
+        public DBObject DBObject { get; }
+    }
+    public delegate void ObjectEventHandler(object sender, ObjectEventArgs e);
+
+    /// <summary>An object of the drawing. Public read/write properties are what the drawing file keeps.</summary>
+    public abstract partial class DBObject : RXObject
+    {
+        [XmlIgnore] public ObjectId ObjectId => Database == null ? ObjectId.Null : new ObjectId(this);
+        [XmlIgnore] public Handle Handle { get; internal set; }
+        public ObjectId OwnerId { get; internal set; }
+        [XmlIgnore] public Database Database { get; internal set; }
+        [XmlIgnore] public bool IsErased { get; private set; }
+        [XmlIgnore] public bool IsWriteEnabled { get; internal set; }
+        [XmlIgnore] public bool IsReadEnabled => true;
+        [XmlIgnore] public bool IsNewObject => Database == null;
+
+        public event ObjectErasedEventHandler Erased;
+        public event EventHandler Modified;
+
+        public void Erase() => Erase(true);
+        public void Erase(bool erasing)
+        {
+            if (IsErased == erasing) return;
+            IsErased = erasing;
+            Erased?.Invoke(this, new ObjectErasedEventArgs(this, erasing));
+            Database?.OnObjectErased(this, erasing);
+        }
+        public void UpgradeOpen()
+        {
+            IsWriteEnabled = true;
+            Database?.TransactionManager.TopTransaction?.Track(this);
+        }
+        public void DowngradeOpen() { }
+
+        internal void OnModified()
+        {
+            Modified?.Invoke(this, EventArgs.Empty);
+            Database?.OnObjectModified(this);
+        }
+
+        /// <summary>Reads what the drawing file holds for this object beside its attributes (vertices, rows…).</summary>
+        internal virtual void ReadChildren(System.Xml.Linq.XElement e, Func<string, ObjectId> resolve) { }
+        /// <summary>Writes what <see cref="ReadChildren"/> reads.</summary>
+        internal virtual void WriteChildren(System.Xml.Linq.XElement e) { }
+    }
+
+    public abstract partial class Entity : DBObject
+    {
+        public string Layer { get; set; } = "0";
+        [XmlIgnore]
+        public ObjectId LayerId
+        {
+            get => Database?.GetSymbolTable<LayerTable>().GetRecordId(Layer) ?? ObjectId.Null;
+            set => Layer = ((LayerTableRecord)value.Object).Name;
+        }
+        public int ColorIndex { get; set; } = 256;
+        [XmlIgnore]
+        public Colors.Color Color
+        {
+            get => Colors.Color.FromColorIndex(ColorIndex == 256 ? Colors.ColorMethod.ByLayer : Colors.ColorMethod.ByAci, (short)ColorIndex);
+            set => ColorIndex = value.ColorIndex;
+        }
+        [XmlIgnore]
+        public ObjectId BlockId => OwnerId;
+    }
+
+    public abstract partial class Curve : Entity
+    {
+        public virtual Point3d StartPoint { get; set; }
+        public virtual Point3d EndPoint { get; set; }
+    }
+
+    public partial class Line : Curve
+    {
+        public Line() { }
+        public Line(Point3d start, Point3d end) { StartPoint = start; EndPoint = end; }
+        private Point3d start, end;
+        public override Point3d StartPoint { get => start; set => start = value; }
+        public override Point3d EndPoint { get => end; set => end = value; }
+        public Vector3d Delta => EndPoint - StartPoint;
+        public double Length => Delta.Length;
+        public double Angle => new Vector2d(Delta.X, Delta.Y).Angle;
+    }
+
+    public partial class DBPoint : Entity
+    {
+        public DBPoint() { }
+        public DBPoint(Point3d position) { Position = position; }
+        public Point3d Position { get; set; }
+    }
+
+    public abstract partial class SymbolTableRecord : DBObject
+    {
+        public string Name { get; set; }
+    }
+
+    public abstract partial class SymbolTable : DBObject, IEnumerable<ObjectId>
+    {
+        internal readonly List<SymbolTableRecord> Records = new List<SymbolTableRecord>();
+        internal ObjectId GetRecordId(string name) =>
+            Records.FirstOrDefault(r => !r.IsErased && string.Equals(r.Name, name, StringComparison.OrdinalIgnoreCase))?.ObjectId ?? ObjectId.Null;
+        public bool Has(string name) => !GetRecordId(name).IsNull;
+        public ObjectId this[string name]
+        {
+            get { var id = GetRecordId(name); if (id.IsNull) throw new Exception(ErrorStatus.KeyNotFound); return id; }
+        }
+        public ObjectId Add(SymbolTableRecord record)
+        {
+            Database.AddObject(record, ObjectId);
+            Records.Add(record);
+            return record.ObjectId;
+        }
+        public IEnumerator<ObjectId> GetEnumerator() => Records.Where(r => !r.IsErased).Select(r => r.ObjectId).ToList().GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public partial class LayerTable : SymbolTable { }
+    public partial class LayerTableRecord : SymbolTableRecord
+    {
+        public int ColorIndex { get; set; } = 7;
+        public bool IsOff { get; set; }
+        public bool IsFrozen { get; set; }
+        public bool IsLocked { get; set; }
+        [XmlIgnore]
+        public Colors.Color Color { get => Colors.Color.FromColorIndex(Colors.ColorMethod.ByAci, (short)ColorIndex); set => ColorIndex = value.ColorIndex; }
+    }
+
+    public partial class BlockTable : SymbolTable { }
+    public partial class BlockTableRecord : SymbolTableRecord, IEnumerable<ObjectId>
+    {
+        public const string ModelSpace = "*Model_Space";
+        public const string PaperSpace = "*Paper_Space";
+        internal readonly List<Entity> Entities = new List<Entity>();
+        [XmlIgnore] public bool IsLayout => Name.StartsWith("*", StringComparison.Ordinal);
+        public ObjectId AppendEntity(Entity entity)
+        {
+            Database.AddObject(entity, ObjectId);
+            Entities.Add(entity);
+            return entity.ObjectId;
+        }
+        public IEnumerator<ObjectId> GetEnumerator() => Entities.Where(e => !e.IsErased).Select(e => e.ObjectId).ToList().GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    /// <summary>An open drawing: every object by handle, its symbol tables and its transactions.</summary>
+    public partial class Database : IDisposable
+    {
+        private readonly Dictionary<long, DBObject> objects = new Dictionary<long, DBObject>();
+        private readonly Dictionary<Type, SymbolTable> tables = new Dictionary<Type, SymbolTable>();
+        private long nextHandle = 1;
+
+        public Database() : this(true, false) { }
+        public Database(bool buildDefaultDrawing, bool noDocument)
+        {
+            TransactionManager = new TransactionManager(this);
+            AddTable(new BlockTable(), typeof(BlockTableRecord));
+            AddTable(new LayerTable(), typeof(LayerTableRecord));
+            var blocks = GetSymbolTable<BlockTable>();
+            blocks.Add(new BlockTableRecord { Name = BlockTableRecord.ModelSpace });
+            blocks.Add(new BlockTableRecord { Name = BlockTableRecord.PaperSpace });
+            GetSymbolTable<LayerTable>().Add(new LayerTableRecord { Name = "0" });
+            Clayer = GetSymbolTable<LayerTable>()["0"];
+        }
+
+        private void AddTable(SymbolTable table, Type recordType)
+        {
+            AddObject(table, ObjectId.Null);
+            tables[recordType] = table;
+        }
+        internal T GetSymbolTable<T>() where T : SymbolTable => tables.Values.OfType<T>().First();
+        internal SymbolTable TableOf(Type recordType) =>
+            tables.FirstOrDefault(t => t.Key.IsAssignableFrom(recordType)).Value;
+
+        public TransactionManager TransactionManager { get; }
+        public string Filename { get; internal set; } = "";
+        public ObjectId BlockTableId => GetSymbolTable<BlockTable>().ObjectId;
+        public ObjectId LayerTableId => GetSymbolTable<LayerTable>().ObjectId;
+        public ObjectId Clayer { get; set; }
+        public ObjectId CurrentSpaceId => GetSymbolTable<BlockTable>()[BlockTableRecord.ModelSpace];
+
+        public event ObjectEventHandler ObjectAppended;
+        public event ObjectEventHandler ObjectModified;
+        public event ObjectErasedEventHandler ObjectErased;
+
+        /// <summary>Every object of the drawing, in handle order.</summary>
+        internal IEnumerable<DBObject> Objects => objects.Values.OrderBy(o => o.Handle.Value).ToList();
+        /// <summary>The live objects of type T, in handle order.</summary>
+        internal IEnumerable<T> ObjectsOf<T>() => Objects.Where(o => !o.IsErased).OfType<T>();
+
+        internal void AddObject(DBObject obj, ObjectId owner)
+        {
+            if (obj.Database == this) return;
+            if (obj.Database != null) throw new Exception(ErrorStatus.InvalidInput, "The object belongs to another drawing.");
+            obj.Database = this;
+            obj.Handle = new Handle(nextHandle++);
+            obj.OwnerId = owner;
+            objects[obj.Handle.Value] = obj;
+            obj.IsWriteEnabled = true;
+            TransactionManager.TopTransaction?.Created(obj);
+            ObjectAppended?.Invoke(this, new ObjectEventArgs(obj));
+        }
+        internal void RemoveObject(DBObject obj)
+        {
+            objects.Remove(obj.Handle.Value);
+            if (obj.OwnerId.Object is BlockTableRecord btr) btr.Entities.Remove(obj as Entity);
+            if (obj.OwnerId.Object is SymbolTable table) table.Records.Remove(obj as SymbolTableRecord);
+            obj.Database = null;
+        }
+        internal void Rehandle(DBObject obj, long handle)
+        {
+            if (objects.TryGetValue(handle, out var other) && other != obj)
+            {
+                // Another object holds that handle (a default table or record): it moves to a new one.
+                other.Handle = new Handle(Math.Max(nextHandle, handle + 1));
+                objects[other.Handle.Value] = other;
+                nextHandle = other.Handle.Value + 1;
+            }
+            objects.Remove(obj.Handle.Value);
+            obj.Handle = new Handle(handle);
+            objects[handle] = obj;
+            nextHandle = Math.Max(nextHandle, handle + 1);
+        }
+        internal void OnObjectModified(DBObject obj) => ObjectModified?.Invoke(this, new ObjectEventArgs(obj));
+        internal void OnObjectErased(DBObject obj, bool erased) => ObjectErased?.Invoke(this, new ObjectErasedEventArgs(obj, erased));
+
+        public ObjectId GetObjectId(bool createIfNotFound, Handle handle, int reserved) =>
+            objects.TryGetValue(handle.Value, out var o) ? o.ObjectId : ObjectId.Null;
+        public bool TryGetObjectId(Handle handle, out ObjectId id)
+        {
+            id = GetObjectId(false, handle, 0);
+            return !id.IsNull;
+        }
+
+        /// <summary>Reads a drawing file of the stand-in's format (see <see cref="DrawingFile"/>).</summary>
+        public void ReadDwgFile(string fileName, FileShare share, bool allowCPConversion, string password)
+        {
+            DrawingFile.Read(this, fileName);
+            Filename = fileName;
+        }
+        public void SaveAs(string fileName, DwgVersion version)
+        {
+            DrawingFile.Write(this, fileName);
+            Filename = fileName;
+        }
+        public void Dispose() { }
+    }
+
+    public enum DwgVersion { Current = 0, Newest = 0, AC1015 = 23, AC1800 = 25, AC1021 = 27, AC1024 = 29, AC1027 = 31, AC1032 = 33 }
+
+    public partial class Transaction : IDisposable
+    {
+        private readonly TransactionManager manager;
+        private readonly List<DBObject> written = new List<DBObject>();
+        private readonly List<DBObject> created = new List<DBObject>();
+        private bool done;
+        internal Transaction(TransactionManager manager) { this.manager = manager; }
+
+        internal void Track(DBObject obj) { if (!written.Contains(obj)) written.Add(obj); }
+        internal void Created(DBObject obj) => created.Add(obj);
+
+        public virtual DBObject GetObject(ObjectId id, OpenMode mode) => GetObject(id, mode, false);
+        public virtual DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
+        {
+            if (id.IsNull) throw new Exception(ErrorStatus.NullObjectId);
+            if (id.IsErased && !openErased) throw new Exception(ErrorStatus.WasErased);
+            var obj = id.Object;
+            if (mode == OpenMode.ForWrite) { obj.IsWriteEnabled = true; Track(obj); }
+            return obj;
+        }
+        public void AddNewlyCreatedDBObject(DBObject obj, bool add)
+        {
+            if (!add) return;
+            if (!created.Contains(obj)) created.Add(obj);
+        }
+        /// <summary>Ends the transaction; the objects opened for write report that they were modified.</summary>
+        public virtual void Commit()
+        {
+            if (done) return;
+            done = true;
+            manager.End(this);
+            foreach (var o in written.Except(created).Where(o => o.Database != null)) o.OnModified();
+        }
+        /// <summary>Ends the transaction, taking the objects that it added out of the drawing again.</summary>
+        public virtual void Abort()
+        {
+            if (done) return;
+            done = true;
+            manager.End(this);
+            foreach (var o in created.Where(o => o.Database != null)) o.Database.RemoveObject(o);
+        }
+        public void Dispose() => Abort();
+    }
+
+    public partial class OpenCloseTransaction : Transaction
+    {
+        internal OpenCloseTransaction(TransactionManager manager) : base(manager) { }
+    }
+
+    public partial class TransactionManager
+    {
+        private readonly Stack<Transaction> stack = new Stack<Transaction>();
+        internal TransactionManager(Database db) { Database = db; }
+        internal Database Database { get; }
+        public Transaction TopTransaction => stack.Count == 0 ? null : stack.Peek();
+        public int NumberOfActiveTransactions => stack.Count;
+        public Transaction StartTransaction() { var t = new Transaction(this); stack.Push(t); return t; }
+        public OpenCloseTransaction StartOpenCloseTransaction() { var t = new OpenCloseTransaction(this); stack.Push(t); return t; }
+        public DBObject GetObject(ObjectId id, OpenMode mode) => GetObject(id, mode, false);
+        public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
+        {
+            if (TopTransaction == null) throw new Exception(ErrorStatus.NoActiveTransactions);
+            return TopTransaction.GetObject(id, mode, openErased);
+        }
+        public void AddNewlyCreatedDBObject(DBObject obj, bool add) => TopTransaction?.AddNewlyCreatedDBObject(obj, add);
+        internal void End(Transaction t)
+        {
+            if (stack.Contains(t)) { while (stack.Pop() != t) { } }
+        }
+    }
+
+    /// <summary>The host's services: the working drawing and the registry root of the product.</summary>
+    public partial class HostApplicationServices
+    {
+        public static HostApplicationServices Current { get; } = new HostApplicationServices();
+        public static Database WorkingDatabase { get; set; }
+        public string UserRegistryProductRootKey => @"Software\CadHost\R24.0\ACAD-0001:409";
+    }
+}
+
+namespace Autodesk.AutoCAD.Colors
+{
+    public enum ColorMethod { ByLayer = 0xC0, ByBlock = 0xC1, ByColor = 0xC2, ByAci = 0xC3, None = 0xC8 }
+
+    /// <summary>A colour by index (the stand-in keeps the index).</summary>
+    public partial class Color
+    {
+        private Color(ColorMethod method, short index) { ColorMethod = method; ColorIndex = index; }
+        public ColorMethod ColorMethod { get; }
+        public short ColorIndex { get; }
+        public static Color FromColorIndex(ColorMethod method, short index) =>
+            new Color(method, method == ColorMethod.ByLayer ? (short)256 : method == ColorMethod.ByBlock ? (short)0 : index);
+    }
+}
+
+namespace Autodesk.AutoCAD.PlottingServices
+{
+    /// <summary>Stand-in: the plot services namespace, which plug-ins import; none of its members is called.</summary>
+    public static class PlotFactory { }
+}

@@ -1,0 +1,151 @@
+// Stand-in of the CAD host's drawing file: a plain XML file of the stand-in's own.
+// Each object is an element named by its class, with a Handle attribute and one attribute per public
+// read/write property of a plain type (text, numbers, flags, enums, points "x,y,z", ids as handles);
+// what an object holds beside that (vertices, rows…) is in child elements that the class reads itself.
+// Entities without an Owner attribute go to model space; a layer or block named like an existing one
+// (layer 0, *Model_Space) takes that record's place.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Xml.Linq;
+using System.Xml.Serialization;
+using Autodesk.AutoCAD.Geometry;
+
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    internal static class DrawingFile
+    {
+        private static Dictionary<string, Type> types;
+
+        private static Type FindType(string name)
+        {
+            if (types == null)
+            {
+                types = new Dictionary<string, Type>();
+                foreach (var t in typeof(DBObject).Assembly.GetTypes().Where(t => typeof(DBObject).IsAssignableFrom(t) && !t.IsAbstract))
+                {
+                    types[t.FullName] = t;
+                    if (!types.ContainsKey(t.Name)) types[t.Name] = t; else types[t.Name] = null; // ambiguous: full name only
+                }
+            }
+            if (!types.TryGetValue(name, out var type) || type == null)
+                throw new FormatException("The drawing file names an unknown object type: " + name);
+            return type;
+        }
+
+        private static string ElementName(Type t) => FindTypeOrNull(t.Name) == t ? t.Name : t.FullName;
+        private static Type FindTypeOrNull(string name) { try { return FindType(name); } catch (FormatException) { return null; } }
+
+        /// <summary>The properties that the file keeps: public getter, any setter, not marked XmlIgnore, of a plain type.</summary>
+        private static IEnumerable<PropertyInfo> Kept(Type t) =>
+            t.GetProperties(BindingFlags.Public | BindingFlags.Instance)
+             .Where(p => p.GetIndexParameters().Length == 0 && p.GetSetMethod(true) != null && p.GetCustomAttribute<XmlIgnoreAttribute>() == null && IsPlain(p.PropertyType));
+
+        private static bool IsPlain(Type t) =>
+            t == typeof(string) || t.IsPrimitive || t.IsEnum || t == typeof(Point3d) || t == typeof(Point2d) || t == typeof(Vector3d) || t == typeof(ObjectId);
+
+        internal static string Format(object v)
+        {
+            switch (v)
+            {
+                case null: return null;
+                case Point3d p: return Join(p.X, p.Y, p.Z);
+                case Point2d p: return Join(p.X, p.Y);
+                case Vector3d p: return Join(p.X, p.Y, p.Z);
+                case ObjectId id: return id.IsNull ? null : id.Handle.ToString();
+                case double d: return d.ToString("R", CultureInfo.InvariantCulture);
+                case IFormattable f: return f.ToString(null, CultureInfo.InvariantCulture);
+                default: return v.ToString();
+            }
+        }
+        private static string Join(params double[] v) => string.Join(",", v.Select(d => d.ToString("R", CultureInfo.InvariantCulture)));
+
+        internal static object Parse(Type t, string s, Func<string, ObjectId> resolve)
+        {
+            if (t == typeof(string)) return s;
+            if (t.IsEnum) return Enum.Parse(t, s, true);
+            if (t == typeof(ObjectId)) return resolve(s);
+            if (t == typeof(Point3d) || t == typeof(Point2d) || t == typeof(Vector3d))
+            {
+                var n = s.Split(',').Select(x => double.Parse(x, CultureInfo.InvariantCulture)).ToArray();
+                if (t == typeof(Point2d)) return new Point2d(n[0], n[1]);
+                var z = n.Length > 2 ? n[2] : 0;
+                return t == typeof(Point3d) ? (object)new Point3d(n[0], n[1], z) : new Vector3d(n[0], n[1], z);
+            }
+            return Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
+        }
+
+        public static void Read(Database db, string path)
+        {
+            var root = XDocument.Load(path).Root;
+            var byHandle = new Dictionary<string, DBObject>(StringComparer.OrdinalIgnoreCase);
+            var pairs = new List<(XElement e, DBObject o, bool isNew)>();
+            // Pass 1: create each object (or find the existing record of that name) and give it its handle.
+            foreach (var e in root.Elements())
+            {
+                var type = FindType(e.Name.LocalName);
+                DBObject obj = null;
+                var name = (string)e.Attribute("Name");
+                if (typeof(SymbolTableRecord).IsAssignableFrom(type) && name != null)
+                {
+                    var id = db.TableOf(type)?.GetRecordId(name) ?? ObjectId.Null;
+                    obj = id.IsNull ? null : id.Object;
+                }
+                var isNew = obj == null;
+                if (isNew) obj = (DBObject)Activator.CreateInstance(type, true);
+                var handle = (string)e.Attribute("Handle");
+                pairs.Add((e, obj, isNew));
+                if (handle != null) byHandle[handle] = obj;
+            }
+            Func<string, ObjectId> resolve = h => byHandle.TryGetValue(h, out var o) ? new ObjectId(o) : ObjectId.Null;
+            // Pass 2: put the new objects in the drawing, keeping the file's handles.
+            foreach (var (e, obj, isNew) in pairs)
+            {
+                if (isNew)
+                {
+                    var owner = (string)e.Attribute("Owner");
+                    var ownerObj = owner == null ? null : resolve(owner).Object;
+                    if (obj is SymbolTableRecord rec) db.TableOf(obj.GetType()).Add(rec);
+                    else if (obj is Entity ent)
+                        ((BlockTableRecord)(ownerObj ?? db.CurrentSpaceId.Object)).AppendEntity(ent);
+                    else db.AddObject(obj, ownerObj?.ObjectId ?? ObjectId.Null);
+                }
+                var handle = (string)e.Attribute("Handle");
+                if (handle != null) db.Rehandle(obj, long.Parse(handle, NumberStyles.HexNumber));
+            }
+            // Pass 3: the properties and the children.
+            foreach (var (e, obj, _) in pairs)
+            {
+                var props = Kept(obj.GetType()).ToDictionary(p => p.Name);
+                foreach (var a in e.Attributes())
+                    if (a.Name != "Handle" && a.Name != "Owner" && props.TryGetValue(a.Name.LocalName, out var p))
+                        p.SetValue(obj, Parse(p.PropertyType, a.Value, resolve));
+                obj.ReadChildren(e, resolve);
+            }
+        }
+
+        public static void Write(Database db, string path)
+        {
+            var root = new XElement("Drawing");
+            var modelSpace = db.CurrentSpaceId;
+            foreach (var obj in db.Objects.Where(o => !o.IsErased && !(o is SymbolTable)))
+            {
+                var e = new XElement(ElementName(obj.GetType()), new XAttribute("Handle", obj.Handle.ToString()));
+                if (!obj.OwnerId.IsNull && obj.OwnerId != modelSpace && !(obj.OwnerId.Object is SymbolTable))
+                    e.Add(new XAttribute("Owner", obj.OwnerId.Handle.ToString()));
+                object blank = null;
+                try { blank = Activator.CreateInstance(obj.GetType(), true); } catch (MissingMethodException) { }
+                foreach (var p in Kept(obj.GetType()).Where(p => p.Name != nameof(DBObject.OwnerId)))
+                {
+                    var v = Format(p.GetValue(obj));
+                    if (v != null && (blank == null || v != Format(p.GetValue(blank)))) e.Add(new XAttribute(p.Name, v));
+                }
+                obj.WriteChildren(e);
+                root.Add(e);
+            }
+            new XDocument(root).Save(path);
+        }
+    }
+}

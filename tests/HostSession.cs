@@ -1,0 +1,45 @@
+using System.Diagnostics;
+using System.IO;
+using CadHost;
+
+namespace Tests
+{
+    /// <summary>Runs the host stand-in's start on a drawing with typed lines and gives back what it printed.</summary>
+    public static class HostSession
+    {
+        public static string Data(string name) => Path.Combine(Host.Folder, "data", name);
+
+        /// <summary>Copies a test drawing to a fresh temporary file, so that a test may change and save it.</summary>
+        public static string CopyOf(string name)
+        {
+            var path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + "-" + name);
+            File.Copy(Data(name), path);
+            return path;
+        }
+
+        /// <summary>In this process: the plug-ins load once, each run opens its drawing as the active document.</summary>
+        public static string Run(string drawing, params string[] typed)
+        {
+            var output = new StringWriter();
+            Host.Run(drawing, new StringReader(string.Join("\n", typed) + "\n"), output);
+            return output.ToString();
+        }
+
+        /// <summary>As a user starts it: CadHost.exe under Mono, the typed lines on its standard input.</summary>
+        public static string Start(string drawing, params string[] typed)
+        {
+            var info = new ProcessStartInfo("mono", "\"" + Path.Combine(Host.Folder, "CadHost.exe") + "\" \"" + drawing + "\"")
+            {
+                RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false,
+            };
+            using (var p = Process.Start(info))
+            {
+                p.StandardInput.Write(string.Join("\n", typed) + "\n");
+                p.StandardInput.Close();
+                var output = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                return output;
+            }
+        }
+    }
+}
