@@ -1,0 +1,27 @@
+// Stand-in of the civil application and the civil side of a drawing.
+using System.Collections.Generic;
+using Autodesk.AutoCAD.DatabaseServices;
+
+namespace Autodesk.Civil.ApplicationServices
+{
+    public static partial class CivilApplication
+    {
+        public static CivilDocument ActiveDocument =>
+            CivilDocument.GetCivilDocument(AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument?.Database);
+    }
+
+    /// <summary>The civil objects and settings of one drawing.</summary>
+    public partial class CivilDocument
+    {
+        private static readonly Dictionary<Database, CivilDocument> documents = new Dictionary<Database, CivilDocument>();
+        private CivilDocument(Database db) { Database = db; }
+        internal Database Database { get; }
+
+        public static CivilDocument GetCivilDocument(Database db)
+        {
+            if (db == null) return null;
+            if (!documents.TryGetValue(db, out var doc)) documents[db] = doc = new CivilDocument(db);
+            return doc;
+        }
+    }
+}

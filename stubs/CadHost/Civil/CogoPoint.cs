@@ -1,0 +1,8 @@
+// Stand-in of the civil CogoPoint object.
+
+namespace Autodesk.Civil.DatabaseServices
+{
+    public partial class CogoPoint : Entity
+    {
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in of the civil Profile object.
+
+namespace Autodesk.Civil.DatabaseServices
+{
+    public partial class Profile : Entity
+    {
+    }
+}
