@@ -51,6 +51,9 @@ namespace Autodesk.AutoCAD.ApplicationServices
     public partial class Application : Core.Application
     {
         protected Application() { }
+
+        /// <summary>Shows the form as a modal dialog; typed lines act on it (see the start's UiDriver).</summary>
+        public static System.Windows.Forms.DialogResult ShowModalDialog(System.Windows.Forms.Form form) => form.ShowDialog();
     }
 
     public class DocumentCollectionEventArgs : EventArgs

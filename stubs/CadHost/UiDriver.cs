@@ -1,0 +1,182 @@
+// Part of the CAD host stand-in's start: typed lines act on the windows that plug-ins open, as a user's
+// mouse and keyboard would. While a modal dialog is open (a plug-in's form, or a file dialog) each typed
+// line acts on it; at the Command: prompt, "UI <action>" acts on the open palettes and windows.
+// Actions ("name" is a control's Name, or its text without '&'):
+//   name click               click a button, check box, radio button, tool strip or menu item
+//   name = text              set a text box's text, pick a list/combo item by its text, a number, a check (true/false)
+//   name select text         select the item of a list, list view, tree view or tab control with that text
+//   grid row col = text      edit a grid cell as a user does (col: index or column name)
+//   name print               print the control's text, items or rows
+//   type text / enter / escape   type into the focused control / press the accept / the cancel button
+// End of input closes an open dialog.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace CadHost
+{
+    internal static class UiDriver
+    {
+        private static bool busy;
+
+        /// <summary>While a modal dialog waits, reads the next typed line and acts on it.</summary>
+        internal static void OnIdle(object sender, EventArgs e)
+        {
+            if (busy) return;
+            var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+            if (dialog == null) return;
+            busy = true;
+            try
+            {
+                var line = Host.ReadLine("\n" + dialog.Text + "> ");
+                if (line == null) dialog.Close();
+                else if (line.Trim().Length > 0) Act(new[] { dialog }, line.Trim());
+                if (!dialog.IsDisposed && dialog.IsHandleCreated) dialog.BeginInvoke(new Action(() => { }));
+            }
+            finally { busy = false; }
+        }
+
+        /// <summary>The start's UI command: acts on the open windows that are not modal dialogs.</summary>
+        internal static void Command(string line) =>
+            Act(Application.OpenForms.Cast<Form>().Where(f => f.Visible).Reverse().ToArray(), line);
+
+        internal static void Act(Form[] windows, string line)
+        {
+            var words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            var form = windows.FirstOrDefault();
+            try
+            {
+                switch (words[0].ToLowerInvariant())
+                {
+                    case "type": Focused(form).Text = line.Substring(5); return;
+                    case "enter": (form.AcceptButton as Button)?.PerformClick(); return;
+                    case "escape": if (form.CancelButton is Button b) b.PerformClick(); else form.Close(); return;
+                }
+                var target = windows.Select(w => Find(w, words[0])).FirstOrDefault(t => t != null);
+                if (target == null) { Host.Output.Write("No control named " + words[0] + "."); return; }
+                var rest = words.Length > 1 ? line.Substring(line.IndexOf(words[1], words[0].Length, StringComparison.Ordinal)) : "";
+                if (target is DataGridView grid && words.Length > 3 && words[3] == "=")
+                    EditCell(grid, int.Parse(words[1]), words[2], rest.Substring(rest.IndexOf('=') + 1).Trim());
+                else if (words.Length > 1 && words[1] == "=") SetValue(target, rest.Substring(1).Trim());
+                else if (words.Length > 1 && words[1].Equals("click", StringComparison.OrdinalIgnoreCase)) Click(target);
+                else if (words.Length > 2 && words[1].Equals("select", StringComparison.OrdinalIgnoreCase)) Select(target, rest.Substring(6).Trim());
+                else if (words.Length > 1 && words[1].Equals("print", StringComparison.OrdinalIgnoreCase)) Host.Output.Write(Print(target));
+                else Host.Output.Write("Unknown action: " + line);
+            }
+            catch (Exception ex) when (!(ex is TargetInvocationException))
+            {
+                Host.Output.Write("Cannot do \"" + line + "\": " + ex.Message);
+            }
+        }
+
+        private static Control Focused(Control c) => c is ContainerControl cc && cc.ActiveControl != null ? Focused(cc.ActiveControl) : c;
+
+        private static string Plain(string text) => (text ?? "").Replace("&", "");
+
+        /// <summary>The control, tool strip item or menu item with that name (or that text).</summary>
+        private static object Find(Control root, string name)
+        {
+            var all = Walk(root).ToList();
+            return all.FirstOrDefault(o => NameOf(o) == name)
+                ?? all.FirstOrDefault(o => string.Equals(NameOf(o), name, StringComparison.OrdinalIgnoreCase))
+                ?? all.FirstOrDefault(o => string.Equals(Plain(TextOf(o)), name, StringComparison.OrdinalIgnoreCase));
+        }
+
+        private static string NameOf(object o) => o is Control c ? c.Name : (o as ToolStripItem)?.Name;
+        private static string TextOf(object o) => o is Control c ? c.Text : o is ToolStripItem t ? t.Text : null;
+
+        private static IEnumerable<object> Walk(Control c)
+        {
+            yield return c;
+            if (c is ToolStrip ts) foreach (var i in Items(ts.Items)) yield return i;
+            if (c.ContextMenuStrip != null) foreach (var i in Items(c.ContextMenuStrip.Items)) yield return i;
+            foreach (Control child in c.Controls) foreach (var o in Walk(child)) yield return o;
+        }
+
+        private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
+        {
+            foreach (ToolStripItem i in items)
+            {
+                yield return i;
+                if (i is ToolStripDropDownItem d) foreach (var s in Items(d.DropDownItems)) yield return s;
+            }
+        }
+
+        private static void Click(object target)
+        {
+            switch (target)
+            {
+                case ToolStripItem item: item.PerformClick(); break;
+                case Button button: button.PerformClick(); break;
+                case Control c:
+                    typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+                    break;
+            }
+        }
+
+        private static void SetValue(object target, string text)
+        {
+            switch (target)
+            {
+                case ComboBox combo:
+                    var index = combo.FindStringExact(text);
+                    if (index >= 0) combo.SelectedIndex = index; else combo.Text = text;
+                    break;
+                case NumericUpDown number: number.Value = decimal.Parse(text, System.Globalization.CultureInfo.InvariantCulture); break;
+                case CheckBox check: check.Checked = bool.Parse(text); break;
+                case RadioButton radio: radio.Checked = bool.Parse(text); break;
+                case ToolStripItem item: item.Text = text; break;
+                case Control c: c.Text = text; break;
+            }
+        }
+
+        private static void Select(object target, string text)
+        {
+            switch (target)
+            {
+                case ListBox list: list.SelectedIndex = list.FindStringExact(text); break;
+                case ComboBox combo: combo.SelectedIndex = combo.FindStringExact(text); break;
+                case TabControl tabs: tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().First(p => p.Text == text); break;
+                case ListView view:
+                    view.SelectedItems.Clear();
+                    view.Items.Cast<ListViewItem>().First(i => i.Text == text).Selected = true;
+                    break;
+                case TreeView tree: tree.SelectedNode = Nodes(tree.Nodes).First(n => n.Text == text); break;
+                case DataGridView grid: grid.CurrentCell = grid.Rows[int.Parse(text)].Cells.Cast<DataGridViewCell>().First(c => c.Visible); break;
+            }
+        }
+
+        private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes) =>
+            nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes)));
+
+        /// <summary>Edits a cell as a user does: makes it current, types the text in its editor, ends the edit.</summary>
+        private static void EditCell(DataGridView grid, int row, string column, string text)
+        {
+            var col = int.TryParse(column, out var c) ? c : grid.Columns[column].Index;
+            if (row >= grid.Rows.Count - (grid.AllowUserToAddRows ? 1 : 0) && grid.AllowUserToAddRows) row = grid.Rows.Count - 1;
+            grid.CurrentCell = grid.Rows[row].Cells[col];
+            if (grid.BeginEdit(true) && grid.EditingControl != null) grid.EditingControl.Text = text;
+            else grid.CurrentCell.Value = text;
+            grid.NotifyCurrentCellDirty(true);
+            grid.EndEdit();
+        }
+
+        private static string Print(object target)
+        {
+            switch (target)
+            {
+                case DataGridView grid:
+                    return string.Join("\n", grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r =>
+                        string.Join("\t", r.Cells.Cast<DataGridViewCell>().Where(x => x.Visible).Select(x => x.FormattedValue))));
+                case ListBox list: return string.Join("\n", list.Items.Cast<object>().Select(list.GetItemText));
+                case ComboBox combo: return combo.Text + "\n" + string.Join("\n", combo.Items.Cast<object>().Select(combo.GetItemText));
+                case ListView view: return string.Join("\n", view.Items.Cast<ListViewItem>().Select(i => string.Join("\t", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))));
+                case TreeView tree: return string.Join("\n", Nodes(tree.Nodes).Select(n => new string(' ', n.Level * 2) + n.Text));
+                case CheckBox check: return check.Text + ": " + check.Checked;
+                default: return TextOf(target);
+            }
+        }
+    }
+}
