@@ -6,7 +6,7 @@ using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace Autodesk.Civil.AeccRehabReports
+namespace Autodesk.Civil.AeccRehabReports.View
 {
     /// <summary>
     /// Grid for the milling and leveling report. Each data row becomes one grid row: column 0 holds
@@ -41,7 +41,7 @@ namespace Autodesk.Civil.AeccRehabReports
                 // sets it.
                 string stationString = row.Cells[0].Value.ToString();
                 double stationValue = 0.0;
-                if (AeccRehabUtils.ParseStationRehab(stationString, ref stationValue) &&
+                if (AeccRehabUtils.ParseStationRehab(stationString, out stationValue) &&
                     station.EqualTo(stationValue))
                 {
                     int rowIndex = Rows.IndexOf(row);

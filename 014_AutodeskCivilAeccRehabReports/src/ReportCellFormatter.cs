@@ -376,7 +376,7 @@ namespace Autodesk.Civil.AeccRehabReports
         public override double? FromString(string value)
         {
             double retValue = 0;
-            if (AeccRehabUtils.ParseElevation(value, out retValue))
+            if (AeccRehabUtils.ParseElevation(value, ref retValue))
             {
                 return retValue;
             }

@@ -9,6 +9,7 @@ using Autodesk.AutoCAD.ApplicationServices;
 using System.Drawing;
 using Autodesk.Civil.AeccRehabReports.ViewModel;
 using Autodesk.Civil.AeccRehabReports.View;
+using Autodesk.Civil.Rehab;
 
 namespace Autodesk.Civil.AeccRehabReports
 {

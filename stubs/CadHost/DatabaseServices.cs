@@ -34,6 +34,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool IsNull => Object == null;
         public bool IsValid => Object != null;
         public bool IsErased => Object != null && Object.IsErased;
+        /// <summary>Erased, or owned by an erased object.</summary>
+        public bool IsEffectivelyErased => IsErased || (Object != null && Object.OwnerId != this && Object.OwnerId.IsEffectivelyErased);
         public Handle Handle => Object?.Handle ?? default;
         public Database Database => Object?.Database;
         public RXClass ObjectClass => Object == null ? null : RXClass.GetClass(Object.GetType());
@@ -395,6 +397,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public static HostApplicationServices Current { get; } = new HostApplicationServices();
         public static Database WorkingDatabase { get; set; }
         public string UserRegistryProductRootKey => @"Software\CadHost\R24.0\ACAD-0001:409";
+        public string MachineRegistryProductRootKey => @"Software\CadHost\R24.0\ACAD-0001:409";
     }
 }
 

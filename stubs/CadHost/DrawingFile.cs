@@ -126,6 +126,27 @@ namespace Autodesk.AutoCAD.DatabaseServices
             }
         }
 
+        /// <summary>Reads an element's attributes into the kept properties of a part of an object (a corridor's baseline…).</summary>
+        internal static void ReadAttributes(object part, XElement e, Func<string, ObjectId> resolve)
+        {
+            var props = Kept(part.GetType()).ToDictionary(p => p.Name);
+            foreach (var a in e.Attributes())
+                if (props.TryGetValue(a.Name.LocalName, out var p)) p.SetValue(part, Parse(p.PropertyType, a.Value, resolve));
+        }
+
+        /// <summary>An element holding the kept properties of a part of an object that differ from a new part's.</summary>
+        internal static XElement WriteAttributes(string name, object part)
+        {
+            var e = new XElement(name);
+            var blank = Activator.CreateInstance(part.GetType(), true);
+            foreach (var p in Kept(part.GetType()))
+            {
+                var v = Format(p.GetValue(part));
+                if (v != null && v != Format(p.GetValue(blank))) e.Add(new XAttribute(p.Name, v));
+            }
+            return e;
+        }
+
         public static void Write(Database db, string path)
         {
             var root = new XElement("Drawing");

@@ -7,6 +7,7 @@
 //   name select text         select the item of a list, list view, tree view or tab control with that text
 //   grid row col = text      edit a grid cell as a user does (col: index or column name)
 //   name print               print the control's text, items or rows
+//   name key Enter           press a key (a Keys name) in the control
 //   type text / enter / escape   type into the focused control / press the accept / the cancel button
 // End of input closes an open dialog.
 using System;
@@ -63,6 +64,8 @@ namespace CadHost
                 else if (words.Length > 1 && words[1].Equals("click", StringComparison.OrdinalIgnoreCase)) Click(target);
                 else if (words.Length > 2 && words[1].Equals("select", StringComparison.OrdinalIgnoreCase)) Select(target, rest.Substring(6).Trim());
                 else if (words.Length > 1 && words[1].Equals("print", StringComparison.OrdinalIgnoreCase)) Host.Output.Write(Print(target));
+                else if (words.Length > 2 && words[1].Equals("key", StringComparison.OrdinalIgnoreCase) && target is Control keyed)
+                    Key(keyed, (Keys)Enum.Parse(typeof(Keys), words[2], true));
                 else Host.Output.Write("Unknown action: " + line);
             }
             catch (Exception ex) when (!(ex is TargetInvocationException))
@@ -114,6 +117,13 @@ namespace CadHost
                     typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
                     break;
             }
+        }
+
+        /// <summary>Presses a key in a control as the keyboard does: key down, then key up.</summary>
+        private static void Key(Control c, Keys key)
+        {
+            foreach (var name in new[] { "OnKeyDown", "OnKeyUp" })
+                typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { new KeyEventArgs(key) });
         }
 
         private static void SetValue(object target, string text)

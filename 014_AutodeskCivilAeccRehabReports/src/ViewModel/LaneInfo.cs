@@ -6,7 +6,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
     /// </summary>
     public class LaneInfo
     {
-        public Civil.DatabaseServices.UseProfileOptions UseProfileOptions { get; set; }
+        public UseProfileOptions UseProfileOptions { get; set; }
         public double Offset { get; set; }
         public double LaneWidth { get; set; }
         public double SlopeTolerance { get; set; }

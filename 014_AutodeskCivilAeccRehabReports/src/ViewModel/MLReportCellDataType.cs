@@ -13,5 +13,8 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
 		SamplingPoint,
 		EdgePoint,
 		HighLowPoint,
+		HLCrossPoint,
+		IOCrossPoint,
+		OOCrossPoint,
 	}
 }

@@ -298,7 +298,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                     var row = new XmlSerializer(rows.GetType());
                     row.Serialize(writer, rows);
                 }
-            }catch(Exception err)
+            }catch(System.Exception err)
             {
                 Utils.WriteExceptionLog("write xml", err);
             }

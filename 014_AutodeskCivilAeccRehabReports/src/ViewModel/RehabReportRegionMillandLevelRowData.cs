@@ -359,7 +359,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                         double offsedValue;
                         // For regular interval columns the header offset is used as the key, which
                         // relies on it equalling the sampled double exactly.
-                        if (sampledDataList[i].Type == SampledDataType.UpdateInterval)
+                        if (sampledDataList[i].Type == MLHeaderColumnDataType.SamplePoint)
                         {
                             offsedValue = sampledDataList[i].Offset;
                         }

@@ -378,7 +378,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
         public override void WriteXml(XmlWriter writer)
         {
             AeccReportSlopeCellFormatter slopeCellFormatter = new AeccReportSlopeCellFormatter();
-            AeccReportRelGradientCellFormatter relGradeCellFormatter = new AeccReportRelGradientCellFormatter();
+            AeccReportRelGradientCellFormatter relGradeCellFormatter = new AeccReportRelGradientCellFormatter(Utils.MaxRelGradientValue);
 
             writer.WriteElementString("LaneIndex", LaneIndex.ToString());
             string side = "";
@@ -564,7 +564,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
             }
 
             AeccReportSlopeCellFormatter slopeCellFormatter = new AeccReportSlopeCellFormatter();
-            AeccReportRelGradientCellFormatter relGradeCellFormatter = new AeccReportRelGradientCellFormatter();
+            AeccReportRelGradientCellFormatter relGradeCellFormatter = new AeccReportRelGradientCellFormatter(Utils.MaxRelGradientValue);
 
             writer.WriteElementString("LeftLaneCrossSlope", slopeCellFormatter.AsString(this.LeftLaneCrossSlope));
             writer.WriteElementString("LeftLaneRelGradient", relGradeCellFormatter.AsString(this.LeftLaneRelGradient));

@@ -33,5 +33,8 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
 		/// This subassembly type has been deprecated.
 		/// </summary>
 		RehabLevelAndMillCrown,
+		STRIPCompoundSubassembly,
+		IntegratedCurbGradeBreak,
+		DaylightLaneShift,
 	}
 }

@@ -1,6 +1,8 @@
 // Stand-in of the civil application and the civil side of a drawing.
 using System.Collections.Generic;
+using System.Linq;
 using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.Civil.DatabaseServices;
 
 namespace Autodesk.Civil.ApplicationServices
 {
@@ -23,5 +25,8 @@ namespace Autodesk.Civil.ApplicationServices
             if (!documents.TryGetValue(db, out var doc)) documents[db] = doc = new CivilDocument(db);
             return doc;
         }
+
+        /// <summary>The ids of the drawing's corridors.</summary>
+        public CorridorCollection CorridorCollection => new CorridorCollection(Database.ObjectsOf<Corridor>().Select(c => c.ObjectId).ToList());
     }
 }
