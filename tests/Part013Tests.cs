@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using Autodesk.Civil.SyroLin;
 using Xunit;
@@ -11,10 +10,8 @@ namespace Tests
         [Fact]
         public void InitializeLoadsTheCollaborationPartByItsAssemblyName()
         {
-            // The collaboration part is not built yet: the load is tried by name and fails for want of the file.
-            var e = Record.Exception(() => new ExtensionApplication().Initialize());
-            Assert.IsType<FileNotFoundException>(e);
-            Assert.Contains("BelretecCollaboration", e.Message);
+            Assert.Null(Record.Exception(() => new ExtensionApplication().Initialize()));
+            Assert.Contains(AppDomain.CurrentDomain.GetAssemblies(), a => a.GetName().Name == "BelretecCollaboration");
         }
     }
 }

@@ -4,7 +4,7 @@ using System.Dynamic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using Autodesk.AutoCAD.Internal;
+using Microsoft.Win32;
 using Autodesk.AutoCAD.Runtime;
 
 // First lets include some .NET code

@@ -34,6 +34,12 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
             return v;
         }
 
+        /// <summary>The variable's value, or null when the host has no variable of that name.</summary>
+        public static object TryGetSystemVariable(string name) => SystemVariables.TryGetValue(name, out var v) ? v : null;
+
+        /// <summary>The host's main window; the stand-in has none of its own (a zero handle).</summary>
+        public static Autodesk.AutoCAD.Windows.Window MainWindow { get; } = new Autodesk.AutoCAD.Windows.Window();
+
         public static void SetSystemVariable(string name, object value)
         {
             if (!SystemVariables.TryGetValue(name, out var old)) throw new Exception(ErrorStatus.InvalidInput, "Unknown system variable " + name);
@@ -153,7 +159,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
         }
         public Database Database { get; }
         public string Name { get; }
-        public bool IsReadOnly { get; }
+        public bool IsReadOnly { get; internal set; }
         public Editor Editor { get; }
         public Hashtable UserData { get; } = new Hashtable();
         public DatabaseServices.TransactionManager TransactionManager => Database.TransactionManager;

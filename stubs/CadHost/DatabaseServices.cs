@@ -308,10 +308,15 @@ namespace Autodesk.AutoCAD.DatabaseServices
             DrawingFile.Read(this, fileName);
             Filename = fileName;
         }
+        public event DatabaseIOEventHandler BeginSave;
+        public event DatabaseIOEventHandler SaveComplete;
+
         public void SaveAs(string fileName, DwgVersion version)
         {
+            BeginSave?.Invoke(this, new DatabaseIOEventArgs(fileName));
             DrawingFile.Write(this, fileName);
             Filename = fileName;
+            SaveComplete?.Invoke(this, new DatabaseIOEventArgs(fileName));
         }
         public void Dispose() { }
     }

@@ -11,8 +11,6 @@ using AeccCollaborationInterop;
 using Autodesk.AutoCAD.ApplicationServices;
 using AeccDesktopConnectorInterop;
 using ACADApp = Autodesk.AutoCAD.ApplicationServices.Application;
-using Resources = Autodesk.Civil.Collaboration.Resources.Resources;
-using DockableWindow = Autodesk.Civil.AeccUiMgd.DockableWindow;
 
 namespace Autodesk.Civil.Collaboration
 {

@@ -1,22 +1,11 @@
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
-using Autodesk.AutoCAD.GraphicsInterface;
-using Autodesk.AutoCAD.Internal;
 using Autodesk.AutoCAD.Runtime;
-using Autodesk.Collaboration.Library.Utils;
-using Autodesk.Collaboration.Sdk.Core;
-using Autodesk.Collaboration.Sdk.Core.Models;
-using Autodesk.Civil.Collaboration.Core.DrawingObjects;
-using Autodesk.Civil.Collaboration.Core.LogDisplay;
-using Autodesk.Civil.Collaboration.Connector.Models;
 using Autodesk.Civil.DatabaseServices;
 using AcMgd = Autodesk.AutoCAD.Windows;
 using System.IO;
 using System.Windows;
-using ClpCore = Autodesk.Civil.Collaboration.Core;
-using AxUtils = Autodesk.Collaboration.Library.Utils;
-using Autodesk.Civil.Collaboration.Core.Utils;
 
 namespace Autodesk.Civil.Collaboration
 {

@@ -1,4 +1,4 @@
-namespace Autodesk.Civil.Collaboration.Resources {
+namespace Autodesk.Civil.Collaboration {
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
