@@ -16,6 +16,7 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
         protected Application() { }
 
         public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
+        public static Windows.Window MainWindow { get; } = new Windows.Window();
 
         internal static readonly Dictionary<string, object> SystemVariables = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
         {

@@ -330,6 +330,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         internal void Created(DBObject obj) => created.Add(obj);
 
         public virtual DBObject GetObject(ObjectId id, OpenMode mode) => GetObject(id, mode, false);
+        public virtual DBObject GetObject(ObjectId id, OpenMode mode, bool openErased, bool forceOpenOnLockedLayer) => GetObject(id, mode, openErased);
         public virtual DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
         {
             if (id.IsNull) throw new Exception(ErrorStatus.NullObjectId);

@@ -239,6 +239,8 @@ namespace Autodesk.AutoCAD.EditorInput
     {
         internal SelectedObject(ObjectId id) { ObjectId = id; }
         public ObjectId ObjectId { get; }
+        /// <summary>The sub-entity picked: the stand-in's typed selection picks whole objects only.</summary>
+        public IntPtr GraphicsSystemMarkerPtr => IntPtr.Zero;
     }
 
     public class SelectionSet : IEnumerable
@@ -340,7 +342,12 @@ namespace Autodesk.AutoCAD.EditorInput
         /// <summary>The pick-first selection (set by the start's SELECT).</summary>
         public PromptSelectionResult SelectImplied() =>
             implied.Length == 0 ? new PromptSelectionResult(PromptStatus.Error, null) : new PromptSelectionResult(PromptStatus.OK, new SelectionSet(implied));
-        public void SetImpliedSelection(ObjectId[] ids) => implied = ids ?? new ObjectId[0];
+        public void SetImpliedSelection(ObjectId[] ids)
+        {
+            var old = implied;
+            implied = ids ?? new ObjectId[0];
+            if (!old.SequenceEqual(implied)) ContextualTabs.SelectionChanged(this);
+        }
 
         public PromptResult GetKeywords(string message, params string[] globalKeywords)
         {

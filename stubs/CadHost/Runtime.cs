@@ -69,14 +69,24 @@ namespace Autodesk.AutoCAD.Runtime
     }
 
     /// <summary>The runtime class of a host object.</summary>
-    public class RXClass
+    public class RXClass : RXObject
     {
+        private static readonly System.Collections.Generic.Dictionary<Type, RXClass> classes = new System.Collections.Generic.Dictionary<Type, RXClass>();
         private RXClass(Type type) { Type = type; }
         internal Type Type { get; }
         public string Name => Type.Name;
         public string DxfName => Type.Name.ToUpperInvariant();
         public bool IsDerivedFrom(RXClass other) => other.Type.IsAssignableFrom(Type);
-        public static RXClass GetClass(Type type) => new RXClass(type);
+        public RXClass MyParent => Type.BaseType == null ? null : GetClass(Type.BaseType);
+        /// <summary>One class object per type, as the host keeps them.</summary>
+        public static new RXClass GetClass(Type type)
+        {
+            lock (classes)
+            {
+                if (!classes.TryGetValue(type, out var c)) classes[type] = c = new RXClass(type);
+                return c;
+            }
+        }
         public override bool Equals(object obj) => obj is RXClass c && c.Type == Type;
         public override int GetHashCode() => Type.GetHashCode();
         public static bool operator ==(RXClass a, RXClass b) => Equals(a, b);

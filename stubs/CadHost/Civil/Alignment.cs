@@ -4,5 +4,7 @@ namespace Autodesk.Civil.DatabaseServices
 {
     public partial class Alignment : Entity
     {
+        public AlignmentType AlignmentType { get; internal set; }
+        public SuperelevationType SuperelevationType { get; internal set; }
     }
 }

@@ -23,5 +23,13 @@ namespace Autodesk.Civil.ApplicationServices
             if (!documents.TryGetValue(db, out var doc)) documents[db] = doc = new CivilDocument(db);
             return doc;
         }
+
+        /// <summary>The modes of the real host's commands (corridor section editor, drive, pressure layout): off in the stand-in.</summary>
+        public bool IsCorridorSectionViewActive { get; internal set; }
+        public bool IsSectionEditorCorridorReferenceObject { get; internal set; }
+        public bool IsDriveActive { get; internal set; }
+        internal bool PressurePlanLayoutActive { get; set; }
+        internal bool PressurePlanLayoutByPathActive { get; set; }
+        internal bool PressureProfileLayoutActive { get; set; }
     }
 }

@@ -4,5 +4,6 @@ namespace Autodesk.Civil.DatabaseServices
 {
     public partial class CogoPoint : Entity
     {
+        public bool IsSurveyPoint { get; internal set; }
     }
 }

@@ -7,5 +7,9 @@ namespace Autodesk.Civil.DatabaseServices
     {
         public string Name { get; set; }
         public string Description { get; set; }
+        /// <summary>True for an object that the drawing only references from another drawing (a data shortcut).</summary>
+        public bool IsReferenceObject { get; internal set; }
+        /// <summary>True for a part of an object that the drawing references from another drawing.</summary>
+        public bool IsReferenceSubObject { get; internal set; }
     }
 }

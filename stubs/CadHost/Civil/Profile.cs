@@ -4,5 +4,6 @@ namespace Autodesk.Civil.DatabaseServices
 {
     public partial class Profile : Entity
     {
+        public ProfileType ProfileType { get; internal set; }
     }
 }

@@ -1,0 +1,6 @@
+// Stand-in of the civil enumeration AlignmentType.
+
+namespace Autodesk.Civil
+{
+    public enum AlignmentType { Centerline, Offset, CurbReturn, Rail, Miscellaneous }
+}

@@ -1,0 +1,6 @@
+// Stand-in of the civil enumeration ProfileType.
+
+namespace Autodesk.Civil
+{
+    public enum ProfileType { Miscellaneous, Offset, CurbReturn }
+}
