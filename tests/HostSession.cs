@@ -2,6 +2,9 @@ using System.Diagnostics;
 using System.IO;
 using CadHost;
 
+// The start runs in this process with one active document and one typed input: tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     /// <summary>Runs the host stand-in's start on a drawing with typed lines and gives back what it printed.</summary>

@@ -240,6 +240,7 @@ namespace AeccPartPublishingWizard
                 }
 
                 //Set the centerline and connectors to be invisible to achieve a *.png with a blank background
+                Dictionary<ObjectId, ObjectId> connectorLayers = new Dictionary<ObjectId, ObjectId>();
                 Transaction tran4 = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.TransactionManager.StartTransaction();
                 using (tran4)
                 {
@@ -256,6 +257,7 @@ namespace AeccPartPublishingWizard
                         BlockReference conRef = tran4.GetObject(obj, OpenMode.ForWrite) as BlockReference;
                         if (conRef != null)
                         {
+                            connectorLayers[obj] = conRef.LayerId;
                             conRef.SetLayerId(_objNewLayer, true);
                         }
                     }
@@ -313,7 +315,7 @@ namespace AeccPartPublishingWizard
                         BlockReference conRef = tran6.GetObject(obj, OpenMode.ForWrite) as BlockReference;
                         if (conRef != null)
                         {
-                            conRef.LayerId = originalLayer;
+                            conRef.LayerId = connectorLayers[obj];
                         }
                     }
 
@@ -710,7 +712,7 @@ namespace AeccPartPublishingWizard
         /// </summary>
         public void CleanUp()
         {
-            if (_objNewLayer.IsValid)
+            if (_objNewLayer.IsValid && !_objNewLayer.IsErased)
             {
                 Transaction transaction = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.TransactionManager.StartTransaction();
                 using (transaction)

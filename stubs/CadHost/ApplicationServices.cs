@@ -26,6 +26,7 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
             ["AUPREC"] = (short)0,
             ["OSMODE"] = (short)0,
             ["LWDISPLAY"] = (short)0,
+            ["NOMUTT"] = (short)0,
         };
 
         public static object GetSystemVariable(string name)

@@ -84,6 +84,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         [XmlIgnore] public bool IsWriteEnabled { get; internal set; }
         [XmlIgnore] public bool IsReadEnabled => true;
         [XmlIgnore] public bool IsNewObject => Database == null;
+        /// <summary>The extended data (the drawing file keeps it as XData children).</summary>
+        [XmlIgnore] public ResultBuffer XData { get; set; }
 
         public event ObjectErasedEventHandler Erased;
         public event EventHandler Modified;
@@ -133,6 +135,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
         [XmlIgnore]
         public ObjectId BlockId => OwnerId;
+        public void SetLayerId(ObjectId layerId, bool doSubents) => LayerId = layerId;
+        /// <summary>The box that holds the entity; kinds whose extents the stand-in does not know have none.</summary>
+        [XmlIgnore]
+        public virtual Extents3d GeometricExtents => throw new Exception(ErrorStatus.NotApplicable, "No extents.");
     }
 
     public abstract partial class Curve : Entity
@@ -211,6 +217,20 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
         public IEnumerator<ObjectId> GetEnumerator() => Entities.Where(e => !e.IsErased).Select(e => e.ObjectId).ToList().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+        /// <summary>Moves the entities from their block into this one.</summary>
+        public void AssumeOwnershipOf(ObjectIdCollection entityIds)
+        {
+            foreach (ObjectId id in entityIds)
+            {
+                var entity = (Entity)id.Object;
+                if (entity.OwnerId.Object is BlockTableRecord old) old.Entities.Remove(entity);
+                entity.OwnerId = ObjectId;
+                Entities.Add(entity);
+            }
+        }
+        /// <summary>The references that insert this block (erased ones too when asked).</summary>
+        public ObjectIdCollection GetBlockReferenceIds(bool directOnly, bool includeErased) =>
+            new ObjectIdCollection(Database.Objects.OfType<BlockReference>().Where(r => r.BlockTableRecord == ObjectId && (includeErased || !r.IsErased)).Select(r => r.ObjectId).ToArray());
     }
 
     /// <summary>An open drawing: every object by handle, its symbol tables and its transactions.</summary>
@@ -239,8 +259,14 @@ namespace Autodesk.AutoCAD.DatabaseServices
             tables[recordType] = table;
         }
         internal T GetSymbolTable<T>() where T : SymbolTable => tables.Values.OfType<T>().First();
-        internal SymbolTable TableOf(Type recordType) =>
-            tables.FirstOrDefault(t => t.Key.IsAssignableFrom(recordType)).Value;
+        internal SymbolTable TableOf(Type recordType)
+        {
+            var table = tables.FirstOrDefault(t => t.Key.IsAssignableFrom(recordType)).Value;
+            // Tables that not every drawing uses are made when first asked for.
+            if (table == null && recordType == typeof(RegAppTableRecord)) AddTable(table = new RegAppTable(), recordType);
+            if (table == null && recordType == typeof(ViewportTableRecord)) AddTable(table = new ViewportTable(), recordType);
+            return table;
+        }
 
         public TransactionManager TransactionManager { get; }
         public string Filename { get; internal set; } = "";
@@ -248,6 +274,37 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId LayerTableId => GetSymbolTable<LayerTable>().ObjectId;
         public ObjectId Clayer { get; set; }
         public ObjectId CurrentSpaceId => GetSymbolTable<BlockTable>()[BlockTableRecord.ModelSpace];
+        public ObjectId RegAppTableId => TableOf(typeof(RegAppTableRecord)).ObjectId;
+        /// <summary>The viewport table, with the active viewport's record "*Active" (both made when first asked for).</summary>
+        public ObjectId ViewportTableId
+        {
+            get
+            {
+                var table = TableOf(typeof(ViewportTableRecord));
+                if (!table.Has("*Active")) table.Add(new ViewportTableRecord { Name = "*Active" });
+                return table.ObjectId;
+            }
+        }
+        public ObjectId CurrentViewportTableRecordId => ((SymbolTable)ViewportTableId.Object)["*Active"];
+        public bool TileMode { get; set; } = true;
+
+        /// <summary>Copies the objects into the block of another drawing (their layers too), recording each copy's id in the mapping.</summary>
+        public void WblockCloneObjects(ObjectIdCollection identifiers, ObjectId id, IdMapping mapping, DuplicateRecordCloning cloning, bool deferTranslation)
+        {
+            var owner = (BlockTableRecord)id.Object;
+            var layers = owner.Database.GetSymbolTable<LayerTable>();
+            foreach (ObjectId source in identifiers)
+            {
+                var copy = DrawingFile.Clone(source.Object);
+                if (copy is Entity entity)
+                {
+                    if (!layers.Has(entity.Layer)) layers.Add((LayerTableRecord)DrawingFile.Clone(((Entity)source.Object).LayerId.Object));
+                    owner.AppendEntity(entity);
+                }
+                else owner.Database.AddObject(copy, id);
+                mapping.Add(new IdPair(source, copy.ObjectId));
+            }
+        }
 
         public event ObjectEventHandler ObjectAppended;
         public event ObjectEventHandler ObjectModified;

@@ -108,7 +108,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
                     var owner = (string)e.Attribute("Owner");
                     var ownerObj = owner == null ? null : resolve(owner).Object;
                     if (obj is SymbolTableRecord rec) db.TableOf(obj.GetType()).Add(rec);
-                    else if (obj is Entity ent)
+                    else if (obj is Entity ent && (ownerObj == null || ownerObj is BlockTableRecord))
                         ((BlockTableRecord)(ownerObj ?? db.CurrentSpaceId.Object)).AppendEntity(ent);
                     else db.AddObject(obj, ownerObj?.ObjectId ?? ObjectId.Null);
                 }
@@ -123,6 +123,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
                     if (a.Name != "Handle" && a.Name != "Owner" && props.TryGetValue(a.Name.LocalName, out var p))
                         p.SetValue(obj, Parse(p.PropertyType, a.Value, resolve));
                 obj.ReadChildren(e, resolve);
+                var xdata = e.Elements("XData").Select(x => new TypedValue((int)x.Attribute("Code"), XDataValue((int)x.Attribute("Code"), (string)x.Attribute("Value")))).ToArray();
+                if (xdata.Length > 0) obj.XData = new ResultBuffer(xdata);
             }
         }
 
@@ -143,9 +145,30 @@ namespace Autodesk.AutoCAD.DatabaseServices
                     if (v != null && (blank == null || v != Format(p.GetValue(blank)))) e.Add(new XAttribute(p.Name, v));
                 }
                 obj.WriteChildren(e);
+                if (obj.XData != null)
+                    foreach (TypedValue v in obj.XData) e.Add(new XElement("XData", new XAttribute("Code", v.TypeCode), new XAttribute("Value", Format(v.Value))));
                 root.Add(e);
             }
             new XDocument(root).Save(path);
+        }
+
+        /// <summary>An extended data value by its code's range: points, reals, 16- and 32-bit integers, else text.</summary>
+        private static object XDataValue(int code, string s) =>
+            code >= 1010 && code <= 1013 ? Parse(typeof(Point3d), s, null) :
+            code >= 1040 && code <= 1042 ? double.Parse(s, CultureInfo.InvariantCulture) :
+            code == 1070 ? short.Parse(s, CultureInfo.InvariantCulture) :
+            code == 1071 ? (object)int.Parse(s, CultureInfo.InvariantCulture) : s;
+
+        /// <summary>A new object, outside any drawing, holding what the file would keep of the given one (ids aside).</summary>
+        internal static DBObject Clone(DBObject obj)
+        {
+            var copy = (DBObject)Activator.CreateInstance(obj.GetType(), true);
+            foreach (var p in Kept(obj.GetType()).Where(p => p.PropertyType != typeof(ObjectId))) p.SetValue(copy, p.GetValue(obj));
+            var children = new XElement("Children");
+            obj.WriteChildren(children);
+            copy.ReadChildren(children, h => ObjectId.Null);
+            copy.XData = obj.XData;
+            return copy;
         }
     }
 }

@@ -414,9 +414,25 @@ namespace Autodesk.AutoCAD.EditorInput
 
         /// <summary>Redraws the drawing: the stand-in has no screen, so nothing to do.</summary>
         public void Regen() { }
+
+        public Matrix3d CurrentUserCoordinateSystem { get; set; } = Matrix3d.Identity;
+        private ViewTableRecord view = new ViewTableRecord { Height = 1, Width = 1 };
+        public ViewTableRecord GetCurrentView() => view;
+        public void SetCurrentView(ViewTableRecord value) => view = value;
+        /// <summary>Shows the viewports' settings: the stand-in has no screen, so nothing to do.</summary>
+        public void UpdateTiledViewportsFromDatabase() { }
+
+        /// <summary>Runs a command now, its input given: the values answer its prompts in turn ("" for Enter).</summary>
+        public void Command(params object[] parameter) =>
+            Host.Command(parameter.Select(v => v is Point3d p ? DrawingFile.Format(p) : Convert.ToString(v, CultureInfo.InvariantCulture)).ToList());
     }
 
-    public enum DxfCode { Start = 0, LayerName = 8 }
+    public enum DxfCode
+    {
+        Start = 0, LayerName = 8,
+        ExtendedDataAsciiString = 1000, ExtendedDataRegAppName = 1001, ExtendedDataControlString = 1002,
+        ExtendedDataXCoordinate = 1010, ExtendedDataWorldXDir = 1013, ExtendedDataReal = 1040, ExtendedDataInteger16 = 1070,
+    }
 
     /// <summary>Keeps the objects whose class (code 0, the DXF name, wildcards by comma) and layer (code 8) fit.</summary>
     public class SelectionFilter

@@ -212,6 +212,29 @@ namespace Autodesk.AutoCAD.Geometry
             return new Matrix3d(r);
         }
         public Matrix3d PreMultiplyBy(Matrix3d left) => left * this;
+        /// <summary>The inverse transform (Gauss-Jordan elimination with partial pivoting).</summary>
+        public Matrix3d Inverse()
+        {
+            double[] a = (double[])M.Clone(), r = Identity.M;
+            for (int c = 0; c < 4; c++)
+            {
+                int p = Enumerable.Range(c, 4 - c).OrderByDescending(i => Math.Abs(a[i * 4 + c])).First();
+                for (int j = 0; j < 4; j++)
+                {
+                    (a[c * 4 + j], a[p * 4 + j]) = (a[p * 4 + j], a[c * 4 + j]);
+                    (r[c * 4 + j], r[p * 4 + j]) = (r[p * 4 + j], r[c * 4 + j]);
+                }
+                double d = a[c * 4 + c];
+                for (int j = 0; j < 4; j++) { a[c * 4 + j] /= d; r[c * 4 + j] /= d; }
+                for (int i = 0; i < 4; i++)
+                {
+                    if (i == c) continue;
+                    double f = a[i * 4 + c];
+                    for (int j = 0; j < 4; j++) { a[i * 4 + j] -= f * a[c * 4 + j]; r[i * 4 + j] -= f * r[c * 4 + j]; }
+                }
+            }
+            return new Matrix3d(r);
+        }
         public Matrix3d PostMultiplyBy(Matrix3d right) => this * right;
         internal Point3d Apply(Point3d p)
         {

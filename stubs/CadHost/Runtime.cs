@@ -73,7 +73,8 @@ namespace Autodesk.AutoCAD.Runtime
     {
         private RXClass(Type type) { Type = type; }
         internal Type Type { get; }
-        public string Name => Type.Name;
+        /// <summary>The host's class name: "AcDb" or, for the civil objects, "AeccDb" before the class's own name.</summary>
+        public string Name => (Type.Namespace.StartsWith("Autodesk.Civil") ? "AeccDb" : Type.Namespace.StartsWith("Autodesk.AutoCAD") ? "AcDb" : "") + Type.Name;
         public string DxfName => Type.Name.ToUpperInvariant();
         public bool IsDerivedFrom(RXClass other) => other.Type.IsAssignableFrom(Type);
         public static RXClass GetClass(Type type) => new RXClass(type);

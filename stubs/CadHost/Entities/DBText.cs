@@ -4,5 +4,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
 {
     public partial class DBText : Entity
     {
+        public string TextString { get; set; }
     }
 }
