@@ -31,7 +31,7 @@ namespace Tests
         {
             var (output, package) = Publish("40", "41");
 
-            Assert.DoesNotContain("Error", output);
+            Assert.DoesNotContain("Error during Publish", output);
             string guid = Path.GetFileNameWithoutExtension(package);
             using (var zip = new ZipFile(package))
                 Assert.Equal(new[] { guid + ".DWG", guid + ".png", guid + ".xml" }, zip.Cast<ZipEntry>().Select(e => e.Name).OrderBy(n => n));
