@@ -74,7 +74,8 @@ namespace Autodesk.AutoCAD.Runtime
         private static readonly System.Collections.Generic.Dictionary<Type, RXClass> classes = new System.Collections.Generic.Dictionary<Type, RXClass>();
         private RXClass(Type type) { Type = type; }
         internal Type Type { get; }
-        public string Name => Type.Name;
+        /// <summary>The host's class name: "AcDb" or, for the civil objects, "AeccDb" before the class's own name.</summary>
+        public string Name => (Type.Namespace.StartsWith("Autodesk.Civil") ? "AeccDb" : Type.Namespace.StartsWith("Autodesk.AutoCAD") ? "AcDb" : "") + Type.Name;
         public string DxfName => Type.Name.ToUpperInvariant();
         public bool IsDerivedFrom(RXClass other) => other.Type.IsAssignableFrom(Type);
         public RXClass MyParent => Type.BaseType == null ? null : GetClass(Type.BaseType);
