@@ -1,4 +1,4 @@
-// The start's part of the host's ribbon: when the pick-first selection changes to a non-empty one, it
+// Part of the CAD host stand-in's start, its ribbon: when the pick-first selection changes to a non-empty one, it
 // evaluates the contextual-tab rules (the public static bool methods of the rule class that the
 // ribbon names, as its menu would) with that selection and prints the ones that hold.
 // A rule's arguments: the selection; for type names, the first selected object's class; for an
