@@ -16,6 +16,7 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
         protected Application() { }
 
         public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
+        public static Windows.Window MainWindow { get; } = new Windows.Window();
 
         internal static readonly Dictionary<string, object> SystemVariables = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
         {
@@ -26,6 +27,7 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
             ["AUPREC"] = (short)0,
             ["OSMODE"] = (short)0,
             ["LWDISPLAY"] = (short)0,
+            ["NOMUTT"] = (short)0,
         };
 
         public static object GetSystemVariable(string name)
@@ -36,9 +38,6 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
 
         /// <summary>The variable's value, or null when the host has no variable of that name.</summary>
         public static object TryGetSystemVariable(string name) => SystemVariables.TryGetValue(name, out var v) ? v : null;
-
-        /// <summary>The host's main window; the stand-in has none of its own (a zero handle).</summary>
-        public static Autodesk.AutoCAD.Windows.Window MainWindow { get; } = new Autodesk.AutoCAD.Windows.Window();
 
         public static void SetSystemVariable(string name, object value)
         {

@@ -239,6 +239,8 @@ namespace Autodesk.AutoCAD.EditorInput
     {
         internal SelectedObject(ObjectId id) { ObjectId = id; }
         public ObjectId ObjectId { get; }
+        /// <summary>The sub-entity picked: the stand-in's typed selection picks whole objects only.</summary>
+        public IntPtr GraphicsSystemMarkerPtr => IntPtr.Zero;
     }
 
     public class SelectionSet : IEnumerable
@@ -340,7 +342,12 @@ namespace Autodesk.AutoCAD.EditorInput
         /// <summary>The pick-first selection (set by the start's SELECT).</summary>
         public PromptSelectionResult SelectImplied() =>
             implied.Length == 0 ? new PromptSelectionResult(PromptStatus.Error, null) : new PromptSelectionResult(PromptStatus.OK, new SelectionSet(implied));
-        public void SetImpliedSelection(ObjectId[] ids) => implied = ids ?? new ObjectId[0];
+        public void SetImpliedSelection(ObjectId[] ids)
+        {
+            var old = implied;
+            implied = ids ?? new ObjectId[0];
+            if (!old.SequenceEqual(implied)) ContextualTabs.SelectionChanged(this);
+        }
 
         public PromptResult GetKeywords(string message, params string[] globalKeywords)
         {
@@ -414,9 +421,25 @@ namespace Autodesk.AutoCAD.EditorInput
 
         /// <summary>Redraws the drawing: the stand-in has no screen, so nothing to do.</summary>
         public void Regen() { }
+
+        public Matrix3d CurrentUserCoordinateSystem { get; set; } = Matrix3d.Identity;
+        private ViewTableRecord view = new ViewTableRecord { Height = 1, Width = 1 };
+        public ViewTableRecord GetCurrentView() => view;
+        public void SetCurrentView(ViewTableRecord value) => view = value;
+        /// <summary>Shows the viewports' settings: the stand-in has no screen, so nothing to do.</summary>
+        public void UpdateTiledViewportsFromDatabase() { }
+
+        /// <summary>Runs a command now, its input given: the values answer its prompts in turn ("" for Enter).</summary>
+        public void Command(params object[] parameter) =>
+            Host.Command(parameter.Select(v => v is Point3d p ? DrawingFile.Format(p) : Convert.ToString(v, CultureInfo.InvariantCulture)).ToList());
     }
 
-    public enum DxfCode { Start = 0, LayerName = 8 }
+    public enum DxfCode
+    {
+        Start = 0, LayerName = 8,
+        ExtendedDataAsciiString = 1000, ExtendedDataRegAppName = 1001, ExtendedDataControlString = 1002,
+        ExtendedDataXCoordinate = 1010, ExtendedDataWorldXDir = 1013, ExtendedDataReal = 1040, ExtendedDataInteger16 = 1070,
+    }
 
     /// <summary>Keeps the objects whose class (code 0, the DXF name, wildcards by comma) and layer (code 8) fit.</summary>
     public class SelectionFilter
