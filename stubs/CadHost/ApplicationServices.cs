@@ -16,6 +16,7 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
         protected Application() { }
 
         public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
+        public static Windows.Window MainWindow { get; } = new Windows.Window();
 
         internal static readonly Dictionary<string, object> SystemVariables = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
         {
@@ -26,6 +27,7 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
             ["AUPREC"] = (short)0,
             ["OSMODE"] = (short)0,
             ["LWDISPLAY"] = (short)0,
+            ["NOMUTT"] = (short)0,
         };
 
         public static object GetSystemVariable(string name)
@@ -33,6 +35,9 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
             if (!SystemVariables.TryGetValue(name, out var v)) throw new Exception(ErrorStatus.InvalidInput, "Unknown system variable " + name);
             return v;
         }
+
+        /// <summary>The variable's value, or null when the host has no variable of that name.</summary>
+        public static object TryGetSystemVariable(string name) => SystemVariables.TryGetValue(name, out var v) ? v : null;
 
         public static void SetSystemVariable(string name, object value)
         {
@@ -156,7 +161,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
         }
         public Database Database { get; }
         public string Name { get; }
-        public bool IsReadOnly { get; }
+        public bool IsReadOnly { get; internal set; }
         public Editor Editor { get; }
         public Hashtable UserData { get; } = new Hashtable();
         public DatabaseServices.TransactionManager TransactionManager => Database.TransactionManager;

@@ -92,5 +92,7 @@ namespace Autodesk.Civil.DatabaseServices
         {
             foreach (var v in Vertices) e.Add(new XElement("Vertex", new XAttribute("Location", DrawingFile.Format(v))));
         }
+        public AlignmentType AlignmentType { get; internal set; }
+        public SuperelevationType SuperelevationType { get; internal set; }
     }
 }

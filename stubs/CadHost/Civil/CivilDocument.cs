@@ -28,5 +28,12 @@ namespace Autodesk.Civil.ApplicationServices
 
         /// <summary>The ids of the drawing's corridors.</summary>
         public CorridorCollection CorridorCollection => new CorridorCollection(Database.ObjectsOf<Corridor>().Select(c => c.ObjectId).ToList());
+        /// <summary>The modes of the real host's commands (corridor section editor, drive, pressure layout): off in the stand-in.</summary>
+        public bool IsCorridorSectionViewActive { get; internal set; }
+        public bool IsSectionEditorCorridorReferenceObject { get; internal set; }
+        public bool IsDriveActive { get; internal set; }
+        internal bool PressurePlanLayoutActive { get; set; }
+        internal bool PressurePlanLayoutByPathActive { get; set; }
+        internal bool PressureProfileLayoutActive { get; set; }
     }
 }

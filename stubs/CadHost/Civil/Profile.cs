@@ -49,5 +49,6 @@ namespace Autodesk.Civil.DatabaseServices
             foreach (var p in PVIs)
                 e.Add(new XElement("PVI", new XAttribute("Station", DrawingFile.Format(p.X)), new XAttribute("Elevation", DrawingFile.Format(p.Y))));
         }
+        public ProfileType ProfileType { get; internal set; }
     }
 }

@@ -7,6 +7,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using Autodesk.AutoCAD.DatabaseServices;
+// Stand-in of the civil subassembly: its parent assembly and how its geometry is made.
+using Autodesk.AutoCAD.DatabaseServices;
+using System.Xml.Serialization;
 
 namespace Autodesk.Civil.DatabaseServices
 {
@@ -60,5 +63,8 @@ namespace Autodesk.Civil.DatabaseServices
             foreach (var p in doubles) e.Add(WriteValue(new XElement("Param", new XAttribute("Key", p.Key)), p.Value));
             foreach (var p in longs) e.Add(WriteValue(new XElement("Param", new XAttribute("Key", p.Key)), p.Value));
         }
+        public ObjectId AssemblyId { get; internal set; }
+        public SubassemblyGeometryGenerateMode GeometryGenerateMode { get; internal set; }
+        [XmlIgnore] public SubassemblyGeometryGenerator GeometryGenerator => new SubassemblyGeometryGenerator(GeometryGenerateMode);
     }
 }
