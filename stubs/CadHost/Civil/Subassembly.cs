@@ -1,4 +1,5 @@
-// Stand-in of the civil subassembly: the routine that generates it and its parameters' values.
+// Stand-in of the civil subassembly: its parent assembly, how its geometry is made (from code: the
+// routine that makes it) and its parameters' values.
 // <Subassembly Handle="41" Name="Lane R">
 //   <GeometryGenerator MacroOrClassName="Subassembly.Overlay_Mill_1Lane_1Side" ProjectOrAssemblyName="C3DStockSubassemblies.dll" />
 //   <Param Key="LaneWidth" Value="3.6" />  <Param Key="Side" Type="Long" Value="2" />
@@ -6,10 +7,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using Autodesk.AutoCAD.DatabaseServices;
-// Stand-in of the civil subassembly: its parent assembly and how its geometry is made.
-using Autodesk.AutoCAD.DatabaseServices;
 using System.Xml.Serialization;
+using Autodesk.AutoCAD.DatabaseServices;
 
 namespace Autodesk.Civil.DatabaseServices
 {
@@ -18,7 +17,8 @@ namespace Autodesk.Civil.DatabaseServices
         private readonly List<ParamDouble> doubles = new List<ParamDouble>();
         private readonly List<ParamLong> longs = new List<ParamLong>();
 
-        public GeometryGenerator GeometryGenerator { get; private set; } = new GeometryGenerator();
+        private readonly SubassemblyGeometryGenerator generator = new SubassemblyGeometryGenerator();
+
         public ParamDoubleCollection ParamsDouble => new ParamDoubleCollection(doubles);
         public ParamLongCollection ParamsLong => new ParamLongCollection(longs);
 
@@ -63,8 +63,9 @@ namespace Autodesk.Civil.DatabaseServices
             foreach (var p in doubles) e.Add(WriteValue(new XElement("Param", new XAttribute("Key", p.Key)), p.Value));
             foreach (var p in longs) e.Add(WriteValue(new XElement("Param", new XAttribute("Key", p.Key)), p.Value));
         }
+
         public ObjectId AssemblyId { get; internal set; }
-        public SubassemblyGeometryGenerateMode GeometryGenerateMode { get; internal set; }
-        [XmlIgnore] public SubassemblyGeometryGenerator GeometryGenerator => new SubassemblyGeometryGenerator(GeometryGenerateMode);
+        public SubassemblyGeometryGenerateMode GeometryGenerateMode { get => generator.GeometryGenerateMode; internal set => generator.GeometryGenerateMode = value; }
+        [XmlIgnore] public SubassemblyGeometryGenerator GeometryGenerator => generator;
     }
 }
