@@ -4,6 +4,7 @@ using Autodesk.AutoCAD.Runtime;
 using Autodesk.Civil.ApplicationServices;
 using Autodesk.Civil.Cogo;
 using Converter = Autodesk.AutoCAD.Runtime.Converter;
+using Exception = System.Exception;
 
 namespace Autodesk.Civil.UiCogo
 {
@@ -25,7 +26,7 @@ namespace Autodesk.Civil.UiCogo
             {
                 // Subtracting ANGBASE gives an angle measured from drawing X. ToACADBearing adds
                 // it back, so the two calls round-trip.
-                dAngle = Converter.StringToAngle(value, AngularUnitFormat.Surveyor) - GetBaseAngle();
+                dAngle = Converter.StringToAngle(value.Replace("°", "d"), AngularUnitFormat.Surveyor) - GetBaseAngle();
                 
                 double TWOPI = Math.PI * 2.0;
                 // Only a single 2π correction is made each way, which is enough while the result
@@ -52,8 +53,7 @@ namespace Autodesk.Civil.UiCogo
         {
             int countPrecision = CivilApplication.ActiveDocument.Settings.DrawingSettings.AmbientSettings.Direction.Precision.Value;
             string result = Converter.AngleToString(angle + GetBaseAngle(), AngularUnitFormat.Surveyor, countPrecision);
-            // Shows the "d" degree marker as a degree sign. Text in this form may not parse back
-            // through StringToAngle.
+            // Shows the "d" degree marker as a degree sign; ACADBearingToAngle turns it back.
             result = result.Replace("d", "°");
             return result;
 

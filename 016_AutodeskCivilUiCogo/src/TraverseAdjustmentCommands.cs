@@ -4,6 +4,7 @@ using Autodesk.Civil.UiCogo.ViewModel;
 using Autodesk.Civil.UiCogo.View;
 using Autodesk.AutoCAD.ApplicationServices.Core;
 using Autodesk.AutoCAD.Runtime;
+using Application = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 
 using System.IO;
 

@@ -28,6 +28,8 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
             ["OSMODE"] = (short)0,
             ["LWDISPLAY"] = (short)0,
             ["NOMUTT"] = (short)0,
+            ["ANGBASE"] = 0.0,
+            ["CANNOSCALEVALUE"] = 1.0,
         };
 
         public static object GetSystemVariable(string name)
@@ -47,6 +49,13 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
 
         /// <summary>The host's alert box: the stand-in prints its text.</summary>
         public static void ShowAlertDialog(string message) => CadHost.Host.Output.WriteLine("** " + message);
+
+        /// <summary>Redraws the screen: the stand-in has none.</summary>
+        public static void UpdateScreen() { }
+
+        /// <summary>Shows a WPF window beside the host's (WPF does not run under Mono: there it throws).</summary>
+        public static void ShowModelessWindow(System.Windows.Window window) => window.Show();
+        public static bool? ShowModalWindow(System.Windows.Window window) => window.ShowDialog();
     }
 }
 
@@ -59,6 +68,9 @@ namespace Autodesk.AutoCAD.ApplicationServices
 
         /// <summary>Shows the form as a modal dialog; typed lines act on it (see the start's UiDriver).</summary>
         public static System.Windows.Forms.DialogResult ShowModalDialog(System.Windows.Forms.Form form) => form.ShowDialog();
+
+        /// <summary>Opens the help at a topic: the stand-in prints the topic.</summary>
+        public static void InvokeHelp(string helpFile, string topic) => CadHost.Host.Output.WriteLine("Help: " + topic);
     }
 
     public class DocumentCollectionEventArgs : EventArgs
@@ -110,9 +122,9 @@ namespace Autodesk.AutoCAD.ApplicationServices
 
         private Document AddDocument(Document doc)
         {
-            DocumentCreateStarted?.Invoke(this, new DocumentCollectionEventArgs(doc));
+            Raise(DocumentCreateStarted, new DocumentCollectionEventArgs(doc));
             documents.Add(doc);
-            DocumentCreated?.Invoke(this, new DocumentCollectionEventArgs(doc));
+            Raise(DocumentCreated, new DocumentCollectionEventArgs(doc));
             Activate(doc);
             return doc;
         }
@@ -120,18 +132,18 @@ namespace Autodesk.AutoCAD.ApplicationServices
         internal void Activate(Document doc)
         {
             if (MdiActiveDocument == doc) return;
-            if (MdiActiveDocument != null) DocumentToBeDeactivated?.Invoke(this, new DocumentCollectionEventArgs(MdiActiveDocument));
-            DocumentToBeActivated?.Invoke(this, new DocumentCollectionEventArgs(doc));
+            if (MdiActiveDocument != null) Raise(DocumentToBeDeactivated, new DocumentCollectionEventArgs(MdiActiveDocument));
+            Raise(DocumentToBeActivated, new DocumentCollectionEventArgs(doc));
             MdiActiveDocument = doc;
             HostApplicationServices.WorkingDatabase = doc.Database;
-            DocumentBecameCurrent?.Invoke(this, new DocumentCollectionEventArgs(doc));
-            DocumentActivated?.Invoke(this, new DocumentCollectionEventArgs(doc));
+            Raise(DocumentBecameCurrent, new DocumentCollectionEventArgs(doc));
+            Raise(DocumentActivated, new DocumentCollectionEventArgs(doc));
         }
 
         internal void Close(Document doc)
         {
             if (!documents.Contains(doc)) return;
-            DocumentToBeDestroyed?.Invoke(this, new DocumentCollectionEventArgs(doc));
+            Raise(DocumentToBeDestroyed, new DocumentCollectionEventArgs(doc));
             documents.Remove(doc);
             if (MdiActiveDocument == doc)
             {
@@ -139,7 +151,25 @@ namespace Autodesk.AutoCAD.ApplicationServices
                 HostApplicationServices.WorkingDatabase = null;
                 if (documents.Count > 0) Activate(documents.Last());
             }
-            DocumentDestroyed?.Invoke(this, new DocumentDestroyedEventArgs(doc.Name));
+            Raise(DocumentDestroyed, new DocumentDestroyedEventArgs(doc.Name));
+        }
+    }
+
+    public partial class DocumentCollection
+    {
+        /// <summary>Calls each handler of a document event; one that fails is reported and the others still run, as the host does.</summary>
+        private void Raise(Delegate handlers, EventArgs e)
+        {
+            if (handlers == null) return;
+            foreach (var handler in handlers.GetInvocationList())
+            {
+                try { handler.DynamicInvoke(this, e); }
+                catch (System.Exception x)
+                {
+                    var error = x is System.Reflection.TargetInvocationException && x.InnerException != null ? x.InnerException : x;
+                    CadHost.Host.Output.WriteLine("Error in " + handler.Method.DeclaringType + "." + handler.Method.Name + ": " + error.Message.Split('\n')[0]);
+                }
+            }
         }
     }
 

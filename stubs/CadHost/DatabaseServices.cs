@@ -26,7 +26,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     /// <summary>Identifies an object of an open drawing; the stand-in keeps the object itself.</summary>
-    public struct ObjectId : IComparable<ObjectId>
+    public partial struct ObjectId : IComparable<ObjectId>
     {
         internal ObjectId(DBObject obj) { Object = obj; }
         internal DBObject Object { get; }
@@ -52,6 +52,36 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public override string ToString() => "(" + Handle + ")";
     }
 
+    /// <summary>
+    /// An id read as dynamic reads and sets the properties of its object (pt.Easting for a point's id),
+    /// as the host lets it.
+    /// </summary>
+    public partial struct ObjectId : System.Dynamic.IDynamicMetaObjectProvider
+    {
+        System.Dynamic.DynamicMetaObject System.Dynamic.IDynamicMetaObjectProvider.GetMetaObject(System.Linq.Expressions.Expression parameter) =>
+            new DynamicId(parameter, this);
+
+        public static object GetDynamicMember(ObjectId id, string name) =>
+            id.Object.GetType().GetProperty(name).GetValue(id.Object);
+        public static object SetDynamicMember(ObjectId id, string name, object value)
+        {
+            id.Object.GetType().GetProperty(name).SetValue(id.Object, value);
+            return value;
+        }
+
+        private sealed class DynamicId : System.Dynamic.DynamicMetaObject
+        {
+            internal DynamicId(System.Linq.Expressions.Expression e, ObjectId id) : base(e, System.Dynamic.BindingRestrictions.Empty, id) { }
+            private System.Linq.Expressions.Expression Id => System.Linq.Expressions.Expression.Convert(Expression, typeof(ObjectId));
+            private System.Dynamic.BindingRestrictions Restrictions => System.Dynamic.BindingRestrictions.GetTypeRestriction(Expression, typeof(ObjectId));
+            public override System.Dynamic.DynamicMetaObject BindGetMember(System.Dynamic.GetMemberBinder binder) =>
+                new System.Dynamic.DynamicMetaObject(System.Linq.Expressions.Expression.Call(typeof(ObjectId).GetMethod(nameof(GetDynamicMember)), Id, System.Linq.Expressions.Expression.Constant(binder.Name)), Restrictions);
+            public override System.Dynamic.DynamicMetaObject BindSetMember(System.Dynamic.SetMemberBinder binder, System.Dynamic.DynamicMetaObject value) =>
+                new System.Dynamic.DynamicMetaObject(System.Linq.Expressions.Expression.Call(typeof(ObjectId).GetMethod(nameof(SetDynamicMember)), Id,
+                    System.Linq.Expressions.Expression.Constant(binder.Name), System.Linq.Expressions.Expression.Convert(value.Expression, typeof(object))), Restrictions);
+        }
+    }
+
     public class ObjectIdCollection : System.Collections.ObjectModel.Collection<ObjectId>
     {
         public ObjectIdCollection() { }
@@ -74,7 +104,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public delegate void ObjectEventHandler(object sender, ObjectEventArgs e);
 
     /// <summary>An object of the drawing. Public read/write properties are what the drawing file keeps.</summary>
-    public abstract partial class DBObject : RXObject
+    public abstract partial class DBObject : GraphicsInterface.Drawable
     {
         [XmlIgnore] public ObjectId ObjectId => Database == null ? ObjectId.Null : new ObjectId(this);
         [XmlIgnore] public Handle Handle { get; internal set; }
@@ -459,6 +489,21 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public static Database WorkingDatabase { get; set; }
         public string UserRegistryProductRootKey => @"Software\CadHost\R24.0\ACAD-0001:409";
     }
+
+    public abstract partial class DBObject
+    {
+        /// <summary>A copy of the object outside any drawing (what the drawing file keeps of it, ids aside).</summary>
+        public object Clone() => DrawingFile.Clone(this);
+
+        /// <summary>The object's COM wrapper (see Interop/).</summary>
+        [XmlIgnore] public object AcadObject => new Interop.ComEntity(this);
+    }
+
+    public partial class Database
+    {
+        /// <summary>The current dimension style (the stand-in has no dimension style table: a null id).</summary>
+        public ObjectId Dimstyle { get; set; }
+    }
 }
 
 namespace Autodesk.AutoCAD.Colors
@@ -473,6 +518,16 @@ namespace Autodesk.AutoCAD.Colors
         public short ColorIndex { get; }
         public static Color FromColorIndex(ColorMethod method, short index) =>
             new Color(method, method == ColorMethod.ByLayer ? (short)256 : method == ColorMethod.ByBlock ? (short)0 : index);
+    }
+
+    public partial class Color
+    {
+        private static readonly (short index, int r, int g, int b)[] basic =
+            { (1, 255, 0, 0), (2, 255, 255, 0), (3, 0, 255, 0), (4, 0, 255, 255), (5, 0, 0, 255), (6, 255, 0, 255), (7, 255, 255, 255), (7, 0, 0, 0) };
+
+        /// <summary>A true colour: the stand-in keeps the nearest of the basic index colours (red 1 … white 7).</summary>
+        public static Color FromRgb(byte red, byte green, byte blue) =>
+            new Color(ColorMethod.ByColor, basic.OrderBy(c => (c.r - red) * (c.r - red) + (c.g - green) * (c.g - green) + (c.b - blue) * (c.b - blue)).First().index);
     }
 }
 

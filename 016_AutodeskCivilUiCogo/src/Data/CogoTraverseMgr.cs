@@ -849,6 +849,22 @@ namespace Autodesk.Civil.UiCogo.Data
             return cogoPt;
         }
 
+        /// <summary>
+        /// Reads a typed location ("northing,easting") into a point; false when it is not one.
+        /// </summary>
+        internal static bool ParseLocationFromString(string text, out Point3d location)
+        {
+            location = new Point3d();
+            return AeccCogoOpUtils.ParseLocation(text, ref location);
+        }
 
+        /// <summary>
+        /// Reads a typed point number; false when the text is not one.
+        /// </summary>
+        internal static bool ParsePointNumberFromString(string text, out uint pointNumber)
+        {
+            pointNumber = 0;
+            return AeccCogoOpUtils.ParsePointNumber(text, ref pointNumber);
+        }
     }
 }

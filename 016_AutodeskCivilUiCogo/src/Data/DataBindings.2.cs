@@ -7,7 +7,7 @@ namespace Autodesk.Civil.UiCogo.Data
     /// <summary>
     /// this class defines all the avaible data bindings
     /// </summary>
-    public class DataBindings
+    public partial class DataBindings
     {
         #region member variables
         private CommonProperties commonProperties;

@@ -1,12 +1,13 @@
 using Autodesk.Civil;
 using Autodesk.Civil.DatabaseServices;
+using Autodesk.Civil.ApplicationServices;
 
 namespace Autodesk.Civil.UiCogo.Data
 {
 	/// <summary>
 	/// Collection of top level data structures
 	/// </summary>
-	public class DataBindings
+	public partial class DataBindings
 	{
 		#region Private Members
 		CivilDocument m_civilDoc;

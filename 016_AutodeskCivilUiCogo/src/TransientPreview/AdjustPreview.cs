@@ -103,7 +103,7 @@ namespace Autodesk.Civil.UiCogo.TransientPreview
                     if (withLabel)
                     {
                         string text = string.Format("{0}\n{1}", drawablePoint.Bearing, drawablePoint.Distance);
-                        MText mText = CogoTransientDrawer.CreateTransientLabelOfLine(line, text, transientColor);
+                        MText mText = CogoTransientDrawer.CreateTransientLabelOfLine(line, text, transientColor, null);
                         AddTransientEnt(mText);
                     }
 

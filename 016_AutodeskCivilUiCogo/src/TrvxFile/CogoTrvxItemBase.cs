@@ -10,6 +10,7 @@ using Autodesk;
 using Autodesk.Civil.Runtime;
 
 using Autodesk.Civil.Cogo;
+using Exception = System.Exception;
 
 namespace Autodesk.Civil.UiCogo.TrvxFile
 {

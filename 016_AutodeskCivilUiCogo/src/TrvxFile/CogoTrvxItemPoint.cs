@@ -43,7 +43,7 @@ namespace Autodesk.Civil.UiCogo.TrvxFile
 
             Point3d p3d = new Point3d();
             uint pn = 0;
-            if (AeccCogoOpUtils.ParseLocation(this.Location, out p3d) == false && AeccCogoOpUtils.ParsePointNumber(this.Location, out pn) == false)
+            if (AeccCogoOpUtils.ParseLocation(this.Location, ref p3d) == false && AeccCogoOpUtils.ParsePointNumber(this.Location, ref pn) == false)
                 return false;
 
             return base.IsDataValid();

@@ -8,6 +8,7 @@ using Autodesk.AutoCAD.ApplicationServices.Core;
 
 namespace Autodesk.Civil.UiCogo.View
 { 
+    using Settings = Autodesk.Civil.UiCogo.Properties.Settings;
     /// <summary>
     /// Interaction logic for AdjustOptionWindow.xaml
     /// </summary>

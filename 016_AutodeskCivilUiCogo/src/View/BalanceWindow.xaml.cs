@@ -261,7 +261,7 @@ namespace Autodesk.Civil.UiCogo.View
             if (curvePerimeterAndArea != null)
             {
                 double errorDist = double.NaN;
-                if (!AeccCogoOpUtils.ParseDistance(_balanceViewModel.ClosureSummaries[0].ErrorDistance, out errorDist))
+                if (!AeccCogoOpUtils.ParseDistance(_balanceViewModel.ClosureSummaries[0].ErrorDistance, ref errorDist))
                 {
                     errorDist = double.NaN;
                 }

@@ -5,6 +5,7 @@ using System.Windows.Media;
 
 namespace Autodesk.Civil.UiCogo.ViewModel
 {
+    using Settings = Autodesk.Civil.UiCogo.Properties.Settings;
     /// <summary>
     /// Holds one AdjustOption per adjustment rule, plus the angular colour and the curve options.
     /// All of them are loaded from and saved to the user settings.

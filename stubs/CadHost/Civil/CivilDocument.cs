@@ -31,5 +31,9 @@ namespace Autodesk.Civil.ApplicationServices
         internal bool PressurePlanLayoutActive { get; set; }
         internal bool PressurePlanLayoutByPathActive { get; set; }
         internal bool PressureProfileLayoutActive { get; set; }
+        /// <summary>The drawing's COGO points.</summary>
+        public DatabaseServices.CogoPointCollection CogoPoints => new DatabaseServices.CogoPointCollection(Database);
+        /// <summary>The drawing's civil settings (units, precisions).</summary>
+        public Settings.SettingsRoot Settings => new Settings.SettingsRoot(Database);
     }
 }

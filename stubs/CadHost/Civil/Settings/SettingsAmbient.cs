@@ -1,0 +1,16 @@
+// Stand-in of the civil drawing settings: the ambient formats of values (the precision of each kind).
+// Precision of angles and directions counts the digits after the degrees (DDD.MMSSs), as a user sets it.
+
+namespace Autodesk.Civil.Settings
+{
+    public partial class SettingsAmbient
+    {
+        internal SettingsAmbient() { }
+        public SettingsFormat Angle { get; } = new SettingsFormat(4);
+        public SettingsFormat Area { get; } = new SettingsFormat(2);
+        public SettingsFormat Coordinate { get; } = new SettingsFormat(3);
+        public SettingsFormat Direction { get; } = new SettingsFormat(4);
+        public SettingsFormat Distance { get; } = new SettingsFormat(3);
+        public SettingsFormat Station { get; } = new SettingsFormat(2);
+    }
+}

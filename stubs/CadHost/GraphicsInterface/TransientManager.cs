@@ -1,0 +1,30 @@
+// Stand-in of the CAD host's transient graphics: objects shown on screen but not in the drawing. The
+// stand-in has no screen: it keeps the objects shown, in order, so that a caller sees what is on it.
+using System.Collections.Generic;
+using Autodesk.AutoCAD.Geometry;
+
+namespace Autodesk.AutoCAD.GraphicsInterface
+{
+    public partial class TransientManager
+    {
+        private readonly List<Drawable> shown = new List<Drawable>();
+        private TransientManager() { }
+
+        public static TransientManager CurrentTransientManager { get; } = new TransientManager();
+
+        /// <summary>The transient graphics on screen.</summary>
+        internal IReadOnlyList<Drawable> Shown => shown;
+
+        public bool AddTransient(Drawable drawable, TransientDrawingMode mode, int subDrawingMode, IntegerCollection viewportNumbers)
+        {
+            if (shown.Contains(drawable)) return false;
+            shown.Add(drawable);
+            return true;
+        }
+
+        public bool EraseTransient(Drawable drawable, IntegerCollection viewportNumbers) => shown.Remove(drawable);
+
+        /// <summary>Redraws the graphic: nothing to do without a screen.</summary>
+        public void UpdateTransient(Drawable drawable, IntegerCollection viewportNumbers) { }
+    }
+}

@@ -1,0 +1,18 @@
+// Stand-in of the CAD host's COM interface of an entity: the wrapper of an object of the drawing.
+using Autodesk.AutoCAD.DatabaseServices;
+
+namespace Autodesk.AutoCAD.Interop.Common
+{
+    public partial interface AcadEntity
+    {
+    }
+}
+
+namespace Autodesk.AutoCAD.Interop
+{
+    internal partial class ComEntity : Common.AcadEntity
+    {
+        internal ComEntity(DBObject obj) { Object = obj; }
+        internal DBObject Object { get; }
+    }
+}
