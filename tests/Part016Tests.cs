@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.Civil.Cogo;
 using Autodesk.Civil.Cogo.Traverse;
@@ -180,6 +181,24 @@ namespace Tests
             Assert.True(again.DoImport());
             File.Delete(file);
             Assert.Equal(0, CogoTrvxItemBase.BuildTrvxListAndDoCalculation(again.Cogo2Data).Last()._calculatedPoint.GetDistanceTo(stations[2]), 9);
+
+            // Apply also copies the preview (each side and its label) into the drawing.
+            var preview = new Autodesk.Civil.UiCogo.TransientPreview.AdjustPreview();
+            var side = new Line(stations[0].ToPoint3d(), stations[1].ToPoint3d());
+            preview.AddTransientEnt(side);
+            preview.AddTransientEnt(CogoTransientDrawer.CreateTransientLabelOfLine(side, items[1].Bearing + "\n" + items[1].Distance, null, null));
+            var db = HostApplicationServices.WorkingDatabase;
+            preview.CreatePermanentEntities(db);
+            preview.ClearPreview();
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var space = (BlockTableRecord)tr.GetObject(((BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForRead))[BlockTableRecord.ModelSpace], OpenMode.ForRead);
+                var added = space.Cast<ObjectId>().Select(id => tr.GetObject(id, OpenMode.ForRead)).ToList();
+                Assert.Equal(side.EndPoint, added.OfType<Line>().Single().EndPoint);
+                var label = added.OfType<MText>().Single();
+                Assert.Equal("N90°0'0\"E\n100.00", label.Contents);
+                Assert.Equal(new Point3d(1050, 2000, 0), label.Location);
+            }
         }
 
         [Fact]
