@@ -69,8 +69,6 @@ namespace Autodesk.AutoCAD.ApplicationServices
         /// <summary>Shows the form as a modal dialog; typed lines act on it (see the start's UiDriver).</summary>
         public static System.Windows.Forms.DialogResult ShowModalDialog(System.Windows.Forms.Form form) => form.ShowDialog();
 
-        /// <summary>Opens the host's help at a topic: the stand-in has no help files, it prints the topic.</summary>
-        public static void InvokeHelp(string helpFile, string topic) => CadHost.Host.Output.Write("\nHelp: " + topic);
         /// <summary>Opens the help at a topic: the stand-in prints the topic.</summary>
         public static void InvokeHelp(string helpFile, string topic) => CadHost.Host.Output.WriteLine("Help: " + topic);
     }

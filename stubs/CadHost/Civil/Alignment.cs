@@ -1,22 +1,12 @@
 // Stand-in of the civil Alignment object.
-// Its path is the drawing file's vertices joined by tangents (the stand-in has no curves), stationed from
-// StartingStation; offsets are positive to the right of the direction of travel.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Linq;
 using System.Xml.Linq;
-using System.Xml.Serialization;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using Exception = Autodesk.AutoCAD.Runtime.Exception;
 using ErrorStatus = Autodesk.AutoCAD.Runtime.ErrorStatus;
-using System;
-using System.Collections.Generic;
-using System.Globalization;
-using System.Xml.Linq;
-using Autodesk.AutoCAD.DatabaseServices;
-using Autodesk.AutoCAD.Geometry;
 
 namespace Autodesk.Civil.DatabaseServices
 {
@@ -27,82 +17,6 @@ namespace Autodesk.Civil.DatabaseServices
     /// </summary>
     public partial class Alignment : Entity
     {
-        internal readonly List<Point2d> Vertices = new List<Point2d>();
-
-        public double StartingStation { get; set; }
-        [XmlIgnore] public double Length => Enumerable.Range(1, Math.Max(0, Vertices.Count - 1)).Sum(i => Vertices[i - 1].GetDistanceTo(Vertices[i]));
-        [XmlIgnore] public double EndingStation => StartingStation + Length;
-
-        /// <summary>The point at a station and offset.</summary>
-        public void PointLocation(double station, double offset, ref double easting, ref double northing)
-        {
-            if (Vertices.Count < 2 || station < StartingStation - 1e-8 || station > EndingStation + 1e-8)
-                throw new Exception(ErrorStatus.InvalidInput, "The station is not on the alignment.");
-            var along = station - StartingStation;
-            for (int i = 1; i < Vertices.Count; i++)
-            {
-                var a = Vertices[i - 1];
-                var d = Vertices[i] - a;
-                if (along > d.Length && i < Vertices.Count - 1) { along -= d.Length; continue; }
-                var u = d.GetNormal();
-                var p = a + u * along + new Vector2d(u.Y, -u.X) * offset;
-                easting = p.X;
-                northing = p.Y;
-                return;
-            }
-        }
-
-        /// <summary>The station and offset of a point: its foot on the nearest tangent.</summary>
-        public void StationOffset(double easting, double northing, ref double station, ref double offset)
-        {
-            var p = new Point2d(easting, northing);
-            double best = double.MaxValue, start = StartingStation;
-            bool found = false;
-            for (int i = 1; i < Vertices.Count; i++)
-            {
-                var a = Vertices[i - 1];
-                var d = Vertices[i] - a;
-                var t = (p - a).DotProduct(d) / d.DotProduct(d);
-                var outside = (t < -1e-9 && i == 1) || (t > 1 + 1e-9 && i == Vertices.Count - 1);
-                t = Math.Max(0, Math.Min(1, t));
-                var foot = a + d * t;
-                var distance = p.GetDistanceTo(foot);
-                if (distance < best - 1e-9)
-                {
-                    best = distance;
-                    found = !outside;
-                    station = start + d.Length * t;
-                    var u = d.GetNormal();
-                    offset = (p - foot).DotProduct(new Vector2d(u.Y, -u.X));
-                }
-                start += d.Length;
-            }
-            if (!found) throw new Exception(ErrorStatus.InvalidInput, "The point is beyond the ends of the alignment.");
-        }
-
-        /// <summary>The station as text ("1+234.56"); the stand-in's alignments have no station equations.</summary>
-        public string GetStationStringWithEquations(double station)
-        {
-            var text = Math.Abs(station).ToString("0.00", CultureInfo.InvariantCulture).PadLeft(7, '0');
-            return (station < 0 ? "-" : "") + text.Substring(0, text.Length - 6) + "+" + text.Substring(text.Length - 6);
-        }
-
-        /// <summary>The superelevation cross slope at a station: the stand-in's alignments hold no superelevation.</summary>
-        public double GetCrossSlopeAtStation(double station, SuperelevationCrossSegmentType segment, bool interpolate)
-        {
-            throw new Exception(ErrorStatus.NotApplicable, "The alignment has no superelevation.");
-        }
-
-        internal override void ReadChildren(XElement e, Func<string, ObjectId> resolve)
-        {
-            Vertices.Clear();
-            foreach (var v in e.Elements("Vertex")) Vertices.Add((Point2d)DrawingFile.Parse(typeof(Point2d), (string)v.Attribute("Location"), resolve));
-        }
-
-        internal override void WriteChildren(XElement e)
-        {
-            foreach (var v in Vertices) e.Add(new XElement("Vertex", new XAttribute("Location", DrawingFile.Format(v))));
-        }
         public AlignmentType AlignmentType { get; internal set; }
         public SuperelevationType SuperelevationType { get; internal set; }
         private readonly List<Point2d> vertices = new List<Point2d>();
@@ -171,6 +85,19 @@ namespace Autodesk.Civil.DatabaseServices
                 start += len;
             }
             throw new PointNotOnEntityException("The station " + station.ToString(CultureInfo.InvariantCulture) + " is not on the alignment.");
+        }
+
+        /// <summary>The station as text ("1+234.56"); the stand-in's alignments have no station equations.</summary>
+        public string GetStationStringWithEquations(double station)
+        {
+            var text = Math.Abs(station).ToString("0.00", CultureInfo.InvariantCulture).PadLeft(7, '0');
+            return (station < 0 ? "-" : "") + text.Substring(0, text.Length - 6) + "+" + text.Substring(text.Length - 6);
+        }
+
+        /// <summary>The superelevation cross slope at a station: the stand-in's alignments hold no superelevation.</summary>
+        public double GetCrossSlopeAtStation(double station, SuperelevationCrossSegmentType segment, bool interpolate)
+        {
+            throw new Exception(ErrorStatus.NotApplicable, "The alignment has no superelevation.");
         }
     }
 }
