@@ -20,15 +20,15 @@ namespace CadHost
 {
     internal static class UiDriver
     {
-        private static bool busy;
+        /// <summary>The dialogs whose typed line is being read or done; a dialog that an action opens is served in turn.</summary>
+        private static readonly HashSet<Form> serving = new HashSet<Form>();
 
         /// <summary>While a modal dialog waits, reads the next typed line and acts on it.</summary>
         internal static void OnIdle(object sender, EventArgs e)
         {
-            if (busy) return;
             var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-            if (dialog == null) return;
-            busy = true;
+            if (dialog == null || serving.Contains(dialog)) return;
+            serving.Add(dialog);
             try
             {
                 var line = Host.ReadLine("\n" + dialog.Text + "> ");
@@ -36,7 +36,7 @@ namespace CadHost
                 else if (line.Trim().Length > 0) Act(new[] { dialog }, line.Trim());
                 if (!dialog.IsDisposed && dialog.IsHandleCreated) dialog.BeginInvoke(new Action(() => { }));
             }
-            finally { busy = false; }
+            finally { serving.Remove(dialog); }
         }
 
         /// <summary>The start's UI command: acts on the open windows that are not modal dialogs.</summary>
