@@ -350,9 +350,8 @@ namespace AeccCoGoEditor
 		private void SetRow(DataGridViewRow orow, ColumnSettings oSetting)
 		{
 			orow.Cells[1].Value = oSetting.displayName;
-			orow.Cells[2].Value = Utilities.setPrecision(oSetting.percision);
-			orow.Cells[3].Value = "";
-			orow.Cells[4].Value = oSetting.show;
+			// The grid has three columns: name, display name and the Display check box.
+			orow.Cells[2].Value = oSetting.show;
 		}
 
 		private void ColumnSettingsForm_Load(object sender, EventArgs e)

@@ -12,6 +12,7 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.ApplicationServices;
+using OpenMode = Autodesk.AutoCAD.DatabaseServices.OpenMode;
 
 namespace AeccCoGoEditor
 {

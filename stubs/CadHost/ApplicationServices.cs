@@ -57,8 +57,12 @@ namespace Autodesk.AutoCAD.ApplicationServices
     {
         protected Application() { }
 
-        /// <summary>Shows the form as a modal dialog; typed lines act on it (see the start's UiDriver).</summary>
-        public static System.Windows.Forms.DialogResult ShowModalDialog(System.Windows.Forms.Form form) => form.ShowDialog();
+        /// <summary>Shows the form as a modal dialog; typed lines act on it (see the start's UiDriver). The start disposes it when the command ends.</summary>
+        public static System.Windows.Forms.DialogResult ShowModalDialog(System.Windows.Forms.Form form)
+        {
+            CadHost.Host.CommandForms.Add(form);
+            return form.ShowDialog();
+        }
     }
 
     public class DocumentCollectionEventArgs : EventArgs

@@ -446,6 +446,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             return TopTransaction.GetObject(id, mode, openErased);
         }
         public void AddNewlyCreatedDBObject(DBObject obj, bool add) => TopTransaction?.AddNewlyCreatedDBObject(obj, add);
+        public void Dispose() { }
         internal void End(Transaction t)
         {
             if (stack.Contains(t)) { while (stack.Pop() != t) { } }
@@ -473,6 +474,38 @@ namespace Autodesk.AutoCAD.Colors
         public short ColorIndex { get; }
         public static Color FromColorIndex(ColorMethod method, short index) =>
             new Color(method, method == ColorMethod.ByLayer ? (short)256 : method == ColorMethod.ByBlock ? (short)0 : index);
+    }
+}
+
+namespace Autodesk.AutoCAD.Colors
+{
+    /// <summary>Colours by RGB: the stand-in's own index palette (1-7 the basic colours, 8-9 and 250-255 greys,
+    /// 10-249 24 hues in ten shades); a colour by RGB takes the nearest index of that palette.</summary>
+    public partial class Color
+    {
+        private System.Drawing.Color rgb;
+        public static Color FromRgb(byte red, byte green, byte blue)
+        {
+            var wanted = System.Drawing.Color.FromArgb(red, green, blue);
+            short best = 7;
+            for (short i = 1; i < 256; i++)
+                if (Distance(Palette(i), wanted) < Distance(Palette(best), wanted)) best = i;
+            return new Color(ColorMethod.ByColor, best) { rgb = wanted };
+        }
+        public System.Drawing.Color ColorValue => ColorMethod == ColorMethod.ByColor ? rgb : Palette(ColorIndex);
+        private static int Distance(System.Drawing.Color a, System.Drawing.Color b) =>
+            (a.R - b.R) * (a.R - b.R) + (a.G - b.G) * (a.G - b.G) + (a.B - b.B) * (a.B - b.B);
+        private static System.Drawing.Color Palette(short index)
+        {
+            int[] basic = { 0x000000, 0xFF0000, 0xFFFF00, 0x00FF00, 0x00FFFF, 0x0000FF, 0xFF00FF, 0xFFFFFF, 0x808080, 0xC0C0C0 };
+            if (index < 10 && index >= 0) return System.Drawing.Color.FromArgb(basic[index] | unchecked((int)0xFF000000));
+            if (index >= 250) { var g = 51 + (index - 250) * 40; return System.Drawing.Color.FromArgb(g, g, g); }
+            int hue = (index - 10) / 10 * 15, shade = (index - 10) % 10;
+            double v = 1.0 - shade / 2 * 0.175, sat = shade % 2 == 0 ? 1.0 : 0.5, h = hue / 60.0, f = h - Math.Floor(h);
+            double p = v * (1 - sat), q = v * (1 - sat * f), t = v * (1 - sat * (1 - f));
+            var (r, gr, b) = ((int)h % 6) switch { 0 => (v, t, p), 1 => (q, v, p), 2 => (p, v, t), 3 => (p, q, v), 4 => (t, p, v), _ => (v, p, q) };
+            return System.Drawing.Color.FromArgb((int)Math.Round(r * 255), (int)Math.Round(gr * 255), (int)Math.Round(b * 255));
+        }
     }
 }
 

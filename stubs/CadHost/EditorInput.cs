@@ -419,8 +419,8 @@ namespace Autodesk.AutoCAD.EditorInput
                 s => int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out var i) && i >= o.LowerLimit && i <= o.UpperLimit ? (true, i) : (false, 0),
                 (st, s, v) => new PromptIntegerResult(st, s, (int)v));
 
-        /// <summary>Redraws the drawing: the stand-in has no screen, so nothing to do.</summary>
-        public void Regen() { }
+        /// <summary>Redraws the drawing: the stand-in has no screen; the temporary vectors go.</summary>
+        public void Regen() => Vectors.Clear();
 
         public Matrix3d CurrentUserCoordinateSystem { get; set; } = Matrix3d.Identity;
         private ViewTableRecord view = new ViewTableRecord { Height = 1, Width = 1 };
@@ -456,6 +456,17 @@ namespace Autodesk.AutoCAD.EditorInput
                 default: return true;
             }
         });
+    }
+}
+
+namespace Autodesk.AutoCAD.EditorInput
+{
+    /// <summary>The editor's temporary vectors: the stand-in keeps them (nothing is rendered).</summary>
+    public partial class Editor
+    {
+        internal readonly List<(Point3d from, Point3d to, int color, bool highlighted)> Vectors = new List<(Point3d, Point3d, int, bool)>();
+        /// <summary>A temporary vector, until the next regeneration.</summary>
+        public void DrawVector(Point3d from, Point3d to, int color, bool drawHighlighted) => Vectors.Add((from, to, color, drawHighlighted));
     }
 }
 

@@ -6,6 +6,7 @@
 //   name = text              set a text box's text, pick a list/combo item by its text, a number, a check (true/false)
 //   name select text         select the item of a list, list view, tree view or tab control with that text
 //   grid row col = text      edit a grid cell as a user does (col: index or column name)
+//   grid row col click       click a grid cell (a button or image cell's content)
 //   name print               print the control's text, items or rows
 //   type text / enter / escape   type into the focused control / press the accept / the cancel button
 // End of input closes an open dialog.
@@ -19,15 +20,16 @@ namespace CadHost
 {
     internal static class UiDriver
     {
-        private static bool busy;
+        /// <summary>The dialog that a typed line is acting on (its handler may prompt, or open a dialog of its own).</summary>
+        private static Form busy;
 
         /// <summary>While a modal dialog waits, reads the next typed line and acts on it.</summary>
         internal static void OnIdle(object sender, EventArgs e)
         {
-            if (busy) return;
             var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-            if (dialog == null) return;
-            busy = true;
+            if (dialog == null || dialog == busy) return;
+            var outer = busy;
+            busy = dialog;
             try
             {
                 var line = Host.ReadLine("\n" + dialog.Text + "> ");
@@ -35,7 +37,7 @@ namespace CadHost
                 else if (line.Trim().Length > 0) Act(new[] { dialog }, line.Trim());
                 if (!dialog.IsDisposed && dialog.IsHandleCreated) dialog.BeginInvoke(new Action(() => { }));
             }
-            finally { busy = false; }
+            finally { busy = outer; }
         }
 
         /// <summary>The start's UI command: acts on the open windows that are not modal dialogs.</summary>
@@ -59,6 +61,8 @@ namespace CadHost
                 var rest = words.Length > 1 ? line.Substring(line.IndexOf(words[1], words[0].Length, StringComparison.Ordinal)) : "";
                 if (target is DataGridView grid && words.Length > 3 && words[3] == "=")
                     EditCell(grid, int.Parse(words[1]), words[2], rest.Substring(rest.IndexOf('=') + 1).Trim());
+                else if (target is DataGridView cells && words.Length == 4 && words[3].Equals("click", StringComparison.OrdinalIgnoreCase))
+                    ClickCell(cells, int.Parse(words[1]), words[2]);
                 else if (words.Length > 1 && words[1] == "=") SetValue(target, rest.Substring(1).Trim());
                 else if (words.Length > 1 && words[1].Equals("click", StringComparison.OrdinalIgnoreCase)) Click(target);
                 else if (words.Length > 2 && words[1].Equals("select", StringComparison.OrdinalIgnoreCase)) Select(target, rest.Substring(6).Trim());
@@ -156,11 +160,28 @@ namespace CadHost
         {
             var col = int.TryParse(column, out var c) ? c : grid.Columns[column].Index;
             if (row >= grid.Rows.Count - (grid.AllowUserToAddRows ? 1 : 0) && grid.AllowUserToAddRows) row = grid.Rows.Count - 1;
+            // Typing into the new row makes it a row of its own (Mono's grid does not when the text is set in code).
+            if (grid.Rows[row].IsNewRow && grid.DataSource == null) row = grid.Rows.Add();
             grid.CurrentCell = grid.Rows[row].Cells[col];
+            if (grid.CurrentCell is DataGridViewCheckBoxCell check && bool.TryParse(text, out var on))
+            {
+                // A check box is clicked, not typed in: it takes its true or false value.
+                grid.CurrentCell.Value = on ? check.TrueValue ?? true : check.FalseValue ?? false;
+                return;
+            }
             if (grid.BeginEdit(true) && grid.EditingControl != null) grid.EditingControl.Text = text;
             else grid.CurrentCell.Value = text;
             grid.NotifyCurrentCellDirty(true);
             grid.EndEdit();
+        }
+
+        /// <summary>Clicks a cell as a user does: makes it current, then its click and content click events.</summary>
+        private static void ClickCell(DataGridView grid, int row, string column)
+        {
+            var col = int.TryParse(column, out var c) ? c : grid.Columns[column].Index;
+            grid.CurrentCell = grid.Rows[row].Cells[col];
+            foreach (var name in new[] { "OnCellClick", "OnCellContentClick" })
+                typeof(DataGridView).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(col, row) });
         }
 
         private static string Print(object target)

@@ -1,4 +1,5 @@
-namespace AeccCoGoEditor.Autodesk.Aecc
+// In the global Autodesk namespace: under AeccCoGoEditor it would hide the host's Autodesk namespace from this part.
+namespace Autodesk.Aecc
 {
     using global::System;
     using global::System.Reflection;
