@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -13,13 +14,34 @@ namespace Tests
     {
         private static string TempFile(string extension) => Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + extension);
 
+        /// <summary>Where this test's start keeps the user settings: a fresh folder, so that it sees the editor's defaults.</summary>
+        private readonly string settings = TempFile("-settings");
+
+        /// <summary>As HostSession.Start, with the user settings in the test's own folder.</summary>
+        private string Start(string drawing, params string[] typed)
+        {
+            var info = new ProcessStartInfo("mono", "\"" + Path.Combine(CadHost.Host.Folder, "CadHost.exe") + "\" \"" + drawing + "\"")
+            {
+                RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false,
+            };
+            info.EnvironmentVariables["XDG_DATA_HOME"] = settings;
+            using (var p = Process.Start(info))
+            {
+                p.StandardInput.Write(string.Join("\n", typed) + "\n");
+                p.StandardInput.Close();
+                var output = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                return output;
+            }
+        }
+
         /// <summary>A report line holding these cells, in columns.</summary>
         private static string Row(params string[] cells) => "(?m)^" + string.Join(@"\s+", cells.Select(Regex.Escape)) + @"\s*$";
 
         [Fact]
         public void CalculatorWorksItsStackThroughItsKeysAndRefusesADivisionByZero()
         {
-            var output = HostSession.Start(HostSession.CopyOf("coedit.xml"),
+            var output = Start(HostSession.CopyOf("coedit.xml"),
                 "AeccRPNCalc", "Button1 click", "Button2 click", "ButtonEnter click", "Button3 click", "ButtonPlus click", "TextBoxDisplay print",
                 "Button2 click", "ButtonyYx click", "TextBoxDisplay print",
                 "TrigList = Radians", "ButtonPI click", "ButtonDegrees click", "TextBoxDisplay print",
@@ -40,7 +62,7 @@ namespace Tests
         {
             var drawing = HostSession.CopyOf("coedit.xml");
             var report = TempFile(".txt");
-            var output = HostSession.Start(drawing, "AeccCoGoEditor",
+            var output = Start(drawing, "AeccCoGoEditor",
                 "dataGridPoints 0 1 = CP1",
                 "gridTraverseData 0 1 = N 0 E", "gridTraverseData 0 2 = 100",
                 "gridTraverseData 1 1 = 90", "gridTraverseData 1 2 = 100.02",
@@ -79,7 +101,7 @@ namespace Tests
         [Fact]
         public void EditorTakesSidesFromAPolylineAndFromPickedCogoPoints()
         {
-            var output = HostSession.Start(HostSession.CopyOf("coedit.xml"), "AeccCoGoEditor",
+            var output = Start(HostSession.CopyOf("coedit.xml"), "AeccCoGoEditor",
                 "CreateFromPolyline click", "30", "gridTraverseData print",
                 "NewButton click", "GridPickPointsButton click", "20", "21", "22", "", "dataGridPoints 1 1 = 2",
                 "dataGridPoints print", "gridTraverseData print", "gridTraverseData 1 1 click", "GridReverseButton click", "GridUpButton click", "gridTraverseData print",
@@ -93,6 +115,26 @@ namespace Tests
             Assert.Contains("Line\tN 0°00'00\" E\t100.000\t\t\tIP\tFalse\nLine\tN 90°00'00\" E\t100.000\t\t\tFENCE\tFalse", output);
             // The second side reversed and moved up.
             Assert.Contains("Line\tS 90°00'00\" W\t100.000\t\t\tFENCE\tFalse\nLine\tN 0°00'00\" E\t100.000\t\t\tIP\tFalse", output);
+        }
+
+        [Fact]
+        public void SettingsAndReportLayoutAreSavedAndTakeEffect()
+        {
+            var report = TempFile(".txt");
+            Start(HostSession.CopyOf("coedit.xml"), "AeccCoGoEditor",
+                "SettingsButton click", "cboDistance = 0.00", "ColorButtonTraverse click", "ColorIndex = 5", "OK click", "OKButton click",
+                "dataGridPoints 0 1 = CP1", "gridTraverseData 0 1 = N 45 E", "gridTraverseData 0 2 = 10",
+                "CheckButton click", "ReportSettingsButton click", "TitleTextBox = Closure only",
+                "SectionGrid 1 0 = false", "SectionGrid 2 0 = false", "SectionGrid 3 0 = false", "SectionGrid 4 0 = false", "OKButton click",
+                "SaveAsButton click", "type " + report, "enter", "escape", "CloseButton click", "QUIT");
+
+            var text = File.ReadAllText(report);
+            Assert.StartsWith("Closure only\n\nClosure\n", text);
+            Assert.Matches(Row("10.00", "10.00", "1 : 1", "-7.07", "-7.07", "S 45°00'00\" W"), text);
+            Assert.DoesNotContain("Point information", text);
+            var config = File.ReadAllText(Directory.GetFiles(settings, "user.config", SearchOption.AllDirectories).Single());
+            Assert.Matches("name=\"TempGraphicsTraverse\"[^<]*<value>5</value>", config);
+            Assert.Matches("name=\"ReportSections\"[^<]*<value>1</value>", config);
         }
 
         private static Traverse Square(params string[] angles)

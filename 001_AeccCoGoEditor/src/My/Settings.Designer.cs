@@ -8,6 +8,14 @@ namespace AeccCoGoEditor.My
     {
         internal static MySettings Default { get; } = (MySettings)Synchronized(new MySettings());
 
+        /// <summary>Reads every setting first: Mono's provider writes a setting never read as empty.</summary>
+        public override void Save()
+        {
+            foreach (SettingsProperty property in Properties)
+                _ = this[property.Name];
+            base.Save();
+        }
+
         [UserScopedSetting, DefaultSettingValue("3")] public short iCoordAccu { get => (short)this["iCoordAccu"]; set => this["iCoordAccu"] = value; }
         [UserScopedSetting, DefaultSettingValue("3")] public short iDistAccu { get => (short)this["iDistAccu"]; set => this["iDistAccu"] = value; }
         [UserScopedSetting, DefaultSettingValue("4")] public short iDirectionAccu { get => (short)this["iDirectionAccu"]; set => this["iDirectionAccu"] = value; }
