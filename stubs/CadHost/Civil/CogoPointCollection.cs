@@ -1,4 +1,5 @@
 // Stand-in of the civil COGO point collection of a drawing.
+// Stand-in of the civil COGO point collection of a drawing: the drawing's CogoPoint objects.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,6 +9,10 @@ using Autodesk.AutoCAD.Geometry;
 namespace Autodesk.Civil.DatabaseServices
 {
     /// <summary>The drawing's COGO points (model space's CogoPoint entities); Add numbers a new point after the highest number.</summary>
+using Autodesk.AutoCAD.Runtime;
+
+namespace Autodesk.Civil.DatabaseServices
+{
     public partial class CogoPointCollection : IEnumerable<ObjectId>
     {
         private readonly Database database;
@@ -20,6 +25,20 @@ namespace Autodesk.Civil.DatabaseServices
             var point = new CogoPoint { Location = location, RawDescription = description, PointNumber = Points.Select(p => p.PointNumber).DefaultIfEmpty(0u).Max() + 1 };
             return ((BlockTableRecord)database.CurrentSpaceId.Object).AppendEntity(point);
         }
+
+        private IEnumerable<CogoPoint> Points => database.ObjectsOf<CogoPoint>();
+
+        public int Count => Points.Count();
+        public bool Contains(uint pointNumber) => Points.Any(p => p.PointNumber == pointNumber);
+
+        /// <summary>The id of the point with that number; the host's error when there is none.</summary>
+        public ObjectId GetPointByPointNumber(uint pointNumber)
+        {
+            var point = Points.FirstOrDefault(p => p.PointNumber == pointNumber);
+            if (point == null) throw new Exception(ErrorStatus.KeyNotFound, "No COGO point has number " + pointNumber);
+            return point.ObjectId;
+        }
+
         public IEnumerator<ObjectId> GetEnumerator() => Points.Select(p => p.ObjectId).ToList().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }

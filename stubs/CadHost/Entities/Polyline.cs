@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
+using System;
+using System.Collections.Generic;
 using System.Xml.Serialization;
 using Autodesk.AutoCAD.Geometry;
 
@@ -36,5 +38,30 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         internal override void WriteChildren(XElement e) =>
             e.Add(vertices.Select(v => new XElement("Vertex", new XAttribute("Point", DrawingFile.Format(v.point)), new XAttribute("Bulge", DrawingFile.Format(v.bulge)))));
+    /// <summary>A lightweight polyline: its vertices, each with the bulge of the segment that starts at it.</summary>
+    public partial class Polyline
+    {
+        private readonly List<(Point2d point, double bulge)> vertices = new List<(Point2d, double)>();
+        public void AddVertexAt(int index, Point2d pt, double bulge, double startWidth, double endWidth) => vertices.Insert(index, (pt, bulge));
+
+        /// <summary>The area enclosed, the polyline taken as closed: the polygon's plus or minus the circular segment of each bulged side.</summary>
+        [XmlIgnore]
+        public double Area
+        {
+            get
+            {
+                double twice = 0, segments = 0;
+                for (int i = 0; i < vertices.Count; i++)
+                {
+                    var (a, bulge) = vertices[i];
+                    var b = vertices[(i + 1) % vertices.Count].point;
+                    twice += a.X * b.Y - b.X * a.Y;
+                    if (bulge == 0 || i == vertices.Count - 1) continue;
+                    double angle = 4 * Math.Atan(Math.Abs(bulge)), radius = a.GetDistanceTo(b) / (2 * Math.Sin(angle / 2));
+                    segments += Math.Sign(bulge) * radius * radius / 2 * (angle - Math.Sin(angle));
+                }
+                return Math.Abs(twice / 2 + segments);
+            }
+        }
     }
 }
