@@ -72,8 +72,6 @@ namespace Autodesk.AutoCAD.ApplicationServices
             CadHost.Host.CommandForms.Add(form);
             return form.ShowDialog();
         }
-        /// <summary>Shows the form as a modal dialog; typed lines act on it (see the start's UiDriver).</summary>
-        public static System.Windows.Forms.DialogResult ShowModalDialog(System.Windows.Forms.Form form) => form.ShowDialog();
 
         /// <summary>Opens the help at a topic: the stand-in prints the topic.</summary>
         public static void InvokeHelp(string helpFile, string topic) => CadHost.Host.Output.WriteLine("Help: " + topic);

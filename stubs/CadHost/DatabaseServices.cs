@@ -521,21 +521,13 @@ namespace Autodesk.AutoCAD.Colors
             new Color(method, method == ColorMethod.ByLayer ? (short)256 : method == ColorMethod.ByBlock ? (short)0 : index);
     }
 
-    public partial class Color
-    {
-        private static readonly (short index, int r, int g, int b)[] basic =
-            { (1, 255, 0, 0), (2, 255, 255, 0), (3, 0, 255, 0), (4, 0, 255, 255), (5, 0, 0, 255), (6, 255, 0, 255), (7, 255, 255, 255), (7, 0, 0, 0) };
-
-        /// <summary>A true colour: the stand-in keeps the nearest of the basic index colours (red 1 … white 7).</summary>
-        public static Color FromRgb(byte red, byte green, byte blue) =>
-            new Color(ColorMethod.ByColor, basic.OrderBy(c => (c.r - red) * (c.r - red) + (c.g - green) * (c.g - green) + (c.b - blue) * (c.b - blue)).First().index);
-    }
 }
 
 namespace Autodesk.AutoCAD.Colors
 {
-    /// <summary>Colours by RGB: the stand-in's own index palette (1-7 the basic colours, 8-9 and 250-255 greys,
-    /// 10-249 24 hues in ten shades); a colour by RGB takes the nearest index of that palette.</summary>
+    /// <summary>Colours by RGB: the stand-in's own index palette (1-7 the basic colours red … white, 8-9 and
+    /// 250-255 greys, 10-249 24 hues in ten shades); a true colour keeps the nearest index of that palette
+    /// (black, like white, is 7).</summary>
     public partial class Color
     {
         private System.Drawing.Color rgb;
@@ -543,6 +535,7 @@ namespace Autodesk.AutoCAD.Colors
         {
             var wanted = System.Drawing.Color.FromArgb(red, green, blue);
             short best = 7;
+            if (red == 0 && green == 0 && blue == 0) return new Color(ColorMethod.ByColor, best) { rgb = wanted };
             for (short i = 1; i < 256; i++)
                 if (Distance(Palette(i), wanted) < Distance(Palette(best), wanted)) best = i;
             return new Color(ColorMethod.ByColor, best) { rgb = wanted };

@@ -16,7 +16,6 @@ namespace Autodesk.Civil.ApplicationServices
         private static readonly Dictionary<Database, CivilDocument> documents = new Dictionary<Database, CivilDocument>();
         private CivilDocument(Database db) { Database = db; }
         internal Database Database { get; }
-        public DatabaseServices.CogoPointCollection CogoPoints => new DatabaseServices.CogoPointCollection(Database);
 
         public static CivilDocument GetCivilDocument(Database db)
         {

@@ -10,17 +10,6 @@ namespace Autodesk.Civil.DatabaseServices
         public bool IsSurveyPoint { get; internal set; }
         public uint PointNumber { get; set; }
         public string PointName { get; set; }
-        public Point3d Location { get; set; }
-        [XmlIgnore] public double Easting { get => Location.X; set => Location = new Point3d(value, Location.Y, Location.Z); }
-        [XmlIgnore] public double Northing { get => Location.Y; set => Location = new Point3d(Location.X, value, Location.Z); }
-        [XmlIgnore] public double Elevation { get => Location.Z; set => Location = new Point3d(Location.X, Location.Y, value); }
-    }
-
-    /// <summary>A COGO point: its number, name, raw description and location (the file keeps those).</summary>
-    public partial class CogoPoint
-    {
-        public uint PointNumber { get; set; }
-        public string PointName { get; set; }
         public string RawDescription { get; set; }
         public Point3d Location { get; set; }
         [XmlIgnore] public double Easting { get => Location.X; set => Location = new Point3d(value, Location.Y, Location.Z); }

@@ -1,14 +1,9 @@
-// Stand-in of the civil COGO point collection of a drawing.
 // Stand-in of the civil COGO point collection of a drawing: the drawing's CogoPoint objects.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
-
-namespace Autodesk.Civil.DatabaseServices
-{
-    /// <summary>The drawing's COGO points (model space's CogoPoint entities); Add numbers a new point after the highest number.</summary>
 using Autodesk.AutoCAD.Runtime;
 
 namespace Autodesk.Civil.DatabaseServices
@@ -17,14 +12,6 @@ namespace Autodesk.Civil.DatabaseServices
     {
         private readonly Database database;
         internal CogoPointCollection(Database db) { database = db; }
-        private IEnumerable<CogoPoint> Points => database.ObjectsOf<CogoPoint>();
-        public int Count => Points.Count();
-        public ObjectId Add(Point3d location, bool useNextPointNumSetting) => Add(location, "", useNextPointNumSetting);
-        public ObjectId Add(Point3d location, string description, bool useNextPointNumSetting)
-        {
-            var point = new CogoPoint { Location = location, RawDescription = description, PointNumber = Points.Select(p => p.PointNumber).DefaultIfEmpty(0u).Max() + 1 };
-            return ((BlockTableRecord)database.CurrentSpaceId.Object).AppendEntity(point);
-        }
 
         private IEnumerable<CogoPoint> Points => database.ObjectsOf<CogoPoint>();
 
@@ -37,6 +24,14 @@ namespace Autodesk.Civil.DatabaseServices
             var point = Points.FirstOrDefault(p => p.PointNumber == pointNumber);
             if (point == null) throw new Exception(ErrorStatus.KeyNotFound, "No COGO point has number " + pointNumber);
             return point.ObjectId;
+        }
+
+        /// <summary>A new point, numbered after the highest number, in model space.</summary>
+        public ObjectId Add(Point3d location, bool useNextPointNumSetting) => Add(location, "", useNextPointNumSetting);
+        public ObjectId Add(Point3d location, string description, bool useNextPointNumSetting)
+        {
+            var point = new CogoPoint { Location = location, RawDescription = description, PointNumber = Points.Select(p => p.PointNumber).DefaultIfEmpty(0u).Max() + 1 };
+            return ((BlockTableRecord)database.CurrentSpaceId.Object).AppendEntity(point);
         }
 
         public IEnumerator<ObjectId> GetEnumerator() => Points.Select(p => p.ObjectId).ToList().GetEnumerator();

@@ -1,10 +1,9 @@
 // Stand-in of the CAD host's Polyline entity.
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
-using System;
-using System.Collections.Generic;
 using System.Xml.Serialization;
 using Autodesk.AutoCAD.Geometry;
 
@@ -14,30 +13,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
     }
 
-    /// <summary>A lightweight polyline: its vertices (with the bulge of the segment that starts at each) are kept in the drawing file as Vertex children.</summary>
-    public partial class Polyline
-    {
-        private readonly List<(Point2d point, double bulge)> vertices = new List<(Point2d, double)>();
-        public bool Closed { get; set; }
-        public int NumberOfVertices => vertices.Count;
-        public void AddVertexAt(int index, Point2d pt, double bulge, double startWidth, double endWidth) => vertices.Insert(index, (pt, bulge));
-        public void RemoveVertexAt(int index) => vertices.RemoveAt(index);
-        public Point2d GetPoint2dAt(int index) => vertices[index].point;
-        public Point3d GetPoint3dAt(int index) => new Point3d(vertices[index].point.X, vertices[index].point.Y, 0);
-        public double GetBulgeAt(int index) => vertices[index].bulge;
-        public void SetBulgeAt(int index, double bulge) => vertices[index] = (vertices[index].point, bulge);
-        [XmlIgnore] public override Point3d StartPoint { get => vertices.Count == 0 ? Point3d.Origin : GetPoint3dAt(0); set { } }
-        [XmlIgnore] public override Point3d EndPoint { get => vertices.Count == 0 ? Point3d.Origin : Closed ? GetPoint3dAt(0) : GetPoint3dAt(vertices.Count - 1); set { } }
-
-        internal override void ReadChildren(XElement e, System.Func<string, ObjectId> resolve)
-        {
-            foreach (var v in e.Elements("Vertex"))
-                vertices.Add(((Point2d)DrawingFile.Parse(typeof(Point2d), (string)v.Attribute("Point"), resolve),
-                    double.Parse((string)v.Attribute("Bulge") ?? "0", CultureInfo.InvariantCulture)));
-        }
-
-        internal override void WriteChildren(XElement e) =>
-            e.Add(vertices.Select(v => new XElement("Vertex", new XAttribute("Point", DrawingFile.Format(v.point)), new XAttribute("Bulge", DrawingFile.Format(v.bulge)))));
     /// <summary>A lightweight polyline: its vertices, each with the bulge of the segment that starts at it.</summary>
     public partial class Polyline
     {
@@ -63,5 +38,28 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 return Math.Abs(twice / 2 + segments);
             }
         }
+    }
+
+    /// <summary>The vertices read and written by the editors; the drawing file keeps them as Vertex children.</summary>
+    public partial class Polyline
+    {
+        public bool Closed { get; set; }
+        public int NumberOfVertices => vertices.Count;
+        public void RemoveVertexAt(int index) => vertices.RemoveAt(index);
+        public Point2d GetPoint2dAt(int index) => vertices[index].point;
+        public Point3d GetPoint3dAt(int index) => new Point3d(vertices[index].point.X, vertices[index].point.Y, 0);
+        public double GetBulgeAt(int index) => vertices[index].bulge;
+        [XmlIgnore] public override Point3d StartPoint { get => vertices.Count == 0 ? Point3d.Origin : GetPoint3dAt(0); set { } }
+        [XmlIgnore] public override Point3d EndPoint { get => vertices.Count == 0 ? Point3d.Origin : Closed ? GetPoint3dAt(0) : GetPoint3dAt(vertices.Count - 1); set { } }
+
+        internal override void ReadChildren(XElement e, Func<string, ObjectId> resolve)
+        {
+            foreach (var v in e.Elements("Vertex"))
+                vertices.Add(((Point2d)DrawingFile.Parse(typeof(Point2d), (string)v.Attribute("Point"), resolve),
+                    double.Parse((string)v.Attribute("Bulge") ?? "0", CultureInfo.InvariantCulture)));
+        }
+
+        internal override void WriteChildren(XElement e) =>
+            e.Add(vertices.Select(v => new XElement("Vertex", new XAttribute("Point", DrawingFile.Format(v.point)), new XAttribute("Bulge", DrawingFile.Format(v.bulge)))));
     }
 }
