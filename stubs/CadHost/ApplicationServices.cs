@@ -32,6 +32,7 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
 
         public static object GetSystemVariable(string name)
         {
+            if (name.Equals("DBMOD", StringComparison.OrdinalIgnoreCase)) return (short)(DocumentManager.MdiActiveDocument?.Database.IsModified == true ? 1 : 0);
             if (!SystemVariables.TryGetValue(name, out var v)) throw new Exception(ErrorStatus.InvalidInput, "Unknown system variable " + name);
             return v;
         }
@@ -81,7 +82,9 @@ namespace Autodesk.AutoCAD.ApplicationServices
         private readonly List<Document> documents = new List<Document>();
         internal DocumentCollection() { }
 
-        public Document MdiActiveDocument { get; private set; }
+        private Document active;
+        /// <summary>The active document; setting it activates that document.</summary>
+        public Document MdiActiveDocument { get => active; set => Activate(value); }
         public Document CurrentDocument => MdiActiveDocument;
         public int Count => documents.Count;
         public IEnumerator GetEnumerator() => documents.ToList().GetEnumerator();
@@ -119,10 +122,10 @@ namespace Autodesk.AutoCAD.ApplicationServices
 
         internal void Activate(Document doc)
         {
-            if (MdiActiveDocument == doc) return;
+            if (active == doc) return;
             if (MdiActiveDocument != null) DocumentToBeDeactivated?.Invoke(this, new DocumentCollectionEventArgs(MdiActiveDocument));
             DocumentToBeActivated?.Invoke(this, new DocumentCollectionEventArgs(doc));
-            MdiActiveDocument = doc;
+            active = doc;
             HostApplicationServices.WorkingDatabase = doc.Database;
             DocumentBecameCurrent?.Invoke(this, new DocumentCollectionEventArgs(doc));
             DocumentActivated?.Invoke(this, new DocumentCollectionEventArgs(doc));
@@ -133,9 +136,9 @@ namespace Autodesk.AutoCAD.ApplicationServices
             if (!documents.Contains(doc)) return;
             DocumentToBeDestroyed?.Invoke(this, new DocumentCollectionEventArgs(doc));
             documents.Remove(doc);
-            if (MdiActiveDocument == doc)
+            if (active == doc)
             {
-                MdiActiveDocument = null;
+                active = null;
                 HostApplicationServices.WorkingDatabase = null;
                 if (documents.Count > 0) Activate(documents.Last());
             }

@@ -34,6 +34,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool IsNull => Object == null;
         public bool IsValid => Object != null;
         public bool IsErased => Object != null && Object.IsErased;
+        public bool IsEffectivelyErased => IsErased || (Object?.OwnerId.IsErased ?? false);
         public Handle Handle => Object?.Handle ?? default;
         public Database Database => Object?.Database;
         public RXClass ObjectClass => Object == null ? null : RXClass.GetClass(Object.GetType());
@@ -52,10 +53,11 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public override string ToString() => "(" + Handle + ")";
     }
 
-    public class ObjectIdCollection : System.Collections.ObjectModel.Collection<ObjectId>
+    public class ObjectIdCollection : System.Collections.ObjectModel.Collection<ObjectId>, IDisposable
     {
         public ObjectIdCollection() { }
         public ObjectIdCollection(ObjectId[] ids) : base(ids.ToList()) { }
+        public void Dispose() { }
     }
 
     public class ObjectErasedEventArgs : EventArgs
@@ -139,6 +141,16 @@ namespace Autodesk.AutoCAD.DatabaseServices
         /// <summary>The box that holds the entity; kinds whose extents the stand-in does not know have none.</summary>
         [XmlIgnore]
         public virtual Extents3d GeometricExtents => throw new Exception(ErrorStatus.NotApplicable, "No extents.");
+        public string Linetype { get; set; } = "ByLayer";
+        /// <summary>The stand-in keeps no linetype table: the id is only what was set.</summary>
+        [XmlIgnore] public ObjectId LinetypeId { get; set; }
+        public double LinetypeScale { get; set; } = 1.0;
+        public LineWeight LineWeight { get; set; } = LineWeight.ByLayer;
+        public string PlotStyleName { get; set; } = "ByLayer";
+        [XmlIgnore] public Colors.Transparency Transparency { get; set; } = Colors.Transparency.ByLayer;
+
+        /// <summary>Adds the simpler entities that this one is made of; an entity with none cannot be exploded.</summary>
+        public virtual void Explode(DBObjectCollection entitySet) => throw new Exception(ErrorStatus.NotApplicable);
     }
 
     public abstract partial class Curve : Entity
@@ -198,6 +210,11 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool IsOff { get; set; }
         public bool IsFrozen { get; set; }
         public bool IsLocked { get; set; }
+        /// <summary>The stand-in keeps no linetype table: the id is only what was set.</summary>
+        [XmlIgnore] public ObjectId LinetypeObjectId { get; set; }
+        public LineWeight LineWeight { get; set; } = LineWeight.LineWeight025;
+        public string PlotStyleName { get; set; } = "Normal";
+        [XmlIgnore] public Colors.Transparency Transparency { get; set; } = new Colors.Transparency(255);
         [XmlIgnore]
         public Colors.Color Color { get => Colors.Color.FromColorIndex(Colors.ColorMethod.ByAci, (short)ColorIndex); set => ColorIndex = value.ColorIndex; }
     }
@@ -209,6 +226,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public const string PaperSpace = "*Paper_Space";
         internal readonly List<Entity> Entities = new List<Entity>();
         [XmlIgnore] public bool IsLayout => Name.StartsWith("*", StringComparison.Ordinal);
+        /// <summary>NotAnXref for a block of the drawing; an xref's state otherwise.</summary>
+        public XrefStatus XrefStatus { get; set; }
+        /// <summary>The layout whose space this block is (null for other blocks).</summary>
+        [XmlIgnore] public ObjectId LayoutId => Database?.ObjectsOf<Layout>().FirstOrDefault(l => l.BlockTableRecordId == ObjectId)?.ObjectId ?? ObjectId.Null;
         public ObjectId AppendEntity(Entity entity)
         {
             Database.AddObject(entity, ObjectId);
@@ -251,6 +272,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             blocks.Add(new BlockTableRecord { Name = BlockTableRecord.PaperSpace });
             GetSymbolTable<LayerTable>().Add(new LayerTableRecord { Name = "0" });
             Clayer = GetSymbolTable<LayerTable>()["0"];
+            IsModified = false;
         }
 
         private void AddTable(SymbolTable table, Type recordType)
@@ -305,6 +327,15 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 mapping.Add(new IdPair(source, copy.ObjectId));
             }
         }
+        /// <summary>The version that the drawing file was saved in.</summary>
+        public DwgVersion OriginalFileVersion { get; internal set; } = DwgVersion.AC1032;
+        /// <summary>Changed since it was opened or saved (the DBMOD system variable).</summary>
+        internal bool IsModified { get; set; }
+        /// <summary>The name of the current layout (see LayoutManager).</summary>
+        internal string CurrentLayout { get; set; } = "Model";
+        private DBDictionary namedObjects;
+        /// <summary>The named objects dictionary: the stand-in keeps what plug-ins put in it, in memory.</summary>
+        public ObjectId NamedObjectsDictionaryId => (namedObjects ?? (namedObjects = new DBDictionary { Database = this })).ObjectId;
 
         public event ObjectEventHandler ObjectAppended;
         public event ObjectEventHandler ObjectModified;
@@ -325,6 +356,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             objects[obj.Handle.Value] = obj;
             obj.IsWriteEnabled = true;
             TransactionManager.TopTransaction?.Created(obj);
+            IsModified = true;
             ObjectAppended?.Invoke(this, new ObjectEventArgs(obj));
         }
         internal void RemoveObject(DBObject obj)
@@ -348,8 +380,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
             objects[handle] = obj;
             nextHandle = Math.Max(nextHandle, handle + 1);
         }
-        internal void OnObjectModified(DBObject obj) => ObjectModified?.Invoke(this, new ObjectEventArgs(obj));
-        internal void OnObjectErased(DBObject obj, bool erased) => ObjectErased?.Invoke(this, new ObjectErasedEventArgs(obj, erased));
+        internal void OnObjectModified(DBObject obj) { IsModified = true; ObjectModified?.Invoke(this, new ObjectEventArgs(obj)); }
+        internal void OnObjectErased(DBObject obj, bool erased) { IsModified = true; ObjectErased?.Invoke(this, new ObjectErasedEventArgs(obj, erased)); }
 
         public ObjectId GetObjectId(bool createIfNotFound, Handle handle, int reserved) =>
             objects.TryGetValue(handle.Value, out var o) ? o.ObjectId : ObjectId.Null;
@@ -364,17 +396,43 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
             DrawingFile.Read(this, fileName);
             Filename = fileName;
+            IsModified = false;
         }
         public event DatabaseIOEventHandler BeginSave;
         public event DatabaseIOEventHandler SaveComplete;
 
+        /// <summary>Writes the drawing file; a version other than the newest is noted in it.</summary>
         public void SaveAs(string fileName, DwgVersion version)
         {
             BeginSave?.Invoke(this, new DatabaseIOEventArgs(fileName));
-            DrawingFile.Write(this, fileName);
+            DrawingFile.Write(this, fileName, version);
             Filename = fileName;
+            IsModified = false;
             SaveComplete?.Invoke(this, new DatabaseIOEventArgs(fileName));
         }
+
+        /// <summary>A new drawing holding a copy of this one's model space (paper layouts stay out).</summary>
+        public Database Wblock()
+        {
+            var db = DrawingFile.Copy(this);
+            foreach (var btr in db.ObjectsOf<BlockTableRecord>().Where(b => b.IsLayout && b.ObjectId != db.CurrentSpaceId).ToList())
+                foreach (var e in btr.Entities.ToList()) db.RemoveObject(e);
+            foreach (var layout in db.ObjectsOf<Layout>().ToList()) db.RemoveObject(layout);
+            return db;
+        }
+
+        /// <summary>The drawing and its xrefs: the first node is the drawing itself, then one node per xref block.</summary>
+        public XrefGraph GetHostDwgXrefGraph(bool includeGhosts) =>
+            new XrefGraph(ObjectsOf<BlockTableRecord>().Where(b => b.XrefStatus != XrefStatus.NotAnXref));
+
+        /// <summary>Binds the xref blocks: they become blocks of the drawing.</summary>
+        public void BindXrefs(ObjectIdCollection xrefIds, bool insertBind)
+        {
+            foreach (var id in xrefIds) ((BlockTableRecord)id.Object).XrefStatus = XrefStatus.NotAnXref;
+        }
+
+        /// <summary>Detaches the xref: its block goes.</summary>
+        public void DetachXref(ObjectId xrefId) => xrefId.Object.Erase();
         public void Dispose() { }
     }
 
@@ -473,6 +531,17 @@ namespace Autodesk.AutoCAD.Colors
         public short ColorIndex { get; }
         public static Color FromColorIndex(ColorMethod method, short index) =>
             new Color(method, method == ColorMethod.ByLayer ? (short)256 : method == ColorMethod.ByBlock ? (short)0 : index);
+        /// <summary>A true colour; an entity keeps only its index (0 here).</summary>
+        public static Color FromRgb(byte red, byte green, byte blue) =>
+            new Color(ColorMethod.ByColor, 0) { ColorValue = System.Drawing.Color.FromArgb(red, green, blue) };
+        public System.Drawing.Color ColorValue { get; private set; }
+        /// <summary>Colours from colour books: the stand-in has none.</summary>
+        public string BookName => string.Empty;
+        public string ColorName => string.Empty;
+        public bool HasBookName => false;
+        public bool IsByLayer => ColorMethod == ColorMethod.ByLayer;
+        public bool IsByBlock => ColorMethod == ColorMethod.ByBlock;
+        public override string ToString() => IsByLayer ? "BYLAYER" : IsByBlock ? "BYBLOCK" : ColorIndex.ToString();
     }
 }
 

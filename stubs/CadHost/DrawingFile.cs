@@ -3,7 +3,8 @@
 // read/write property of a plain type (text, numbers, flags, enums, points "x,y,z", ids as handles);
 // what an object holds beside that (vertices, rows…) is in child elements that the class reads itself.
 // Entities without an Owner attribute go to model space; a layer or block named like an existing one
-// (layer 0, *Model_Space) takes that record's place.
+// (layer 0, *Model_Space) takes that record's place. A drawing saved at an older version says so:
+// <Drawing Version="AC1027">.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -80,6 +81,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public static void Read(Database db, string path)
         {
             var root = XDocument.Load(path).Root;
+            db.OriginalFileVersion = root.Attribute("Version") == null ? DwgVersion.AC1032 : (DwgVersion)Enum.Parse(typeof(DwgVersion), (string)root.Attribute("Version"));
             var byHandle = new Dictionary<string, DBObject>(StringComparer.OrdinalIgnoreCase);
             var pairs = new List<(XElement e, DBObject o, bool isNew)>();
             // Pass 1: create each object (or find the existing record of that name) and give it its handle.
@@ -128,9 +130,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
             }
         }
 
-        public static void Write(Database db, string path)
+        public static void Write(Database db, string path, DwgVersion version = DwgVersion.Current)
         {
             var root = new XElement("Drawing");
+            if (version != DwgVersion.Current && version != DwgVersion.AC1032) root.Add(new XAttribute("Version", version));
             var modelSpace = db.CurrentSpaceId;
             foreach (var obj in db.Objects.Where(o => !o.IsErased && !(o is SymbolTable)))
             {
@@ -169,6 +172,22 @@ namespace Autodesk.AutoCAD.DatabaseServices
             copy.ReadChildren(children, h => ObjectId.Null);
             copy.XData = obj.XData;
             return copy;
+        }
+
+        /// <summary>A copy of the drawing (same handles), as if saved and read back.</summary>
+        internal static Database Copy(Database db)
+        {
+            var file = System.IO.Path.GetTempFileName();
+            try
+            {
+                Write(db, file);
+                var copy = new Database(false, true);
+                Read(copy, file);
+                copy.Filename = db.Filename;
+                copy.IsModified = false;
+                return copy;
+            }
+            finally { System.IO.File.Delete(file); }
         }
     }
 }

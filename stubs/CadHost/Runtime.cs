@@ -76,7 +76,10 @@ namespace Autodesk.AutoCAD.Runtime
         internal Type Type { get; }
         /// <summary>The host's class name: "AcDb" or, for the civil objects, "AeccDb" before the class's own name.</summary>
         public string Name => (Type.Namespace.StartsWith("Autodesk.Civil") ? "AeccDb" : Type.Namespace.StartsWith("Autodesk.AutoCAD") ? "AcDb" : "") + Type.Name;
-        public string DxfName => Type.Name.ToUpperInvariant();
+        /// <summary>The class name in capitals; the civil classes' begin AECC_ and part their words with _ (AECC_COGO_POINT).</summary>
+        public string DxfName => Type.Namespace.StartsWith("Autodesk.Civil", StringComparison.Ordinal)
+            ? "AECC_" + System.Text.RegularExpressions.Regex.Replace(Type.Name, "(?<=[a-z0-9])(?=[A-Z])", "_").ToUpperInvariant()
+            : Type.Name.ToUpperInvariant();
         public bool IsDerivedFrom(RXClass other) => other.Type.IsAssignableFrom(Type);
         public RXClass MyParent => Type.BaseType == null ? null : GetClass(Type.BaseType);
         /// <summary>One class object per type, as the host keeps them.</summary>

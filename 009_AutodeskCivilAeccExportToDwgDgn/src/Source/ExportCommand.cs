@@ -565,7 +565,7 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.Source
                 contentForExportSection += "[EXPORTSECTION]" + Environment.NewLine;
                 contentForExportSection += "ExistingXRefOperation=0" + Environment.NewLine;
                 contentForExportSection += "ExportDgnUnderlay=1" + Environment.NewLine;
-                if (exportSettingsViewModel.SelectedDgnConversionUnits == ViewModelEnum.DgnConversionUnits.MasterUnits)
+                if (exportSettingsViewModel.SelectedDgnConversionUnits == ViewModelEnum.DgnConversionUnits.Master)
                 {
                     contentForExportSection += "IsMasterUnits=1" + Environment.NewLine;
                 }
@@ -1183,7 +1183,7 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.Source
             toDgnArguments += string.Format(" {0}\"{1}\"", DefinedStrings.DwsFile, settingsModel.DwsFile);
             toDgnArguments += string.Format(" {0}\"{1}\"", DefinedStrings.UseRemappingFile, settingsModel.UseRemappingFile ? 1 : 0);
             toDgnArguments += string.Format(" {0}\"{1}\"", DefinedStrings.RemappingFile, settingsModel.RemappingFile);
-            toDgnArguments += string.Format(" {0}\"{1}\"", DefinedStrings.SelectedDgnVersion, settingsModel.SelectedDgnVersion);
+            toDgnArguments += string.Format(" {0}\"{1}\"", DefinedStrings.SelectedDgnVersion, (int)settingsModel.SelectedDgnVersion);
 
             toDgnArguments += string.Format(" {0}\"{1}\"", DefinedStrings.OutputLog, Utils.IsWriteLog ? 1 : 0);
 

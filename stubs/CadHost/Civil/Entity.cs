@@ -11,5 +11,9 @@ namespace Autodesk.Civil.DatabaseServices
         public bool IsReferenceObject { get; internal set; }
         /// <summary>True for a part of an object that the drawing references from another drawing.</summary>
         public bool IsReferenceSubObject { get; internal set; }
+
+        /// <summary>Drawing a civil object with plain ones is the host's own work: the stand-in's explode keeps the object (a copy of it).</summary>
+        public override void Explode(Autodesk.AutoCAD.DatabaseServices.DBObjectCollection entitySet) =>
+            entitySet.Add(Autodesk.AutoCAD.DatabaseServices.DrawingFile.Clone(this));
     }
 }

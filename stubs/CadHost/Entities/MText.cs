@@ -4,5 +4,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 {
     public partial class MText : Entity
     {
+        public bool BackgroundFill { get; set; }
+        public double BackgroundScaleFactor { get; set; } = 1.5;
     }
 }

@@ -93,7 +93,7 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.Source.ExportEntities
                             }
                         }
                         bool detachedXref = false;
-                        if (ExportCommand._viewModel.SelectedXrefOption != Autodesk.Civil.AeccExportToDwgDgn.ViewModel.ViewModelEnum.XrefOpt.NoDetach)
+                        if (ExportCommand._viewModel.SelectedXrefOption != Autodesk.Civil.AeccExportToDwgDgn.ViewModel.ViewModelEnum.XREFOption.NoDetach)
                         {
                             detachedXref = Utils.DetachDBXrefs(db);
                         }

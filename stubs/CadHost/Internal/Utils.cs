@@ -1,0 +1,9 @@
+// Stand-in of the CAD host's internal utilities.
+
+namespace Autodesk.AutoCAD.Internal
+{
+    /// <summary>Stand-in: plug-ins import this namespace; the members that they call are added here.</summary>
+    public static partial class Utils
+    {
+    }
+}

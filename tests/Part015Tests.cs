@@ -1,0 +1,37 @@
+using System.Diagnostics;
+using System.IO;
+using System.Xml.Linq;
+using CadHost;
+using Xunit;
+
+namespace Tests
+{
+    public class Part015Tests
+    {
+        [Fact]
+        public void KeyinSetsTheWorksetOrSaysThatNoneMatches()
+        {
+            var dgn = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".dgn");
+            File.WriteAllText(dgn, "<DesignFile Format=\"V8\"><Line Handle=\"20\" EndPoint=\"1,1,0\" /></DesignFile>");
+            var info = new ProcessStartInfo("mono", "\"" + Path.Combine(Host.Folder, "DgnHost.exe") + "\" \"" + dgn + "\"")
+            {
+                RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false,
+            };
+            string output;
+            using (var p = Process.Start(info))
+            {
+                p.StandardInput.Write("mdl load BranoTra\nCmdSetConnectWorkset \"Civil\" \"Roads\"\nCmdSetConnectWorkset \"Civil\" \"Bridges\"\nCmdSetConnectWorkset \"Civil\" \"Tunnels\"\n");
+                p.StandardInput.Close();
+                output = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+            }
+
+            Assert.Contains("AddIn BranoTra is loaded.", output);
+            Assert.Contains("Failed to find a proper WorkSet", output);
+            var root = XDocument.Load(dgn).Root;
+            Assert.Equal("Civil", (string)root.Attribute("WorkSpace"));
+            Assert.Equal("Bridges", (string)root.Attribute("WorkSet"));
+            Assert.Single(root.Elements("Line"));
+        }
+    }
+}
