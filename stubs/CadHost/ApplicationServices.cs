@@ -135,13 +135,9 @@ namespace Autodesk.AutoCAD.ApplicationServices
         internal void Activate(Document doc)
         {
             if (active == doc) return;
-            if (MdiActiveDocument != null) DocumentToBeDeactivated?.Invoke(this, new DocumentCollectionEventArgs(MdiActiveDocument));
-            DocumentToBeActivated?.Invoke(this, new DocumentCollectionEventArgs(doc));
-            active = doc;
-            if (MdiActiveDocument == doc) return;
             if (MdiActiveDocument != null) Raise(DocumentToBeDeactivated, new DocumentCollectionEventArgs(MdiActiveDocument));
             Raise(DocumentToBeActivated, new DocumentCollectionEventArgs(doc));
-            MdiActiveDocument = doc;
+            active = doc;
             HostApplicationServices.WorkingDatabase = doc.Database;
             Raise(DocumentBecameCurrent, new DocumentCollectionEventArgs(doc));
             Raise(DocumentActivated, new DocumentCollectionEventArgs(doc));

@@ -1,17 +1,11 @@
-// Stand-in of the CAD host's collection of objects (the pieces that an explode gives).
-using System;
-
-namespace Autodesk.AutoCAD.DatabaseServices
-{
-    public partial class DBObjectCollection : System.Collections.ObjectModel.Collection<DBObject>, IDisposable
-    {
-        public void Dispose() { }
 // Stand-in of the CAD host's collection of objects (not in a drawing, or opened ones).
+using System;
 using System.Collections.ObjectModel;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public partial class DBObjectCollection : Collection<DBObject>
+    public partial class DBObjectCollection : Collection<DBObject>, IDisposable
     {
+        public void Dispose() { }
     }
 }

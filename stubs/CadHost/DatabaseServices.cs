@@ -53,7 +53,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public override string ToString() => "(" + Handle + ")";
     }
 
-    public class ObjectIdCollection : System.Collections.ObjectModel.Collection<ObjectId>, IDisposable
     /// <summary>
     /// An id read as dynamic reads and sets the properties of its object (pt.Easting for a point's id),
     /// as the host lets it.
@@ -84,7 +83,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
     }
 
-    public class ObjectIdCollection : System.Collections.ObjectModel.Collection<ObjectId>
+    public class ObjectIdCollection : System.Collections.ObjectModel.Collection<ObjectId>, IDisposable
     {
         public ObjectIdCollection() { }
         public ObjectIdCollection(ObjectId[] ids) : base(ids.ToList()) { }
@@ -577,10 +576,11 @@ namespace Autodesk.AutoCAD.Colors
         public short ColorIndex { get; }
         public static Color FromColorIndex(ColorMethod method, short index) =>
             new Color(method, method == ColorMethod.ByLayer ? (short)256 : method == ColorMethod.ByBlock ? (short)0 : index);
-        /// <summary>A true colour; an entity keeps only its index (0 here).</summary>
-        public static Color FromRgb(byte red, byte green, byte blue) =>
-            new Color(ColorMethod.ByColor, 0) { ColorValue = System.Drawing.Color.FromArgb(red, green, blue) };
-        public System.Drawing.Color ColorValue { get; private set; }
+        /// <summary>The colour's red, green and blue (of the basic index colours; black for the others).</summary>
+        public System.Drawing.Color ColorValue
+        {
+            get { var c = basic.FirstOrDefault(b => b.index == ColorIndex); return System.Drawing.Color.FromArgb(c.r, c.g, c.b); }
+        }
         /// <summary>Colours from colour books: the stand-in has none.</summary>
         public string BookName => string.Empty;
         public string ColorName => string.Empty;

@@ -26,6 +26,8 @@ using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 
 namespace Autodesk.Civil.AeccExportToDwgDgn.Source
 {
+    using Settings = Autodesk.Civil.AeccExportToDwgDgn.Properties.Settings;
+
     public class ExportCommand : ICommand
     {
         /// <summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Autodesk.AutoCAD.DatabaseServices;
-using Autodesk.Civil.AeccExportToDwgDgn.Properties;
 
 namespace Autodesk.Civil.AeccExportToDwgDgn.Source
 {
@@ -30,7 +29,7 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.Source
                     if (mText != null && mText.BackgroundFill)
                     {
                         mText.UpgradeOpen();
-                        mText.BackgroundScaleFactor = Settings.Default.LabelBackgroudScaleFactor;
+                        mText.BackgroundScaleFactor = Properties.Settings.Default.LabelBackgroudScaleFactor;
                         _c3dExportToDwgMTextInfo.Add(mText.Handle);
                     }
                 }

@@ -1,5 +1,4 @@
 using System.Windows;
-using Autodesk.Civil.AeccExportToDwgDgn.Properties;
 using Autodesk.Civil.AeccExportToDwgDgn.ViewModel;
 
 namespace Autodesk.Civil.AeccExportToDwgDgn.View
@@ -28,7 +27,7 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.View
         private void ExportButton_Click(object sender, RoutedEventArgs e)
         {
             var model = (ExportViewModel)DataContext;
-            model.SaveSettings(Settings.Default);
+            model.SaveSettings(Properties.Settings.Default);
             ExportViewModel.PregressInfo.CanceledByUser = false;
             var progress = new ProgressWindow { DataContext = ExportViewModel.PregressInfo, Owner = this };
             progress.Show();

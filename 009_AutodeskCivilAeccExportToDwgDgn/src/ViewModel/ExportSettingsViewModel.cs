@@ -6,6 +6,8 @@ using Autodesk.Civil.AeccExportToDwgDgn.Source;
 
 namespace Autodesk.Civil.AeccExportToDwgDgn.ViewModel
 {
+    using Settings = Autodesk.Civil.AeccExportToDwgDgn.Properties.Settings;
+
     /// <summary>
     /// Holds the export options; the constructor fills every combo box list and sets defaults, and
     /// saved settings then override them.
