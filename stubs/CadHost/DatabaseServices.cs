@@ -364,7 +364,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         /// <summary>The name of the current layout (see LayoutManager).</summary>
         internal string CurrentLayout { get; set; } = "Model";
         private DBDictionary namedObjects;
-        /// <summary>The named objects dictionary: the stand-in keeps what plug-ins put in it, in memory.</summary>
+        /// <summary>The named objects dictionary (outside the drawing file): the stand-in's holds no entries.</summary>
         public ObjectId NamedObjectsDictionaryId => (namedObjects ?? (namedObjects = new DBDictionary { Database = this })).ObjectId;
 
         public event ObjectEventHandler ObjectAppended;
@@ -577,11 +577,6 @@ namespace Autodesk.AutoCAD.Colors
         public short ColorIndex { get; }
         public static Color FromColorIndex(ColorMethod method, short index) =>
             new Color(method, method == ColorMethod.ByLayer ? (short)256 : method == ColorMethod.ByBlock ? (short)0 : index);
-        /// <summary>The colour's red, green and blue (of the basic index colours; black for the others).</summary>
-        public System.Drawing.Color ColorValue
-        {
-            get { var c = basic.FirstOrDefault(b => b.index == ColorIndex); return System.Drawing.Color.FromArgb(c.r, c.g, c.b); }
-        }
         /// <summary>Colours from colour books: the stand-in has none.</summary>
         public string BookName => string.Empty;
         public string ColorName => string.Empty;
