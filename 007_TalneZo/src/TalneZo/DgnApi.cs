@@ -27,7 +27,7 @@ namespace TalneZo
             return Utils.GetCurModulePath() + MicrostationdgnDLLName;
         }
 
-        bool StartMicroStation()
+        bool StartProgram()
         {
             try
             {
@@ -43,14 +43,14 @@ namespace TalneZo
         }
 
         /// <summary>
-        /// Starts the program and asks it for the user configuration file (ucfFile; the V8i
-        /// editions keep _USTN_USERNAME in the same file, cfgFile) and whether it is a V8i edition
+        /// Starts the program and asks it for the user configuration file (ucfFile; the older
+        /// editions keep _USTN_USERNAME in the same file, cfgFile) and whether it is an older edition
         /// (before version 10). False when the program does not start.
         /// </summary>
         internal static bool GetUSTNUSERCFGFileForMSConnect(ref string ucfFile, ref string cfgFile, ref bool isV8i)
         {
             DgnApi api = new DgnApi();
-            if (!api.StartMicroStation())
+            if (!api.StartProgram())
             {
                 return false;
             }
@@ -79,7 +79,7 @@ namespace TalneZo
             DgnApi api = new DgnApi();
             try
             {
-                if (!api.StartMicroStation())
+                if (!api.StartProgram())
                 {
                     return;
                 }
@@ -125,7 +125,7 @@ namespace TalneZo
             DgnApi api = new DgnApi();
             try
             {
-                if (api.StartMicroStation())
+                if (api.StartProgram())
                 {
                     api.pApp.OpenDesignFile(toDgnFile, false);
                     Thread.Sleep(Settings.Default.MSSecondRunWaitSeconds * 1000);
