@@ -90,10 +90,9 @@ public static class C3DCOM
     {
         get
         {
-            // The survey application is created from its COM class id rather than by a
-            // constructor.
-            var oType = System.Type.GetTypeFromCLSID(new System.Guid("E9390005-008B-4186-8DF9-3D5372B7DC57"));
-            var aeccSurveyApp =  (IAeccSurveyApplication)(AeccSurveyApplication)Activator.CreateInstance(oType);
+            // The survey application is created by its class, as Civil3dApi.pSvApp does (creating
+            // the COM class by its class id aborts the runtime under Mono).
+            var aeccSurveyApp =  (IAeccSurveyApplication)new AeccSurveyApplication();
             // There is no try here, so a failure propagates to the caller. The survey accessors
             // below catch it and return null.
             aeccSurveyApp.Init((Autodesk.AutoCAD.Interop.AcadApplication)(object)Autodesk.AutoCAD.ApplicationServices.Application.AcadApplication);

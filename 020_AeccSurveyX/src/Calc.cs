@@ -1,4 +1,5 @@
 using System;
+using AeccSurveyX;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;

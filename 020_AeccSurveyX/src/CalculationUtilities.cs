@@ -179,7 +179,7 @@ public static class CalculationUtilities
     /// <returns></returns>
     public static string GetUnitStr()
     {
-        AeccCoordinateUnitType eCoordinateUnitType = new AeccCoordinateUnitType();
+        AeccDistanceUnitType eCoordinateUnitType = new AeccDistanceUnitType();
         string sCoordinateUnits = null;
         var db = C3DCOM.AeccDb;
         // Without a Civil 3D database, or for units other than foot and meter, the result is an
@@ -191,9 +191,9 @@ public static class CalculationUtilities
         }
 
         eCoordinateUnitType = db.Settings.DrawingSettings.AmbientSettings.DistanceSettings.Unit.Value;
-        if (eCoordinateUnitType == AeccCoordinateUnitType.aeccCoordinateUnitFoot)
+        if (eCoordinateUnitType == AeccDistanceUnitType.aeccDistanceUnitFoot)
             sCoordinateUnits = "Feet";
-        else if (eCoordinateUnitType == AeccCoordinateUnitType.aeccCoordinateUnitMeter)
+        else if (eCoordinateUnitType == AeccDistanceUnitType.aeccDistanceUnitMeter)
             sCoordinateUnits = "Meters";
         else
             sCoordinateUnits = "";

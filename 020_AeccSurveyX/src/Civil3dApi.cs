@@ -11,6 +11,7 @@ using AcadInterop = Autodesk.AutoCAD.Interop;
 using AcadCommommon = Autodesk.AutoCAD.Interop.Common;
 using Microsoft.Win32;
 using System;
+using AeccSurveyX;
 using System.IO;
 using System.Windows.Forms;
 using AeccXLand = Autodesk.AECC.Interop.UiLand;

@@ -1,5 +1,7 @@
 using System;
 
+namespace AeccSurveyX;
+
 /// <summary>
 /// Converts angles between the AngleUnit codes. An unknown unit code returns the input unchanged.
 /// </summary>
@@ -10,6 +12,18 @@ public sealed class ConvertAngle
     //////////////////////////////////////////////////////////////////////////
     static ConvertAngle()
     {
+    }
+
+    /// <summary>
+    /// The AngleUnit codes under the names that UserControl_PropertyValue uses.
+    /// </summary>
+    public sealed class kType
+    {
+        public const uint kRadians = AngleUnit.Radians;
+        public const uint kDD = AngleUnit.DecimalDegrees;
+        public const uint kDMS = AngleUnit.Degrees_Minutes_Seconds;
+        public const uint kGon = AngleUnit.Grads;
+        public const uint kMil = AngleUnit.Mils;
     }
 
 	/// <summary>

@@ -1,5 +1,6 @@
 #nullable disable
 using Autodesk.AutoCAD.Runtime;
+using AeccSurveyX;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;

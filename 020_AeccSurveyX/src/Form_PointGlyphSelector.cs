@@ -2,11 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Windows.Resources;
 using Autodesk.AECC.Interop.UiLand;
 using Autodesk.AECC.Interop.UiRoadway;
-using AeccUiLand;
-using AeccUiRoadway;
 
 public class Form_PointGlyphSelector : Form
 {

@@ -117,7 +117,7 @@ public class Main : Autodesk.AutoCAD.Runtime.IExtensionApplication
         // A separate API object, used for the open and read-only checks, while the palette is
         // given the shared m_c3d.
         Civil3dApi Civ3D = new Civil3dApi();
-        Form_EditLsiFile Frm_EditLsiFile = null;
+        Form_Custom Frm_EditLsiFile = null;
         string sTitle = Resources.STRING_EDIT_LEAST_SQUARES_INPUT_FILE;
 
         // Always true, so the palette branch runs and the modal form branch below is never
@@ -190,7 +190,8 @@ public class Main : Autodesk.AutoCAD.Runtime.IExtensionApplication
                 }
                 else
                 {
-                    Frm_EditLsiFile = new Form_EditLsiFile(ref Civ3D);
+                    Frm_EditLsiFile = new Form_Custom();
+                    Frm_EditLsiFile.Controls.Add(new Pal_EditLsiFile(ref Civ3D) { Dock = DockStyle.Fill });
                     Frm_EditLsiFile.Text = sTitle;
                     
                     if (!Civ3D.pIsSDBReadOnly) // Do nothing when SVDB is already opened in ReadOnly mode

@@ -1,6 +1,7 @@
 #pragma warning disable CA1416,CA1977
 
 using System;
+using AeccSurveyX;
 using System.IO;
 
 using System.Windows.Forms;

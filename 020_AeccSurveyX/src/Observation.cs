@@ -1,4 +1,5 @@
 using System.Collections;
+using AeccSurveyX;
 
 /// <summary>
 /// One measurement to a target point, identified by number or by name. Doubles default to -1E+20,

@@ -42,6 +42,12 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
             SystemVariables[name] = old is string ? value.ToString() : Convert.ChangeType(value, old.GetType());
         }
 
+        /// <summary>Redraws the screen: the stand-in's windows redraw themselves.</summary>
+        public static void UpdateScreen() { }
+
+        /// <summary>The user's profiles (the stand-in has one profile with default settings).</summary>
+        public static UserConfigurationManager UserConfigurationManager { get; } = new UserConfigurationManager();
+
         /// <summary>The host's alert box: the stand-in prints its text.</summary>
         public static void ShowAlertDialog(string message) => CadHost.Host.Output.WriteLine("** " + message);
     }

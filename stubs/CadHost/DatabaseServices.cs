@@ -14,6 +14,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
 {
     public enum OpenMode { ForRead = 0, ForWrite = 1, ForNotify = 2 }
 
+    public enum LineWeight { ByLayer = -1, ByBlock = -2, LineWeight000 = 0, LineWeight050 = 50 }
+
     public struct Handle
     {
         public Handle(long value) { Value = value; }
@@ -35,6 +37,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool IsValid => Object != null;
         public bool IsErased => Object != null && Object.IsErased;
         public Handle Handle => Object?.Handle ?? default;
+        /// <summary>The id as a number (the stand-in gives the handle's value).</summary>
+        public long OldId => Handle.Value;
         public Database Database => Object?.Database;
         public RXClass ObjectClass => Object == null ? null : RXClass.GetClass(Object.GetType());
         public DBObject GetObject(OpenMode mode) => GetObject(mode, false);
@@ -74,7 +78,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public delegate void ObjectEventHandler(object sender, ObjectEventArgs e);
 
     /// <summary>An object of the drawing. Public read/write properties are what the drawing file keeps.</summary>
-    public abstract partial class DBObject : RXObject
+    public abstract partial class DBObject : GraphicsInterface.Drawable
     {
         [XmlIgnore] public ObjectId ObjectId => Database == null ? ObjectId.Null : new ObjectId(this);
         [XmlIgnore] public Handle Handle { get; internal set; }
@@ -119,6 +123,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
     public abstract partial class Entity : DBObject
     {
+        public LineWeight LineWeight { get; set; } = LineWeight.ByLayer;
+        /// <summary>What draws the entity (the entity itself).</summary>
+        [XmlIgnore] public GraphicsInterface.Drawable Drawable => this;
         public string Layer { get; set; } = "0";
         [XmlIgnore]
         public ObjectId LayerId
@@ -287,6 +294,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
         public ObjectId CurrentViewportTableRecordId => ((SymbolTable)ViewportTableId.Object)["*Active"];
         public bool TileMode { get; set; } = true;
+        /// <summary>The database's COM object.</summary>
+        public object AcadDatabase => new Interop.Common.AcadDatabaseClass(this);
+        /// <summary>The viewports of the current layout (paper space viewports).</summary>
+        public ObjectIdCollection GetViewports(bool includeAll) => new ObjectIdCollection(ObjectsOf<Viewport>().Select(v => v.ObjectId).ToArray());
 
         /// <summary>Copies the objects into the block of another drawing (their layers too), recording each copy's id in the mapping.</summary>
         public void WblockCloneObjects(ObjectIdCollection identifiers, ObjectId id, IdMapping mapping, DuplicateRecordCloning cloning, bool deferTranslation)
@@ -468,6 +479,10 @@ namespace Autodesk.AutoCAD.Colors
         public short ColorIndex { get; }
         public static Color FromColorIndex(ColorMethod method, short index) =>
             new Color(method, method == ColorMethod.ByLayer ? (short)256 : method == ColorMethod.ByBlock ? (short)0 : index);
+
+        /// <summary>A true colour; the stand-in keeps its red, green and blue.</summary>
+        public static Color FromColor(System.Drawing.Color color) => new Color(ColorMethod.ByColor, 0) { ColorValue = color };
+        public System.Drawing.Color ColorValue { get; private set; }
     }
 }
 

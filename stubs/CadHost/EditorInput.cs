@@ -259,6 +259,8 @@ namespace Autodesk.AutoCAD.EditorInput
         private ObjectId[] implied = new ObjectId[0];
         internal Editor(Document doc) { Document = doc; }
         public Document Document { get; }
+        /// <summary>The active layout viewport (the first viewport of the drawing; none in model space).</summary>
+        public ObjectId ActiveViewportId => Document.Database.ObjectsOf<Viewport>().FirstOrDefault()?.ObjectId ?? ObjectId.Null;
 
         public void WriteMessage(string message, params object[] args) =>
             Host.Output.Write(args == null || args.Length == 0 ? message : string.Format(message, args));

@@ -26,6 +26,8 @@ namespace Autodesk.AutoCAD.Geometry
         public bool IsEqualTo(Point2d p) => IsEqualTo(p, Tolerance.Global);
         public bool IsEqualTo(Point2d p, Tolerance t) => GetDistanceTo(p) <= t.EqualPoint;
         public Point2d TransformBy(Matrix2d m) => m.Apply(this);
+        public Point2d RotateBy(double angle, Point2d center) => Matrix2d.Rotation(angle, center).Apply(this);
+        public Point2d Add(Vector2d v) => this + v;
         public static Point2d operator +(Point2d p, Vector2d v) => new Point2d(p.X + v.X, p.Y + v.Y);
         public static Point2d operator -(Point2d p, Vector2d v) => new Point2d(p.X - v.X, p.Y - v.Y);
         public static Vector2d operator -(Point2d a, Point2d b) => new Vector2d(a.X - b.X, a.Y - b.Y);

@@ -70,6 +70,8 @@ namespace Autodesk.AutoCAD.Windows
         public event PaletteSetSizeEventHandler SizeChanged;
         public event PaletteSetHelpEventHandler Help;
 
+        public void Focus() => window.Activate();
+
         public Palette Add(string name, Control control)
         {
             if (single == null && tabs == null)

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Autodesk.AECC.Interop.Survey;
 using Autodesk.AutoCAD.Geometry;
-using IXNEBEX_Common;
 
 namespace AeccSurveyX
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using AeccSurveyX.Properties;
 using PropertyGridEx;
 using AeccSurveyX.GUI;
-using AeccSurveyX.Drawing;
 
 namespace AeccSurveyX;
 

@@ -119,8 +119,8 @@ public class DoubleBufferedGraphicsControl : System.Windows.Forms.Control {
         // Atan of dX/dY gives the angle off the north axis. After Abs, the quadrant tests below
         // turn it into a full-circle bearing in degrees: north-east stays as it is, south-east
         // becomes 180 - a, south-west 180 + a and north-west 360 - a.
-        double dAngleFrom = Math.Abs(ConvertAngle.toDecimalDegrees(Math.Atan(dXFrom / dYFrom)));
-        double dAngleTo = Math.Abs(ConvertAngle.toDecimalDegrees(Math.Atan(dXTo / dYTo)));
+        double dAngleFrom = Math.Abs(ConvertAngle.toDecimalDegrees(Math.Atan(dXFrom / dYFrom), 0));
+        double dAngleTo = Math.Abs(ConvertAngle.toDecimalDegrees(Math.Atan(dXTo / dYTo), 0));
         double dAngleStart = 0;
         // The caller's angle is used as the sweep unchanged. Positive values turn clockwise on
         // screen, the same direction as a bearing.
@@ -186,8 +186,8 @@ public class DoubleBufferedGraphicsControl : System.Windows.Forms.Control {
         PointF ptEnd = new PointF(pointAt.X + dWidth / 2, pointAt.Y + dHeight / 2);
         rectArcTo.Location = ptStart;
 
-        double dAngleFrom = Math.Abs(ConvertAngle.toDecimalDegrees(Math.Atan(dXFrom / dYFrom)));
-        double dAngleTo = Math.Abs(ConvertAngle.toDecimalDegrees(Math.Atan(dXTo / dYTo)));
+        double dAngleFrom = Math.Abs(ConvertAngle.toDecimalDegrees(Math.Atan(dXFrom / dYFrom), 0));
+        double dAngleTo = Math.Abs(ConvertAngle.toDecimalDegrees(Math.Atan(dXTo / dYTo), 0));
         double dAngleStart = 0;
         double dAngleSweep = 0;
 

@@ -119,7 +119,7 @@ namespace AeccSurveyX
             try
             {
                 double dPerimeter = System.Convert.ToDouble(strPerimeter);
-                Autodesk.AECC.Interop.Land.AeccCoordinateUnitType type = C3DCOM.AeccDb.Settings.ParcelSettings.AmbientSettings.DistanceSettings.Unit.Value;
+                Autodesk.AECC.Interop.Land.AeccDistanceUnitType type = C3DCOM.AeccDb.Settings.ParcelSettings.AmbientSettings.DistanceSettings.Unit.Value;
                 double dConvert = FormatUtilities.ConvertDistanceUnit(dPerimeter, type);
                 int iPrecision = C3DCOM.AeccDb.Settings.ParcelSettings.AmbientSettings.DistanceSettings.Precision.Value;
                 Autodesk.AECC.Interop.Land.AeccRoundingType roundingType = C3DCOM.AeccDb.Settings.ParcelSettings.AmbientSettings.DistanceSettings.Rounding.Value;

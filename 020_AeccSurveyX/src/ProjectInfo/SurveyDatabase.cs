@@ -197,6 +197,35 @@ namespace ProjectInfo
         /// Reads the project id, zone and unit settings from the current survey project. When there
         /// is no current project, nothing is changed and the unit attributes are not written.
         /// </summary>
+        /// <summary>
+        /// Collects the survey figures of the survey database that are in the current drawing:
+        /// FiguresDwg gets one SurveyFigureInfo each, and SvFiguresDwg maps each figure's drawing
+        /// object to its entry.
+        /// </summary>
+        public void getSurveyFigureInfosInCurrentDwg()
+        {
+            List<SurveyFigureInfo> figures = new List<SurveyFigureInfo>();
+            m_SvFiguresDwg.Clear();
+            Database db = HostApplicationServices.WorkingDatabase;
+            if (m_svProj != null && db != null)
+            {
+                Autodesk.AutoCAD.Interop.Common.AcadDatabase acadDb = (Autodesk.AutoCAD.Interop.Common.AcadDatabase)db.AcadDatabase;
+                IAeccSurveyFigures svFigures = m_svProj.Figures;
+                for (int i = 0; i < svFigures.Count; i++)
+                {
+                    IAeccSurveyFigure fig = svFigures[i];
+                    if (!fig.IsInDrawing(acadDb))
+                        continue;
+                    SurveyFigureInfo info = new SurveyFigureInfo(ref m_xmlDoc, i, fig.Name, "", db.Filename);
+                    figures.Add(info);
+                    ObjectId id = db.GetObjectId(false, new Handle(fig.GetObjectId(acadDb)), 0);
+                    if (!id.IsNull)
+                        m_SvFiguresDwg[id] = info;
+                }
+            }
+            FiguresDwg = figures;
+        }
+
         public void getUnitInfo()
         {
             if (m_svDoc.CurrentProject != null)

@@ -17,6 +17,11 @@ namespace Autodesk.Civil.ApplicationServices
         private CivilDocument(Database db) { Database = db; }
         internal Database Database { get; }
 
+        /// <summary>The drawing's styles.</summary>
+        public DatabaseServices.Styles.StylesRoot Styles => new DatabaseServices.Styles.StylesRoot(Database);
+        /// <summary>The drawing's civil settings.</summary>
+        public Settings.SettingsRoot Settings => Civil.Settings.SettingsRoot.Of(Database);
+
         public static CivilDocument GetCivilDocument(Database db)
         {
             if (db == null) return null;

@@ -1,0 +1,9 @@
+// Stand-in of the CAD host's graphics interface: what can be drawn (an entity is drawable).
+using Autodesk.AutoCAD.Runtime;
+
+namespace Autodesk.AutoCAD.GraphicsInterface
+{
+    public abstract partial class Drawable : RXObject
+    {
+    }
+}

@@ -1,0 +1,59 @@
+// Stand-in of the CAD host's COM interop: the base of the survey database's objects, which the
+// stand-in keeps in the drawing (each survey object is an object of the drawing file, owned by its
+// project, network, setup or figure).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Serialization;
+using Autodesk.AutoCAD.DatabaseServices;
+
+namespace Autodesk.AECC.Interop.Survey
+{
+    public abstract class AeccSurveyObject : DBObject
+    {
+        /// <summary>The survey objects of type T that this one owns, in handle order.</summary>
+        internal IEnumerable<T> Children<T>() where T : DBObject =>
+            Database == null ? Enumerable.Empty<T>() : Database.ObjectsOf<T>().Where(o => o.OwnerId == ObjectId);
+
+        /// <summary>Adds a new survey object owned by this one.</summary>
+        internal T AddChild<T>(T child) where T : DBObject
+        {
+            Database.AddObject(child, ObjectId);
+            return child;
+        }
+
+        /// <summary>Writes the object's changes back to the survey database: the stand-in keeps them in the drawing.</summary>
+        public void Save() => OnModified();
+
+        [XmlIgnore] internal AeccSurveyProject Project => OwnerId.Object as AeccSurveyProject ?? (OwnerId.Object as AeccSurveyObject)?.Project;
+    }
+
+    /// <summary>A list of survey objects as the survey interfaces hand it out: by index, by name, in order.</summary>
+    public interface IAeccSurveyItems<TI> : IEnumerable
+    {
+        int Count { get; }
+        [System.Runtime.CompilerServices.IndexerName("ItemAt")] TI this[int index] { get; }
+        TI Item(object index);
+        TI FindItem(object name);
+    }
+
+    public class AeccSurveyItems<T, TI> : IAeccSurveyItems<TI> where T : TI
+    {
+        private readonly List<T> items;
+        private readonly Func<T, string> name;
+        internal AeccSurveyItems(IEnumerable<T> items, Func<T, string> name) { this.items = items.ToList(); this.name = name; }
+        public int Count => items.Count;
+        [System.Runtime.CompilerServices.IndexerName("ItemAt")] public TI this[int index] => items[index];
+        /// <summary>The item at that index, or the item of that name.</summary>
+        public TI Item(object index) => index is int i ? items[i] : FindItem(index);
+        /// <summary>The item of that name; an error when there is none.</summary>
+        public TI FindItem(object key)
+        {
+            var found = items.FirstOrDefault(o => string.Equals(name(o), Convert.ToString(key), StringComparison.OrdinalIgnoreCase));
+            if (found == null) throw new ArgumentException("No item named " + key + ".");
+            return found;
+        }
+        public IEnumerator GetEnumerator() => items.GetEnumerator();
+    }
+}

@@ -1,0 +1,33 @@
+// Stand-in of the CAD host's COM interop: the civil application and the civil side of the active
+// document (its settings and its database).
+using Autodesk.AECC.Interop.Land;
+using Autodesk.AutoCAD.Interop;
+using Autodesk.AutoCAD.Interop.Common;
+using AcadApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
+
+namespace Autodesk.AECC.Interop.UiLand
+{
+    public partial interface IAeccApplication
+    {
+        void Init(AcadApplication application);
+        IAeccDocument ActiveDocument { get; }
+    }
+    public partial interface IAeccDocument
+    {
+        IAeccSettingsRoot Settings { get; }
+    }
+
+    public partial class AeccApplicationClass : IAeccApplication
+    {
+        private AcadApplication application;
+        public void Init(AcadApplication application) { this.application = application; }
+        public IAeccDocument ActiveDocument => new AeccDocument(AcadApp.DocumentManager.MdiActiveDocument);
+    }
+
+    public partial class AeccDocument : AcadDocumentClass, IAeccDocument
+    {
+        internal AeccDocument(Autodesk.AutoCAD.ApplicationServices.Document document) : base(document) { }
+        public IAeccSettingsRoot Settings => AeccSettingsRoot.Of(Document.Database);
+        public override AcadDatabase Database => new AeccDatabase(Document.Database);
+    }
+}
