@@ -157,7 +157,8 @@ namespace CadHost
             var col = int.TryParse(column, out var c) ? c : grid.Columns[column].Index;
             if (row >= grid.Rows.Count - (grid.AllowUserToAddRows ? 1 : 0) && grid.AllowUserToAddRows) row = grid.Rows.Count - 1;
             grid.CurrentCell = grid.Rows[row].Cells[col];
-            if (grid.BeginEdit(true) && grid.EditingControl != null) grid.EditingControl.Text = text;
+            // A grid that edits on enter is already editing the cell once it is current.
+            if ((grid.IsCurrentCellInEditMode || grid.BeginEdit(true)) && grid.EditingControl != null) grid.EditingControl.Text = text;
             else grid.CurrentCell.Value = text;
             grid.NotifyCurrentCellDirty(true);
             grid.EndEdit();

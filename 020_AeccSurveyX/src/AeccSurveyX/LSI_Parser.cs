@@ -324,10 +324,11 @@ namespace AeccSurveyX
                                     }
                                 }
                             }
-                            if (parsed.Length == 8)
+                            // A fixed point is written with its elevation's standard error or without it.
+                            if (parsed.Length == 7 || parsed.Length == 8)
                             {
                                 fStdHasZ = true;
-                                hasElevStdErr = true;
+                                hasElevStdErr = parsed.Length == 8;
                                 hasElevation = true;
                                 for (int i = 0; i < parsed.Length; i++)
                                 {
@@ -346,7 +347,8 @@ namespace AeccSurveyX
                                         i++;
                                         localStdX = System.Convert.ToDouble(parsed[6]);
                                         i++;
-                                        localStdY = System.Convert.ToDouble(parsed[7]);
+                                        if (hasElevStdErr)
+                                            localStdY = System.Convert.ToDouble(parsed[7]);
                                         i++;
                                     }
                                 }

@@ -1,0 +1,134 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using AeccSurveyX;
+using Xunit;
+
+namespace Tests
+{
+    public class Part020Tests
+    {
+        private static string Temp(string extension) => Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + extension);
+
+        /// <summary>The file's lines with their fields separated by single spaces.</summary>
+        private static string[] Lines(string file) =>
+            File.ReadAllLines(file).Select(l => string.Join(" ", l.TrimStart('\uFEFF').Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))).Where(l => l.Length > 0).ToArray();
+
+        [Fact]
+        public void ConvertRW5ToFBKWritesTheFieldBookThatTheDialogsName()
+        {
+            var fbk = Temp(".fbk");
+            HostSession.Run(null, "AeccConvertRW5ToFBK", "type " + HostSession.Data("job.rw5"), "enter", "type " + fbk, "enter");
+            Assert.Equal(new[]
+            {
+                "JOB DEMO", "! DATE: 01-15-2024", "! TIME: 10:00:00", "UNIT METER", "SF 1.00000000", "CR ON", "UNIT DMS",
+                "NEZ 1 5000 5000 100 \"CP\"", "NEZ 2 5100 5000 101 \"CP\"",
+                "STN 1 1.5", "BS 2", "PRISM 1.8", "F1 VA 3 90 50 90 \"TREE\"",
+            }, Lines(fbk));
+        }
+
+        [Fact]
+        public void EditLsiFileOpensEditsAndSavesTheFileInTheSurveyDatabasesUnits()
+        {
+            var lsi = Temp(".lsi");
+            File.Copy(HostSession.Data("network.lsi"), lsi);
+            // Under Mono the grids report their new rows removed as they are laid out, so Open first
+            // asks about unsaved changes: Yes goes on to the file dialog.
+            HostSession.Run(HostSession.Data("survey.xml"), "AeccEditLsiFile", "UI m_btnOpen click", "Yes click", "type " + lsi, "enter",
+                "UI m_btnExpandAll click", "UI m_dgv_NE 1 m_colN_NE = 5100.5", "UI m_btnSave click");
+            var palette = Application.OpenForms.Cast<Form>().Last(f => f.Visible && f.Text.StartsWith("Edit Least Squares Input File - "));
+            Assert.Equal("Edit Least Squares Input File - " + lsi, palette.Text);
+            palette.Close();
+            Assert.IsType<Civil3dApi>(Main.c3d);
+
+            var saved = Lines(lsi);
+            Assert.Equal(new[] { "! Coordinates", "NEZ 1 5000 5000 100 0.001 0.001", "?NEZ 2 5100.5 5000 101", "?NEZ 3 5000 5100 100", "! Observations" }, saved.Take(5));
+            Assert.Contains("A 2 1 3 90 5", saved);
+            Assert.Contains("! Coordinates: METERS", saved);
+            Assert.Contains("! Angles: DMS", saved);
+
+            // The saved file reads back with its units and its fixed point.
+            var network = new Network();
+            LSI_Parser.readFile(lsi, ref network);
+            Assert.Equal(2u, network.pAngleUnit);
+            Assert.Equal(2u, network.pDistanceUnit);
+            Assert.Equal(5100.5, network.getSurveyPoint(2).pNorthing);
+            Assert.Equal(1u, network.getSurveyPoint(1).pPointType);
+            Assert.Equal(0.001, network.getSurveyPoint(1).pEastingStandardError);
+        }
+
+        [Fact]
+        public void EditLsiFileStopsWithoutAnOpenOrWritableSurveyDatabase()
+        {
+            var output = HostSession.Run(null, "AeccEditLsiFile", "enter", "UI m_btnOpen click");
+            Assert.Contains("Edit Least Squares Input File> ", output);
+            Assert.Contains("No control named m_btnOpen.", output);
+
+            var folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(Path.Combine(folder, "ro"));
+            File.WriteAllText(Path.Combine(folder, "ro", "Survey.sqlite"), "");
+            File.SetAttributes(Path.Combine(folder, "ro", "Survey.sqlite"), FileAttributes.ReadOnly);
+            File.WriteAllText(Path.Combine(folder, "d.xml"), "<Drawing><AeccSurveyProject Handle=\"30\" Name=\"R\" Path=\"ro\" Current=\"True\" /></Drawing>");
+            output = HostSession.Run(Path.Combine(folder, "d.xml"), "AeccEditLsiFile", "enter", "UI m_btnOpen click");
+            Assert.Contains("Edit Least Squares Input File> ", output);
+            Assert.Contains("No control named m_btnOpen.", output);
+        }
+
+        [Fact]
+        public void RW5RecordsAndUnitsBecomeFieldBookLines()
+        {
+            var rw5 = Temp(".rw5");
+            File.WriteAllLines(rw5, new[]
+            {
+                "MO,UN2,AU1", "MO,UN0,AU0",
+                "SP,PN1,N 10.0,E 20.0,EL3.0,--A", "OC,OP1,N 10.0,E 20.0,EL3.0", "LS,HI1.2,HR2.0", "BK,OP1,BP2,BS45.0,BC0.0",
+                "SS,OP1,FP5,AL10.0,ZE90.0,SD12.5,--L", "SS,OP1,FP6,AZ30.0,CE1.5,HD7.0,--Z", "LS,HR2.5", "SS,OP1,FP7,AR5.0,VA2.0,SD3.0,--R",
+            });
+            var network = new Network();
+            RW5_Reader.readFile(rw5, ref network);
+            var fbk = Temp(".fbk");
+            network.writeFBKFile(fbk);
+            Assert.Equal(new[]
+            {
+                "UNIT USFOOT", "UNIT GRAD", "UNIT FOOT", "UNIT DMS", "NEZ 1 10 20 3 \"A\"", "AZ 1 2 45", "STN 1 1.2", "BS 2",
+                "PRISM 2", "F1 VA 5 -10 12.5 90 \"L\"", "ZD VD 6 30 7 1.5 \"Z\"", "PRISM 2.5", "F1 VA 7 5 3 2 \"R\"",
+            }, Lines(fbk));
+        }
+
+        [Fact]
+        public void LsiSectionsAreReadAndAMalformedLineIsLeftOut()
+        {
+            var lsi = Temp(".lsi");
+            File.WriteAllLines(lsi, new[]
+            {
+                "! Units: RADIANS US SURVEY FEET",
+                "NE 1 100 200", "NEZ 2 300 400 5 0.01 0.02 0.03", "NEZ 3 500 600 7 0.04 0.05", "?NE 4 700 800", "?NEZ 5 900 1000 9",
+                "NE x 1 2",
+                "AZ 1 2 0.5 0.001", "A 1 2 3 1.5 0.002", "D 1 2 223.6 0.01", "SD 2 3 283.0 0.02", "VA 2 3 1.57 0.003", "VD 3 4 2.0 0.04",
+            });
+            var network = new Network();
+            LSI_Parser.readFile(lsi, ref network);
+            Assert.Equal(0u, network.pAngleUnit);
+            Assert.Equal(3u, network.pDistanceUnit);
+
+            Assert.Equal(new uint[] { 1, 2, 3, 4, 5 }, network.getSurveyPoints().Select(p => p.pPointNumber).OrderBy(n => n));
+            var fixedWithZError = network.getSurveyPoint(2);
+            Assert.Equal((1u, 400.0, 5.0, 0.01, 0.02, 0.03), (fixedWithZError.pPointType, fixedWithZError.pEasting, fixedWithZError.pElevation,
+                fixedWithZError.pNorthingStandardError, fixedWithZError.pEastingStandardError, fixedWithZError.pElevationStandardError));
+            var fixedWithoutZError = network.getSurveyPoint(3);
+            Assert.Equal((1u, 600.0, 7.0, 0.04, 0.05), (fixedWithoutZError.pPointType, fixedWithoutZError.pEasting, fixedWithoutZError.pElevation,
+                fixedWithoutZError.pNorthingStandardError, fixedWithoutZError.pEastingStandardError));
+            Assert.Equal((3u, 900.0, 9.0), (network.getSurveyPoint(5).pPointType, network.getSurveyPoint(5).pNorthing, network.getSurveyPoint(5).pElevation));
+
+            var obs = network.getObservations();
+            Assert.Equal(6, obs.Length);
+            Assert.Equal((4u, 1u, 2u, 0.5), (obs[0].pAngleType, obs[0].pAtNumber, obs[0].pToNumber, obs[0].pAngle));
+            Assert.Equal((0u, 1u, 2u, 3u, 1.5), (obs[1].pAngleType, obs[1].pFromNumber, obs[1].pAtNumber, obs[1].pToNumber, obs[1].pAngle));
+            Assert.Equal((1u, 223.6), (obs[2].pDistanceType, obs[2].pDistance));
+            Assert.Equal((0u, 283.0), (obs[3].pDistanceType, obs[3].pDistance));
+            Assert.Equal((0u, 1.57), (obs[4].pVerticalType, obs[4].pVertical));
+            Assert.Equal((2u, 2.0), (obs[5].pVerticalType, obs[5].pVertical));
+        }
+    }
+}
