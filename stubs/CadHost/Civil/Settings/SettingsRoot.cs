@@ -1,6 +1,8 @@
 // Stand-in of the civil settings of a drawing: the drawing settings' unit and zone settings and
 // the ambient settings (each a unit code), kept in memory for each drawing.
 using System.Runtime.CompilerServices;
+// Stand-in of the civil settings of a drawing: the root that CivilDocument.Settings gives.
+using System.Linq;
 using Autodesk.AutoCAD.DatabaseServices;
 
 namespace Autodesk.Civil.Settings
@@ -57,5 +59,20 @@ namespace Autodesk.Civil.Settings
         private static readonly ConditionalWeakTable<Database, SettingsRoot> settings = new ConditionalWeakTable<Database, SettingsRoot>();
         internal static SettingsRoot Of(Database db) => settings.GetValue(db, d => new SettingsRoot());
         public SettingsDrawing DrawingSettings { get; } = new SettingsDrawing();
+    public partial class SettingsRoot
+    {
+        private readonly Database database;
+        internal SettingsRoot(Database db) { database = db; }
+
+        /// <summary>The drawing's settings object, kept in the drawing (made with the defaults when the drawing has none).</summary>
+        public SettingsDrawing DrawingSettings
+        {
+            get
+            {
+                var settings = database.ObjectsOf<SettingsDrawing>().FirstOrDefault();
+                if (settings == null) database.AddObject(settings = new SettingsDrawing(), ObjectId.Null);
+                return settings;
+            }
+        }
     }
 }
