@@ -47,8 +47,6 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
             SystemVariables[name] = old is string ? value.ToString() : Convert.ChangeType(value, old.GetType());
         }
 
-        /// <summary>Redraws the screen: the stand-in's windows redraw themselves.</summary>
-        public static void UpdateScreen() { }
 
         /// <summary>The user's profiles (the stand-in has one profile with default settings).</summary>
         public static UserConfigurationManager UserConfigurationManager { get; } = new UserConfigurationManager();

@@ -19,8 +19,6 @@ namespace Autodesk.Civil.ApplicationServices
 
         /// <summary>The drawing's styles.</summary>
         public DatabaseServices.Styles.StylesRoot Styles => new DatabaseServices.Styles.StylesRoot(Database);
-        /// <summary>The drawing's civil settings.</summary>
-        public Settings.SettingsRoot Settings => Civil.Settings.SettingsRoot.Of(Database);
 
         public static CivilDocument GetCivilDocument(Database db)
         {

@@ -1,12 +1,9 @@
 // Stand-in of the CAD host's Polyline entity.
-// Vertices in the plane with their bulges (the drawing file keeps them as child elements <Vertex X=".." Y=".." Bulge=".." />).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
-using System;
-using System.Collections.Generic;
 using System.Xml.Serialization;
 using Autodesk.AutoCAD.Geometry;
 
@@ -14,24 +11,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
 {
     public partial class Polyline : Curve
     {
-        /// <summary>The vertices: a point and the bulge of the segment that starts there.</summary>
-        internal readonly List<(Point2d point, double bulge)> Vertices = new List<(Point2d, double)>();
-
-        public void AddVertexAt(int index, Point2d pt, double bulge, double startWidth, double endWidth) => Vertices.Insert(index, (pt, bulge));
-
-        internal override void ReadChildren(XElement e, Func<string, ObjectId> resolve)
-        {
-            Vertices.Clear();
-            foreach (var v in e.Elements("Vertex"))
-                Vertices.Add((new Point2d(Number(v, "X"), Number(v, "Y")), Number(v, "Bulge")));
-        }
-        private static double Number(XElement e, string name) => double.Parse((string)e.Attribute(name) ?? "0", CultureInfo.InvariantCulture);
-
-        internal override void WriteChildren(XElement e)
-        {
-            foreach (var (p, b) in Vertices)
-                e.Add(new XElement("Vertex", new XAttribute("X", p.X), new XAttribute("Y", p.Y), new XAttribute("Bulge", b)));
-        }
     }
 
     /// <summary>A lightweight polyline: its vertices, each with the bulge of the segment that starts at it.</summary>
@@ -59,5 +38,30 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 return Math.Abs(twice / 2 + segments);
             }
         }
+    }
+
+    /// <summary>The vertices read and written by the editors; the drawing file keeps them as Vertex children.</summary>
+    public partial class Polyline
+    {
+        public bool Closed { get; set; }
+        public int NumberOfVertices => vertices.Count;
+        public void RemoveVertexAt(int index) => vertices.RemoveAt(index);
+        public Point2d GetPoint2dAt(int index) => vertices[index].point;
+        public Point3d GetPoint3dAt(int index) => new Point3d(vertices[index].point.X, vertices[index].point.Y, 0);
+        public double GetBulgeAt(int index) => vertices[index].bulge;
+        /// <summary>Sets the bulge of the segment that starts at the vertex (for the COM polyline).</summary>
+        internal void SetBulge(int index, double bulge) => vertices[index] = (vertices[index].point, bulge);
+        [XmlIgnore] public override Point3d StartPoint { get => vertices.Count == 0 ? Point3d.Origin : GetPoint3dAt(0); set { } }
+        [XmlIgnore] public override Point3d EndPoint { get => vertices.Count == 0 ? Point3d.Origin : Closed ? GetPoint3dAt(0) : GetPoint3dAt(vertices.Count - 1); set { } }
+
+        internal override void ReadChildren(XElement e, Func<string, ObjectId> resolve)
+        {
+            foreach (var v in e.Elements("Vertex"))
+                vertices.Add(((Point2d)DrawingFile.Parse(typeof(Point2d), (string)v.Attribute("Point"), resolve),
+                    double.Parse((string)v.Attribute("Bulge") ?? "0", CultureInfo.InvariantCulture)));
+        }
+
+        internal override void WriteChildren(XElement e) =>
+            e.Add(vertices.Select(v => new XElement("Vertex", new XAttribute("Point", DrawingFile.Format(v.point)), new XAttribute("Bulge", DrawingFile.Format(v.bulge)))));
     }
 }

@@ -1,4 +1,3 @@
-// Stand-in of the CAD host's graphics interface: what can be drawn (an entity is drawable).
 // Stand-in of the CAD host's graphics interface: what can be drawn (every object of a drawing is).
 using Autodesk.AutoCAD.Runtime;
 

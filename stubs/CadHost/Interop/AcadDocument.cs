@@ -13,7 +13,7 @@ namespace Autodesk.AutoCAD.Interop
         void Export(string FileName, string Extension, AcadSelectionSet SelectionSet);
     }
 
-    internal partial class ComDocument : AcadDocument
+    public partial class ComDocument : AcadDocument
     {
         internal ComDocument(ApplicationServices.Document document) { Document = document; }
         internal ApplicationServices.Document Document { get; }

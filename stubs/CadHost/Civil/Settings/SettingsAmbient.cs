@@ -12,5 +12,13 @@ namespace Autodesk.Civil.Settings
         public SettingsFormat Direction { get; } = new SettingsFormat(4);
         public SettingsFormat Distance { get; } = new SettingsFormat(3);
         public SettingsFormat Station { get; } = new SettingsFormat(2);
+        public SettingsFormat Time { get; } = new SettingsFormat(2);
+        public SettingsFormat Dimension { get; } = new SettingsFormat(3);
+        public SettingsFormat Elevation { get; } = new SettingsFormat(3);
+        public SettingsFormat Volume { get; } = new SettingsFormat(2);
+        public SettingsFormat Speed { get; } = new SettingsFormat(2);
+        public SettingsFormat LatLong { get; } = new SettingsFormat(4);
+        public SettingsFormat Acceleration { get; } = new SettingsFormat(2);
+        public SettingsFormat Pressure { get; } = new SettingsFormat(2);
     }
 }

@@ -6,5 +6,8 @@ namespace Autodesk.Civil.Settings
     {
         internal SettingsFormat(int precision) { Precision = new SettingsProperty<int>(precision); }
         public SettingsProperty<int> Precision { get; }
+        /// <summary>The unit (a unit code) and, for directions, how they are measured (a code).</summary>
+        public SettingsProperty<int> Unit { get; } = new SettingsProperty<int>(0);
+        public SettingsProperty<int> MeasurementType { get; } = new SettingsProperty<int>(0);
     }
 }

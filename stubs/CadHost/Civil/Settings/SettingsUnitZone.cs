@@ -6,5 +6,9 @@ namespace Autodesk.Civil.Settings
     {
         internal SettingsUnitZone() { }
         public DrawingUnitType DrawingUnits { get; set; } = DrawingUnitType.Meters;
+        public string CoordinateSystemCode { get; set; } = "";
+        /// <summary>The angular unit and the imperial to metric conversion (codes).</summary>
+        public int AngularUnits { get; set; }
+        public int ImperialToMetricConversion { get; set; }
     }
 }

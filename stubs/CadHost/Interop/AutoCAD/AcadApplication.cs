@@ -1,6 +1,7 @@
 // Stand-in of the CAD host's COM interop: the application, its active document and the document's
 // database, as views of the stand-in's documents (Application.AcadApplication hands the application out).
 using System;
+using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.Interop.Common;
 using AcadApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 
@@ -23,15 +24,13 @@ namespace Autodesk.AutoCAD.Interop
     public partial class AcadApplicationClass : AcadApplication
     {
         internal static AcadApplicationClass Instance { get; } = new AcadApplicationClass();
-        public AcadDocument ActiveDocument => new AcadDocumentClass(AcadApp.DocumentManager.MdiActiveDocument);
+        public AcadDocument ActiveDocument => (AcadDocument)AcadApp.DocumentManager.MdiActiveDocument.GetAcadDocument();
         /// <summary>Centers the view on the point: the stand-in shows no view and keeps nothing of it.</summary>
         public void ZoomCenter(object center, double magnify) { }
     }
 
-    public partial class AcadDocumentClass : AcadDocument
+    public partial class ComDocument
     {
-        internal AcadDocumentClass(ApplicationServices.Document document) { Document = document; }
-        internal ApplicationServices.Document Document { get; }
         public virtual AcadDatabase Database => new AcadDatabaseClass(Document.Database);
         public object GetVariable(string name) => AcadApp.GetSystemVariable(name);
     }

@@ -68,11 +68,11 @@ namespace Autodesk.AutoCAD.Interop.Common
         internal AcadLWPolylineClass(Polyline polyline) { this.polyline = polyline; }
         internal override Entity Entity => polyline;
         internal override IEnumerable<PlaneSegment> Segments =>
-            Enumerable.Range(0, Math.Max(0, polyline.Vertices.Count - 1)).Select(i =>
-                PlaneSegment.FromBulge(polyline.Vertices[i].point, polyline.Vertices[i + 1].point, polyline.Vertices[i].bulge));
+            Enumerable.Range(0, Math.Max(0, polyline.NumberOfVertices - 1)).Select(i =>
+                PlaneSegment.FromBulge(polyline.GetPoint2dAt(i), polyline.GetPoint2dAt(i + 1), polyline.GetBulgeAt(i)));
 
-        public object Coordinates => polyline.Vertices.SelectMany(v => new[] { v.point.X, v.point.Y }).ToArray();
-        public void SetBulge(int index, double bulge) => polyline.Vertices[index] = (polyline.Vertices[index].point, bulge);
+        public object Coordinates => Enumerable.Range(0, polyline.NumberOfVertices).SelectMany(i => new[] { polyline.GetPoint2dAt(i).X, polyline.GetPoint2dAt(i).Y }).ToArray();
+        public void SetBulge(int index, double bulge) => polyline.SetBulge(index, bulge);
 
         public object Explode()
         {

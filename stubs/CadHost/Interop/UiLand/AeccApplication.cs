@@ -24,7 +24,7 @@ namespace Autodesk.AECC.Interop.UiLand
         public IAeccDocument ActiveDocument => new AeccDocument(AcadApp.DocumentManager.MdiActiveDocument);
     }
 
-    public partial class AeccDocument : AcadDocumentClass, IAeccDocument
+    public partial class AeccDocument : ComDocument, IAeccDocument
     {
         internal AeccDocument(Autodesk.AutoCAD.ApplicationServices.Document document) : base(document) { }
         public IAeccSettingsRoot Settings => AeccSettingsRoot.Of(Document.Database);

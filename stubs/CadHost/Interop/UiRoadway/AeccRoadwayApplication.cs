@@ -20,7 +20,7 @@ namespace Autodesk.AECC.Interop.UiRoadway
         public AcadDocument ActiveDocument => new AeccRoadwayDocument(AcadApp.DocumentManager.MdiActiveDocument);
     }
 
-    public partial class AeccRoadwayDocument : AcadDocumentClass
+    public partial class AeccRoadwayDocument : ComDocument
     {
         internal AeccRoadwayDocument(Autodesk.AutoCAD.ApplicationServices.Document document) : base(document) { }
         public override AcadDatabase Database => new AeccRoadwayDatabase(Document.Database);

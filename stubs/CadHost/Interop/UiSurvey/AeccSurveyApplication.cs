@@ -32,7 +32,7 @@ namespace Autodesk.AECC.Interop.UiSurvey
         public AeccSurveyDocument ActiveDocument => new AeccSurveyDocument(AcadApp.DocumentManager.MdiActiveDocument);
     }
 
-    public partial class AeccSurveyDocument : AcadDocumentClass, IAeccSurveyDocument
+    public partial class AeccSurveyDocument : ComDocument, IAeccSurveyDocument
     {
         internal AeccSurveyDocument(Autodesk.AutoCAD.ApplicationServices.Document document) : base(document) { }
 
