@@ -531,9 +531,8 @@ namespace Autodesk.AutoCAD.Colors
         public static Color FromColorIndex(ColorMethod method, short index) =>
             new Color(method, method == ColorMethod.ByLayer ? (short)256 : method == ColorMethod.ByBlock ? (short)0 : index);
 
-        /// <summary>A true colour; the stand-in keeps its red, green and blue.</summary>
-        public static Color FromColor(System.Drawing.Color color) => new Color(ColorMethod.ByColor, 0) { ColorValue = color };
-        public System.Drawing.Color ColorValue { get; private set; }
+        /// <summary>A true colour (see FromRgb).</summary>
+        public static Color FromColor(System.Drawing.Color color) => FromRgb(color.R, color.G, color.B);
     }
 
 }

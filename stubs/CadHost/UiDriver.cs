@@ -163,15 +163,14 @@ namespace CadHost
             // Typing into the new row makes it a row of its own (Mono's grid does not when the text is set in code).
             if (grid.Rows[row].IsNewRow && grid.DataSource == null) row = grid.Rows.Add();
             grid.CurrentCell = grid.Rows[row].Cells[col];
-            // A grid that edits on enter is already editing the cell once it is current.
-            if ((grid.IsCurrentCellInEditMode || grid.BeginEdit(true)) && grid.EditingControl != null) grid.EditingControl.Text = text;
             if (grid.CurrentCell is DataGridViewCheckBoxCell check && bool.TryParse(text, out var on))
             {
                 // A check box is clicked, not typed in: it takes its true or false value.
                 grid.CurrentCell.Value = on ? check.TrueValue ?? true : check.FalseValue ?? false;
                 return;
             }
-            if (grid.BeginEdit(true) && grid.EditingControl != null) grid.EditingControl.Text = text;
+            // A grid that edits on enter is already editing the cell once it is current.
+            if ((grid.IsCurrentCellInEditMode || grid.BeginEdit(true)) && grid.EditingControl != null) grid.EditingControl.Text = text;
             else grid.CurrentCell.Value = text;
             grid.NotifyCurrentCellDirty(true);
             grid.EndEdit();
