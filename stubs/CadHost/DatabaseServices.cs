@@ -14,8 +14,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
 {
     public enum OpenMode { ForRead = 0, ForWrite = 1, ForNotify = 2 }
 
-    public enum LineWeight { ByLayer = -1, ByBlock = -2, LineWeight000 = 0, LineWeight050 = 50 }
-
     public struct Handle
     {
         public Handle(long value) { Value = value; }
@@ -155,7 +153,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
     public abstract partial class Entity : DBObject
     {
-        public LineWeight LineWeight { get; set; } = LineWeight.ByLayer;
         /// <summary>What draws the entity (the entity itself).</summary>
         [XmlIgnore] public GraphicsInterface.Drawable Drawable => this;
         public string Layer { get; set; } = "0";
