@@ -48,6 +48,10 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
             SystemVariables[name] = old is string ? value.ToString() : Convert.ChangeType(value, old.GetType());
         }
 
+
+        /// <summary>The user's profiles (the stand-in has one profile with default settings).</summary>
+        public static UserConfigurationManager UserConfigurationManager { get; } = new UserConfigurationManager();
+
         /// <summary>The host's alert box: the stand-in prints its text.</summary>
         public static void ShowAlertDialog(string message) => CadHost.Host.Output.WriteLine("** " + message);
 

@@ -36,6 +36,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool IsErased => Object != null && Object.IsErased;
         public bool IsEffectivelyErased => IsErased || (Object?.OwnerId.IsErased ?? false);
         public Handle Handle => Object?.Handle ?? default;
+        /// <summary>The id as a number (the stand-in gives the handle's value).</summary>
+        public long OldId => Handle.Value;
         public Database Database => Object?.Database;
         public RXClass ObjectClass => Object == null ? null : RXClass.GetClass(Object.GetType());
         public DBObject GetObject(OpenMode mode) => GetObject(mode, false);
@@ -151,6 +153,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
     public abstract partial class Entity : DBObject
     {
+        /// <summary>What draws the entity (the entity itself).</summary>
+        [XmlIgnore] public GraphicsInterface.Drawable Drawable => this;
         public string Layer { get; set; } = "0";
         [XmlIgnore]
         public ObjectId LayerId
@@ -339,6 +343,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
         public ObjectId CurrentViewportTableRecordId => ((SymbolTable)ViewportTableId.Object)["*Active"];
         public bool TileMode { get; set; } = true;
+        /// <summary>The database's COM object.</summary>
+        public object AcadDatabase => new Interop.Common.AcadDatabaseClass(this);
+        /// <summary>The viewports of the current layout (paper space viewports).</summary>
+        public ObjectIdCollection GetViewports(bool includeAll) => new ObjectIdCollection(ObjectsOf<Viewport>().Select(v => v.ObjectId).ToArray());
 
         /// <summary>Copies the objects into the block of another drawing (their layers too), recording each copy's id in the mapping.</summary>
         public void WblockCloneObjects(ObjectIdCollection identifiers, ObjectId id, IdMapping mapping, DuplicateRecordCloning cloning, bool deferTranslation)
@@ -577,6 +585,9 @@ namespace Autodesk.AutoCAD.Colors
         public short ColorIndex { get; }
         public static Color FromColorIndex(ColorMethod method, short index) =>
             new Color(method, method == ColorMethod.ByLayer ? (short)256 : method == ColorMethod.ByBlock ? (short)0 : index);
+
+        /// <summary>A true colour (see FromRgb).</summary>
+        public static Color FromColor(System.Drawing.Color color) => FromRgb(color.R, color.G, color.B);
         /// <summary>Colours from colour books: the stand-in has none.</summary>
         public string BookName => string.Empty;
         public string ColorName => string.Empty;

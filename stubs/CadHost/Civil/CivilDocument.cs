@@ -17,6 +17,9 @@ namespace Autodesk.Civil.ApplicationServices
         private CivilDocument(Database db) { Database = db; }
         internal Database Database { get; }
 
+        /// <summary>The drawing's styles.</summary>
+        public DatabaseServices.Styles.StylesRoot Styles => new DatabaseServices.Styles.StylesRoot(Database);
+
         public static CivilDocument GetCivilDocument(Database db)
         {
             if (db == null) return null;

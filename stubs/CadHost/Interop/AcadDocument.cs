@@ -15,7 +15,7 @@ namespace Autodesk.AutoCAD.Interop
         void SendCommand(string command);
     }
 
-    internal partial class ComDocument : AcadDocument
+    public partial class ComDocument : AcadDocument
     {
         internal ComDocument(ApplicationServices.Document document) { Document = document; }
         internal ApplicationServices.Document Document { get; }
