@@ -179,7 +179,8 @@ namespace CadHost
                 grid.CurrentCell.Value = on ? check.TrueValue ?? true : check.FalseValue ?? false;
                 return;
             }
-            if (grid.BeginEdit(true) && grid.EditingControl != null) grid.EditingControl.Text = text;
+            // A grid that edits on enter is already editing the cell once it is current.
+            if ((grid.IsCurrentCellInEditMode || grid.BeginEdit(true)) && grid.EditingControl != null) grid.EditingControl.Text = text;
             else grid.CurrentCell.Value = text;
             grid.NotifyCurrentCellDirty(true);
             grid.EndEdit();

@@ -7,6 +7,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
 {
     public partial class MText : Entity
     {
+        public bool BackgroundFill { get; set; }
+        public double BackgroundScaleFactor { get; set; } = 1.5;
     }
 
     /// <summary>Paragraph text: its insertion point, contents (lines split by \n), height, rotation and attachment.</summary>

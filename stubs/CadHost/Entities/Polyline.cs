@@ -49,6 +49,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Point2d GetPoint2dAt(int index) => vertices[index].point;
         public Point3d GetPoint3dAt(int index) => new Point3d(vertices[index].point.X, vertices[index].point.Y, 0);
         public double GetBulgeAt(int index) => vertices[index].bulge;
+        /// <summary>Sets the bulge of the segment that starts at the vertex (for the COM polyline).</summary>
+        internal void SetBulge(int index, double bulge) => vertices[index] = (vertices[index].point, bulge);
         [XmlIgnore] public override Point3d StartPoint { get => vertices.Count == 0 ? Point3d.Origin : GetPoint3dAt(0); set { } }
         [XmlIgnore] public override Point3d EndPoint { get => vertices.Count == 0 ? Point3d.Origin : Closed ? GetPoint3dAt(0) : GetPoint3dAt(vertices.Count - 1); set { } }
 
