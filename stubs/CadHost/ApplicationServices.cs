@@ -204,6 +204,10 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public Hashtable UserData { get; } = new Hashtable();
         public DatabaseServices.TransactionManager TransactionManager => Database.TransactionManager;
         public DocumentLock LockDocument() => new DocumentLock();
+        /// <summary>The undo groups that commands opened (true) and closed (false), in order: the stand-in keeps no undo history.</summary>
+        internal List<bool> UndoMarks { get; } = new List<bool>();
+        /// <summary>The view changed (zoom, pan); the stand-in has no view to change.</summary>
+        public event EventHandler ViewChanged;
 
         /// <summary>Queues the text as if typed: the start runs it once the current command ends.</summary>
         public void SendStringToExecute(string command, bool activate, bool wrapUpInactiveDoc, bool echoCommand) =>

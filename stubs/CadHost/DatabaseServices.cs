@@ -36,7 +36,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool IsErased => Object != null && Object.IsErased;
         /// <summary>Erased, or owned by an erased object.</summary>
         public bool IsEffectivelyErased => IsErased || (Object != null && Object.OwnerId != this && Object.OwnerId.IsEffectivelyErased);
-        public bool IsEffectivelyErased => IsErased || (Object?.OwnerId.IsErased ?? false);
         public Handle Handle => Object?.Handle ?? default;
         /// <summary>The id as a number (the stand-in gives the handle's value).</summary>
         public long OldId => Handle.Value;
@@ -113,6 +112,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public abstract partial class DBObject : GraphicsInterface.Drawable
     {
         [XmlIgnore] public ObjectId ObjectId => Database == null ? ObjectId.Null : new ObjectId(this);
+        [XmlIgnore] public ObjectId Id => ObjectId;
         [XmlIgnore] public Handle Handle { get; internal set; }
         public ObjectId OwnerId { get; internal set; }
         [XmlIgnore] public Database Database { get; internal set; }
@@ -187,12 +187,71 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         /// <summary>Adds the simpler entities that this one is made of; an entity with none cannot be exploded.</summary>
         public virtual void Explode(DBObjectCollection entitySet) => throw new Exception(ErrorStatus.NotApplicable);
+        public bool Visible { get; set; } = true;
+
+        /// <summary>The entity's geometry in plan, for the kinds whose geometry the stand-in knows (see PlanPath).</summary>
+        internal virtual PlanPath Path => null;
+
+        /// <summary>The entity's snap points of one mode near the pick point: ends are the vertices of its path,
+        /// the nearest point is the point of its path nearest the pick (none for kinds without geometry).</summary>
+        public virtual void GetObjectSnapPoints(ObjectSnapModes snapMode, int gsSelectionMark, Point3d pickPoint, Point3d lastPoint,
+            Matrix3d viewTransform, Point3dCollection snapPoints, IntegerCollection geometryIds)
+        {
+            var path = Path;
+            if (path == null || path.Points.Count == 0) return;
+            if (snapMode == ObjectSnapModes.ModeEnd) foreach (var p in path.Points) snapPoints.Add(p);
+            if (snapMode == ObjectSnapModes.ModeNear) snapPoints.Add(path.ClosestPoint(pickPoint, false));
+        }
+
+        /// <summary>Where the entity crosses another in plan, with this entity's elevations there (both must have geometry
+        /// in the stand-in); the stand-in extends neither.</summary>
+        public void IntersectWith(Entity entityPointer, Intersect intersectType, Point3dCollection points, IntPtr thisGraphicSystemMarker, IntPtr otherGraphicSystemMarker)
+        {
+            if (Path == null || entityPointer.Path == null) throw new Exception(ErrorStatus.NotApplicable, "No geometry to intersect.");
+            foreach (var p in Path.Crossings(entityPointer.Path)) points.Add(p);
+        }
     }
 
+    public enum Intersect { OnBothOperands = 0, ExtendThis = 1, ExtendArgument = 2, ExtendBoth = 3 }
+
+    /// <summary>A curve; the kinds whose geometry the stand-in knows give it as a path in plan (see PlanPath).</summary>
     public abstract partial class Curve : Entity
     {
         public virtual Point3d StartPoint { get; set; }
         public virtual Point3d EndPoint { get; set; }
+
+        private PlanPath Known => Path ?? throw new Exception(ErrorStatus.NotApplicable, "The curve has no geometry.");
+
+        public virtual double StartParam => 0;
+        public virtual double EndParam => Known.SegmentCount;
+        public Point3d GetClosestPointTo(Point3d givenPoint, bool extend) => Known.ClosestPoint(givenPoint, extend);
+        public double GetParameterAtPoint(Point3d point) =>
+            Known.TryLocate(point, out var i, out var t) ? PlanPath.Parameter(i, t) : throw new Exception(ErrorStatus.InvalidInput, "The point is not on the curve.");
+        public Point3d GetPointAtParameter(double value) => Known.PointAtParameter(value);
+        public double GetDistAtPoint(Point3d point) =>
+            Known.TryLocate(point, out var i, out var t) ? Known.DistanceAt(i, t) : throw new Exception(ErrorStatus.InvalidInput, "The point is not on the curve.");
+
+        /// <summary>The curve projected along the direction onto the plane: the stand-in projects on a horizontal plane along Z.</summary>
+        public virtual Curve GetProjectedCurve(Plane planeToProjectOn, Vector3d projectDirection)
+        {
+            var path = Known;
+            var projected = new Polyline { Elevation = planeToProjectOn.Origin.Z, Closed = path.Closed };
+            for (int i = 0; i < path.Points.Count; i++) projected.AddVertexAt(i, new Point2d(path.Points[i].X, path.Points[i].Y), path.Bulges[i], 0, 0);
+            return projected;
+        }
+
+        /// <summary>A line for each straight segment, an arc for each curved one.</summary>
+        public override void Explode(DBObjectCollection entitySet)
+        {
+            var path = Known;
+            for (int i = 0; i < path.SegmentCount; i++)
+            {
+                if (!path.IsArc(i)) { entitySet.Add(new Line(path.Start(i), path.End(i))); continue; }
+                var (center, radius, start, sweep) = path.Arc(i);
+                double from = sweep > 0 ? start : start + sweep;
+                entitySet.Add(new Arc(new Point3d(center.X, center.Y, path.Start(i).Z), radius, from, from + Math.Abs(sweep)));
+            }
+        }
     }
 
     public partial class Line : Curve
@@ -202,6 +261,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         private Point3d start, end;
         public override Point3d StartPoint { get => start; set => start = value; }
         public override Point3d EndPoint { get => end; set => end = value; }
+        internal override PlanPath Path => new PlanPath(new[] { start, end }, null, false);
         public Vector3d Delta => EndPoint - StartPoint;
         public double Length => Delta.Length;
         public double Angle => new Vector2d(Delta.X, Delta.Y).Angle;
@@ -212,6 +272,12 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public DBPoint() { }
         public DBPoint(Point3d position) { Position = position; }
         public Point3d Position { get; set; }
+
+        public override void GetObjectSnapPoints(ObjectSnapModes snapMode, int gsSelectionMark, Point3d pickPoint, Point3d lastPoint,
+            Matrix3d viewTransform, Point3dCollection snapPoints, IntegerCollection geometryIds)
+        {
+            if (snapMode == ObjectSnapModes.ModeNode || snapMode == ObjectSnapModes.ModeNear) snapPoints.Add(Position);
+        }
     }
 
     public abstract partial class SymbolTableRecord : DBObject
@@ -438,6 +504,14 @@ namespace Autodesk.AutoCAD.DatabaseServices
             Filename = fileName;
             IsModified = false;
         }
+        /// <summary>Reads a drawing file of the stand-in's format (it reads the whole file, whatever the sharing asked for).</summary>
+        public void ReadDwgFile(string fileName, FileOpenMode mode, bool allowCPConversion, string password) =>
+            ReadDwgFile(fileName, FileShare.Read, allowCPConversion, password);
+        /// <summary>Lets go of the file read: the stand-in holds none open.</summary>
+        public void CloseInput(bool closeFile) { }
+        /// <summary>Copies the objects into the model space of the other drawing.</summary>
+        public void Wblock(Database outputDatabase, ObjectIdCollection outObjIds, Point3d basePoint, DuplicateRecordCloning duplicateRecordCloning) =>
+            WblockCloneObjects(outObjIds, outputDatabase.CurrentSpaceId, new IdMapping(), duplicateRecordCloning, false);
         public event DatabaseIOEventHandler BeginSave;
         public event DatabaseIOEventHandler SaveComplete;
 

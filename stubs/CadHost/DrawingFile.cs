@@ -151,7 +151,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             return e;
         }
 
-        public static void Write(Database db, string path)
         public static void Write(Database db, string path, DwgVersion version = DwgVersion.Current)
         {
             var root = new XElement("Drawing");

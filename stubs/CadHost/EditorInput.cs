@@ -161,7 +161,9 @@ namespace Autodesk.AutoCAD.EditorInput
     {
         public PromptDoubleOptions(string message) : base(message) { }
         public PromptDoubleOptions(string messageAndKeywords, string globalKeywords) : base("") { SetMessageAndKeywords(messageAndKeywords, globalKeywords); }
-        public double DefaultValue { get; set; }
+        private double defaultValue;
+        /// <summary>The value that Enter gives; setting it offers it (UseDefaultValue).</summary>
+        public double DefaultValue { get => defaultValue; set { defaultValue = value; UseDefaultValue = true; } }
     }
 
     public class PromptIntegerOptions : PromptNumericalOptions
@@ -300,7 +302,7 @@ namespace Autodesk.AutoCAD.EditorInput
                 s =>
                 {
                     if (s.Length == 0) return o.AllowNone ? new PromptPointResult(PromptStatus.None, "", Point3d.Origin) : null;
-                    if (TryPoint(s, out var p)) return new PromptPointResult(PromptStatus.OK, null, p);
+                    if (TryTrack(s, out var track)) return new PromptPointResult(PromptStatus.OK, null, MoveCursor(track));
                     if (o.AllowArbitraryInput) return new PromptPointResult(PromptStatus.Keyword, s, Point3d.Origin);
                     WriteMessage("\nInvalid point.");
                     return null;

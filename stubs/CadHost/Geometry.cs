@@ -28,6 +28,14 @@ namespace Autodesk.AutoCAD.Geometry
         public Point2d TransformBy(Matrix2d m) => m.Apply(this);
         public Point2d RotateBy(double angle, Point2d center) => Matrix2d.Rotation(angle, center).Apply(this);
         public Point2d Add(Vector2d v) => this + v;
+        /// <summary>The point's mirror image across the line.</summary>
+        public Point2d Mirror(Line2d line)
+        {
+            var u = line.Direction.GetNormal();
+            var d = this - line.PointOnLine;
+            var along = line.PointOnLine + u * d.DotProduct(u);
+            return along + (along - this);
+        }
         public static Point2d operator +(Point2d p, Vector2d v) => new Point2d(p.X + v.X, p.Y + v.Y);
         public static Point2d operator -(Point2d p, Vector2d v) => new Point2d(p.X - v.X, p.Y - v.Y);
         public static Vector2d operator -(Point2d a, Point2d b) => new Vector2d(a.X - b.X, a.Y - b.Y);

@@ -5,5 +5,8 @@ namespace Autodesk.AutoCAD.Geometry
 {
     public partial class IntegerCollection : Collection<int>
     {
+        public IntegerCollection() { }
+        /// <summary>A collection of that many integers (zero).</summary>
+        public IntegerCollection(int size) { for (int i = 0; i < size; i++) Add(0); }
     }
 }

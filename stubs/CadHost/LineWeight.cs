@@ -2,5 +2,5 @@
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public enum LineWeight { ByLayer = -1, ByBlock = -2, ByLineWeightDefault = -3, LineWeight000 = 0, LineWeight025 = 25, LineWeight050 = 50 }
+    public enum LineWeight { ByLayer = -1, ByBlock = -2, ByLineWeightDefault = -3, LineWeight000 = 0, LineWeight025 = 25, LineWeight050 = 50, LineWeight053 = 53 }
 }

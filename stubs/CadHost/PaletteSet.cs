@@ -95,9 +95,6 @@ namespace Autodesk.AutoCAD.Windows
             return new Palette(name, control);
         }
 
-        /// <summary>Brings the palette set's window to the front.</summary>
-        public void Focus() => window.Activate();
-
         public bool Visible
         {
             get => window.Visible;

@@ -50,6 +50,7 @@ namespace Autodesk.Civil.DatabaseServices
             foreach (var p in e.Elements("Param"))
                 s.ParamList.Add(new AppliedSubassemblyParamData((string)p.Attribute("Key"), Subassembly.ReadValue(p, "Value"), Subassembly.ReadValue(p, "Override")));
             foreach (var p in e.Elements("Point")) s.PointList.Add(CalculatedPoint.Read(station, s.Origin, p));
+            foreach (var p in s.PointList) p.Baseline = baseline;
             foreach (var l in e.Elements("Link")) s.LinkList.Add(CalculatedLink.Read(s.PointList, l));
             foreach (var h in e.Elements("Shape")) s.ShapeList.Add(CalculatedShape.Read(s.LinkList, h));
             return s;

@@ -35,3 +35,15 @@ namespace Autodesk.Civil.DatabaseServices
             new XAttribute("Elevation", Autodesk.AutoCAD.DatabaseServices.DrawingFile.Format(elevation)));
     }
 }
+
+namespace Autodesk.Civil.DatabaseServices
+{
+    public partial class CalculatedPoint
+    {
+        /// <summary>The baseline of the subassembly that calculated the point.</summary>
+        internal Baseline Baseline { get; set; }
+
+        /// <summary>Where the point is in the drawing.</summary>
+        public Point3d XYZ => Baseline.StationOffsetElevationToXYZ(StationOffsetElevationToBaseline);
+    }
+}

@@ -42,5 +42,8 @@ namespace Autodesk.Civil.ApplicationServices
         public DatabaseServices.CogoPointCollection CogoPoints => new DatabaseServices.CogoPointCollection(Database);
         /// <summary>The drawing's civil settings (units, precisions).</summary>
         public Settings.SettingsRoot Settings => new Settings.SettingsRoot(Database);
+        /// <summary>The drawing's styles (kept in memory for the drawing).</summary>
+        public ObjectIdCollection GetSurfaceIds() => new ObjectIdCollection(Database.ObjectsOf<DatabaseServices.Surface>().Select(s => s.ObjectId).ToArray());
+        public ObjectIdCollection GetSiteIds() => new ObjectIdCollection(Database.ObjectsOf<DatabaseServices.Site>().Select(s => s.ObjectId).ToArray());
     }
 }

@@ -12,6 +12,8 @@ namespace Autodesk.Civil.ApplicationServices
         public static bool IsPressurePlanLayoutByPathActive(this CivilDocument doc) => doc.PressurePlanLayoutByPathActive;
         public static bool IsPressureProfileLayoutActive(this CivilDocument doc) => doc.PressureProfileLayoutActive;
 
+        public static ObjectIdCollection GetPressurePipeNetworkIds(this CivilDocument doc) =>
+            new ObjectIdCollection(doc.Database.ObjectsOf<PressurePipeNetwork>().Select(n => n.ObjectId).ToArray());
         public static ObjectId GetPressureNetworkIdFromPipeRunPath(this CivilDocument doc, ObjectId alignmentId) =>
             doc.Database.ObjectsOf<PressurePipeNetwork>().FirstOrDefault(n => n.PipeRuns.Any(r => r.Path == alignmentId))?.ObjectId ?? ObjectId.Null;
         public static ObjectId GetPressureNetworkIdFromPipeRunProfile(this CivilDocument doc, ObjectId profileId) =>

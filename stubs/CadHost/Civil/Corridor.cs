@@ -42,3 +42,41 @@ namespace Autodesk.Civil.DatabaseServices
         }
     }
 }
+
+namespace Autodesk.Civil.DatabaseServices
+{
+    /// <summary>A corridor's state and its geometry on screen: the stand-in rebuilds nothing (a corridor's points follow
+    /// what it is built on as the drawing gives them); a rebuild records that the corridor is up to date.</summary>
+    public partial class Corridor
+    {
+        /// <summary>True once a feature line that a baseline follows changed and the corridor was not rebuilt since.</summary>
+        public bool IsOutOfDate { get; internal set; }
+
+        /// <summary>Records the rebuild; the surfaces created from the corridor are then out of date.</summary>
+        public void Rebuild()
+        {
+            IsOutOfDate = false;
+            foreach (var s in Database.ObjectsOf<TinSurface>().Where(s => s.OperationList.OfType<SurfaceOperationCreatedFromCorridor>().Any(o => o.CorridorId == ObjectId)))
+                s.IsOutOfDate = true;
+        }
+
+        /// <summary>What the corridor shows: its feature lines and the links at each station.</summary>
+        private IEnumerable<PlanPath> Shown =>
+            baselines.SelectMany(b => b.MainBaselineFeatureLines.FeatureLineCollectionMap.SelectMany(c => c)
+                .Select(f => new PlanPath(f.FeatureLinePoints.Select(p => p.XYZ), null, false))
+                .Concat(b.Regions.SelectMany(r => r.Applied).SelectMany(a => a.Subassemblies).SelectMany(s => s.LinkList)
+                    .Select(l => new PlanPath(l.CalculatedPoints.Select(p => p.XYZ), null, false))));
+
+        /// <summary>Ends: the points of its feature lines and links; nearest: the nearest point of those.</summary>
+        public override void GetObjectSnapPoints(ObjectSnapModes snapMode, int gsSelectionMark, Autodesk.AutoCAD.Geometry.Point3d pickPoint,
+            Autodesk.AutoCAD.Geometry.Point3d lastPoint, Autodesk.AutoCAD.Geometry.Matrix3d viewTransform,
+            Autodesk.AutoCAD.Geometry.Point3dCollection snapPoints, Autodesk.AutoCAD.Geometry.IntegerCollection geometryIds)
+        {
+            foreach (var path in Shown.Where(p => p.Points.Count > 0))
+            {
+                if (snapMode == ObjectSnapModes.ModeEnd) foreach (var p in path.Points) snapPoints.Add(p);
+                if (snapMode == ObjectSnapModes.ModeNear) snapPoints.Add(path.ClosestPoint(pickPoint, false));
+            }
+        }
+    }
+}

@@ -3,7 +3,7 @@
 namespace Autodesk.Civil.DatabaseServices
 {
     /// <summary>The base of the civil objects that stand in the drawing.</summary>
-    public abstract partial class Entity : Autodesk.AutoCAD.DatabaseServices.Entity
+    public abstract partial class Entity : Autodesk.Aec.DatabaseServices.Entity
     {
         public string Name { get; set; }
         public string Description { get; set; }

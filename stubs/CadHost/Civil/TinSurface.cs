@@ -17,6 +17,20 @@ namespace Autodesk.Civil.DatabaseServices
         internal readonly List<Point3d> TinVertices = new List<Point3d>();
         internal readonly List<int[]> Triangles = new List<int[]>();
 
+        internal readonly List<SurfaceOperation> OperationList = new List<SurfaceOperation>();
+
+        /// <summary>What the surface is built from, in order.</summary>
+        public SurfaceOperationCollection Operations => new SurfaceOperationCollection(OperationList);
+
+        /// <summary>Rebuilds the surface from its operations. The stand-in has no surface engine: it keeps its
+        /// triangles and records that it is up to date; the surfaces that paste it are then out of date.</summary>
+        public void Rebuild()
+        {
+            IsOutOfDate = false;
+            foreach (var s in Database.ObjectsOf<TinSurface>().Where(s => s.OperationList.OfType<SurfaceOperationPasteSurface>().Any(o => o.SurfaceId == ObjectId)))
+                s.IsOutOfDate = true;
+        }
+
         public override double FindElevationAtXY(double x, double y)
         {
             foreach (var t in Triangles)
@@ -76,12 +90,15 @@ namespace Autodesk.Civil.DatabaseServices
             foreach (var v in e.Elements("Vertex")) TinVertices.Add((Point3d)DrawingFile.Parse(typeof(Point3d), (string)v.Attribute("Location"), resolve));
             foreach (var t in e.Elements("Triangle"))
                 Triangles.Add(((string)t.Attribute("Vertices")).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray());
+            OperationList.Clear();
+            foreach (var o in e.Elements("Operation")) OperationList.Add(SurfaceOperation.Read(o, resolve));
         }
 
         internal override void WriteChildren(XElement e)
         {
             foreach (var v in TinVertices) e.Add(new XElement("Vertex", new XAttribute("Location", DrawingFile.Format(v))));
             foreach (var t in Triangles) e.Add(new XElement("Triangle", new XAttribute("Vertices", string.Join(" ", t))));
+            foreach (var o in OperationList) e.Add(o.Write());
         }
     }
 }

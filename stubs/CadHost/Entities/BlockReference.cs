@@ -12,5 +12,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         /// <summary>The name of the block that it inserts.</summary>
         [XmlIgnore] public string Name => ((SymbolTableRecord)BlockTableRecord.Object)?.Name;
         [XmlIgnore] public AttributeCollection AttributeCollection => new AttributeCollection(this);
+        /// <summary>The stand-in's blocks have no dynamic properties: a reference names its own block.</summary>
+        [XmlIgnore] public bool IsDynamicBlock => false;
+        [XmlIgnore] public ObjectId DynamicBlockTableRecord => BlockTableRecord;
     }
 }

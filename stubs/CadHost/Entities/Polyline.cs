@@ -47,7 +47,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public int NumberOfVertices => vertices.Count;
         public void RemoveVertexAt(int index) => vertices.RemoveAt(index);
         public Point2d GetPoint2dAt(int index) => vertices[index].point;
-        public Point3d GetPoint3dAt(int index) => new Point3d(vertices[index].point.X, vertices[index].point.Y, 0);
+        public Point3d GetPoint3dAt(int index) => new Point3d(vertices[index].point.X, vertices[index].point.Y, Elevation);
         public double GetBulgeAt(int index) => vertices[index].bulge;
         /// <summary>Sets the bulge of the segment that starts at the vertex (for the COM polyline).</summary>
         internal void SetBulge(int index, double bulge) => vertices[index] = (vertices[index].point, bulge);
@@ -63,5 +63,75 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         internal override void WriteChildren(XElement e) =>
             e.Add(vertices.Select(v => new XElement("Vertex", new XAttribute("Point", DrawingFile.Format(v.point)), new XAttribute("Bulge", DrawingFile.Format(v.bulge)))));
+    }
+
+    /// <summary>The polyline's geometry at its elevation, and the edits of its vertices that the parts make.</summary>
+    public partial class Polyline
+    {
+        public double Elevation { get; set; }
+        public void SetBulgeAt(int index, double bulge) => vertices[index] = (vertices[index].point, bulge);
+
+        internal override PlanPath Path => new PlanPath(vertices.Select(v => new Point3d(v.point.X, v.point.Y, Elevation)), vertices.Select(v => v.bulge), Closed);
+
+        /// <summary>True when the point lies on the segment that starts at the vertex (in plan, within the tolerance).</summary>
+        public bool OnSegmentAt(int index, Point2d pt2d, double value)
+        {
+            var path = Path;
+            var p = new Point3d(pt2d.X, pt2d.Y, Elevation);
+            return PlanPath.Plan(path.PointOn(index, path.ClosestOn(index, p, false)), p) <= Math.Max(value, PlanPath.Tolerance);
+        }
+
+        /// <summary>The circular arc of a curved segment.</summary>
+        public CircularArc2d GetArcSegment2dAt(int index)
+        {
+            var (center, radius, start, sweep) = Path.Arc(index);
+            return new CircularArc2d(center, radius, start, sweep);
+        }
+
+        /// <summary>Takes the vertices of a 2D polyline.</summary>
+        public void ConvertFrom(Entity entity, bool transferId)
+        {
+            var p2d = (Polyline2d)entity;
+            vertices.Clear();
+            vertices.AddRange(p2d.Vertices.Select(v => (new Point2d(v.position.X, v.position.Y), v.bulge)));
+            Elevation = p2d.Elevation;
+            Closed = p2d.Closed;
+        }
+
+        /// <summary>Adds the curves that continue it, end to end (each joined piece reversed where needed).</summary>
+        public void JoinEntities(Entity[] entities)
+        {
+            var left = entities.OfType<Polyline>().Where(p => p.NumberOfVertices > 1).ToList();
+            bool joined = true;
+            while (left.Count > 0 && joined)
+            {
+                joined = false;
+                foreach (var other in left.ToList())
+                {
+                    var pts = other.vertices.ToList();
+                    if (Same(pts.Last().point, vertices.Last().point) || Same(pts[0].point, vertices[0].point)) pts = Reversed(pts);
+                    if (Same(pts[0].point, vertices.Last().point))
+                    {
+                        vertices[vertices.Count - 1] = (vertices.Last().point, pts[0].bulge);
+                        vertices.AddRange(pts.Skip(1));
+                    }
+                    else if (Same(pts.Last().point, vertices[0].point))
+                        vertices.InsertRange(0, pts.Take(pts.Count - 1));
+                    else continue;
+                    left.Remove(other);
+                    joined = true;
+                }
+            }
+        }
+
+        private static bool Same(Point2d a, Point2d b) => a.GetDistanceTo(b) <= 1e-8;
+
+        /// <summary>The vertices the other way round, each bulge moved to the segment's new start and negated.</summary>
+        private static List<(Point2d point, double bulge)> Reversed(List<(Point2d point, double bulge)> pts)
+        {
+            var result = new List<(Point2d, double)>();
+            for (int i = pts.Count - 1; i >= 0; i--) result.Add((pts[i].point, i > 0 ? -pts[i - 1].bulge : 0));
+            return result;
+        }
     }
 }

@@ -8,7 +8,7 @@ using Autodesk.Civil;
 using Autodesk.Civil.DatabaseServices;
 using SolteLin.SetFeatureElevCorridor.UI;
 using Autodesk.AutoCAD.ApplicationServices;
-using PointMonitor;
+using static AeccSetFeatureElevCorridor.Domain.PointMonitor;
 
 using FeatureLine = Autodesk.Civil.DatabaseServices.FeatureLine;
 using CorridorFeatureLine = Autodesk.Civil.DatabaseServices.CorridorFeatureLine;

@@ -26,6 +26,7 @@ using SFGProperties = SolteLin.SetFeatureGrade.Properties.SFGResources;
 using SFGSettings = SolteLin.SetFeatureGrade.Properties.SFGSettings;
 using PromptResult = Autodesk.AutoCAD.EditorInput.PromptResult;
 using Application = Autodesk.AutoCAD.ApplicationServices.Core.Application;
+using Entity = Autodesk.AutoCAD.DatabaseServices.Entity;
 
 namespace ValbeMex.Managers
 {    
@@ -132,13 +133,13 @@ namespace ValbeMex.Managers
         private readonly List<String[]> _sKwds_SelectFL = new List<string[]> { _sKwdArray_Exit };
 
         private readonly List<String[]> _sKwds_StartPt = new List<string[]> { _sKwdArray_Exit };
-        private readonly List<String[]> _sKwds_StartZ = new List<string[]> { _sKwdArray_Start, _sKwdArray_Exit };
+        private readonly List<String[]> _sKwds_StartZ = new List<string[]> { _sKwdArray_Surface, _sKwdArray_Start, _sKwdArray_Exit };
 
-        private readonly List<String[]> _sKwds_EndPt = new List<string[]> { _sKwdArray_Start, _sKwdArray_Exit };
-        private readonly List<String[]> _sKwds_Grade = new List<string[]> { _sKwdArray_Slope, _sKwdArray_End, _sKwdArray_Start, _sKwdArray_Exit };
-        private readonly List<String[]> _sKwds_Slope = new List<string[]> { _sKwdArray_Grade, _sKwdArray_End, _sKwdArray_Start, _sKwdArray_Exit };
-        private readonly List<String[]> _sKwds_Diff = new List<string[]> { _sKwdArray_Grade, _sKwdArray_Slope, _sKwdArray_End, _sKwdArray_Start, _sKwdArray_Exit};
-        private readonly List<String[]> _sKwds_EndZ = new List<string[]> { _sKwdArray_Grade, _sKwdArray_Slope, _sKwdArray_End, _sKwdArray_Start, _sKwdArray_Exit };
+        private readonly List<String[]> _sKwds_EndPt = new List<string[]> { _sKwdArray_Reset, _sKwdArray_Start, _sKwdArray_Exit };
+        private readonly List<String[]> _sKwds_Grade = new List<string[]> { _sKwdArray_Slope, _sKwdArray_Elevation, _sKwdArray_Difference, _sKwdArray_End, _sKwdArray_Start, _sKwdArray_Exit };
+        private readonly List<String[]> _sKwds_Slope = new List<string[]> { _sKwdArray_Grade, _sKwdArray_Elevation, _sKwdArray_Difference, _sKwdArray_End, _sKwdArray_Start, _sKwdArray_Exit };
+        private readonly List<String[]> _sKwds_Diff = new List<string[]> { _sKwdArray_Grade, _sKwdArray_Slope, _sKwdArray_Elevation, _sKwdArray_End, _sKwdArray_Start, _sKwdArray_Exit};
+        private readonly List<String[]> _sKwds_EndZ = new List<string[]> { _sKwdArray_Surface, _sKwdArray_Grade, _sKwdArray_Slope, _sKwdArray_Difference, _sKwdArray_End, _sKwdArray_Start, _sKwdArray_Exit };
 
         #region prompt options
 
@@ -1135,7 +1136,7 @@ namespace ValbeMex.Managers
                             double dNewElev = 0;
                             _tinSurf.GetElevation(_p3dStart, ref dNewElev);
 
-                            _p3dStart = new Point3d(_p3dStart.X, _p3dStart.X, dNewElev);
+                            _p3dStart = new Point3d(_p3dStart.X, _p3dStart.Y, dNewElev);
 
                             // the end point event is close to select surface, so re-add them
                             addEndPointMonitorEvent();
@@ -1146,7 +1147,7 @@ namespace ValbeMex.Managers
                         }
                         else
                         {
-                            _p3dStart = new Point3d(_p3dStart.X, _p3dStart.X, Double.NaN);
+                            _p3dStart = new Point3d(_p3dStart.X, _p3dStart.Y, Double.NaN);
                             _pdrStartZ = null;
                         }
                     }
@@ -1316,7 +1317,7 @@ namespace ValbeMex.Managers
                             {
                                 TinSurfaceItem _tinSurf = _frmSelectSurf.pTinSurfaceItem;
                                 double dNewElev = 0;
-                                _tinSurf.GetElevation(_p3dStart, ref dNewElev);
+                                _tinSurf.GetElevation(_p3dEnd, ref dNewElev);
                                 _p3dEnd = new Point3d(_p3dEnd.X, _p3dEnd.Y, dNewElev);
                             }
                             else
@@ -1407,7 +1408,7 @@ namespace ValbeMex.Managers
                         break;
                     case CalculateMethod.Elevation:
                         dStartZ = _p3dStart.Z;
-                        dEndZ = _pdrEndZ.Value;                        
+                        dEndZ = _pdrEndZ.Status == PromptStatus.OK ? _pdrEndZ.Value : _p3dEnd.Z;
                         _fliCol.GetTotalDist(ref dDistFromStart);
                         _dSlope = AcGeom.Slope(dStartZ, dDistFromStart, dEndZ);
                         break;

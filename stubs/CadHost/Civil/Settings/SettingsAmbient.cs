@@ -20,5 +20,7 @@ namespace Autodesk.Civil.Settings
         public SettingsFormat LatLong { get; } = new SettingsFormat(4);
         public SettingsFormat Acceleration { get; } = new SettingsFormat(2);
         public SettingsFormat Pressure { get; } = new SettingsFormat(2);
+        public SettingsFormat Slope { get; } = new SettingsFormat(2);
+        public SettingsGradeFormat Grade { get; } = new SettingsGradeFormat(2);
     }
 }

@@ -19,5 +19,8 @@ namespace Autodesk.Civil.Settings
                 return settings;
             }
         }
+
+        /// <summary>The data shortcut project that the drawing is associated with (none in the stand-in).</summary>
+        public string AssociateShortcutProjectId => "";
     }
 }

@@ -10,7 +10,8 @@ namespace Autodesk.Civil.DatabaseServices.Styles
     {
         internal StyleCollectionBase(Database database) { Database = database; }
         internal Database Database { get; }
-        internal abstract IEnumerable<StyleBase> Styles { get; }
+        /// <summary>The styles of the collection's kind in the drawing (none for kinds that the stand-in keeps no styles of).</summary>
+        internal virtual IEnumerable<StyleBase> Styles => Enumerable.Empty<StyleBase>();
         public int Count => Styles.Count();
         public ObjectId this[int index] => Styles.ElementAt(index).ObjectId;
     }

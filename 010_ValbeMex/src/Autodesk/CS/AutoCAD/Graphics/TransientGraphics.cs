@@ -29,6 +29,8 @@ namespace Autodesk.CS.AutoCAD.Graphics
             Triangle,
 
             X,
+
+            Star,
         }
 
         /// <summary>

@@ -12,6 +12,7 @@ using Acad = Autodesk.AutoCAD.ApplicationServices.Application;
 using Autodesk.CS.AutoCAD.Services;
 
 using Civil = Autodesk.Civil;
+using Exception = System.Exception;
 
 
 namespace Autodesk.CS.Civil3d.Services

@@ -1,0 +1,9 @@
+// Stand-in of the civil styles: the label style collections of one kind of object (each made empty when first asked for).
+
+namespace Autodesk.Civil.DatabaseServices.Styles
+{
+    public partial class LabelStylesPointRoot : StylesRootBase
+    {
+        public LabelStyleCollection LabelStyles => Get<LabelStyleCollection>();
+    }
+}

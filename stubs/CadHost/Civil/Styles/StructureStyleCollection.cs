@@ -1,0 +1,10 @@
+// Stand-in of the civil styles: a collection of styles of one kind.
+using Autodesk.AutoCAD.DatabaseServices;
+
+namespace Autodesk.Civil.DatabaseServices.Styles
+{
+    public partial class StructureStyleCollection : StyleCollectionBase
+    {
+        internal StructureStyleCollection(Database database) : base(database) { }
+    }
+}

@@ -1,0 +1,6 @@
+// Stand-in of the CAD host's object snap modes that an entity is asked for its snap points in.
+
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    public enum ObjectSnapModes { ModeEnd = 1, ModeMid = 2, ModeCenter = 3, ModeNode = 4, ModeNear = 10 }
+}
