@@ -67,10 +67,14 @@ namespace Autodesk.AutoCAD.EditorInput
             var picked = new List<FullSubentityPath>();
             var snaps = new List<(Point3d point, ObjectSnapMasks mask)>();
             var osmode = Convert.ToInt32(ApplicationServices.Core.Application.GetSystemVariable("OSMODE"));
+            if (osmode == 0 && PointMonitor == null) return raw;
             foreach (ObjectId id in (BlockTableRecord)db.CurrentSpaceId.Object)
             {
                 var entity = (Entity)id.Object;
-                var near = SnapPoints(entity, ObjectSnapModes.ModeNear, raw);
+                List<Point3d> near;
+                // An object whose geometry cannot be worked out here is not under the cursor.
+                try { near = SnapPoints(entity, ObjectSnapModes.ModeNear, raw); }
+                catch (System.Exception) { continue; }
                 if (!near.Any(p => Plan(p, raw) <= ApertureDistance)) continue;
                 picked.Add(new FullSubentityPath(new[] { id }));
                 if ((osmode & (int)ObjectSnapMasks.End) != 0) snaps.AddRange(SnapPoints(entity, ObjectSnapModes.ModeEnd, raw).Select(p => (p, ObjectSnapMasks.End)));
