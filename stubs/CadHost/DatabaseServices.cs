@@ -37,6 +37,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         /// <summary>Erased, or owned by an erased object.</summary>
         public bool IsEffectivelyErased => IsErased || (Object != null && Object.OwnerId != this && Object.OwnerId.IsEffectivelyErased);
         public Handle Handle => Object?.Handle ?? default;
+        /// <summary>The id as a number (the stand-in gives the handle's value).</summary>
+        public long OldId => Handle.Value;
         public Database Database => Object?.Database;
         public RXClass ObjectClass => Object == null ? null : RXClass.GetClass(Object.GetType());
         public DBObject GetObject(OpenMode mode) => GetObject(mode, false);
@@ -84,10 +86,11 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
     }
 
-    public class ObjectIdCollection : System.Collections.ObjectModel.Collection<ObjectId>
+    public class ObjectIdCollection : System.Collections.ObjectModel.Collection<ObjectId>, IDisposable
     {
         public ObjectIdCollection() { }
         public ObjectIdCollection(ObjectId[] ids) : base(ids.ToList()) { }
+        public void Dispose() { }
     }
 
     public class ObjectErasedEventArgs : EventArgs
@@ -109,6 +112,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public abstract partial class DBObject : GraphicsInterface.Drawable
     {
         [XmlIgnore] public ObjectId ObjectId => Database == null ? ObjectId.Null : new ObjectId(this);
+        [XmlIgnore] public ObjectId Id => ObjectId;
         [XmlIgnore] public Handle Handle { get; internal set; }
         public ObjectId OwnerId { get; internal set; }
         [XmlIgnore] public Database Database { get; internal set; }
@@ -151,6 +155,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
     public abstract partial class Entity : DBObject
     {
+        /// <summary>What draws the entity (the entity itself).</summary>
+        [XmlIgnore] public GraphicsInterface.Drawable Drawable => this;
         public string Layer { get; set; } = "0";
         [XmlIgnore]
         public ObjectId LayerId
@@ -171,12 +177,81 @@ namespace Autodesk.AutoCAD.DatabaseServices
         /// <summary>The box that holds the entity; kinds whose extents the stand-in does not know have none.</summary>
         [XmlIgnore]
         public virtual Extents3d GeometricExtents => throw new Exception(ErrorStatus.NotApplicable, "No extents.");
+        public string Linetype { get; set; } = "ByLayer";
+        /// <summary>The stand-in keeps no linetype table: the id is only what was set.</summary>
+        [XmlIgnore] public ObjectId LinetypeId { get; set; }
+        public double LinetypeScale { get; set; } = 1.0;
+        public LineWeight LineWeight { get; set; } = LineWeight.ByLayer;
+        public string PlotStyleName { get; set; } = "ByLayer";
+        [XmlIgnore] public Colors.Transparency Transparency { get; set; } = Colors.Transparency.ByLayer;
+
+        /// <summary>Adds the simpler entities that this one is made of; an entity with none cannot be exploded.</summary>
+        public virtual void Explode(DBObjectCollection entitySet) => throw new Exception(ErrorStatus.NotApplicable);
+        public bool Visible { get; set; } = true;
+
+        /// <summary>The entity's geometry in plan, for the kinds whose geometry the stand-in knows (see PlanPath).</summary>
+        internal virtual PlanPath Path => null;
+
+        /// <summary>The entity's snap points of one mode near the pick point: ends are the vertices of its path,
+        /// the nearest point is the point of its path nearest the pick (none for kinds without geometry).</summary>
+        public virtual void GetObjectSnapPoints(ObjectSnapModes snapMode, int gsSelectionMark, Point3d pickPoint, Point3d lastPoint,
+            Matrix3d viewTransform, Point3dCollection snapPoints, IntegerCollection geometryIds)
+        {
+            var path = Path;
+            if (path == null || path.Points.Count == 0) return;
+            if (snapMode == ObjectSnapModes.ModeEnd) foreach (var p in path.Points) snapPoints.Add(p);
+            if (snapMode == ObjectSnapModes.ModeNear) snapPoints.Add(path.ClosestPoint(pickPoint, false));
+        }
+
+        /// <summary>Where the entity crosses another in plan, with this entity's elevations there (both must have geometry
+        /// in the stand-in); the stand-in extends neither.</summary>
+        public void IntersectWith(Entity entityPointer, Intersect intersectType, Point3dCollection points, IntPtr thisGraphicSystemMarker, IntPtr otherGraphicSystemMarker)
+        {
+            if (Path == null || entityPointer.Path == null) throw new Exception(ErrorStatus.NotApplicable, "No geometry to intersect.");
+            foreach (var p in Path.Crossings(entityPointer.Path)) points.Add(p);
+        }
     }
 
+    public enum Intersect { OnBothOperands = 0, ExtendThis = 1, ExtendArgument = 2, ExtendBoth = 3 }
+
+    /// <summary>A curve; the kinds whose geometry the stand-in knows give it as a path in plan (see PlanPath).</summary>
     public abstract partial class Curve : Entity
     {
         public virtual Point3d StartPoint { get; set; }
         public virtual Point3d EndPoint { get; set; }
+
+        private PlanPath Known => Path ?? throw new Exception(ErrorStatus.NotApplicable, "The curve has no geometry.");
+
+        public virtual double StartParam => 0;
+        public virtual double EndParam => Known.SegmentCount;
+        public Point3d GetClosestPointTo(Point3d givenPoint, bool extend) => Known.ClosestPoint(givenPoint, extend);
+        public double GetParameterAtPoint(Point3d point) =>
+            Known.TryLocate(point, out var i, out var t) ? PlanPath.Parameter(i, t) : throw new Exception(ErrorStatus.InvalidInput, "The point is not on the curve.");
+        public Point3d GetPointAtParameter(double value) => Known.PointAtParameter(value);
+        public double GetDistAtPoint(Point3d point) =>
+            Known.TryLocate(point, out var i, out var t) ? Known.DistanceAt(i, t) : throw new Exception(ErrorStatus.InvalidInput, "The point is not on the curve.");
+
+        /// <summary>The curve projected along the direction onto the plane: the stand-in projects on a horizontal plane along Z.</summary>
+        public virtual Curve GetProjectedCurve(Plane planeToProjectOn, Vector3d projectDirection)
+        {
+            var path = Known;
+            var projected = new Polyline { Elevation = planeToProjectOn.Origin.Z, Closed = path.Closed };
+            for (int i = 0; i < path.Points.Count; i++) projected.AddVertexAt(i, new Point2d(path.Points[i].X, path.Points[i].Y), path.Bulges[i], 0, 0);
+            return projected;
+        }
+
+        /// <summary>A line for each straight segment, an arc for each curved one.</summary>
+        public override void Explode(DBObjectCollection entitySet)
+        {
+            var path = Known;
+            for (int i = 0; i < path.SegmentCount; i++)
+            {
+                if (!path.IsArc(i)) { entitySet.Add(new Line(path.Start(i), path.End(i))); continue; }
+                var (center, radius, start, sweep) = path.Arc(i);
+                double from = sweep > 0 ? start : start + sweep;
+                entitySet.Add(new Arc(new Point3d(center.X, center.Y, path.Start(i).Z), radius, from, from + Math.Abs(sweep)));
+            }
+        }
     }
 
     public partial class Line : Curve
@@ -186,6 +261,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         private Point3d start, end;
         public override Point3d StartPoint { get => start; set => start = value; }
         public override Point3d EndPoint { get => end; set => end = value; }
+        internal override PlanPath Path => new PlanPath(new[] { start, end }, null, false);
         public Vector3d Delta => EndPoint - StartPoint;
         public double Length => Delta.Length;
         public double Angle => new Vector2d(Delta.X, Delta.Y).Angle;
@@ -196,6 +272,12 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public DBPoint() { }
         public DBPoint(Point3d position) { Position = position; }
         public Point3d Position { get; set; }
+
+        public override void GetObjectSnapPoints(ObjectSnapModes snapMode, int gsSelectionMark, Point3d pickPoint, Point3d lastPoint,
+            Matrix3d viewTransform, Point3dCollection snapPoints, IntegerCollection geometryIds)
+        {
+            if (snapMode == ObjectSnapModes.ModeNode || snapMode == ObjectSnapModes.ModeNear) snapPoints.Add(Position);
+        }
     }
 
     public abstract partial class SymbolTableRecord : DBObject
@@ -230,6 +312,11 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool IsOff { get; set; }
         public bool IsFrozen { get; set; }
         public bool IsLocked { get; set; }
+        /// <summary>The stand-in keeps no linetype table: the id is only what was set.</summary>
+        [XmlIgnore] public ObjectId LinetypeObjectId { get; set; }
+        public LineWeight LineWeight { get; set; } = LineWeight.LineWeight025;
+        public string PlotStyleName { get; set; } = "Normal";
+        [XmlIgnore] public Colors.Transparency Transparency { get; set; } = new Colors.Transparency(255);
         [XmlIgnore]
         public Colors.Color Color { get => Colors.Color.FromColorIndex(Colors.ColorMethod.ByAci, (short)ColorIndex); set => ColorIndex = value.ColorIndex; }
     }
@@ -241,6 +328,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public const string PaperSpace = "*Paper_Space";
         internal readonly List<Entity> Entities = new List<Entity>();
         [XmlIgnore] public bool IsLayout => Name.StartsWith("*", StringComparison.Ordinal);
+        /// <summary>NotAnXref for a block of the drawing; an xref's state otherwise.</summary>
+        public XrefStatus XrefStatus { get; set; }
+        /// <summary>The layout whose space this block is (null for other blocks).</summary>
+        [XmlIgnore] public ObjectId LayoutId => Database?.ObjectsOf<Layout>().FirstOrDefault(l => l.BlockTableRecordId == ObjectId)?.ObjectId ?? ObjectId.Null;
         public ObjectId AppendEntity(Entity entity)
         {
             Database.AddObject(entity, ObjectId);
@@ -283,6 +374,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             blocks.Add(new BlockTableRecord { Name = BlockTableRecord.PaperSpace });
             GetSymbolTable<LayerTable>().Add(new LayerTableRecord { Name = "0" });
             Clayer = GetSymbolTable<LayerTable>()["0"];
+            IsModified = false;
         }
 
         private void AddTable(SymbolTable table, Type recordType)
@@ -319,6 +411,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
         public ObjectId CurrentViewportTableRecordId => ((SymbolTable)ViewportTableId.Object)["*Active"];
         public bool TileMode { get; set; } = true;
+        /// <summary>The database's COM object.</summary>
+        public object AcadDatabase => new Interop.Common.AcadDatabaseClass(this);
+        /// <summary>The viewports of the current layout (paper space viewports).</summary>
+        public ObjectIdCollection GetViewports(bool includeAll) => new ObjectIdCollection(ObjectsOf<Viewport>().Select(v => v.ObjectId).ToArray());
 
         /// <summary>Copies the objects into the block of another drawing (their layers too), recording each copy's id in the mapping.</summary>
         public void WblockCloneObjects(ObjectIdCollection identifiers, ObjectId id, IdMapping mapping, DuplicateRecordCloning cloning, bool deferTranslation)
@@ -337,6 +433,15 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 mapping.Add(new IdPair(source, copy.ObjectId));
             }
         }
+        /// <summary>The version that the drawing file was saved in.</summary>
+        public DwgVersion OriginalFileVersion { get; internal set; } = DwgVersion.AC1032;
+        /// <summary>Changed since it was opened or saved (the DBMOD system variable).</summary>
+        internal bool IsModified { get; set; }
+        /// <summary>The name of the current layout (see LayoutManager).</summary>
+        internal string CurrentLayout { get; set; } = "Model";
+        private DBDictionary namedObjects;
+        /// <summary>The named objects dictionary (outside the drawing file): the stand-in's holds no entries.</summary>
+        public ObjectId NamedObjectsDictionaryId => (namedObjects ?? (namedObjects = new DBDictionary { Database = this })).ObjectId;
 
         public event ObjectEventHandler ObjectAppended;
         public event ObjectEventHandler ObjectModified;
@@ -357,6 +462,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             objects[obj.Handle.Value] = obj;
             obj.IsWriteEnabled = true;
             TransactionManager.TopTransaction?.Created(obj);
+            IsModified = true;
             ObjectAppended?.Invoke(this, new ObjectEventArgs(obj));
         }
         internal void RemoveObject(DBObject obj)
@@ -380,8 +486,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
             objects[handle] = obj;
             nextHandle = Math.Max(nextHandle, handle + 1);
         }
-        internal void OnObjectModified(DBObject obj) => ObjectModified?.Invoke(this, new ObjectEventArgs(obj));
-        internal void OnObjectErased(DBObject obj, bool erased) => ObjectErased?.Invoke(this, new ObjectErasedEventArgs(obj, erased));
+        internal void OnObjectModified(DBObject obj) { IsModified = true; ObjectModified?.Invoke(this, new ObjectEventArgs(obj)); }
+        internal void OnObjectErased(DBObject obj, bool erased) { IsModified = true; ObjectErased?.Invoke(this, new ObjectErasedEventArgs(obj, erased)); }
 
         public ObjectId GetObjectId(bool createIfNotFound, Handle handle, int reserved) =>
             objects.TryGetValue(handle.Value, out var o) ? o.ObjectId : ObjectId.Null;
@@ -396,17 +502,51 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
             DrawingFile.Read(this, fileName);
             Filename = fileName;
+            IsModified = false;
         }
+        /// <summary>Reads a drawing file of the stand-in's format (it reads the whole file, whatever the sharing asked for).</summary>
+        public void ReadDwgFile(string fileName, FileOpenMode mode, bool allowCPConversion, string password) =>
+            ReadDwgFile(fileName, FileShare.Read, allowCPConversion, password);
+        /// <summary>Lets go of the file read: the stand-in holds none open.</summary>
+        public void CloseInput(bool closeFile) { }
+        /// <summary>Copies the objects into the model space of the other drawing.</summary>
+        public void Wblock(Database outputDatabase, ObjectIdCollection outObjIds, Point3d basePoint, DuplicateRecordCloning duplicateRecordCloning) =>
+            WblockCloneObjects(outObjIds, outputDatabase.CurrentSpaceId, new IdMapping(), duplicateRecordCloning, false);
         public event DatabaseIOEventHandler BeginSave;
         public event DatabaseIOEventHandler SaveComplete;
 
+        /// <summary>Writes the drawing file; a version other than the newest is noted in it.</summary>
         public void SaveAs(string fileName, DwgVersion version)
         {
             BeginSave?.Invoke(this, new DatabaseIOEventArgs(fileName));
-            DrawingFile.Write(this, fileName);
+            DrawingFile.Write(this, fileName, version);
             Filename = fileName;
+            IsModified = false;
             SaveComplete?.Invoke(this, new DatabaseIOEventArgs(fileName));
         }
+
+        /// <summary>A new drawing holding a copy of this one's model space (paper layouts stay out).</summary>
+        public Database Wblock()
+        {
+            var db = DrawingFile.Copy(this);
+            foreach (var btr in db.ObjectsOf<BlockTableRecord>().Where(b => b.IsLayout && b.ObjectId != db.CurrentSpaceId).ToList())
+                foreach (var e in btr.Entities.ToList()) db.RemoveObject(e);
+            foreach (var layout in db.ObjectsOf<Layout>().ToList()) db.RemoveObject(layout);
+            return db;
+        }
+
+        /// <summary>The drawing and its xrefs: the first node is the drawing itself, then one node per xref block.</summary>
+        public XrefGraph GetHostDwgXrefGraph(bool includeGhosts) =>
+            new XrefGraph(ObjectsOf<BlockTableRecord>().Where(b => b.XrefStatus != XrefStatus.NotAnXref));
+
+        /// <summary>Binds the xref blocks: they become blocks of the drawing.</summary>
+        public void BindXrefs(ObjectIdCollection xrefIds, bool insertBind)
+        {
+            foreach (var id in xrefIds) ((BlockTableRecord)id.Object).XrefStatus = XrefStatus.NotAnXref;
+        }
+
+        /// <summary>Detaches the xref: its block goes.</summary>
+        public void DetachXref(ObjectId xrefId) => xrefId.Object.Erase();
         public void Dispose() { }
     }
 
@@ -478,6 +618,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             return TopTransaction.GetObject(id, mode, openErased);
         }
         public void AddNewlyCreatedDBObject(DBObject obj, bool add) => TopTransaction?.AddNewlyCreatedDBObject(obj, add);
+        public void Dispose() { }
         internal void End(Transaction t)
         {
             if (stack.Contains(t)) { while (stack.Pop() != t) { } }
@@ -521,16 +662,51 @@ namespace Autodesk.AutoCAD.Colors
         public short ColorIndex { get; }
         public static Color FromColorIndex(ColorMethod method, short index) =>
             new Color(method, method == ColorMethod.ByLayer ? (short)256 : method == ColorMethod.ByBlock ? (short)0 : index);
+
+        /// <summary>A true colour (see FromRgb).</summary>
+        public static Color FromColor(System.Drawing.Color color) => FromRgb(color.R, color.G, color.B);
+        /// <summary>Colours from colour books: the stand-in has none.</summary>
+        public string BookName => string.Empty;
+        public string ColorName => string.Empty;
+        public bool HasBookName => false;
+        public bool IsByLayer => ColorMethod == ColorMethod.ByLayer;
+        public bool IsByBlock => ColorMethod == ColorMethod.ByBlock;
+        public override string ToString() => IsByLayer ? "BYLAYER" : IsByBlock ? "BYBLOCK" : ColorIndex.ToString();
     }
 
+}
+
+namespace Autodesk.AutoCAD.Colors
+{
+    /// <summary>Colours by RGB: the stand-in's own index palette (1-7 the basic colours red … white, 8-9 and
+    /// 250-255 greys, 10-249 24 hues in ten shades); a true colour keeps the nearest index of that palette
+    /// (black, like white, is 7).</summary>
     public partial class Color
     {
-        private static readonly (short index, int r, int g, int b)[] basic =
-            { (1, 255, 0, 0), (2, 255, 255, 0), (3, 0, 255, 0), (4, 0, 255, 255), (5, 0, 0, 255), (6, 255, 0, 255), (7, 255, 255, 255), (7, 0, 0, 0) };
-
-        /// <summary>A true colour: the stand-in keeps the nearest of the basic index colours (red 1 … white 7).</summary>
-        public static Color FromRgb(byte red, byte green, byte blue) =>
-            new Color(ColorMethod.ByColor, basic.OrderBy(c => (c.r - red) * (c.r - red) + (c.g - green) * (c.g - green) + (c.b - blue) * (c.b - blue)).First().index);
+        private System.Drawing.Color rgb;
+        public static Color FromRgb(byte red, byte green, byte blue)
+        {
+            var wanted = System.Drawing.Color.FromArgb(red, green, blue);
+            short best = 7;
+            if (red == 0 && green == 0 && blue == 0) return new Color(ColorMethod.ByColor, best) { rgb = wanted };
+            for (short i = 1; i < 256; i++)
+                if (Distance(Palette(i), wanted) < Distance(Palette(best), wanted)) best = i;
+            return new Color(ColorMethod.ByColor, best) { rgb = wanted };
+        }
+        public System.Drawing.Color ColorValue => ColorMethod == ColorMethod.ByColor ? rgb : Palette(ColorIndex);
+        private static int Distance(System.Drawing.Color a, System.Drawing.Color b) =>
+            (a.R - b.R) * (a.R - b.R) + (a.G - b.G) * (a.G - b.G) + (a.B - b.B) * (a.B - b.B);
+        private static System.Drawing.Color Palette(short index)
+        {
+            int[] basic = { 0x000000, 0xFF0000, 0xFFFF00, 0x00FF00, 0x00FFFF, 0x0000FF, 0xFF00FF, 0xFFFFFF, 0x808080, 0xC0C0C0 };
+            if (index < 10 && index >= 0) return System.Drawing.Color.FromArgb(basic[index] | unchecked((int)0xFF000000));
+            if (index >= 250) { var g = 51 + (index - 250) * 40; return System.Drawing.Color.FromArgb(g, g, g); }
+            int hue = (index - 10) / 10 * 15, shade = (index - 10) % 10;
+            double v = 1.0 - shade / 2 * 0.175, sat = shade % 2 == 0 ? 1.0 : 0.5, h = hue / 60.0, f = h - Math.Floor(h);
+            double p = v * (1 - sat), q = v * (1 - sat * f), t = v * (1 - sat * (1 - f));
+            var (r, gr, b) = ((int)h % 6) switch { 0 => (v, t, p), 1 => (q, v, p), 2 => (p, v, t), 3 => (p, q, v), 4 => (t, p, v), _ => (v, p, q) };
+            return System.Drawing.Color.FromArgb((int)Math.Round(r * 255), (int)Math.Round(gr * 255), (int)Math.Round(b * 255));
+        }
     }
 }
 

@@ -70,6 +70,8 @@ namespace Autodesk.AutoCAD.Windows
         public event PaletteSetSizeEventHandler SizeChanged;
         public event PaletteSetHelpEventHandler Help;
 
+        public void Focus() => window.Activate();
+
         public Palette Add(string name, Control control)
         {
             if (single == null && tabs == null)
@@ -92,9 +94,6 @@ namespace Autodesk.AutoCAD.Windows
             }
             return new Palette(name, control);
         }
-
-        /// <summary>Brings the palette set's window to the front.</summary>
-        public void Focus() => window.Activate();
 
         public bool Visible
         {

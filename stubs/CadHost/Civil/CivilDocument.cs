@@ -19,6 +19,9 @@ namespace Autodesk.Civil.ApplicationServices
         private CivilDocument(Database db) { Database = db; }
         internal Database Database { get; }
 
+        /// <summary>The drawing's styles.</summary>
+        public DatabaseServices.Styles.StylesRoot Styles => new DatabaseServices.Styles.StylesRoot(Database);
+
         public static CivilDocument GetCivilDocument(Database db)
         {
             if (db == null) return null;
@@ -39,5 +42,8 @@ namespace Autodesk.Civil.ApplicationServices
         public DatabaseServices.CogoPointCollection CogoPoints => new DatabaseServices.CogoPointCollection(Database);
         /// <summary>The drawing's civil settings (units, precisions).</summary>
         public Settings.SettingsRoot Settings => new Settings.SettingsRoot(Database);
+        /// <summary>The drawing's styles (kept in memory for the drawing).</summary>
+        public ObjectIdCollection GetSurfaceIds() => new ObjectIdCollection(Database.ObjectsOf<DatabaseServices.Surface>().Select(s => s.ObjectId).ToArray());
+        public ObjectIdCollection GetSiteIds() => new ObjectIdCollection(Database.ObjectsOf<DatabaseServices.Site>().Select(s => s.ObjectId).ToArray());
     }
 }
