@@ -21,8 +21,6 @@ namespace CadHost
 {
     internal static class UiDriver
     {
-        /// <summary>The dialogs whose typed line is being read or done; a dialog that an action opens is served in turn.</summary>
-        private static readonly HashSet<Form> serving = new HashSet<Form>();
         /// <summary>The dialog that a typed line is acting on (its handler may prompt, or open a dialog of its own).</summary>
         private static Form busy;
 
@@ -30,20 +28,36 @@ namespace CadHost
         internal static void OnIdle(object sender, EventArgs e)
         {
             var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-            if (dialog == null || serving.Contains(dialog)) return;
-            serving.Add(dialog);
             if (dialog == null || dialog == busy) return;
             var outer = busy;
             busy = dialog;
             try
             {
+                AwaitFolderListing(dialog);
                 var line = Host.ReadLine("\n" + dialog.Text + "> ");
                 if (line == null) dialog.Close();
                 else if (line.Trim().Length > 0) Act(new[] { dialog }, line.Trim());
                 if (!dialog.IsDisposed && dialog.IsHandleCreated) dialog.BeginInvoke(new Action(() => { }));
             }
-            finally { serving.Remove(dialog); }
             finally { busy = outer; }
+        }
+
+        /// <summary>
+        /// A file dialog lists its folder on a thread of its own and hands the list to the dialog when done;
+        /// closed before that, it fails with no window to hand it to. As a user does, wait until the list is
+        /// there (at most five seconds).
+        /// </summary>
+        private static void AwaitFolderListing(Form dialog)
+        {
+            const BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
+            var view = Walk(dialog).OfType<ListView>().FirstOrDefault(v => v.GetType().Name == "MWFFileView");
+            var folders = view?.GetType().GetField("vfs", field)?.GetValue(view);
+            var lister = folders?.GetType().GetField("worker", field)?.GetValue(folders) as System.Threading.Thread;
+            for (int i = 0; lister != null && lister.IsAlive && i < 250; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
         }
 
         /// <summary>The start's UI command: acts on the open windows that are not modal dialogs.</summary>
