@@ -1,7 +1,8 @@
 // Part of the CAD host stand-in's start: typed lines act on the windows that plug-ins open, as a user's
 // mouse and keyboard would. While a modal dialog is open (a plug-in's form, or a file dialog) each typed
-// line acts on it; at the Command: prompt, "UI <action>" acts on the open palettes and windows.
-// Actions ("name" is a control's Name, or its text without '&'):
+// line acts on it; at the Command: prompt, "UI <action>" acts on the open palettes and windows, WPF windows
+// included (those of the WPF stand-in: a WPF text box set by "name = text" takes the text and loses the focus).
+// Actions ("name" is a control's Name, or its text without '&', spaces and all):
 //   name click               click a button, check box, radio button, tool strip or menu item
 //   name = text              set a text box's text, pick a list/combo item by its text, a number, a check (true/false)
 //   name select text         select the item of a list, list view, tree view or tab control with that text
@@ -9,12 +10,14 @@
 //   grid row col click       click a grid cell (a button or image cell's content)
 //   name print               print the control's text, items or rows
 //   type text / enter / escape   type into the focused control / press the accept / the cancel button
+//   print                    print the dialog's text (a message box's message)
 // End of input closes an open dialog.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Wpf = System.Windows;
 
 namespace CadHost
 {
@@ -42,22 +45,39 @@ namespace CadHost
 
         /// <summary>The start's UI command: acts on the open windows that are not modal dialogs.</summary>
         internal static void Command(string line) =>
-            Act(Application.OpenForms.Cast<Form>().Where(f => f.Visible).Reverse().ToArray(), line);
+            Act(Application.OpenForms.Cast<Form>().Where(f => f.Visible).Reverse().Cast<object>()
+                .Concat(Wpf.Application.Current.Windows.Cast<object>().Reverse()).ToArray(), line);
 
-        internal static void Act(Form[] windows, string line)
+        internal static void Act(object[] windows, string line)
         {
             var words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-            var form = windows.FirstOrDefault();
+            var form = windows.FirstOrDefault() as Form;
+            var window = windows.FirstOrDefault() as Wpf.Window;
             try
             {
                 switch (words[0].ToLowerInvariant())
                 {
                     case "type": Focused(form).Text = line.Substring(5); return;
-                    case "enter": (form.AcceptButton as Button)?.PerformClick(); return;
-                    case "escape": if (form.CancelButton is Button b) b.PerformClick(); else form.Close(); return;
+                    case "print" when words.Length == 1 && form != null:
+                        // A message box draws its message (no control holds it).
+                        Host.Output.Write(form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form) as string ?? form.Text);
+                        return;
+                    case "enter":
+                        if (window != null) Click(Walk(window).OfType<Wpf.Controls.Button>().FirstOrDefault(b => b.IsDefault));
+                        else (form.AcceptButton as Button)?.PerformClick();
+                        return;
+                    case "escape":
+                        if (window != null && Walk(window).OfType<Wpf.Controls.Button>().FirstOrDefault(x => x.IsCancel) is Wpf.Controls.Button cancel) Click(cancel);
+                        else if (window != null) window.Close();
+                        else if (form.CancelButton is Button b) b.PerformClick(); else form.Close();
+                        return;
                 }
-                var target = windows.Select(w => Find(w, words[0])).FirstOrDefault(t => t != null);
+                // A text may hold spaces ("Export applied adjustment click"): the longest start of the line that names a control.
+                object target = null;
+                var n = words.Length;
+                for (; n > 0 && target == null; n--) target = windows.Select(w => Find(w, string.Join(" ", words.Take(n)))).FirstOrDefault(t => t != null);
                 if (target == null) { Host.Output.Write("No control named " + words[0] + "."); return; }
+                words = new[] { string.Join(" ", words.Take(n + 1)) }.Concat(words.Skip(n + 1)).ToArray();
                 var rest = words.Length > 1 ? line.Substring(line.IndexOf(words[1], words[0].Length, StringComparison.Ordinal)) : "";
                 if (target is DataGridView grid && words.Length > 3 && words[3] == "=")
                     EditCell(grid, int.Parse(words[1]), words[2], rest.Substring(rest.IndexOf('=') + 1).Trim());
@@ -79,8 +99,8 @@ namespace CadHost
 
         private static string Plain(string text) => (text ?? "").Replace("&", "");
 
-        /// <summary>The control, tool strip item or menu item with that name (or that text).</summary>
-        private static object Find(Control root, string name)
+        /// <summary>The control, tool strip item, menu item or WPF element with that name (or that text).</summary>
+        private static object Find(object root, string name)
         {
             var all = Walk(root).ToList();
             return all.FirstOrDefault(o => NameOf(o) == name)
@@ -88,8 +108,26 @@ namespace CadHost
                 ?? all.FirstOrDefault(o => string.Equals(Plain(TextOf(o)), name, StringComparison.OrdinalIgnoreCase));
         }
 
-        private static string NameOf(object o) => o is Control c ? c.Name : (o as ToolStripItem)?.Name;
-        private static string TextOf(object o) => o is Control c ? c.Text : o is ToolStripItem t ? t.Text : null;
+        private static string NameOf(object o) => o is Control c ? c.Name : o is Wpf.FrameworkElement e ? e.Name : (o as ToolStripItem)?.Name;
+        private static string TextOf(object o) => o is Control c ? c.Text : o is ToolStripItem t ? t.Text
+            : o is Wpf.Controls.ContentControl cc ? cc.Content as string : (o as Wpf.Controls.HeaderedItemsControl)?.Header as string;
+
+        private static IEnumerable<object> Walk(object o)
+        {
+            if (o is Control c) return Walk(c);
+            if (o is Wpf.DependencyObject d) return Walk(d);
+            return new[] { o };
+        }
+
+        /// <summary>A WPF element, its logical children, its context menu, and the WinForms control that it hosts.</summary>
+        private static IEnumerable<object> Walk(Wpf.DependencyObject d)
+        {
+            yield return d;
+            var children = Wpf.LogicalTreeHelper.GetChildren(d).Cast<object>().ToList();
+            if (d is Wpf.FrameworkElement e && e.ContextMenu != null && !children.Any(c => ReferenceEquals(c, e.ContextMenu))) children.Add(e.ContextMenu);
+            if (d is System.Windows.Forms.Integration.WindowsFormsHost host && host.Child != null) children.Add(host.Child);
+            foreach (var child in children) foreach (var x in Walk(child)) yield return x;
+        }
 
         private static IEnumerable<object> Walk(Control c)
         {
@@ -110,8 +148,19 @@ namespace CadHost
 
         private static void Click(object target)
         {
+            if (target is Wpf.UIElement element && !element.IsEnabled)
+            {
+                Host.Output.Write((NameOf(target) ?? TextOf(target)) + " is disabled.");
+                return;
+            }
             switch (target)
             {
+                case Wpf.Controls.Primitives.ToggleButton toggle:
+                    toggle.IsChecked = toggle.IsChecked != true;
+                    toggle.RaiseEvent(new Wpf.RoutedEventArgs(Wpf.Controls.Primitives.ButtonBase.ClickEvent));
+                    break;
+                case Wpf.Controls.Primitives.ButtonBase button: button.RaiseEvent(new Wpf.RoutedEventArgs(Wpf.Controls.Primitives.ButtonBase.ClickEvent)); break;
+                case Wpf.Controls.MenuItem item: item.RaiseEvent(new Wpf.RoutedEventArgs(Wpf.Controls.MenuItem.ClickEvent)); break;
                 case ToolStripItem item: item.PerformClick(); break;
                 case Button button: button.PerformClick(); break;
                 case Control c:
@@ -124,6 +173,12 @@ namespace CadHost
         {
             switch (target)
             {
+                case Wpf.Controls.TextBox box:
+                    box.Text = text;
+                    box.RaiseEvent(new Wpf.RoutedEventArgs(Wpf.UIElement.LostFocusEvent));
+                    break;
+                case Wpf.Controls.Primitives.Selector selector: Select(selector, text); break;
+                case Wpf.Controls.Primitives.ToggleButton toggle: toggle.IsChecked = bool.Parse(text); break;
                 case ComboBox combo:
                     var index = combo.FindStringExact(text);
                     if (index >= 0) combo.SelectedIndex = index; else combo.Text = text;
@@ -140,6 +195,11 @@ namespace CadHost
         {
             switch (target)
             {
+                case Wpf.Controls.Primitives.Selector selector:
+                    var index = selector.Items.Cast<object>().Select(i => i?.ToString()).ToList().IndexOf(text);
+                    if (index < 0) throw new ArgumentException("no item " + text);
+                    selector.SelectedIndex = index;
+                    break;
                 case ListBox list: list.SelectedIndex = list.FindStringExact(text); break;
                 case ComboBox combo: combo.SelectedIndex = combo.FindStringExact(text); break;
                 case TabControl tabs: tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().First(p => p.Text == text); break;
@@ -189,6 +249,12 @@ namespace CadHost
         {
             switch (target)
             {
+                case Wpf.Controls.TextBox box: return box.Text;
+                case Wpf.Controls.Primitives.Selector selector: return selector.SelectedItem + "\n" + string.Join("\n", selector.Items.Cast<object>());
+                case Wpf.Controls.ItemsControl items: return string.Join("\n", items.Items.Cast<object>().Select(i => TextOf(i) ?? i?.ToString()));
+                case Wpf.Controls.Primitives.ToggleButton toggle: return toggle.Content + ": " + toggle.IsChecked;
+                case Wpf.Controls.ContentControl content: return content.Content?.ToString();
+                case System.Windows.Forms.Integration.WindowsFormsHost host: return Print(host.Child);
                 case DataGridView grid:
                     return string.Join("\n", grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r =>
                         string.Join("\t", r.Cells.Cast<DataGridViewCell>().Where(x => x.Visible).Select(x => x.FormattedValue))));

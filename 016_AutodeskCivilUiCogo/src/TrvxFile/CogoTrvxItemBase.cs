@@ -36,6 +36,8 @@ namespace Autodesk.Civil.UiCogo.TrvxFile
             this.SetPreviousTrvxItem(previousTrvxItem);
             this._cogoPaletteData = cogoPaletteData;
             _bearingDisplayed = cogoPaletteData.LineAngle.ToString();
+            // A row's point number must be a COGO point of the drawing (the manager lists those that are not).
+            _existingPointNumber = !uint.TryParse(cogoPaletteData.seIoPointNumOrName, out _pointNumber) || _pointNumber.CogoPoint_IsValidCogoPointNum();
         }
 
         public abstract bool DoCalculation();

@@ -19,7 +19,7 @@ namespace CadHost
         /// <summary>The factories of the loaded plug-ins: each subclass's instance from its static GetInstance.</summary>
         private static List<OpObjectFactoryBase> Factories() =>
             AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
-                .Where(t => typeof(OpObjectFactoryBase).IsAssignableFrom(t) && !t.IsAbstract)
+                .Where(t => { try { return typeof(OpObjectFactoryBase).IsAssignableFrom(t) && !t.IsAbstract; } catch (TypeLoadException) { return false; } })
                 .Select(t => t.GetMethod("GetInstance", BindingFlags.Public | BindingFlags.Static, null, Type.EmptyTypes, null)?.Invoke(null, null) as OpObjectFactoryBase)
                 .Where(f => f != null).ToList();
 

@@ -1,0 +1,37 @@
+// Stand-in of WPF's routed events (Mono has no WPF): an event raised on an element calls the handlers
+// added to that element for it (no routing through a visual tree: the stand-in draws none).
+namespace System.Windows
+{
+    public enum RoutingStrategy { Tunnel, Bubble, Direct }
+
+    public sealed class RoutedEvent
+    {
+        internal RoutedEvent(string name, RoutingStrategy strategy, Type handlerType, Type ownerType)
+        {
+            Name = name; RoutingStrategy = strategy; HandlerType = handlerType; OwnerType = ownerType;
+        }
+        public string Name { get; }
+        public RoutingStrategy RoutingStrategy { get; }
+        public Type HandlerType { get; }
+        public Type OwnerType { get; }
+        public override string ToString() => Name;
+    }
+
+    public static class EventManager
+    {
+        public static RoutedEvent RegisterRoutedEvent(string name, RoutingStrategy routingStrategy, Type handlerType, Type ownerType) =>
+            new RoutedEvent(name, routingStrategy, handlerType, ownerType);
+    }
+
+    public class RoutedEventArgs : EventArgs
+    {
+        public RoutedEventArgs() { }
+        public RoutedEventArgs(RoutedEvent routedEvent) { RoutedEvent = routedEvent; }
+        public RoutedEventArgs(RoutedEvent routedEvent, object source) { RoutedEvent = routedEvent; Source = source; }
+        public RoutedEvent RoutedEvent { get; set; }
+        public bool Handled { get; set; }
+        public object Source { get; set; }
+    }
+
+    public delegate void RoutedEventHandler(object sender, RoutedEventArgs e);
+}

@@ -1,0 +1,37 @@
+// Stand-in of WPF's controls (Mono has no WPF): what they hold, set by the code and the XAML loader; nothing is drawn.
+using System.Windows.Markup;
+
+namespace System.Windows.Controls
+{
+    public class Control : FrameworkElement
+    {
+    }
+
+    [ContentProperty("Content")]
+    public class ContentControl : Control
+    {
+        public object Content { get; set; }
+    }
+
+    public class UserControl : ContentControl
+    {
+    }
+
+    namespace Primitives
+    {
+        public abstract class TextBoxBase : Control
+        {
+            public bool IsReadOnly { get; set; }
+        }
+    }
+
+    public class TextBox : Primitives.TextBoxBase
+    {
+        private string text = "";
+        public string Text
+        {
+            get => text;
+            set { text = value ?? ""; OnTargetChanged(nameof(Text)); }
+        }
+    }
+}

@@ -1,0 +1,92 @@
+// Stand-in of WPF's Window (Mono has no WPF). Show and ShowDialog show nothing: Show returns at once and
+// the window stays open (listed in Application.Current.Windows, where the start's UI lines act on it) until
+// it is closed; Loaded is raised on its first Show. ShowDialog returns as a dialog closed by its close box
+// would: Closing and Closed are raised and it returns the DialogResult, false when none was set.
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+
+namespace System.Windows
+{
+    public enum WindowState { Normal, Minimized, Maximized }
+
+    public class Window : Controls.ContentControl
+    {
+        private bool loaded, open;
+
+        public Window() { }
+
+        public string Title { get; set; }
+        public bool? DialogResult { get; set; }
+        public Window Owner { get; set; }
+        public bool Topmost { get; set; }
+        public WindowState WindowState { get; set; }
+
+        public event CancelEventHandler Closing;
+        public event EventHandler Closed;
+
+        public void Show()
+        {
+            if (!open)
+            {
+                open = true;
+                Application.Current.Windows.Add(this);
+            }
+            if (!loaded)
+            {
+                loaded = true;
+                RaiseEvent(new RoutedEventArgs(LoadedEvent, this));
+            }
+        }
+
+        public void Hide() { }
+
+        public bool? ShowDialog()
+        {
+            Show();
+            Close();
+            return DialogResult ?? false;
+        }
+
+        public bool Activate() => open;
+
+        public void Close()
+        {
+            if (!open) return;
+            var e = new CancelEventArgs();
+            Closing?.Invoke(this, e);
+            if (e.Cancel) return;
+            open = false;
+            Application.Current.Windows.Remove(this);
+            Closed?.Invoke(this, EventArgs.Empty);
+        }
+    }
+
+    /// <summary>The open windows of the application.</summary>
+    public sealed class WindowCollection : ICollection
+    {
+        private readonly List<Window> windows = new List<Window>();
+        internal WindowCollection() { }
+        internal void Add(Window w) => windows.Add(w);
+        // Mono's DependencyObject has no Equals: windows are told apart by reference.
+        internal void Remove(Window w) => windows.RemoveAll(x => ReferenceEquals(x, w));
+        public int Count => windows.Count;
+        public Window this[int index] => windows[index];
+        public IEnumerator GetEnumerator() => windows.ToArray().GetEnumerator();
+        public void CopyTo(Window[] array, int index) => windows.CopyTo(array, index);
+        void ICollection.CopyTo(Array array, int index) => ((ICollection)windows).CopyTo(array, index);
+        public bool IsSynchronized => false;
+        public object SyncRoot => this;
+    }
+
+    /// <summary>The application of the host's windows (one here), and the loading of a component's XAML.</summary>
+    public class Application
+    {
+        public static Application Current { get; } = new Application();
+
+        public WindowCollection Windows { get; } = new WindowCollection();
+
+        /// <summary>Builds the component's elements from its XAML (see XamlLoader.cs).</summary>
+        public static void LoadComponent(object component, Uri resourceLocator) => XamlLoader.Load(component, resourceLocator);
+    }
+}
