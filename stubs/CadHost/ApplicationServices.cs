@@ -58,7 +58,7 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
         /// <summary>Redraws the screen: the stand-in has none.</summary>
         public static void UpdateScreen() { }
 
-        /// <summary>Shows a WPF window beside the host's (WPF does not run under Mono: there it throws).</summary>
+        /// <summary>Shows a WPF window beside the host's (under Mono the WPF stand-in's window shows nothing; UI lines act on it).</summary>
         public static void ShowModelessWindow(System.Windows.Window window) => window.Show();
         public static bool? ShowModalWindow(System.Windows.Window window) => window.ShowDialog();
     }
