@@ -27,7 +27,7 @@ namespace System.Windows
                 foreach (var h in d.GetInvocationList())
                 {
                     try { h.DynamicInvoke(this, e); }
-                    catch (Reflection.TargetInvocationException x) { throw x.InnerException; }
+                    catch (Reflection.TargetInvocationException x) { Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(x.InnerException).Throw(); }
                 }
         }
 

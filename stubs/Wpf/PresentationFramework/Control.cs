@@ -17,15 +17,7 @@ namespace System.Windows.Controls
     {
     }
 
-    namespace Primitives
-    {
-        public abstract class TextBoxBase : Control
-        {
-            public bool IsReadOnly { get; set; }
-        }
-    }
-
-    public class TextBox : Primitives.TextBoxBase
+    public class TextBox : Control
     {
         private string text = "";
         public string Text

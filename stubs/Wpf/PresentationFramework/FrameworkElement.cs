@@ -20,7 +20,6 @@ namespace System.Windows
         private bool hasDataContext;
 
         public string Name { get; set; }
-        public DependencyObject Parent => LogicalParent;
         public ContextMenu ContextMenu { get; set; }
 
         public object DataContext

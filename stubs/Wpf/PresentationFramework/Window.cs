@@ -16,7 +16,6 @@ namespace System.Windows
 
         public Window() { }
 
-        public string Title { get; set; }
         public bool? DialogResult { get; set; }
         public Window Owner { get; set; }
         public bool Topmost { get; set; }
