@@ -12,7 +12,7 @@ fi
 dotnet build CivilParts.slnx -nologo -v q || exit 1
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 export MONO_IOMAP=all
-xvfb-run -a mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" bin/Tests.dll -noshadow -xml bin/test-results.xml
+timeout 1800 xvfb-run -a mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" bin/Tests.dll -noshadow -xml bin/test-results.xml
 status=$?
 python3 - <<'PY'
 import xml.etree.ElementTree as ET
