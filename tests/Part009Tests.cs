@@ -46,19 +46,25 @@ namespace Tests
         }
 
         [Fact]
-        public void ExportsToDgnThroughTalneZo()
+        public void TheExportWindowExportsTheCheckedLayoutsToDgnThroughTalneZo()
         {
             var site = Site();
-            Export(site, ViewModelEnum.ExportFileType.ExDgn);
+            var output = HostSession.Run(null, "EXPORTC3DDRAWING", "Add drawings... click", "type " + site, "enter",
+                "Layouts click", "LayoutsTree print", "Layouts click",
+                "Layout1 click", "Model click", "LayoutsTree print", "site click", "Model click", "LayoutsTree print",
+                "ExportFileTypeCombo select DGN", "Export click", "OKButton click", "Close click", "QUIT");
 
-            foreach (var layout in new[] { "Model", "Layout1" })
-            {
-                var dgn = XDocument.Load(Path.Combine(Path.GetDirectoryName(site), "site-" + layout + ".dgn")).Root;
-                Assert.Equal("V8", (string)dgn.Attribute("Format"));
-                Assert.Equal("Roads", (string)dgn.Attribute("WorkSet"));
-                Assert.EndsWith("site-" + layout + ".dwg", (string)dgn.Attribute("Source"));
-                Assert.Contains(dgn.Elements("Line"), l => (string)l.Attribute("EndPoint") == "100,50,0");
-            }
+            // Hidden layouts are left out; the drawing's check follows its layouts' (none, all, some) and sets them all.
+            Assert.Contains("LayoutsTree print\nsite: True\n  Model: True\nExport>", output);
+            Assert.Contains("LayoutsTree print\nsite: False\n  Model: False\n  Layout1: False\n", output);
+            Assert.Contains("LayoutsTree print\nsite: \n  Model: False\n  Layout1: True\n", output);
+            var dgn = XDocument.Load(Path.Combine(Path.GetDirectoryName(site), "site-Layout1.dgn")).Root;
+            Assert.Equal("V8", (string)dgn.Attribute("Format"));
+            Assert.Equal("Roads", (string)dgn.Attribute("WorkSet"));
+            Assert.EndsWith("site-Layout1.dwg", (string)dgn.Attribute("Source"));
+            Assert.Equal(new[] { "100,50,0", "297,0,0" }, dgn.Elements("Line").Select(l => (string)l.Attribute("EndPoint")).OrderBy(e => e));
+            Assert.False(File.Exists(Path.Combine(Path.GetDirectoryName(site), "site-Model.dgn")));
+            Assert.Equal("Exported 1 of 1 files", ExportViewModel.PregressInfo.Info2);
             Assert.Equal(0, ExportViewModel.PregressInfo.ExportFailedFileListCount);
         }
 
@@ -74,28 +80,6 @@ namespace Tests
             Assert.Equal(2, ExportViewModel.PregressInfo.ExportFailedFileListCount);
             Assert.Contains(Path.Combine(Path.GetDirectoryName(site), "site-Layout1.dwg"), ExportViewModel.PregressInfo.ExportFailedFileList);
             Assert.Equal("Failed files: 2", ExportViewModel.PregressInfo.Info3);
-        }
-
-        [Fact]
-        public void LayoutChecksAreTriState()
-        {
-            var model = new ExportViewModel();
-            model.AddDrawing(Site());
-            var drawing = model.ExportLayoutsForBind.ExportLayouts.Single();
-            Assert.Equal(2, model.GetTotalOutputFileNum());
-
-            drawing.Children[1].IsChecked = false;
-            Assert.Null(drawing.IsChecked);
-            Assert.Equal(1, model.GetTotalOutputFileNum());
-            drawing.Children[0].IsChecked = false;
-            Assert.False(drawing.IsChecked);
-            Assert.Equal(0, model.GetTotalOutputFileNum());
-            drawing.IsChecked = true;
-            Assert.True(drawing.Children.All(c => c.IsChecked == true));
-
-            model.ShowLayouts = false;
-            Assert.Equal(new[] { "Model" }, model.ExportLayoutsForBind.ExportLayouts.Single().Children.Select(c => c.DisplayName));
-            Assert.Equal(1, model.GetTotalOutputFileNum());
         }
 
         [Fact]

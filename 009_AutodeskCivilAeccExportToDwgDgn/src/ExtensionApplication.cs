@@ -38,7 +38,7 @@ namespace Autodesk.Civil.AeccExportToDwgDgn
             mainWind = window;
             try
             {
-                window.ShowDialog();
+                Autodesk.AutoCAD.ApplicationServices.Core.Application.ShowModalWindow(window);
             }
             finally
             {

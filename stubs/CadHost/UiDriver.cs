@@ -12,7 +12,8 @@
 //   name key Enter           press a key (a Keys name) in the control
 //   type text / enter / escape   type into the focused control / press the accept / the cancel button
 //   print                    print the dialog's text (a message box's message)
-// End of input closes an open dialog.
+// End of input closes an open dialog. A modal WPF window (the host's ShowModalWindow) takes the typed lines
+// as a modal dialog does; they act on it and on the windows that it opens, and its cancel button closes it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -42,6 +43,32 @@ namespace CadHost
                 if (!dialog.IsDisposed && dialog.IsHandleCreated) dialog.BeginInvoke(new Action(() => { }));
             }
             finally { busy = outer; }
+        }
+
+        /// <summary>The modal WPF windows being shown, the last on top.</summary>
+        private static readonly List<Wpf.Window> modal = new List<Wpf.Window>();
+
+        private static List<Wpf.Window> OpenWindows => Wpf.Application.Current.Windows.Cast<Wpf.Window>().ToList();
+
+        /// <summary>Shows a WPF window as a modal dialog: each typed line acts on it (and on the windows that it
+        /// opened since, the last first) until it closes; end of input closes it.</summary>
+        internal static bool? ShowModal(Wpf.Window window)
+        {
+            window.Show();
+            modal.Add(window);
+            try
+            {
+                while (OpenWindows.Any(w => ReferenceEquals(w, window)))
+                {
+                    var line = Host.ReadLine("\n" + window.Title + "> ");
+                    var open = OpenWindows;
+                    if (line == null) window.Close();
+                    else if (line.Trim().Length > 0)
+                        Act(open.Skip(open.FindIndex(w => ReferenceEquals(w, window))).Reverse().Cast<object>().ToArray(), line.Trim());
+                }
+            }
+            finally { modal.RemoveAll(w => ReferenceEquals(w, window)); }
+            return window.DialogResult ?? false;
         }
 
         /// <summary>The start's UI command: acts on the open windows that are not modal dialogs.</summary>
@@ -113,7 +140,13 @@ namespace CadHost
 
         private static string NameOf(object o) => o is Control c ? c.Name : o is Wpf.FrameworkElement e ? e.Name : (o as ToolStripItem)?.Name;
         private static string TextOf(object o) => o is Control c ? c.Text : o is ToolStripItem t ? t.Text
-            : o is Wpf.Controls.ContentControl cc ? cc.Content as string : (o as Wpf.Controls.HeaderedItemsControl)?.Header as string;
+            : o is Wpf.Controls.ContentControl cc ? cc.Content as string : o is Wpf.Controls.TextBlock tb ? tb.Text
+            : (o as Wpf.Controls.HeaderedItemsControl)?.Header as string;
+
+        /// <summary>An item's text as the item control shows it (its DisplayMemberPath property, else the item's text).</summary>
+        private static string ItemText(Wpf.Controls.ItemsControl items, object item) =>
+            string.IsNullOrEmpty(items.DisplayMemberPath) || item == null ? item?.ToString()
+            : item.GetType().GetProperty(items.DisplayMemberPath)?.GetValue(item)?.ToString();
 
         private static IEnumerable<object> Walk(object o)
         {
@@ -162,7 +195,12 @@ namespace CadHost
                     toggle.IsChecked = toggle.IsChecked != true;
                     toggle.RaiseEvent(new Wpf.RoutedEventArgs(Wpf.Controls.Primitives.ButtonBase.ClickEvent));
                     break;
-                case Wpf.Controls.Primitives.ButtonBase button: button.RaiseEvent(new Wpf.RoutedEventArgs(Wpf.Controls.Primitives.ButtonBase.ClickEvent)); break;
+                case Wpf.Controls.Primitives.ButtonBase button:
+                    button.RaiseEvent(new Wpf.RoutedEventArgs(Wpf.Controls.Primitives.ButtonBase.ClickEvent));
+                    // A cancel button closes the modal window that holds it, as a WPF dialog's does.
+                    if (button is Wpf.Controls.Button b && b.IsCancel && modal.LastOrDefault(w => Walk(w).Any(o => ReferenceEquals(o, b))) is Wpf.Window dialog)
+                        dialog.Close();
+                    break;
                 case Wpf.Controls.MenuItem item: item.RaiseEvent(new Wpf.RoutedEventArgs(Wpf.Controls.MenuItem.ClickEvent)); break;
                 case ToolStripItem item: item.PerformClick(); break;
                 case Button button: button.PerformClick(); break;
@@ -206,7 +244,7 @@ namespace CadHost
             switch (target)
             {
                 case Wpf.Controls.Primitives.Selector selector:
-                    var index = selector.Items.Cast<object>().Select(i => i?.ToString()).ToList().IndexOf(text);
+                    var index = selector.Items.Cast<object>().Select(i => ItemText(selector, i)).ToList().IndexOf(text);
                     if (index < 0) throw new ArgumentException("no item " + text);
                     selector.SelectedIndex = index;
                     break;
@@ -255,12 +293,20 @@ namespace CadHost
                 typeof(DataGridView).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(col, row) });
         }
 
+        /// <summary>A tree's items, the nested ones indented: each as its header's element prints (a check box: its text and check).</summary>
+        private static IEnumerable<string> TreeLines(Wpf.Controls.ItemsControl items, int level) =>
+            items.Items.OfType<Wpf.Controls.TreeViewItem>().SelectMany(i => new[] { new string(' ', 2 * level)
+                + (Wpf.LogicalTreeHelper.GetChildren((Wpf.DependencyObject)i).Cast<object>().FirstOrDefault(c => !(c is Wpf.Controls.TreeViewItem)) is object shown ? Print(shown) : i.Header?.ToString()) }
+                .Concat(TreeLines(i, level + 1)));
+
         private static string Print(object target)
         {
             switch (target)
             {
                 case Wpf.Controls.TextBox box: return box.Text;
-                case Wpf.Controls.Primitives.Selector selector: return selector.SelectedItem + "\n" + string.Join("\n", selector.Items.Cast<object>());
+                case Wpf.Controls.Primitives.Selector selector:
+                    return ItemText(selector, selector.SelectedItem) + "\n" + string.Join("\n", selector.Items.Cast<object>().Select(i => ItemText(selector, i)));
+                case Wpf.Controls.TreeView tree: return string.Join("\n", TreeLines(tree, 0));
                 case Wpf.Controls.ItemsControl items: return string.Join("\n", items.Items.Cast<object>().Select(i => TextOf(i) ?? i?.ToString()));
                 case Wpf.Controls.Primitives.ToggleButton toggle: return toggle.Content + ": " + toggle.IsChecked;
                 case Wpf.Controls.ContentControl content: return content.Content?.ToString();

@@ -2,7 +2,8 @@
 // path of its data context (or of a named element). The element takes the path's value when the data context
 // is set and whenever an object on the path raises PropertyChanged; a two-way binding (Mode=TwoWay, or a
 // property that WPF binds both ways by default: Text, IsChecked, SelectedIndex/Item/Value) writes the
-// element's new value back. A path that cannot be read leaves the element as it is, as WPF does.
+// element's new value back. A path that cannot be read leaves the element as it is, as WPF does. A dependency
+// property that a binding sets runs its change callback.
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -83,9 +84,32 @@ namespace System.Windows.Data
                 : value is string s ? XamlLoader.Convert(s, Property.PropertyType) : ChangeType(value, Property.PropertyType);
             if (converted == null && Property.PropertyType.IsValueType && Nullable.GetUnderlyingType(Property.PropertyType) == null) return;
             updating = true;
-            try { Property.SetValue(target, converted); }
+            try { SetTarget(converted); }
             finally { updating = false; }
         }
+
+        /// <summary>
+        /// Sets the element's property. A dependency property is set through the property system, as WPF's binding
+        /// does, and its change callback runs (Mono's DependencyObject.SetValue calls none, and refuses null: a null
+        /// value clears it).
+        /// </summary>
+        private void SetTarget(object value)
+        {
+            var dp = target.GetType().GetField(Property.Name + "Property", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy)?.GetValue(null) as DependencyProperty;
+            if (dp == null)
+            {
+                Property.SetValue(target, value);
+                return;
+            }
+            var old = target.GetValue(dp);
+            if (value == null) target.ClearValue(dp); else target.SetValue(dp, value);
+            var now = target.GetValue(dp);
+            if (ReferenceEquals(old, now) || (old != null && !(old is DependencyObject) && old.Equals(now))) return;
+            try { onPropertyChanged.Invoke(target, new object[] { new DependencyPropertyChangedEventArgs(dp, old, now) }); }
+            catch (TargetInvocationException e) { Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+        }
+
+        private static readonly MethodInfo onPropertyChanged = typeof(DependencyObject).GetMethod("OnPropertyChanged", BindingFlags.NonPublic | BindingFlags.Instance);
 
         private void OnSourceChanged(object sender, PropertyChangedEventArgs e) => Update();
 

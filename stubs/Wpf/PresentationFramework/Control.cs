@@ -26,4 +26,23 @@ namespace System.Windows.Controls
             set { text = value ?? ""; OnTargetChanged(nameof(Text)); }
         }
     }
+
+    public class TextBlock : FrameworkElement
+    {
+        public string Text { get; set; } = "";
+    }
+
+    public class ProgressBar : Primitives.RangeBase
+    {
+        public ProgressBar() { Maximum = 100; }
+    }
+}
+
+namespace System.Windows.Controls.Primitives
+{
+    public abstract class RangeBase : Control
+    {
+        public double Maximum { get; set; } = 1;
+        public double Value { get; set; }
+    }
 }

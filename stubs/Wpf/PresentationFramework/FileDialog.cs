@@ -7,12 +7,15 @@ namespace Microsoft.Win32
     public abstract class CommonDialog
     {
         public bool? ShowDialog() => Run();
+        /// <summary>The stand-in's windows have no handle to own the dialog: shown as without an owner.</summary>
+        public bool? ShowDialog(System.Windows.Window owner) => Run();
         internal abstract bool Run();
     }
 
     public abstract class FileDialog : CommonDialog
     {
         public string FileName { get; set; } = "";
+        public string[] FileNames { get; private set; } = new string[0];
         public string Filter { get; set; } = "";
         public int FilterIndex { get; set; } = 1;
         public string InitialDirectory { get; set; } = "";
@@ -33,6 +36,7 @@ namespace Microsoft.Win32
                 dialog.CheckFileExists = CheckFileExists;
                 if (dialog.ShowDialog() != WinForms.DialogResult.OK) return false;
                 FileName = dialog.FileName;
+                FileNames = dialog.FileNames;
                 FilterIndex = dialog.FilterIndex;
                 return true;
             }
@@ -42,7 +46,8 @@ namespace Microsoft.Win32
     public sealed class OpenFileDialog : FileDialog
     {
         public OpenFileDialog() { CheckFileExists = true; }
-        internal override bool Run() => Run(new WinForms.OpenFileDialog());
+        public bool Multiselect { get; set; }
+        internal override bool Run() => Run(new WinForms.OpenFileDialog { Multiselect = Multiselect });
     }
 
     public sealed class SaveFileDialog : FileDialog

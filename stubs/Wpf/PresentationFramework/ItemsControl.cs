@@ -1,5 +1,7 @@
 // Stand-in of WPF's item controls (Mono has no WPF): the items (its own, or those of ItemsSource), the
-// selection of a selector (index, item and value kept together), menus and their items; nothing is drawn.
+// selection of a selector (index, item and value kept together), menus and their items, trees; nothing is drawn.
+// Elements added as items are the control's logical children; a header shown through a template is the element
+// built from the template for the header (its data context), also a logical child (WPF shows it in the visual tree).
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -30,8 +32,9 @@ namespace System.Windows.Controls
     public sealed class ItemCollection : CollectionView, IList
     {
         private readonly List<object> own = new List<object>();
+        private readonly ItemsControl owner;
         internal IEnumerable Source;
-        internal ItemCollection() { }
+        internal ItemCollection(ItemsControl owner) { this.owner = owner; }
 
         private IList<object> Current => Source != null ? Source.Cast<object>().ToList() : own;
         private List<object> Own => Source == null ? own : throw new InvalidOperationException("Operation is not valid while ItemsSource is in use.");
@@ -39,13 +42,29 @@ namespace System.Windows.Controls
         public override int Count => Current.Count;
         public override bool Contains(object item) => Current.Contains(item);
         public override IEnumerator GetEnumerator() => Current.GetEnumerator();
-        public object this[int index] { get => Current[index]; set => Own[index] = value; }
-        public int Add(object newItem) { Own.Add(newItem); return own.Count - 1; }
-        public void Clear() => Own.Clear();
+        public object this[int index] { get => Current[index]; set { Release(Own[index]); own[index] = value; Adopt(value); } }
+        public int Add(object newItem) { Own.Add(newItem); Adopt(newItem); return own.Count - 1; }
+        public void Clear() { Own.ForEach(Release); own.Clear(); }
         public int IndexOf(object item) => Current.IndexOf(item);
-        public void Insert(int index, object item) => Own.Insert(index, item);
-        public void Remove(object item) => Own.Remove(item);
-        public void RemoveAt(int index) => Own.RemoveAt(index);
+        public void Insert(int index, object item) { Own.Insert(index, item); Adopt(item); }
+        public void Remove(object item) { if (Own.Remove(item)) Release(item); }
+        public void RemoveAt(int index) { Release(Own[index]); own.RemoveAt(index); }
+
+        private void Adopt(object item)
+        {
+            if (item is FrameworkElement e && !owner.LogicalChildren.Any(c => ReferenceEquals(c, e)))
+            {
+                e.LogicalParent = owner;
+                owner.LogicalChildren.Add(e);
+            }
+        }
+
+        private void Release(object item)
+        {
+            if (!(item is FrameworkElement e)) return;
+            owner.LogicalChildren.RemoveAll(c => ReferenceEquals(c, e));
+            if (ReferenceEquals(e.LogicalParent, owner)) e.LogicalParent = null;
+        }
         bool IList.IsReadOnly => Source != null;
         bool IList.IsFixedSize => false;
         void ICollection.CopyTo(Array array, int index) => ((ICollection)Current.ToArray()).CopyTo(array, index);
@@ -56,7 +75,12 @@ namespace System.Windows.Controls
     [ContentProperty("Items")]
     public class ItemsControl : Control
     {
-        public ItemCollection Items { get; } = new ItemCollection();
+        public ItemsControl() { Items = new ItemCollection(this); }
+
+        public ItemCollection Items { get; }
+        public DataTemplate ItemTemplate { get; set; }
+        /// <summary>The item's property that the control shows (the item itself when empty).</summary>
+        public string DisplayMemberPath { get; set; } = "";
 
         public IEnumerable ItemsSource
         {
@@ -69,7 +93,32 @@ namespace System.Windows.Controls
 
     public class HeaderedItemsControl : ItemsControl
     {
-        public object Header { get; set; }
+        private object header;
+        private DataTemplate headerTemplate;
+        private FrameworkElement shown;
+
+        public object Header { get => header; set { header = value; ShowHeader(); } }
+        public DataTemplate HeaderTemplate { get => headerTemplate; set { headerTemplate = value; ShowHeader(); } }
+
+        /// <summary>The header's element: built from the header template, with the header as its data context.</summary>
+        private void ShowHeader()
+        {
+            if (shown != null) LogicalChildren.RemoveAll(c => ReferenceEquals(c, shown));
+            shown = header != null ? headerTemplate?.LoadContent() as FrameworkElement : null;
+            if (shown == null) return;
+            shown.LogicalParent = this;
+            LogicalChildren.Insert(0, shown);
+            shown.DataContext = header;
+        }
+    }
+
+    public class TreeView : ItemsControl
+    {
+    }
+
+    public class TreeViewItem : HeaderedItemsControl
+    {
+        public bool IsExpanded { get; set; }
     }
 
     public class MenuItem : HeaderedItemsControl
@@ -103,6 +152,9 @@ namespace System.Windows.Controls.Primitives
     {
         private int selectedIndex = -1;
 
+        /// <summary>The item's property that is the selected value (the item itself when empty).</summary>
+        public string SelectedValuePath { get; set; } = "";
+
         public int SelectedIndex
         {
             get => selectedIndex;
@@ -117,9 +169,15 @@ namespace System.Windows.Controls.Primitives
 
         public object SelectedValue
         {
-            get => SelectedItem;
-            set => Select(Items.IndexOf(value));
+            get => ValueOf(SelectedItem);
+            set => Select(Items.Cast<object>().ToList().FindIndex(i => Same(ValueOf(i), value)));
         }
+
+        // Mono's DependencyObject has no Equals: elements are told apart by reference.
+        private static bool Same(object a, object b) => ReferenceEquals(a, b) || (!(a is DependencyObject) && Equals(a, b));
+
+        private object ValueOf(object item) =>
+            string.IsNullOrEmpty(SelectedValuePath) || item == null ? item : item.GetType().GetProperty(SelectedValuePath)?.GetValue(item);
 
         /// <summary>A new list of items keeps the selected position when it still holds it.</summary>
         internal override void OnItemsChanged()

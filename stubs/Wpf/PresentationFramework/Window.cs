@@ -17,6 +17,7 @@ namespace System.Windows
         public Window() { }
 
         public bool? DialogResult { get; set; }
+        public string Title { get; set; } = "";
         public Window Owner { get; set; }
         public bool Topmost { get; set; }
         public WindowState WindowState { get; set; }
@@ -87,5 +88,15 @@ namespace System.Windows
 
         /// <summary>Builds the component's elements from its XAML (see XamlLoader.cs).</summary>
         public static void LoadComponent(object component, Uri resourceLocator) => XamlLoader.Load(component, resourceLocator);
+    }
+}
+
+namespace System.Windows.Interop
+{
+    /// <summary>A window's native handle: the stand-in's windows have none (zero).</summary>
+    public sealed class WindowInteropHelper
+    {
+        public WindowInteropHelper(Window window) { }
+        public IntPtr Handle => IntPtr.Zero;
     }
 }

@@ -1,7 +1,8 @@
 // Part of the WPF stand-in (Mono has no WPF): what Application.LoadComponent does here. The parts' projects
 // embed each XAML page's own text beside the compiled one (Directory.Build.props), and this reads it: it
 // creates the elements whose types the stand-ins hold (an element of another type is skipped, its children
-// go to the nearest element created; templates are skipped whole), sets the attributes that name a property
+// go to the nearest element created; a data template keeps its content's XAML, which is built for each item
+// shown through it, with names of its own and no events; other templates are skipped whole), sets the attributes that name a property
 // of theirs (plain values and {Binding}), fills content properties, names the elements in the component's
 // name scope, and hands each element that has a name or an event to the component's generated Connect,
 // numbered in document order as the markup compiler numbers them. Nothing is laid out or drawn.
@@ -54,8 +55,28 @@ namespace System.Windows
             if (root != null) BindingLink.UpdateAll(root);
         }
 
+        /// <summary>The elements of a data template's content, built anew (see DataTemplate).</summary>
+        internal static DependencyObject LoadTemplate(DataTemplate template)
+        {
+            var load = new Loading { Assembly = template.Assembly };
+            var content = Create(load, template.Content);
+            Build(load, template.Content, content, null);
+            if (content is FrameworkElement root) root.NameScope = load.Names;
+            return content as DependencyObject;
+        }
+
+        /// <summary>Elements that are left out: those of the XAML namespace, and templates other than data templates.</summary>
+        private static bool Skipped(XElement e) =>
+            e.Name.Namespace == X || (e.Name.LocalName.EndsWith("Template") && !e.Name.LocalName.Contains(".") && e.Name.LocalName != "DataTemplate");
+
         private static void Build(Loading load, XElement element, object target, FrameworkElement parent)
         {
+            if (target is DataTemplate template)
+            {
+                template.Content = element.Elements().FirstOrDefault(c => !Skipped(c));
+                template.Assembly = load.Assembly;
+                return;
+            }
             var fe = target as FrameworkElement;
             if (fe != null && parent != null && !ReferenceEquals(target, load.Component))
             {
@@ -78,7 +99,7 @@ namespace System.Windows
             }
             var id = connect ? ++load.Id : 0;
 
-            var children = element.Elements().Where(c => c.Name.Namespace != X && !c.Name.LocalName.EndsWith("Template")).ToList();
+            var children = element.Elements().Where(c => !Skipped(c)).ToList();
             foreach (var child in children)
             {
                 var dot = child.Name.LocalName.IndexOf('.');
@@ -86,7 +107,7 @@ namespace System.Windows
                 {
                     // A property element: its elements are the property's value (or are added to it).
                     var property = target?.GetType().GetProperty(child.Name.LocalName.Substring(dot + 1));
-                    foreach (var item in child.Elements().Where(c => c.Name.Namespace != X && !c.Name.LocalName.EndsWith("Template")))
+                    foreach (var item in child.Elements().Where(c => !Skipped(c)))
                     {
                         var value = Create(load, item);
                         Build(load, item, value, fe ?? parent);
