@@ -37,6 +37,7 @@ namespace CadHost
             busy = dialog;
             try
             {
+                AwaitFolderListing(dialog);
                 var line = Host.ReadLine("\n" + dialog.Text + "> ");
                 if (line == null) dialog.Close();
                 else if (line.Trim().Length > 0) Act(new[] { dialog }, line.Trim());
@@ -69,6 +70,24 @@ namespace CadHost
             }
             finally { modal.RemoveAll(w => ReferenceEquals(w, window)); }
             return window.DialogResult ?? false;
+        }
+
+        /// <summary>
+        /// A file dialog lists its folder on a thread of its own and hands the list to the dialog when done;
+        /// closed before that, it fails with no window to hand it to. As a user does, wait until the list is
+        /// there (at most five seconds).
+        /// </summary>
+        private static void AwaitFolderListing(Form dialog)
+        {
+            const BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
+            var view = Walk(dialog).OfType<ListView>().FirstOrDefault(v => v.GetType().Name == "MWFFileView");
+            var folders = view?.GetType().GetField("vfs", field)?.GetValue(view);
+            var lister = folders?.GetType().GetField("worker", field)?.GetValue(folders) as System.Threading.Thread;
+            for (int i = 0; lister != null && lister.IsAlive && i < 250; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
         }
 
         /// <summary>The start's UI command: acts on the open windows that are not modal dialogs.</summary>
