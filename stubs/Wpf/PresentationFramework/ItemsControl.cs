@@ -65,6 +65,7 @@ namespace System.Windows.Controls
             owner.LogicalChildren.RemoveAll(c => ReferenceEquals(c, e));
             if (ReferenceEquals(e.LogicalParent, owner)) e.LogicalParent = null;
         }
+
         bool IList.IsReadOnly => Source != null;
         bool IList.IsFixedSize => false;
         void ICollection.CopyTo(Array array, int index) => ((ICollection)Current.ToArray()).CopyTo(array, index);
