@@ -182,16 +182,16 @@ namespace IxmeLin
                 row.Cells[i].Value = values[i];
                 switch (i)
                 {
-                    case (int)TraverseSide.COL_SIDETYPE:
+                    case (int)DataGridColumnIndex.eColSide:
                         side.SetSideType(values[i]);
                         break;
-                    case (int)TraverseSide.COL_DIRECTION:
+                    case (int)DataGridColumnIndex.eColAngle:
                         side.SetDirection(values[i]);
                         break;
-                    case (int)TraverseSide.COL_DISTANCE:
+                    case (int)DataGridColumnIndex.eColDistance:
                         side.SetDistance(values[i]);
                         break;
-                    case (int)TraverseSide.COL_LOCATION:
+                    case (int)DataGridColumnIndex.eColLocation:
                         string val = values[i];
                         // Tabs in a pasted location become commas, so a tab-separated
                         // northing/easting pair is read as a coordinate pair.
@@ -204,10 +204,10 @@ namespace IxmeLin
                             SetReferencedReactor(side.LocationCgPtId);
                         break;
 
-                    case (int)TraverseSide.COL_RADIALDIR:
+                    case (int)DataGridColumnIndex.eColRadialAngle:
                         side.SetRadialDirection(values[i]);
                         break;
-                    case (int)TraverseSide.COL_RADIUS:
+                    case (int)DataGridColumnIndex.eColRadius:
                         if (!bTrv)
                         {
                             side.SetRadius(values[i]);
@@ -236,7 +236,7 @@ namespace IxmeLin
                             }
                         }
                         break;
-                    case (int)TraverseSide.COL_DELTA:
+                    case (int)DataGridColumnIndex.eColDeltaAngle:
                         if (bTrv)
                         {
                             side.SetDeltaAngle(values[i]);
@@ -247,8 +247,8 @@ namespace IxmeLin
                             // Radius, delta and the value in column 7 are read before
                             // RecomputeArc, which may overwrite them. Any that were not empty are
                             // put back afterwards, so typed values win over recomputed ones.
-                            string radius = GetCellValue(row, (int)TraverseSide.COL_RADIUS);
-                            string delta = GetCellValue(row, (int)TraverseSide.COL_DELTA);
+                            string radius = GetCellValue(row, (int)DataGridColumnIndex.eColRadius);
+                            string delta = GetCellValue(row, (int)DataGridColumnIndex.eColDeltaAngle);
                             string sagitta = GetCellValue(row, 7);
 
                             side.SetDeltaAngle(values[i]);
@@ -269,9 +269,9 @@ namespace IxmeLin
                             if (!string.IsNullOrEmpty(sagitta))
                                 row.Cells[7].Value = sagitta;
                             if (!string.IsNullOrEmpty(delta))
-                                row.Cells[(int)TraverseSide.COL_DELTA].Value = delta;
+                                row.Cells[(int)DataGridColumnIndex.eColDeltaAngle].Value = delta;
                             if (!string.IsNullOrEmpty(radius))
-                                row.Cells[(int)TraverseSide.COL_RADIUS].Value = radius;
+                                row.Cells[(int)DataGridColumnIndex.eColRadius].Value = radius;
                         }
                         break;
                     default:
@@ -536,8 +536,8 @@ namespace IxmeLin
                     // save the forsight for the next call to ProcessSide
                     LastForeSight = cur.ForeSight;
                     Last = cur.ForePoint;
-                    dataEntryGrid.Rows[0].Cells[(int)TraverseSide.COL_N].Value = String.Format(Utilities.NE_FORMAT, cur.ForePoint.Y);
-                    dataEntryGrid.Rows[0].Cells[(int)TraverseSide.COL_E].Value = String.Format(Utilities.NE_FORMAT, cur.ForePoint.X);
+                    dataEntryGrid.Rows[0].Cells[(int)DataGridColumnIndex.eColNorth].Value = String.Format(Utilities.NE_FORMAT, cur.ForePoint.Y);
+                    dataEntryGrid.Rows[0].Cells[(int)DataGridColumnIndex.eColEast].Value = String.Format(Utilities.NE_FORMAT, cur.ForePoint.X);
 
                     ManagePoints(cur, dataEntryGrid.Rows[0]);
                 }
@@ -711,15 +711,15 @@ namespace IxmeLin
             // add the location of start point as a cogopoint
             if (m_objectDraw != ObjectDrawType.eLines && side.Valid && side.LocationCgPtId.IsNull)
             {
-                row.Cells[(int)TraverseSide.COL_N].Value = String.Format(Utilities.NE_FORMAT, side.ForePoint.Y);
-                row.Cells[(int)TraverseSide.COL_E].Value = String.Format(Utilities.NE_FORMAT, side.ForePoint.X);
+                row.Cells[(int)DataGridColumnIndex.eColNorth].Value = String.Format(Utilities.NE_FORMAT, side.ForePoint.Y);
+                row.Cells[(int)DataGridColumnIndex.eColEast].Value = String.Format(Utilities.NE_FORMAT, side.ForePoint.X);
 
                 var oldLocation = string.Empty;
                 var oldDescription = string.Empty;
-                if (dataEntryGrid.Rows[row.Index].Cells[(int)TraverseSide.COL_LOCATIONCOGO].Value != null)
-                    oldLocation = dataEntryGrid.Rows[row.Index].Cells[(int)TraverseSide.COL_LOCATIONCOGO].Value.ToString();
-                if (dataEntryGrid.Rows[row.Index].Cells[(int)TraverseSide.COL_DESCRIPCOGO].Value != null)
-                    oldDescription = dataEntryGrid.Rows[row.Index].Cells[(int)TraverseSide.COL_DESCRIPCOGO].Value.ToString();
+                if (dataEntryGrid.Rows[row.Index].Cells[(int)DataGridColumnIndex.eColPointNumOrName].Value != null)
+                    oldLocation = dataEntryGrid.Rows[row.Index].Cells[(int)DataGridColumnIndex.eColPointNumOrName].Value.ToString();
+                if (dataEntryGrid.Rows[row.Index].Cells[(int)DataGridColumnIndex.eColPointDescription].Value != null)
+                    oldDescription = dataEntryGrid.Rows[row.Index].Cells[(int)DataGridColumnIndex.eColPointDescription].Value.ToString();
 
                 if (side.ForePoint_CogoPtId.IsNull)
                 {
@@ -728,8 +728,8 @@ namespace IxmeLin
                     // is added.
                     if (row.Index > 1)
                     {
-                        if (dataEntryGrid.Rows[row.Index-1].Cells[(int)TraverseSide.COL_LOCATIONCOGO].Value != null)
-                            oldDescriptionLine = dataEntryGrid.Rows[row.Index - 1].Cells[(int)TraverseSide.COL_LOCATIONCOGO].Value.ToString();
+                        if (dataEntryGrid.Rows[row.Index-1].Cells[(int)DataGridColumnIndex.eColPointNumOrName].Value != null)
+                            oldDescriptionLine = dataEntryGrid.Rows[row.Index - 1].Cells[(int)DataGridColumnIndex.eColPointNumOrName].Value.ToString();
                     }
                     var newSide=string.Empty;
                     side.ForePoint_CogoPtId = CogoTools.AddPoint(side.ForePoint, oldDescriptionLine, oldLocation, ref newSide, oldDescription);
@@ -741,7 +741,7 @@ namespace IxmeLin
                         m_AddedPoints.Add(side.RowIndex, side.ForePoint_CogoPtId);
                         SetAddReactor(side.ForePoint_CogoPtId);
                     }
-                    row.Cells[(int)TraverseSide.COL_LOCATIONCOGO].Value = newSide;
+                    row.Cells[(int)DataGridColumnIndex.eColPointNumOrName].Value = newSide;
                 }
                 else
                 {
@@ -769,18 +769,18 @@ namespace IxmeLin
                         m_AddedPoints[side.RowIndex] = side.ForePoint_CogoPtId;
                         SetAddReactor(side.ForePoint_CogoPtId);
 
-                        row.Cells[(int)TraverseSide.COL_DIRECTION].Value = Utilities.AngleToString(dLastAngle, AngleType.eBearing, false, true);
-                        row.Cells[(int)TraverseSide.COL_DISTANCE].Value = Utilities.DistanceToString(distance);
+                        row.Cells[(int)DataGridColumnIndex.eColAngle].Value = Utilities.AngleToString(dLastAngle, AngleType.eBearing, false, true);
+                        row.Cells[(int)DataGridColumnIndex.eColDistance].Value = Utilities.DistanceToString(distance);
 
-                        row.Cells[(int)TraverseSide.COL_N].Value = String.Format(Utilities.NE_FORMAT, side.ForePoint.Y);
-                        row.Cells[(int)TraverseSide.COL_E].Value = String.Format(Utilities.NE_FORMAT, side.ForePoint.X);
+                        row.Cells[(int)DataGridColumnIndex.eColNorth].Value = String.Format(Utilities.NE_FORMAT, side.ForePoint.Y);
+                        row.Cells[(int)DataGridColumnIndex.eColEast].Value = String.Format(Utilities.NE_FORMAT, side.ForePoint.X);
 
                         // On row 0 the chosen point is also the traverse start, so it becomes the
                         // row's location as well.
                         if (row.Index == 0)
                         {
                             side.LocationCgPtId = inputId;
-                            row.Cells[(int)TraverseSide.COL_LOCATION].Value = row.Cells[(int)TraverseSide.COL_LOCATIONCOGO].Value;
+                            row.Cells[(int)DataGridColumnIndex.eColLocation].Value = row.Cells[(int)DataGridColumnIndex.eColPointNumOrName].Value;
                         }
                     }
                     else
@@ -790,7 +790,7 @@ namespace IxmeLin
                         CogoTools.EditPoint(side.ForePoint_CogoPtId, side.ForePoint, ref oldLocation, oldDescription);
                     }
                     if (inputDescription != oldLocation)
-                        row.Cells[(int)TraverseSide.COL_LOCATIONCOGO].Value = oldLocation;
+                        row.Cells[(int)DataGridColumnIndex.eColPointNumOrName].Value = oldLocation;
                 }
             }
 
@@ -798,14 +798,14 @@ namespace IxmeLin
             // first show the bearing and distance worked out to it.
             if (!side.LocationCgPtId.IsNull && side.Side == SideType.ePoint)
             {
-                row.Cells[(int)TraverseSide.COL_LOCATIONCOGO].Value = row.Cells[(int)TraverseSide.COL_LOCATION].Value;
+                row.Cells[(int)DataGridColumnIndex.eColPointNumOrName].Value = row.Cells[(int)DataGridColumnIndex.eColLocation].Value;
                 if (row.Index != 0)
                 {
-                    row.Cells[(int)TraverseSide.COL_DIRECTION].Value = Utilities.AngleToString(side.Angle, side.AngleType, false, true);
-                    row.Cells[(int)TraverseSide.COL_DISTANCE].Value = Utilities.DistanceToString(side.Distance);
+                    row.Cells[(int)DataGridColumnIndex.eColAngle].Value = Utilities.AngleToString(side.Angle, side.AngleType, false, true);
+                    row.Cells[(int)DataGridColumnIndex.eColDistance].Value = Utilities.DistanceToString(side.Distance);
                 }
-                row.Cells[(int)TraverseSide.COL_N].Value = String.Format(Utilities.NE_FORMAT, side.ForePoint.Y);
-                row.Cells[(int)TraverseSide.COL_E].Value = String.Format(Utilities.NE_FORMAT, side.ForePoint.X);
+                row.Cells[(int)DataGridColumnIndex.eColNorth].Value = String.Format(Utilities.NE_FORMAT, side.ForePoint.Y);
+                row.Cells[(int)DataGridColumnIndex.eColEast].Value = String.Format(Utilities.NE_FORMAT, side.ForePoint.X);
             }
             
 
@@ -900,7 +900,7 @@ namespace IxmeLin
                     }
 
                     // An angle needs a back sight. Row 1 only has one when row 0 has a direction.
-                    if (side.RowIndex > 1 || (side.RowIndex == 1 && !String.IsNullOrEmpty(dataEntryGrid.Rows[0].Cells[(int)TraverseSide.COL_DIRECTION].Value as string)))
+                    if (side.RowIndex > 1 || (side.RowIndex == 1 && !String.IsNullOrEmpty(dataEntryGrid.Rows[0].Cells[(int)DataGridColumnIndex.eColAngle].Value as string)))
                     {
                         // if it is not the first two rows
                         drawer.DrawAngle(side.GraphicObject as Line, side.BackSight, side.AngleType, bCurrent,

@@ -17,12 +17,6 @@ namespace IxmeLin
 {
     public partial class DataGridPage : UserControl
     {
-        enum THEME_DARK_OR_LIGHT
-        {
-            THEME_DARK = 0,
-            THEME_LIGHT
-        }
-
         private Extents3d getTraverseExtents(int iRow)
         {
             // A default Extents3d is returned if nothing could be measured or an exception is

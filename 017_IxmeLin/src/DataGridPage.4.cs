@@ -342,8 +342,8 @@ namespace IxmeLin
 
     void clearAngleDistance(DataGridViewRow dataGridViewRow)
     {
-      dataGridViewRow.Cells[Constants.distance_column_index].Value = "";
-      dataGridViewRow.Cells[Constants.angle_column_index].Value = "";
+      dataGridViewRow.Cells[(int)DataGridColumnIndex.eColDistance].Value = "";
+      dataGridViewRow.Cells[(int)DataGridColumnIndex.eColAngle].Value = "";
     }
 
 
@@ -363,7 +363,7 @@ namespace IxmeLin
       // A side shot is measured from the fore point of the last row that is not a side shot. Its
       // direction and horizontal distance come from that point to the location. Row 0 only sets
       // its own fore point.
-      if (aTraverseSide.RowIndex > 0 && (aTraverseSide.Side == SideType.eTraverseSideShot))
+      if (aTraverseSide.RowIndex > 0 && (aTraverseSide.Side == SideType.eSideShot))
       {
         TraverseSide prev = GetTraverseSideByRowIndex(getLastNonSideShotRow(aTraverseSide.RowIndex).Index);
         Point3d p3d = prev.ForePoint;
@@ -373,12 +373,12 @@ namespace IxmeLin
         // ignored.
         aTraverseSide.Angle = p3d.GetVectorTo(pt3Nez3).AngleOnPlane(Utilities.xyz);
         aTraverseSide.Distance = p3d.GetVectorTo(pt3Nez3).Convert2d(Utilities.xyz).Length;
-        this.dataEntryGrid.Rows[iRow].Cells[Constants.distance_column_index].Value = Utilities.DistanceToString(aTraverseSide.Distance);
-        this.dataEntryGrid.Rows[iRow].Cells[Constants.angle_column_index].Value
+        this.dataEntryGrid.Rows[iRow].Cells[(int)DataGridColumnIndex.eColDistance].Value = Utilities.DistanceToString(aTraverseSide.Distance);
+        this.dataEntryGrid.Rows[iRow].Cells[(int)DataGridColumnIndex.eColAngle].Value
             = Utilities.AngleToString(aTraverseSide.Angle, AngleType.eBearing, true, true);
 
-        this.dataEntryGrid.Rows[iRow].Cells[Constants.northing_column_index].Value = string.Format(Utilities.NE_FORMAT, aTraverseSide.ForePoint.Y);
-        this.dataEntryGrid.Rows[iRow].Cells[Constants.easting_column_index].Value = string.Format(Utilities.NE_FORMAT, aTraverseSide.ForePoint.X);
+        this.dataEntryGrid.Rows[iRow].Cells[(int)DataGridColumnIndex.eColNorth].Value = string.Format(Utilities.NE_FORMAT, aTraverseSide.ForePoint.Y);
+        this.dataEntryGrid.Rows[iRow].Cells[(int)DataGridColumnIndex.eColEast].Value = string.Format(Utilities.NE_FORMAT, aTraverseSide.ForePoint.X);
         return ( true );
       }
       else if (aTraverseSide.RowIndex == 0)
@@ -415,7 +415,7 @@ namespace IxmeLin
         {
           // The length cell is read only when the length is the input. A null cell throws here, is
           // logged, and the method reports failure.
-          String sCellVal = row.Cells[Constants.length_column_index].Value.ToString();
+          String sCellVal = row.Cells[(int)DataGridColumnIndex.eColArcLength].Value.ToString();
           Utilities.GetDistanceFromString(sCellVal, out dArcLen);
         }
       }
@@ -439,11 +439,11 @@ namespace IxmeLin
           // Arc length is |Δ|·R with Δ in radians. Example: a radius of 10 and 90° (π/2) give
           // about 15.71.
           dArcLen = Math.Abs(dDeltaAngle) * dRadius;
-          row.Cells[Constants.length_column_index].Value = Utilities.DistanceToString(dArcLen);
+          row.Cells[(int)DataGridColumnIndex.eColArcLength].Value = Utilities.DistanceToString(dArcLen);
 
-          Utilities.FormatCell(row.Cells[Constants.delta_column_index], false);
-          Utilities.FormatCell(row.Cells[Constants.radius_column_index], false);
-          Utilities.FormatCell(row.Cells[Constants.length_column_index], true);
+          Utilities.FormatCell(row.Cells[(int)DataGridColumnIndex.eColDeltaAngle], false);
+          Utilities.FormatCell(row.Cells[(int)DataGridColumnIndex.eColRadius], false);
+          Utilities.FormatCell(row.Cells[(int)DataGridColumnIndex.eColArcLength], true);
         }
         else
         {
@@ -465,11 +465,11 @@ namespace IxmeLin
               dDeltaAngle *= -1.0;
             }
             aTraverseSide.DeltaAngle = dDeltaAngle;
-            row.Cells[Constants.delta_column_index].Value = Utilities.AngleToString(aTraverseSide.DeltaAngle, AngleType.eUnknown, true, true);
+            row.Cells[(int)DataGridColumnIndex.eColDeltaAngle].Value = Utilities.AngleToString(aTraverseSide.DeltaAngle, AngleType.eUnknown, true, true);
 
-            Utilities.FormatCell(row.Cells[Constants.delta_column_index], true);
-            Utilities.FormatCell(row.Cells[Constants.radius_column_index], false);
-            Utilities.FormatCell(row.Cells[Constants.length_column_index], false);
+            Utilities.FormatCell(row.Cells[(int)DataGridColumnIndex.eColDeltaAngle], true);
+            Utilities.FormatCell(row.Cells[(int)DataGridColumnIndex.eColRadius], false);
+            Utilities.FormatCell(row.Cells[(int)DataGridColumnIndex.eColArcLength], false);
           }
         }
       }
@@ -502,13 +502,13 @@ namespace IxmeLin
             // already been stored as NaN.
             if ((!double.IsNaN(dDeltaAngle)) && (!double.IsNaN(dArcLen)))
             {
-              row.Cells[Constants.delta_column_index].Value = Utilities.AngleToString(aTraverseSide.DeltaAngle, AngleType.eUnknown, true, true);
-              row.Cells[Constants.length_column_index].Value = Utilities.DistanceToString(dArcLen);
+              row.Cells[(int)DataGridColumnIndex.eColDeltaAngle].Value = Utilities.AngleToString(aTraverseSide.DeltaAngle, AngleType.eUnknown, true, true);
+              row.Cells[(int)DataGridColumnIndex.eColArcLength].Value = Utilities.DistanceToString(dArcLen);
             }
 
-            Utilities.FormatCell(row.Cells[Constants.radius_column_index], false);
-            Utilities.FormatCell(row.Cells[Constants.delta_column_index], true);
-            Utilities.FormatCell(row.Cells[Constants.length_column_index], true);
+            Utilities.FormatCell(row.Cells[(int)DataGridColumnIndex.eColRadius], false);
+            Utilities.FormatCell(row.Cells[(int)DataGridColumnIndex.eColDeltaAngle], true);
+            Utilities.FormatCell(row.Cells[(int)DataGridColumnIndex.eColArcLength], true);
           }
           else//from the Chord length and the Radius
           {
@@ -519,12 +519,12 @@ namespace IxmeLin
             dArcLen = Math.Abs(dDeltaAngle * dRadius);
             aTraverseSide.Radius = dRadius;
 
-            row.Cells[Constants.radius_column_index].Value = Utilities.DistanceToString(dRadius);
-            row.Cells[Constants.length_column_index].Value = Utilities.DistanceToString(dArcLen);
+            row.Cells[(int)DataGridColumnIndex.eColRadius].Value = Utilities.DistanceToString(dRadius);
+            row.Cells[(int)DataGridColumnIndex.eColArcLength].Value = Utilities.DistanceToString(dArcLen);
 
-            Utilities.FormatCell(row.Cells[Constants.radius_column_index], true);
-            Utilities.FormatCell(row.Cells[Constants.delta_column_index], false);
-            Utilities.FormatCell(row.Cells[Constants.length_column_index], true);
+            Utilities.FormatCell(row.Cells[(int)DataGridColumnIndex.eColRadius], true);
+            Utilities.FormatCell(row.Cells[(int)DataGridColumnIndex.eColDeltaAngle], false);
+            Utilities.FormatCell(row.Cells[(int)DataGridColumnIndex.eColArcLength], true);
           }
         }
         else // compute from Arc Length
@@ -579,12 +579,12 @@ namespace IxmeLin
           aTraverseSide.Radius = dRadius;
           aTraverseSide.DeltaAngle = dDeltaAngle;
 
-          row.Cells[Constants.radius_column_index].Value = Utilities.DistanceToString(dRadius);
-          row.Cells[Constants.delta_column_index].Value = Utilities.AngleToString(aTraverseSide.DeltaAngle, AngleType.eUnknown, true, true);
+          row.Cells[(int)DataGridColumnIndex.eColRadius].Value = Utilities.DistanceToString(dRadius);
+          row.Cells[(int)DataGridColumnIndex.eColDeltaAngle].Value = Utilities.AngleToString(aTraverseSide.DeltaAngle, AngleType.eUnknown, true, true);
 
-          Utilities.FormatCell(row.Cells[Constants.radius_column_index], true);
-          Utilities.FormatCell(row.Cells[Constants.delta_column_index], true);
-          Utilities.FormatCell(row.Cells[Constants.length_column_index], false);
+          Utilities.FormatCell(row.Cells[(int)DataGridColumnIndex.eColRadius], true);
+          Utilities.FormatCell(row.Cells[(int)DataGridColumnIndex.eColDeltaAngle], true);
+          Utilities.FormatCell(row.Cells[(int)DataGridColumnIndex.eColArcLength], false);
         }
       }
 
@@ -624,11 +624,11 @@ namespace IxmeLin
           // When a radial arc becomes another type, its radial angle is cleared. A radial arc does
           // not use direction and distance, so those cells are cleared when switching to it.
           if (bDeflectToChord && pSide.Side != SideType.eRadialArc)
-            dataEntryGrid.CurrentRow.Cells[Constants.radialangle_column_index].Value = null;
-          if (pSide.Side == SideType.eRadialArc && dataEntryGrid.CurrentRow.Cells[Constants.Directions_column_index].Value != null)
+            dataEntryGrid.CurrentRow.Cells[(int)DataGridColumnIndex.eColRadialAngle].Value = null;
+          if (pSide.Side == SideType.eRadialArc && dataEntryGrid.CurrentRow.Cells[(int)DataGridColumnIndex.eColAngle].Value != null)
           {
-            dataEntryGrid.CurrentRow.Cells[Constants.Directions_column_index].Value = null;
-            dataEntryGrid.CurrentRow.Cells[Constants.distance_column_index].Value = null;
+            dataEntryGrid.CurrentRow.Cells[(int)DataGridColumnIndex.eColAngle].Value = null;
+            dataEntryGrid.CurrentRow.Cells[(int)DataGridColumnIndex.eColDistance].Value = null;
           }
         }
 
@@ -642,9 +642,9 @@ namespace IxmeLin
             TraverseSide pSide = GetTraverseSideByRow(dataEntryGrid.CurrentRow);
             if (pSide.Side != SideType.eRadialArc)
             {
-              dataEntryGrid.CurrentRow.Cells[Constants.Directions_column_index].Value =
+              dataEntryGrid.CurrentRow.Cells[(int)DataGridColumnIndex.eColAngle].Value =
                   Utilities.AngleToString(pSide.Angle, pSide.AngleType, true, true);
-              dataEntryGrid.CurrentRow.Cells[Constants.distance_column_index].Value = Utilities.DistanceToString(pSide.Distance);
+              dataEntryGrid.CurrentRow.Cells[(int)DataGridColumnIndex.eColDistance].Value = Utilities.DistanceToString(pSide.Distance);
 
             }
           }
@@ -653,7 +653,7 @@ namespace IxmeLin
         {// restore radial angle
           TraverseSide pSide = GetTraverseSideByRow(dataEntryGrid.CurrentRow);
           if ((pSide.Side == SideType.eRadialArc) && (pSide.Angle != 0))
-            dataEntryGrid.CurrentRow.Cells[Constants.radialangle_column_index].Value = Utilities.AngleToString(pSide.RadialDirection, pSide.RadialAngleType, true, true);
+            dataEntryGrid.CurrentRow.Cells[(int)DataGridColumnIndex.eColRadialAngle].Value = Utilities.AngleToString(pSide.RadialDirection, pSide.RadialAngleType, true, true);
         }
 
         ProcessTraverse(dataEntryGrid.CurrentRow.Index);
@@ -841,7 +841,7 @@ namespace IxmeLin
     {
       String sPtName;
 
-      Object oCellValue = row.Cells[Constants.forenameDescription_column_index].Value;
+      Object oCellValue = row.Cells[(int)DataGridColumnIndex.eColPointNumOrName].Value;
       if (oCellValue == null)
       {
         return;
@@ -1033,7 +1033,7 @@ namespace IxmeLin
 
         // The picked distance is put into the cell between dirty notifications, and EndEdit
         // commits it. The Tab then moves on, which makes the normal validation run.
-        this.dataEntryGrid.Rows[iRow].Cells[Constants.distance_column_index].Value = Utilities.DistanceToString(dDist);
+        this.dataEntryGrid.Rows[iRow].Cells[(int)DataGridColumnIndex.eColDistance].Value = Utilities.DistanceToString(dDist);
 
         this.dataEntryGrid.EndEdit();
         this.dataEntryGrid.NotifyCurrentCellDirty( false );
@@ -1086,14 +1086,14 @@ namespace IxmeLin
         if ( sName != "" )// the point is a cogoPoint
         {
           this.dataEntryGrid.NotifyCurrentCellDirty( true );
-          this.dataEntryGrid.Rows[iRow].Cells[Constants.location_column_index].Value = sName;
+          this.dataEntryGrid.Rows[iRow].Cells[(int)DataGridColumnIndex.eColLocation].Value = sName;
           this.dataEntryGrid.EndEdit();
           this.dataEntryGrid.NotifyCurrentCellDirty( false );
         }
         else
         {
           this.dataEntryGrid.NotifyCurrentCellDirty( true );
-          this.dataEntryGrid.Rows[iRow].Cells[Constants.location_column_index].Value = string.Format( Utilities.POINT_FORMAT, ptNez3.X, ptNez3.Y );
+          this.dataEntryGrid.Rows[iRow].Cells[(int)DataGridColumnIndex.eColLocation].Value = string.Format( Utilities.POINT_FORMAT, ptNez3.X, ptNez3.Y );
           this.dataEntryGrid.EndEdit();
           this.dataEntryGrid.NotifyCurrentCellDirty( false );
         }

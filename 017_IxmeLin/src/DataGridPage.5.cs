@@ -16,12 +16,6 @@ namespace IxmeLin
     {
         #region Variables
 
-        public enum THEME_DARK_OR_LIGHT
-        {
-            DARK,
-            LIGHT
-        }
-
         #endregion //Variables
 
         private void AnglePickerButton_Click(object sender, EventArgs e)
@@ -673,7 +667,7 @@ namespace IxmeLin
         #region Button Linear/Arcs
         private void SetButtonLinesAndArcsImageByTheme_LinesAndArcs()
         {
-            if (g_theme == THEME_DARK_OR_LIGHT.DARK) //0
+            if (g_theme == THEME_DARK_OR_LIGHT.THEME_DARK) //0
             {
                 ButtonLinesAndArcs.Image = IxmeLin.Properties.Resources.dark_arc;
             }
@@ -700,7 +694,7 @@ namespace IxmeLin
 
         private void SetButtonLinesAndArcsImageByTheme_Lines()
         {
-            if (g_theme == THEME_DARK_OR_LIGHT.DARK) //0
+            if (g_theme == THEME_DARK_OR_LIGHT.THEME_DARK) //0
             {
                 ButtonLinesAndArcs.Image = IxmeLin.Properties.Resources.dark_line;
             }

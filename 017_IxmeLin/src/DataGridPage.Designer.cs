@@ -67,7 +67,7 @@ namespace IxmeLin
             this.RadialPickerButton = new System.Windows.Forms.Button();
             this.RadiusPickerButton = new System.Windows.Forms.Button();
             this.POBLabel = new System.Windows.Forms.Label();
-            this.dataEntryGrid = new AeccDataGridView();
+            this.dataEntryGrid = new BelretecDataGridView();
             this.Side = new System.Windows.Forms.DataGridViewComboBoxColumn();
             this.Location1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Angle = new System.Windows.Forms.DataGridViewTextBoxColumn();

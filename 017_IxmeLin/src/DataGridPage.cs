@@ -36,7 +36,6 @@ namespace IxmeLin
         private DataGridViewCell m_lastCell = null;
         public int iLastColumn;
         private bool b_fixingCircular = false;
-        enum THEME_DARK_OR_LIGHT { THEME_DARK, THEME_LIGHT };
         THEME_DARK_OR_LIGHT g_theme = THEME_DARK_OR_LIGHT.THEME_DARK;
         bool b_processing = false;
         bool _running = false;
@@ -90,7 +89,7 @@ namespace IxmeLin
         private ToolStripButton toolStripButtonSpeak;
         private ToolStripButton toolStripButtonSettings;
         private Label POBLabel;
-        private AeccDataGridView dataEntryGrid;
+        private BelretecDataGridView dataEntryGrid;
         private ToolStripDropDownButton ButtonLinesAndArcs;
         private ToolStripMenuItem linesAndArcsToolStripMenuItem;
         private ToolStripMenuItem linesToolStripMenuItem11;
@@ -459,7 +458,7 @@ namespace IxmeLin
                 if (true == IsValidRow(row))
                 {
                     TraverseSide traverseSide = GetTraverseSideByRow(row);
-                    if (traverseSide.Side == TraverseSideType.TS_POINT && row.Cells[3].Value == null)
+                    if (traverseSide.Side == SideType.ePoint && row.Cells[3].Value == null)
                     {
                         row.Cells[3].Value = traverseSide.Distance;
                     }
