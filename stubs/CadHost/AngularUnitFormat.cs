@@ -9,5 +9,8 @@ namespace Autodesk.AutoCAD.Runtime
         Gradians = 2,
         Radians = 3,
         Surveyor = 4,
+        /// <summary>The names that other plug-ins give to decimal degrees and to surveyor's bearings.</summary>
+        Decimal = Degrees,
+        SurveyQuadrant = Surveyor,
     }
 }

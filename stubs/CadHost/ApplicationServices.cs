@@ -45,7 +45,10 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
         {
             if (!SystemVariables.TryGetValue(name, out var old)) throw new Exception(ErrorStatus.InvalidInput, "Unknown system variable " + name);
             SystemVariables[name] = old is string ? value.ToString() : Convert.ChangeType(value, old.GetType());
+            SystemVariableChanged?.Invoke(null, new SystemVariableChangedEventArgs(name, !Equals(old, SystemVariables[name])));
         }
+
+        public static event SystemVariableChangedEventHandler SystemVariableChanged;
 
         /// <summary>The host's alert box: the stand-in prints its text.</summary>
         public static void ShowAlertDialog(string message) => CadHost.Host.Output.WriteLine("** " + message);

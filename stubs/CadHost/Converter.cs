@@ -8,6 +8,11 @@ namespace Autodesk.AutoCAD.Runtime
 {
     public static partial class Converter
     {
+        /// <summary>Degrees, minutes and seconds in any unit's input: -30d12'34.56".</summary>
+        private static readonly Regex DmsText = new Regex(@"^\s*(-)?(\d+(?:\.\d*)?)d(?:(\d+(?:\.\d*)?)')?(?:(\d+(?:\.\d*)?)"")?\s*$", RegexOptions.IgnoreCase);
+        /// <summary>Feet and inches: 65'7", 65'-7 1/2", 7", 1/2".</summary>
+        private static readonly Regex FeetInches = new Regex(@"^\s*(-)?(?:(\d+(?:\.\d*)?)')?-?(?:(\d+(?:\.\d*)?)?(?:[ -]?(\d+)/(\d+))?"")?\s*$");
+
         private static readonly Regex Bearing = new Regex(@"^\s*([NS])\s*(?:(\d+(?:\.\d*)?)d)?\s*(?:(\d+(?:\.\d*)?)')?\s*(?:(\d+(?:\.\d*)?)"")?\s*([EW])\s*$", RegexOptions.IgnoreCase);
 
         /// <summary>Reads an angle; text in another form than the units' throws, as the host does.</summary>
@@ -15,8 +20,13 @@ namespace Autodesk.AutoCAD.Runtime
         {
             if (unitType != AngularUnitFormat.Surveyor)
             {
-                var number = double.Parse(value, CultureInfo.InvariantCulture);
-                return unitType == AngularUnitFormat.Radians ? number : unitType == AngularUnitFormat.Gradians ? number * Math.PI / 200 : number * Math.PI / 180;
+                var dms = DmsText.Match(value ?? "");
+                Func<int, double> of = i => dms.Groups[i].Success ? double.Parse(dms.Groups[i].Value, CultureInfo.InvariantCulture) : 0;
+                var number = dms.Success ? 0 : double.Parse(value, CultureInfo.InvariantCulture);
+                var radians = dms.Success ? (dms.Groups[1].Success ? -1 : 1) * (of(2) + of(3) / 60 + of(4) / 3600) * Math.PI / 180 :
+                    unitType == AngularUnitFormat.Radians ? number : unitType == AngularUnitFormat.Gradians ? number * Math.PI / 200 : number * Math.PI / 180;
+                radians %= 2 * Math.PI;
+                return radians < 0 ? radians + 2 * Math.PI : radians;
             }
             var m = Bearing.Match(value ?? "");
             if (!m.Success || !m.Groups[2].Success && !m.Groups[3].Success && !m.Groups[4].Success)
@@ -28,6 +38,17 @@ namespace Autodesk.AutoCAD.Runtime
             var azimuth = north ? (east ? turn : 2 * Math.PI - turn) : (east ? Math.PI - turn : Math.PI + turn);
             var angle = (Math.PI / 2 - azimuth) % (2 * Math.PI);
             return angle < 0 ? angle + 2 * Math.PI : angle;
+        }
+
+        /// <summary>Reads a distance; in architectural units it is feet and inches, returned in inches (a bare number is inches).</summary>
+        public static double StringToDistance(string value, DistanceUnitFormat unitType)
+        {
+            var m = FeetInches.Match(value ?? "");
+            if (!m.Success || !m.Groups[2].Success && !m.Groups[3].Success && !m.Groups[4].Success)
+                throw new Exception(ErrorStatus.InvalidInput, "Not a distance: " + value);
+            Func<int, double> of = i => m.Groups[i].Success ? double.Parse(m.Groups[i].Value, CultureInfo.InvariantCulture) : 0;
+            var total = of(2) * 12 + of(3) + (m.Groups[4].Success ? of(4) / of(5) : 0);
+            return m.Groups[1].Success ? -total : total;
         }
 
         /// <summary>The text of an angle with the precision given (for degrees-minutes-seconds: the digits after the degrees).</summary>

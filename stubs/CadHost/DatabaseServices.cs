@@ -135,6 +135,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
         public void DowngradeOpen() { }
 
+        /// <summary>Reported when a transaction that opened the object for write ends.</summary>
+        public event ObjectClosedEventHandler ObjectClosed;
+        internal void OnClosed() => ObjectClosed?.Invoke(this, new ObjectClosedEventArgs(ObjectId));
+
         internal void OnModified()
         {
             Modified?.Invoke(this, EventArgs.Empty);
@@ -443,6 +447,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             done = true;
             manager.End(this);
             foreach (var o in written.Except(created).Where(o => o.Database != null)) o.OnModified();
+            foreach (var o in written.Except(created).Where(o => o.Database != null)) o.OnClosed();
         }
         /// <summary>Ends the transaction, taking the objects that it added out of the drawing again.</summary>
         public virtual void Abort()
@@ -503,6 +508,41 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         /// <summary>The current dimension style (the stand-in has no dimension style table: a null id).</summary>
         public ObjectId Dimstyle { get; set; }
+    }
+
+    public abstract partial class DBObject
+    {
+        [XmlIgnore] public ObjectId Id => ObjectId;
+    }
+
+    public abstract partial class Entity
+    {
+        public bool Visible { get; set; } = true;
+        public string Linetype { get; set; } = "ByLayer";
+        public double LinetypeScale { get; set; } = 1.0;
+
+        /// <summary>The entity's box as a drawable tells it; none for kinds whose extents the stand-in does not know.</summary>
+        [XmlIgnore]
+        public override Extents3d? Bounds
+        {
+            get { try { return GeometricExtents; } catch (System.Exception) { return null; } }
+        }
+    }
+
+    public partial class Line
+    {
+        public void TransformBy(Matrix3d transform)
+        {
+            StartPoint = StartPoint.TransformBy(transform);
+            EndPoint = EndPoint.TransformBy(transform);
+        }
+        [XmlIgnore] public override Extents3d GeometricExtents => Extents3d.Of(StartPoint, EndPoint);
+    }
+
+    public partial class TransactionManager
+    {
+        /// <summary>Asks for the screen to be updated when the transaction ends: the stand-in has no screen.</summary>
+        public void QueueForGraphicsFlush() { }
     }
 }
 

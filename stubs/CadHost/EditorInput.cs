@@ -419,6 +419,19 @@ namespace Autodesk.AutoCAD.EditorInput
                 s => int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out var i) && i >= o.LowerLimit && i <= o.UpperLimit ? (true, i) : (false, 0),
                 (st, s, v) => new PromptIntegerResult(st, s, (int)v));
 
+        /// <summary>True while no command runs (a palette's buttons act between commands).</summary>
+        public bool IsQuiescent => Host.Running == 0;
+
+        /// <summary>The entities of model space whose extents meet the window (in plan) and that the filter keeps.</summary>
+        public PromptSelectionResult SelectCrossingWindow(Point3d pt1, Point3d pt2, SelectionFilter filter)
+        {
+            double x0 = Math.Min(pt1.X, pt2.X), x1 = Math.Max(pt1.X, pt2.X), y0 = Math.Min(pt1.Y, pt2.Y), y1 = Math.Max(pt1.Y, pt2.Y);
+            var ids = Document.Database.ObjectsOf<Entity>().Where(e => e.OwnerId == Document.Database.CurrentSpaceId && (filter == null || filter.Accepts(e)))
+                .Where(e => e.Bounds is Extents3d b && b.MinPoint.X <= x1 && b.MaxPoint.X >= x0 && b.MinPoint.Y <= y1 && b.MaxPoint.Y >= y0)
+                .Select(e => e.ObjectId).ToList();
+            return ids.Count == 0 ? new PromptSelectionResult(PromptStatus.Error, null) : new PromptSelectionResult(PromptStatus.OK, new SelectionSet(ids));
+        }
+
         /// <summary>Redraws the drawing: the stand-in has no screen, so nothing to do.</summary>
         public void Regen() { }
 

@@ -16,7 +16,7 @@ namespace Autodesk.AutoCAD.Windows
     [Flags]
     public enum DockSides { None = 0, Left = 0x1000, Right = 0x2000, Top = 0x4000, Bottom = 0x8000 }
 
-    public enum StateEventIndex { Hide = 0, Show = 1, ThemeChange = 2, ShowOnStartup = 3, GetFocus = 4, LostFocus = 5 }
+    public enum StateEventIndex { Hide = 0, Show = 1, ThemeChange = 2, ShowOnStartup = 3, GetFocus = 4, LostFocus = 5, Dim = 6, Roll = 7, Focus = GetFocus }
 
     public class PaletteSetStateEventArgs : EventArgs
     {
@@ -55,6 +55,7 @@ namespace Autodesk.AutoCAD.Windows
             window.Text = name;
             window.FormClosing += (s, e) => { e.Cancel = true; Visible = false; };
             window.SizeChanged += (s, e) => SizeChanged?.Invoke(this, new PaletteSetSizeEventArgs(window.Size));
+            window.Activated += (s, e) => StateChanged?.Invoke(this, new PaletteSetStateEventArgs(StateEventIndex.GetFocus));
         }
 
         public string Name { get => window.Text; set => window.Text = value; }

@@ -76,7 +76,9 @@ namespace Autodesk.AutoCAD.Runtime
         internal Type Type { get; }
         /// <summary>The host's class name: "AcDb" or, for the civil objects, "AeccDb" before the class's own name.</summary>
         public string Name => (Type.Namespace.StartsWith("Autodesk.Civil") ? "AeccDb" : Type.Namespace.StartsWith("Autodesk.AutoCAD") ? "AcDb" : "") + Type.Name;
-        public string DxfName => Type.Name.ToUpperInvariant();
+        /// <summary>The class's DXF name: the civil objects' names are words joined by underscores after AECC_ (AECC_COGO_POINT).</summary>
+        public string DxfName => Type.Namespace.StartsWith("Autodesk.Civil") ?
+            "AECC_" + System.Text.RegularExpressions.Regex.Replace(Type.Name, "(?<=[a-z])(?=[A-Z])", "_").ToUpperInvariant() : Type.Name.ToUpperInvariant();
         public bool IsDerivedFrom(RXClass other) => other.Type.IsAssignableFrom(Type);
         public RXClass MyParent => Type.BaseType == null ? null : GetClass(Type.BaseType);
         /// <summary>One class object per type, as the host keeps them.</summary>

@@ -8,5 +8,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Point2d CenterPoint { get; set; }
         public double Height { get; set; }
         public double Width { get; set; }
+        public Vector3d ViewDirection { get; set; } = Vector3d.ZAxis;
     }
 }

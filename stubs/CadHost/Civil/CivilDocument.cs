@@ -1,5 +1,6 @@
 // Stand-in of the civil application and the civil side of a drawing.
 using System.Collections.Generic;
+using System.Linq;
 using Autodesk.AutoCAD.DatabaseServices;
 
 namespace Autodesk.Civil.ApplicationServices
@@ -35,5 +36,7 @@ namespace Autodesk.Civil.ApplicationServices
         public DatabaseServices.CogoPointCollection CogoPoints => new DatabaseServices.CogoPointCollection(Database);
         /// <summary>The drawing's civil settings (units, precisions).</summary>
         public Settings.SettingsRoot Settings => new Settings.SettingsRoot(Database);
+        /// <summary>The ids of the drawing's COGO points.</summary>
+        public ObjectIdCollection GetAllPointIds() => new ObjectIdCollection(CogoPoints.ToArray());
     }
 }

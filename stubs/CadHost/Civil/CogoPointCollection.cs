@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
 
 namespace Autodesk.Civil.DatabaseServices
@@ -27,5 +28,27 @@ namespace Autodesk.Civil.DatabaseServices
 
         public IEnumerator<ObjectId> GetEnumerator() => Points.Select(p => p.ObjectId).ToList().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public partial class CogoPointCollection
+    {
+        /// <summary>A new point at the location in model space, numbered with the first free number from 1.</summary>
+        public ObjectId Add(Point3d location, bool useNextPointNumSetting)
+        {
+            var point = new CogoPoint { Location = location, PointNumber = NextFreeNumber(database, 1) };
+            var modelSpace = (BlockTableRecord)database.CurrentSpaceId.GetObject(OpenMode.ForWrite);
+            modelSpace.AppendEntity(point);
+            database.TransactionManager.AddNewlyCreatedDBObject(point, true);
+            return point.ObjectId;
+        }
+
+        public void Remove(ObjectId pointId) => ((CogoPoint)pointId.GetObject(OpenMode.ForWrite)).Erase();
+
+        internal static uint NextFreeNumber(Database db, uint from)
+        {
+            var taken = new HashSet<uint>(db.ObjectsOf<CogoPoint>().Select(p => p.PointNumber));
+            while (taken.Contains(from)) from++;
+            return from;
+        }
     }
 }

@@ -16,5 +16,19 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Point3d XLine1Point { get; set; }
         public Point3d XLine2Point { get; set; }
         public Point3d ArcPoint { get; set; }
+
+        /// <summary>The angle measured at the centre between the two extension lines, on the side of the arc point.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public double Measurement
+        {
+            get
+            {
+                double a1 = CenterPoint.GetVectorTo(XLine1Point).AngleOnPlane(new Plane()), a2 = CenterPoint.GetVectorTo(XLine2Point).AngleOnPlane(new Plane());
+                double arc = CenterPoint.GetVectorTo(ArcPoint).AngleOnPlane(new Plane()), twoPi = 2 * System.Math.PI;
+                double sweep = ((a2 - a1) % twoPi + twoPi) % twoPi;
+                return ((arc - a1) % twoPi + twoPi) % twoPi <= sweep ? sweep : twoPi - sweep;
+            }
+        }
+        [System.Xml.Serialization.XmlIgnore] public override Extents3d GeometricExtents => Extents3d.Of(CenterPoint, XLine1Point, XLine2Point, ArcPoint);
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in of the CAD host's Polyline entity.
 using System;
 using System.Collections.Generic;
+using System.Xml.Linq;
 using System.Xml.Serialization;
 using Autodesk.AutoCAD.Geometry;
 
@@ -35,5 +36,37 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 return Math.Abs(twice / 2 + segments);
             }
         }
+    }
+
+    /// <summary>Its vertices by index, the segments between them, and the drawing file's Vertex children: <c>&lt;Vertex At="x,y" Bulge="0.4" /&gt;</c>.</summary>
+    public partial class Polyline
+    {
+        public double ConstantWidth { get; set; }
+        public bool Closed { get; set; }
+        [XmlIgnore] public int NumberOfVertices => vertices.Count;
+        public double GetBulgeAt(int index) => vertices[index].bulge;
+        public void SetBulgeAt(int index, double bulge) => vertices[index] = (vertices[index].point, bulge);
+        public void SetPointAt(int index, Point2d point) => vertices[index] = (point, vertices[index].bulge);
+        public void RemoveVertexAt(int index) => vertices.RemoveAt(index);
+        [XmlIgnore] public override Point3d StartPoint { get => Point3(0); set { } }
+        [XmlIgnore] public override Point3d EndPoint { get => Point3(Closed ? 0 : vertices.Count - 1); set { } }
+        private Point3d Point3(int index) => new Point3d(vertices[index].point.X, vertices[index].point.Y, 0);
+
+        /// <summary>The segment that starts at the vertex (the last one of a closed polyline ends at the first vertex).</summary>
+        public LineSegment2d GetLineSegment2dAt(int index) => new LineSegment2d(vertices[index].point, vertices[(index + 1) % vertices.Count].point);
+        public CircularArc2d GetArcSegment2dAt(int index) =>
+            CircularArc2d.FromBulge(vertices[index].point, vertices[(index + 1) % vertices.Count].point, vertices[index].bulge);
+
+        /// <summary>Takes the vertices of a 2D polyline.</summary>
+        public void ConvertFrom(Entity entity, bool transferId)
+        {
+            var source = (Polyline2d)entity;
+            vertices.Clear();
+            vertices.AddRange(source.Vertices);
+            Closed = source.Closed;
+        }
+
+        internal override void ReadChildren(XElement e, Func<string, ObjectId> resolve) => vertices.AddRange(Polyline2d.ReadVertices(e));
+        internal override void WriteChildren(XElement e) => Polyline2d.WriteVertices(e, vertices);
     }
 }

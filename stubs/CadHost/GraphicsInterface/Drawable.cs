@@ -6,4 +6,10 @@ namespace Autodesk.AutoCAD.GraphicsInterface
     public abstract partial class Drawable : RXObject
     {
     }
+
+    public abstract partial class Drawable
+    {
+        /// <summary>The box that holds what is drawn, when it is known.</summary>
+        public virtual DatabaseServices.Extents3d? Bounds => null;
+    }
 }

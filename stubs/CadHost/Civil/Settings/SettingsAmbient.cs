@@ -9,8 +9,8 @@ namespace Autodesk.Civil.Settings
         public SettingsFormat Angle { get; } = new SettingsFormat(4);
         public SettingsFormat Area { get; } = new SettingsFormat(2);
         public SettingsFormat Coordinate { get; } = new SettingsFormat(3);
-        public SettingsFormat Direction { get; } = new SettingsFormat(4);
-        public SettingsFormat Distance { get; } = new SettingsFormat(3);
+        public SettingsDirectionFormat Direction { get; } = new SettingsDirectionFormat(4);
+        public SettingsDistanceFormat Distance { get; } = new SettingsDistanceFormat(3);
         public SettingsFormat Station { get; } = new SettingsFormat(2);
     }
 }

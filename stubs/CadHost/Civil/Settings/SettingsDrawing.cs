@@ -18,5 +18,11 @@ namespace Autodesk.Civil.Settings
         public int DirectionPrecision { get => AmbientSettings.Direction.Precision.Value; set => AmbientSettings.Direction.Precision.Value = value; }
         public int DistancePrecision { get => AmbientSettings.Distance.Precision.Value; set => AmbientSettings.Distance.Precision.Value = value; }
         public int StationPrecision { get => AmbientSettings.Station.Precision.Value; set => AmbientSettings.Station.Precision.Value = value; }
+        [XmlIgnore] public SettingsAbbreviation AbbreviationsSettings { get; } = new SettingsAbbreviation();
+        public AngleUnitType DirectionUnit { get => AmbientSettings.Direction.Unit.Value; set => AmbientSettings.Direction.Unit.Value = value; }
+        public LinearUnitType DistanceUnit { get => AmbientSettings.Distance.Unit.Value; set => AmbientSettings.Distance.Unit.Value = value; }
+        public ImperialToMetricConversionType ImperialToMetricConversion { get => UnitZoneSettings.ImperialToMetricConversion; set => UnitZoneSettings.ImperialToMetricConversion = value; }
+        public string LeftAbbreviation { get => AbbreviationsSettings.GeneralText.Left; set => AbbreviationsSettings.GeneralText.Left = value; }
+        public string RightAbbreviation { get => AbbreviationsSettings.GeneralText.Right; set => AbbreviationsSettings.GeneralText.Right = value; }
     }
 }

@@ -20,4 +20,10 @@ namespace Autodesk.Civil.Settings
             }
         }
     }
+
+    public partial class SettingsRoot
+    {
+        /// <summary>The settings of one kind of object (the stand-in knows the point settings, with their defaults).</summary>
+        public T GetSettings<T>() where T : class => (T)System.Activator.CreateInstance(typeof(T), true);
+    }
 }

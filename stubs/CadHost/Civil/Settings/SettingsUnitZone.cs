@@ -6,5 +6,6 @@ namespace Autodesk.Civil.Settings
     {
         internal SettingsUnitZone() { }
         public DrawingUnitType DrawingUnits { get; set; } = DrawingUnitType.Meters;
+        public ImperialToMetricConversionType ImperialToMetricConversion { get; set; }
     }
 }

@@ -1,0 +1,13 @@
+// Stand-in of the CAD host's system variable change notice.
+using System;
+
+namespace Autodesk.AutoCAD.ApplicationServices
+{
+    public class SystemVariableChangedEventArgs : EventArgs
+    {
+        public SystemVariableChangedEventArgs(string name, bool changed) { Name = name; Changed = changed; }
+        public string Name { get; }
+        public bool Changed { get; }
+    }
+    public delegate void SystemVariableChangedEventHandler(object sender, SystemVariableChangedEventArgs e);
+}
