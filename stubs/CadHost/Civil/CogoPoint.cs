@@ -12,6 +12,7 @@ namespace Autodesk.Civil.DatabaseServices
         public bool IsSurveyPoint { get; internal set; }
         public uint PointNumber { get; set; }
         public string PointName { get; set; }
+        public string RawDescription { get; set; }
         public Point3d Location { get; set; }
         [XmlIgnore] public double Easting { get => Location.X; set => Location = new Point3d(value, Location.Y, Location.Z); }
         [XmlIgnore] public double Northing { get => Location.Y; set => Location = new Point3d(Location.X, value, Location.Z); }

@@ -26,6 +26,14 @@ namespace Autodesk.Civil.DatabaseServices
             return point.ObjectId;
         }
 
+        /// <summary>A new point, numbered after the highest number, in model space.</summary>
+        public ObjectId Add(Point3d location, bool useNextPointNumSetting) => Add(location, "", useNextPointNumSetting);
+        public ObjectId Add(Point3d location, string description, bool useNextPointNumSetting)
+        {
+            var point = new CogoPoint { Location = location, RawDescription = description, PointNumber = Points.Select(p => p.PointNumber).DefaultIfEmpty(0u).Max() + 1 };
+            return ((BlockTableRecord)database.CurrentSpaceId.Object).AppendEntity(point);
+        }
+
         public IEnumerator<ObjectId> GetEnumerator() => Points.Select(p => p.ObjectId).ToList().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
