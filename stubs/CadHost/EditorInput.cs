@@ -432,8 +432,6 @@ namespace Autodesk.AutoCAD.EditorInput
             return ids.Count == 0 ? new PromptSelectionResult(PromptStatus.Error, null) : new PromptSelectionResult(PromptStatus.OK, new SelectionSet(ids));
         }
 
-        /// <summary>Redraws the drawing: the stand-in has no screen, so nothing to do.</summary>
-        public void Regen() { }
         /// <summary>Redraws the drawing: the stand-in has no screen; the temporary vectors go.</summary>
         public void Regen() => Vectors.Clear();
 

@@ -21,7 +21,6 @@ namespace Autodesk.Civil.DatabaseServices
 
     public partial class CogoPoint
     {
-        public string RawDescription { get; set; }
         public ObjectId StyleId { get; set; }
         public ObjectId LabelStyleId { get; set; }
         [XmlIgnore] public override Extents3d GeometricExtents => new Extents3d(Location, Location);

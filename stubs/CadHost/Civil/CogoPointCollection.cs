@@ -40,16 +40,6 @@ namespace Autodesk.Civil.DatabaseServices
 
     public partial class CogoPointCollection
     {
-        /// <summary>A new point at the location in model space, numbered with the first free number from 1.</summary>
-        public ObjectId Add(Point3d location, bool useNextPointNumSetting)
-        {
-            var point = new CogoPoint { Location = location, PointNumber = NextFreeNumber(database, 1) };
-            var modelSpace = (BlockTableRecord)database.CurrentSpaceId.GetObject(OpenMode.ForWrite);
-            modelSpace.AppendEntity(point);
-            database.TransactionManager.AddNewlyCreatedDBObject(point, true);
-            return point.ObjectId;
-        }
-
         public void Remove(ObjectId pointId) => ((CogoPoint)pointId.GetObject(OpenMode.ForWrite)).Erase();
 
         internal static uint NextFreeNumber(Database db, uint from)

@@ -40,19 +40,12 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
     }
 
-    /// <summary>Its vertices by index, the segments between them, and the drawing file's Vertex children: <c>&lt;Vertex At="x,y" Bulge="0.4" /&gt;</c>.</summary>
+    /// <summary>Its vertices set by index, and the segments between them.</summary>
     public partial class Polyline
     {
         public double ConstantWidth { get; set; }
-        public bool Closed { get; set; }
-        [XmlIgnore] public int NumberOfVertices => vertices.Count;
-        public double GetBulgeAt(int index) => vertices[index].bulge;
         public void SetBulgeAt(int index, double bulge) => vertices[index] = (vertices[index].point, bulge);
         public void SetPointAt(int index, Point2d point) => vertices[index] = (point, vertices[index].bulge);
-        public void RemoveVertexAt(int index) => vertices.RemoveAt(index);
-        [XmlIgnore] public override Point3d StartPoint { get => Point3(0); set { } }
-        [XmlIgnore] public override Point3d EndPoint { get => Point3(Closed ? 0 : vertices.Count - 1); set { } }
-        private Point3d Point3(int index) => new Point3d(vertices[index].point.X, vertices[index].point.Y, 0);
 
         /// <summary>The segment that starts at the vertex (the last one of a closed polyline ends at the first vertex).</summary>
         public LineSegment2d GetLineSegment2dAt(int index) => new LineSegment2d(vertices[index].point, vertices[(index + 1) % vertices.Count].point);
@@ -67,9 +60,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
             vertices.AddRange(source.Vertices);
             Closed = source.Closed;
         }
+    }
 
-        internal override void ReadChildren(XElement e, Func<string, ObjectId> resolve) => vertices.AddRange(Polyline2d.ReadVertices(e));
-        internal override void WriteChildren(XElement e) => Polyline2d.WriteVertices(e, vertices);
     /// <summary>The vertices read and written by the editors; the drawing file keeps them as Vertex children.</summary>
     public partial class Polyline
     {
