@@ -79,6 +79,10 @@ namespace Autodesk.AutoCAD.Runtime
         /// <summary>The class's DXF name: the civil objects' names are words joined by underscores after AECC_ (AECC_COGO_POINT).</summary>
         public string DxfName => Type.Namespace.StartsWith("Autodesk.Civil") ?
             "AECC_" + System.Text.RegularExpressions.Regex.Replace(Type.Name, "(?<=[a-z])(?=[A-Z])", "_").ToUpperInvariant() : Type.Name.ToUpperInvariant();
+        /// <summary>The class name in capitals; the civil classes' begin AECC_ and part their words with _ (AECC_COGO_POINT).</summary>
+        public string DxfName => Type.Namespace.StartsWith("Autodesk.Civil", StringComparison.Ordinal)
+            ? "AECC_" + System.Text.RegularExpressions.Regex.Replace(Type.Name, "(?<=[a-z0-9])(?=[A-Z])", "_").ToUpperInvariant()
+            : Type.Name.ToUpperInvariant();
         public bool IsDerivedFrom(RXClass other) => other.Type.IsAssignableFrom(Type);
         public RXClass MyParent => Type.BaseType == null ? null : GetClass(Type.BaseType);
         /// <summary>One class object per type, as the host keeps them.</summary>

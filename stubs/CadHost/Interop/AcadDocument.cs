@@ -1,5 +1,6 @@
 // Stand-in of the CAD host's COM interface of a document: its named selection sets and the export of a
-// selection to a picture file. The stand-in has no renderer: the export writes a plain picture.
+// selection to a picture file, and SendCommand, which runs the command lines now through the start's
+// command loop (see Host.SendCommand). The stand-in has no renderer: the export writes a plain picture.
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -11,6 +12,7 @@ namespace Autodesk.AutoCAD.Interop
     {
         AcadSelectionSets SelectionSets { get; }
         void Export(string FileName, string Extension, AcadSelectionSet SelectionSet);
+        void SendCommand(string command);
     }
 
     internal partial class ComDocument : AcadDocument
@@ -18,6 +20,12 @@ namespace Autodesk.AutoCAD.Interop
         internal ComDocument(ApplicationServices.Document document) { Document = document; }
         internal ApplicationServices.Document Document { get; }
         public AcadSelectionSets SelectionSets { get; } = new ComSelectionSets();
+
+        public void SendCommand(string command)
+        {
+            ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument = Document;
+            CadHost.Host.SendCommand(command);
+        }
 
         /// <summary>Writes FileName.Extension: a blank picture of the stand-in (its size grows with the number of objects selected).</summary>
         public void Export(string FileName, string Extension, AcadSelectionSet SelectionSet)
