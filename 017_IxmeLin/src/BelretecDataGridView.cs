@@ -39,6 +39,110 @@ namespace IxmeLin
             return base.ProcessDialogKey(keyData);
         }
 
+        /// <summary>
+        /// Under Mono, clearing the rows keeps the new-row placeholder and reports no row added,
+        /// where .NET adds the placeholder again and reports it; the page makes the placeholder's
+        /// traverse side when a row is added, so the rows report it here as .NET does.
+        /// </summary>
+        protected override DataGridViewRowCollection CreateRowsInstance()
+        {
+            return new RowCollection(this);
+        }
+
+        /// <summary>
+        /// Mono's grid rebuilds its rows whenever its binding context changes, bound or not, and
+        /// there edits a cell of the new row that it takes out again; this grid is never bound.
+        /// </summary>
+        protected override void OnBindingContextChanged(EventArgs e)
+        {
+            if (Type.GetType("Mono.Runtime") != null && DataSource == null)
+                return;
+            base.OnBindingContextChanged(e);
+        }
+
+        /// <summary>
+        /// Mono's grid edits a cell as soon as it becomes current, even one that the code then
+        /// fills, and its editor keeps the old value, which ending the edit would write back; the
+        /// editor takes up the value set here.
+        /// </summary>
+        protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
+        {
+            if (Type.GetType("Mono.Runtime") != null && IsCurrentCellInEditMode
+                && CurrentCellAddress.X == e.ColumnIndex && CurrentCellAddress.Y == e.RowIndex)
+                RefreshEdit();
+            base.OnCellValueChanged(e);
+        }
+
+        /// <summary>
+        /// Mono's grid keeps no dirty state of the current cell and reports no change of it; here
+        /// the cell becomes dirty as its editor's text changes or as the page says so, and clean
+        /// once its edit ends, and each change is reported as .NET does.
+        /// </summary>
+        public new bool IsCurrentCellDirty
+        {
+            get { return Type.GetType("Mono.Runtime") != null ? m_dirty : base.IsCurrentCellDirty; }
+        }
+
+        private bool m_dirty;
+
+        public new void NotifyCurrentCellDirty(bool dirty)
+        {
+            base.NotifyCurrentCellDirty(dirty);
+            if (Type.GetType("Mono.Runtime") != null && m_dirty != dirty)
+            {
+                m_dirty = dirty;
+                OnCurrentCellDirtyStateChanged(EventArgs.Empty);
+            }
+        }
+
+        protected override void OnEditingControlShowing(DataGridViewEditingControlShowingEventArgs e)
+        {
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                e.Control.TextChanged -= EditingControl_TextChanged;
+                e.Control.TextChanged += EditingControl_TextChanged;
+            }
+            base.OnEditingControlShowing(e);
+        }
+
+        private void EditingControl_TextChanged(object sender, EventArgs e)
+        {
+            if (IsCurrentCellInEditMode && sender == EditingControl)
+                NotifyCurrentCellDirty(true);
+        }
+
+        /// <summary>Mono's grid validates a cell only when it commits an edit; .NET also does as the cell is left.</summary>
+        protected override void OnCellLeave(DataGridViewCellEventArgs e)
+        {
+            base.OnCellLeave(e);
+            if (Type.GetType("Mono.Runtime") != null)
+                OnCellValidated(e);
+        }
+
+        protected override void OnCellEndEdit(DataGridViewCellEventArgs e)
+        {
+            m_dirty = false;
+            base.OnCellEndEdit(e);
+        }
+
+        private class RowCollection : DataGridViewRowCollection
+        {
+            private readonly BelretecDataGridView m_grid;
+
+            public RowCollection(BelretecDataGridView grid) : base(grid) { m_grid = grid; }
+
+            public override void Clear()
+            {
+                bool mono = Type.GetType("Mono.Runtime") != null;
+                // Mono also keeps the current cell of a row that it takes out.
+                if (mono)
+                    m_grid.CurrentCell = null;
+                base.Clear();
+                if (mono && Count == 1 && SharedRow(0).IsNewRow)
+                    m_grid.OnRowsAdded(new DataGridViewRowsAddedEventArgs(0, 1));
+            }
+        }
+
         protected override bool ProcessDataGridViewKey(KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Enter)

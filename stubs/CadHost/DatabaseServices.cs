@@ -577,8 +577,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public abstract partial class Entity
     {
         public bool Visible { get; set; } = true;
-        public string Linetype { get; set; } = "ByLayer";
-        public double LinetypeScale { get; set; } = 1.0;
 
         /// <summary>The entity's box as a drawable tells it; none for kinds whose extents the stand-in does not know.</summary>
         [XmlIgnore]

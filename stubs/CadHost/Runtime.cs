@@ -76,9 +76,6 @@ namespace Autodesk.AutoCAD.Runtime
         internal Type Type { get; }
         /// <summary>The host's class name: "AcDb" or, for the civil objects, "AeccDb" before the class's own name.</summary>
         public string Name => (Type.Namespace.StartsWith("Autodesk.Civil") ? "AeccDb" : Type.Namespace.StartsWith("Autodesk.AutoCAD") ? "AcDb" : "") + Type.Name;
-        /// <summary>The class's DXF name: the civil objects' names are words joined by underscores after AECC_ (AECC_COGO_POINT).</summary>
-        public string DxfName => Type.Namespace.StartsWith("Autodesk.Civil") ?
-            "AECC_" + System.Text.RegularExpressions.Regex.Replace(Type.Name, "(?<=[a-z])(?=[A-Z])", "_").ToUpperInvariant() : Type.Name.ToUpperInvariant();
         /// <summary>The class name in capitals; the civil classes' begin AECC_ and part their words with _ (AECC_COGO_POINT).</summary>
         public string DxfName => Type.Namespace.StartsWith("Autodesk.Civil", StringComparison.Ordinal)
             ? "AECC_" + System.Text.RegularExpressions.Regex.Replace(Type.Name, "(?<=[a-z0-9])(?=[A-Z])", "_").ToUpperInvariant()

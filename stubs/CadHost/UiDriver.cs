@@ -41,8 +41,12 @@ namespace CadHost
         }
 
         /// <summary>The start's UI command: acts on the open windows that are not modal dialogs.</summary>
-        internal static void Command(string line) =>
+        internal static void Command(string line)
+        {
+            // The windows are painted first, as a user sees them before acting (some show a control only when painted).
+            Application.DoEvents();
             Act(Application.OpenForms.Cast<Form>().Where(f => f.Visible).Reverse().ToArray(), line);
+        }
 
         internal static void Act(Form[] windows, string line)
         {
@@ -57,6 +61,10 @@ namespace CadHost
                     case "escape": if (form.CancelButton is Button b) b.PerformClick(); else form.Close(); return;
                 }
                 var target = windows.Select(w => Find(w, words[0])).FirstOrDefault(t => t != null);
+                // A control's text may hold spaces: the longest start of the line that names one.
+                for (int n = words.Length - 1; target == null && n > 1; n--)
+                    if ((target = windows.Select(w => Find(w, string.Join(" ", words.Take(n)))).FirstOrDefault(t => t != null)) != null)
+                        words = new[] { string.Join(" ", words.Take(n)) }.Concat(words.Skip(n)).ToArray();
                 if (target == null) { Host.Output.Write("No control named " + words[0] + "."); return; }
                 var rest = words.Length > 1 ? line.Substring(line.IndexOf(words[1], words[0].Length, StringComparison.Ordinal)) : "";
                 if (target is DataGridView grid && words.Length > 3 && words[3] == "=")
@@ -148,7 +156,13 @@ namespace CadHost
                     view.Items.Cast<ListViewItem>().First(i => i.Text == text).Selected = true;
                     break;
                 case TreeView tree: tree.SelectedNode = Nodes(tree.Nodes).First(n => n.Text == text); break;
-                case DataGridView grid: grid.CurrentCell = grid.Rows[int.Parse(text)].Cells.Cast<DataGridViewCell>().First(c => c.Visible); break;
+                case DataGridView grid:
+                    // As a click on the row's header: the row's first cell becomes current and the row is selected.
+                    grid.CurrentCell = grid.Rows[int.Parse(text)].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                    if (grid.SelectionMode != DataGridViewSelectionMode.FullRowSelect && grid.SelectionMode != DataGridViewSelectionMode.RowHeaderSelect) break;
+                    grid.ClearSelection();
+                    grid.Rows[int.Parse(text)].Selected = true;
+                    break;
             }
         }
 
@@ -169,7 +183,7 @@ namespace CadHost
                 grid.CurrentCell.Value = on ? check.TrueValue ?? true : check.FalseValue ?? false;
                 return;
             }
-            if (grid.BeginEdit(true) && grid.EditingControl != null) grid.EditingControl.Text = text;
+            if ((grid.IsCurrentCellInEditMode || grid.BeginEdit(true)) && grid.EditingControl != null) grid.EditingControl.Text = text;
             else grid.CurrentCell.Value = text;
             grid.NotifyCurrentCellDirty(true);
             grid.EndEdit();

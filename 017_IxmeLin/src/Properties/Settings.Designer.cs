@@ -20,9 +20,17 @@ namespace IxmeLin.Properties {
             }
         }
 
+        /// <summary>Reads every setting first: Mono's provider writes a setting never read as empty.</summary>
+        public override void Save() {
+            foreach (global::System.Configuration.SettingsProperty property in this.Properties) {
+                object value = this[property.Name];
+            }
+            base.Save();
+        }
+
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
         public bool Option_Default_DecimalDMS {
             get {
                 return ((bool)(this["Option_Default_DecimalDMS"]));
