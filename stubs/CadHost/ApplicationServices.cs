@@ -51,6 +51,9 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
 
         public static event SystemVariableChangedEventHandler SystemVariableChanged;
 
+        /// <summary>The user's profiles (the stand-in has one profile with default settings).</summary>
+        public static UserConfigurationManager UserConfigurationManager { get; } = new UserConfigurationManager();
+
         /// <summary>The host's alert box: the stand-in prints its text.</summary>
         public static void ShowAlertDialog(string message) => CadHost.Host.Output.WriteLine("** " + message);
 
@@ -203,6 +206,10 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public Hashtable UserData { get; } = new Hashtable();
         public DatabaseServices.TransactionManager TransactionManager => Database.TransactionManager;
         public DocumentLock LockDocument() => new DocumentLock();
+        /// <summary>The undo groups that commands opened (true) and closed (false), in order: the stand-in keeps no undo history.</summary>
+        internal List<bool> UndoMarks { get; } = new List<bool>();
+        /// <summary>The view changed (zoom, pan); the stand-in has no view to change.</summary>
+        public event EventHandler ViewChanged;
 
         /// <summary>Queues the text as if typed: the start runs it once the current command ends.</summary>
         public void SendStringToExecute(string command, bool activate, bool wrapUpInactiveDoc, bool echoCommand) =>

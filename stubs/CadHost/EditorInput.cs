@@ -161,7 +161,9 @@ namespace Autodesk.AutoCAD.EditorInput
     {
         public PromptDoubleOptions(string message) : base(message) { }
         public PromptDoubleOptions(string messageAndKeywords, string globalKeywords) : base("") { SetMessageAndKeywords(messageAndKeywords, globalKeywords); }
-        public double DefaultValue { get; set; }
+        private double defaultValue;
+        /// <summary>The value that Enter gives; setting it offers it (UseDefaultValue).</summary>
+        public double DefaultValue { get => defaultValue; set { defaultValue = value; UseDefaultValue = true; } }
     }
 
     public class PromptIntegerOptions : PromptNumericalOptions
@@ -259,6 +261,8 @@ namespace Autodesk.AutoCAD.EditorInput
         private ObjectId[] implied = new ObjectId[0];
         internal Editor(Document doc) { Document = doc; }
         public Document Document { get; }
+        /// <summary>The active layout viewport (the first viewport of the drawing; none in model space).</summary>
+        public ObjectId ActiveViewportId => Document.Database.ObjectsOf<Viewport>().FirstOrDefault()?.ObjectId ?? ObjectId.Null;
 
         public void WriteMessage(string message, params object[] args) =>
             Host.Output.Write(args == null || args.Length == 0 ? message : string.Format(message, args));
@@ -298,7 +302,7 @@ namespace Autodesk.AutoCAD.EditorInput
                 s =>
                 {
                     if (s.Length == 0) return o.AllowNone ? new PromptPointResult(PromptStatus.None, "", Point3d.Origin) : null;
-                    if (TryPoint(s, out var p)) return new PromptPointResult(PromptStatus.OK, null, p);
+                    if (TryTrack(s, out var track)) return new PromptPointResult(PromptStatus.OK, null, MoveCursor(track));
                     if (o.AllowArbitraryInput) return new PromptPointResult(PromptStatus.Keyword, s, Point3d.Origin);
                     WriteMessage("\nInvalid point.");
                     return null;

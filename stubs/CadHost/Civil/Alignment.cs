@@ -5,6 +5,8 @@ using System.Globalization;
 using System.Xml.Linq;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
+using Exception = Autodesk.AutoCAD.Runtime.Exception;
+using ErrorStatus = Autodesk.AutoCAD.Runtime.ErrorStatus;
 
 namespace Autodesk.Civil.DatabaseServices
 {
@@ -83,6 +85,19 @@ namespace Autodesk.Civil.DatabaseServices
                 start += len;
             }
             throw new PointNotOnEntityException("The station " + station.ToString(CultureInfo.InvariantCulture) + " is not on the alignment.");
+        }
+
+        /// <summary>The station as text ("1+234.56"); the stand-in's alignments have no station equations.</summary>
+        public string GetStationStringWithEquations(double station)
+        {
+            var text = Math.Abs(station).ToString("0.00", CultureInfo.InvariantCulture).PadLeft(7, '0');
+            return (station < 0 ? "-" : "") + text.Substring(0, text.Length - 6) + "+" + text.Substring(text.Length - 6);
+        }
+
+        /// <summary>The superelevation cross slope at a station: the stand-in's alignments hold no superelevation.</summary>
+        public double GetCrossSlopeAtStation(double station, SuperelevationCrossSegmentType segment, bool interpolate)
+        {
+            throw new Exception(ErrorStatus.NotApplicable, "The alignment has no superelevation.");
         }
     }
 }

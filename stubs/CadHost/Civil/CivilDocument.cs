@@ -2,6 +2,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.Civil.DatabaseServices;
 
 namespace Autodesk.Civil.ApplicationServices
 {
@@ -18,6 +19,9 @@ namespace Autodesk.Civil.ApplicationServices
         private CivilDocument(Database db) { Database = db; }
         internal Database Database { get; }
 
+        /// <summary>The drawing's styles.</summary>
+        public DatabaseServices.Styles.StylesRoot Styles => new DatabaseServices.Styles.StylesRoot(Database);
+
         public static CivilDocument GetCivilDocument(Database db)
         {
             if (db == null) return null;
@@ -25,6 +29,8 @@ namespace Autodesk.Civil.ApplicationServices
             return doc;
         }
 
+        /// <summary>The ids of the drawing's corridors.</summary>
+        public CorridorCollection CorridorCollection => new CorridorCollection(Database.ObjectsOf<Corridor>().Select(c => c.ObjectId).ToList());
         /// <summary>The modes of the real host's commands (corridor section editor, drive, pressure layout): off in the stand-in.</summary>
         public bool IsCorridorSectionViewActive { get; internal set; }
         public bool IsSectionEditorCorridorReferenceObject { get; internal set; }
@@ -38,5 +44,8 @@ namespace Autodesk.Civil.ApplicationServices
         public Settings.SettingsRoot Settings => new Settings.SettingsRoot(Database);
         /// <summary>The ids of the drawing's COGO points.</summary>
         public ObjectIdCollection GetAllPointIds() => new ObjectIdCollection(CogoPoints.ToArray());
+        /// <summary>The drawing's styles (kept in memory for the drawing).</summary>
+        public ObjectIdCollection GetSurfaceIds() => new ObjectIdCollection(Database.ObjectsOf<DatabaseServices.Surface>().Select(s => s.ObjectId).ToArray());
+        public ObjectIdCollection GetSiteIds() => new ObjectIdCollection(Database.ObjectsOf<DatabaseServices.Site>().Select(s => s.ObjectId).ToArray());
     }
 }

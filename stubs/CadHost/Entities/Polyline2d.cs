@@ -3,12 +3,19 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
+// Stand-in of the CAD host's Polyline2d entity: its vertices (with bulges) at its elevation.
+using System.Collections.Generic;
+using System.Linq;
 using Autodesk.AutoCAD.Geometry;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     public partial class Polyline2d : Curve
     {
+        internal readonly List<(Point3d position, double bulge)> Vertices = new List<(Point3d, double)>();
+        public double Elevation { get; set; }
+        public bool Closed { get; set; }
+        internal override PlanPath Path => new PlanPath(Vertices.Select(v => new Point3d(v.position.X, v.position.Y, Elevation)), Vertices.Select(v => v.bulge), Closed);
     }
 
     /// <summary>A 2D polyline: the stand-in keeps its vertices in itself, with their bulges (the drawing file's Vertex children, as a Polyline's).</summary>

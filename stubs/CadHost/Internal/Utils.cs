@@ -6,6 +6,11 @@ namespace Autodesk.AutoCAD.Internal
     public static partial class Utils
     {
         /// <summary>Gives the focus to the drawing's view: the stand-in has no view, so nothing to do.</summary>
+        /// <summary>Begins (true) or ends (false) an undo group of the active drawing's command (<see cref="ApplicationServices.Document.UndoMarks"/>).</summary>
+        public static void SetUndoMark(bool begin) =>
+            ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument?.UndoMarks.Add(begin);
+
+        /// <summary>Gives the keyboard focus to the drawing window: the stand-in's input is its typed lines already.</summary>
         public static void SetFocusToDwgView() { }
     }
 }

@@ -12,5 +12,15 @@ namespace Autodesk.Civil.Settings
         public SettingsDirectionFormat Direction { get; } = new SettingsDirectionFormat(4);
         public SettingsDistanceFormat Distance { get; } = new SettingsDistanceFormat(3);
         public SettingsFormat Station { get; } = new SettingsFormat(2);
+        public SettingsFormat Time { get; } = new SettingsFormat(2);
+        public SettingsFormat Dimension { get; } = new SettingsFormat(3);
+        public SettingsFormat Elevation { get; } = new SettingsFormat(3);
+        public SettingsFormat Volume { get; } = new SettingsFormat(2);
+        public SettingsFormat Speed { get; } = new SettingsFormat(2);
+        public SettingsFormat LatLong { get; } = new SettingsFormat(4);
+        public SettingsFormat Acceleration { get; } = new SettingsFormat(2);
+        public SettingsFormat Pressure { get; } = new SettingsFormat(2);
+        public SettingsFormat Slope { get; } = new SettingsFormat(2);
+        public SettingsGradeFormat Grade { get; } = new SettingsGradeFormat(2);
     }
 }

@@ -10,6 +10,8 @@ namespace Autodesk.Civil.Settings
     {
         [XmlIgnore] public SettingsUnitZone UnitZoneSettings { get; } = new SettingsUnitZone();
         [XmlIgnore] public SettingsAmbient AmbientSettings { get; } = new SettingsAmbient();
+        [XmlIgnore] public SettingsObjectLayers ObjectLayerSettings { get; } = new SettingsObjectLayers();
+        [XmlIgnore] public SettingsTransformation TransformationSettings { get; } = new SettingsTransformation();
 
         public DrawingUnitType DrawingUnits { get => UnitZoneSettings.DrawingUnits; set => UnitZoneSettings.DrawingUnits = value; }
         public int AnglePrecision { get => AmbientSettings.Angle.Precision.Value; set => AmbientSettings.Angle.Precision.Value = value; }
@@ -24,5 +26,9 @@ namespace Autodesk.Civil.Settings
         public ImperialToMetricConversionType ImperialToMetricConversion { get => UnitZoneSettings.ImperialToMetricConversion; set => UnitZoneSettings.ImperialToMetricConversion = value; }
         public string LeftAbbreviation { get => AbbreviationsSettings.GeneralText.Left; set => AbbreviationsSettings.GeneralText.Left = value; }
         public string RightAbbreviation { get => AbbreviationsSettings.GeneralText.Right; set => AbbreviationsSettings.GeneralText.Right = value; }
+        public int ElevationPrecision { get => AmbientSettings.Elevation.Precision.Value; set => AmbientSettings.Elevation.Precision.Value = value; }
+        public int GradePrecision { get => AmbientSettings.Grade.Precision.Value; set => AmbientSettings.Grade.Precision.Value = value; }
+        public int SlopePrecision { get => AmbientSettings.Slope.Precision.Value; set => AmbientSettings.Slope.Precision.Value = value; }
+        public GradeFormatType GradeFormat { get => AmbientSettings.Grade.Format.Value; set => AmbientSettings.Grade.Format.Value = value; }
     }
 }

@@ -19,6 +19,9 @@ namespace Autodesk.Civil.Settings
                 return settings;
             }
         }
+
+        /// <summary>The data shortcut project that the drawing is associated with (none in the stand-in).</summary>
+        public string AssociateShortcutProjectId => "";
     }
 
     public partial class SettingsRoot

@@ -7,5 +7,9 @@ namespace Autodesk.Civil.Settings
         internal SettingsUnitZone() { }
         public DrawingUnitType DrawingUnits { get; set; } = DrawingUnitType.Meters;
         public ImperialToMetricConversionType ImperialToMetricConversion { get; set; }
+        public string CoordinateSystemCode { get; set; } = "";
+        /// <summary>The angular unit and the imperial to metric conversion (codes).</summary>
+        public int AngularUnits { get; set; }
+        public int ImperialToMetricConversion { get; set; }
     }
 }
