@@ -654,15 +654,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId Dimstyle { get; set; }
     }
 
-    public abstract partial class DBObject
-    {
-        [XmlIgnore] public ObjectId Id => ObjectId;
-    }
-
     public abstract partial class Entity
     {
-        public bool Visible { get; set; } = true;
-
         /// <summary>The entity's box as a drawable tells it; none for kinds whose extents the stand-in does not know.</summary>
         [XmlIgnore]
         public override Extents3d? Bounds

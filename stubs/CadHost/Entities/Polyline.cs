@@ -40,26 +40,14 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
     }
 
-    /// <summary>Its vertices set by index, and the segments between them.</summary>
+    /// <summary>Its vertices set by index, and the straight segments between them.</summary>
     public partial class Polyline
     {
         public double ConstantWidth { get; set; }
-        public void SetBulgeAt(int index, double bulge) => vertices[index] = (vertices[index].point, bulge);
         public void SetPointAt(int index, Point2d point) => vertices[index] = (point, vertices[index].bulge);
 
         /// <summary>The segment that starts at the vertex (the last one of a closed polyline ends at the first vertex).</summary>
         public LineSegment2d GetLineSegment2dAt(int index) => new LineSegment2d(vertices[index].point, vertices[(index + 1) % vertices.Count].point);
-        public CircularArc2d GetArcSegment2dAt(int index) =>
-            CircularArc2d.FromBulge(vertices[index].point, vertices[(index + 1) % vertices.Count].point, vertices[index].bulge);
-
-        /// <summary>Takes the vertices of a 2D polyline.</summary>
-        public void ConvertFrom(Entity entity, bool transferId)
-        {
-            var source = (Polyline2d)entity;
-            vertices.Clear();
-            vertices.AddRange(source.Vertices);
-            Closed = source.Closed;
-        }
     }
 
     /// <summary>The vertices read and written by the editors; the drawing file keeps them as Vertex children.</summary>

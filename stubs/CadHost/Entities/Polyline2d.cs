@@ -1,11 +1,8 @@
-// Stand-in of the CAD host's Polyline2d entity.
+// Stand-in of the CAD host's Polyline2d entity: its vertices (with bulges) at its elevation.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-// Stand-in of the CAD host's Polyline2d entity: its vertices (with bulges) at its elevation.
-using System.Collections.Generic;
-using System.Linq;
 using Autodesk.AutoCAD.Geometry;
 
 namespace Autodesk.AutoCAD.DatabaseServices
@@ -18,16 +15,13 @@ namespace Autodesk.AutoCAD.DatabaseServices
         internal override PlanPath Path => new PlanPath(Vertices.Select(v => new Point3d(v.position.X, v.position.Y, Elevation)), Vertices.Select(v => v.bulge), Closed);
     }
 
-    /// <summary>A 2D polyline: the stand-in keeps its vertices in itself, with their bulges (the drawing file's Vertex children, as a Polyline's).</summary>
+    /// <summary>The drawing file keeps its vertices as a Polyline's: Vertex children.</summary>
     public partial class Polyline2d
     {
-        internal List<(Point2d point, double bulge)> Vertices { get; } = new List<(Point2d, double)>();
-        public bool Closed { get; set; }
-
         internal override void ReadChildren(XElement e, Func<string, ObjectId> resolve) =>
-            Vertices.AddRange(e.Elements("Vertex").Select(v => ((Point2d)DrawingFile.Parse(typeof(Point2d), (string)v.Attribute("Point"), resolve), (double?)v.Attribute("Bulge") ?? 0)));
+            Vertices.AddRange(e.Elements("Vertex").Select(v => ((Point3d)DrawingFile.Parse(typeof(Point3d), (string)v.Attribute("Point"), resolve), (double?)v.Attribute("Bulge") ?? 0)));
 
         internal override void WriteChildren(XElement e) =>
-            e.Add(Vertices.Select(v => new XElement("Vertex", new XAttribute("Point", DrawingFile.Format(v.point)), new XAttribute("Bulge", DrawingFile.Format(v.bulge)))));
+            e.Add(Vertices.Select(v => new XElement("Vertex", new XAttribute("Point", DrawingFile.Format(v.position)), new XAttribute("Bulge", DrawingFile.Format(v.bulge)))));
     }
 }

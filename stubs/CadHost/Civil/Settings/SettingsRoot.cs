@@ -9,16 +9,12 @@ namespace Autodesk.Civil.Settings
         private readonly Database database;
         internal SettingsRoot(Database db) { database = db; }
 
-        /// <summary>The drawing's settings object, kept in the drawing (made with the defaults when the drawing has none).</summary>
-        public SettingsDrawing DrawingSettings
-        {
-            get
-            {
-                var settings = database.ObjectsOf<SettingsDrawing>().FirstOrDefault();
-                if (settings == null) database.AddObject(settings = new SettingsDrawing(), ObjectId.Null);
-                return settings;
-            }
-        }
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Database, SettingsDrawing> defaults =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<Database, SettingsDrawing>();
+
+        /// <summary>The drawing's settings object, kept in the drawing (the defaults, outside the drawing, when it has none: reading them changes nothing).</summary>
+        public SettingsDrawing DrawingSettings =>
+            database.ObjectsOf<SettingsDrawing>().FirstOrDefault() ?? defaults.GetValue(database, d => new SettingsDrawing());
 
         /// <summary>The data shortcut project that the drawing is associated with (none in the stand-in).</summary>
         public string AssociateShortcutProjectId => "";

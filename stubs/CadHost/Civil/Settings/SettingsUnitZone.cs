@@ -10,6 +10,5 @@ namespace Autodesk.Civil.Settings
         public string CoordinateSystemCode { get; set; } = "";
         /// <summary>The angular unit and the imperial to metric conversion (codes).</summary>
         public int AngularUnits { get; set; }
-        public int ImperialToMetricConversion { get; set; }
     }
 }
