@@ -101,6 +101,12 @@ namespace IxmeLin
             {
                 e.Control.TextChanged -= EditingControl_TextChanged;
                 e.Control.TextChanged += EditingControl_TextChanged;
+                ComboBox combo = e.Control as ComboBox;
+                if (combo != null)
+                {
+                    combo.SelectedIndexChanged -= EditingControl_TextChanged;
+                    combo.SelectedIndexChanged += EditingControl_TextChanged;
+                }
             }
             base.OnEditingControlShowing(e);
         }

@@ -3,3 +3,7 @@
 namespace Autodesk.AutoCAD.DatabaseServices.Filters { internal static class NamespaceMarker { } }
 namespace Autodesk.Civil.DatabaseServices.Styles { internal static class NamespaceMarker { } }
 namespace Autodesk.Civil.UiApplication { internal static class NamespaceMarker { } }
+namespace Autodesk.AutoCAD.GraphicsSystem { internal static class NamespaceMarker { } }
+namespace AeccTraverseDatabaseMgd { internal static class NamespaceMarker { } }
+namespace AeccTraverseRawDataMgd { internal static class NamespaceMarker { } }
+namespace AeccGeomSysMgd { internal static class NamespaceMarker { } }
