@@ -46,8 +46,10 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
         {
             if (!SystemVariables.TryGetValue(name, out var old)) throw new Exception(ErrorStatus.InvalidInput, "Unknown system variable " + name);
             SystemVariables[name] = old is string ? value.ToString() : Convert.ChangeType(value, old.GetType());
+            SystemVariableChanged?.Invoke(null, new SystemVariableChangedEventArgs(name, !Equals(old, SystemVariables[name])));
         }
 
+        public static event SystemVariableChangedEventHandler SystemVariableChanged;
 
         /// <summary>The user's profiles (the stand-in has one profile with default settings).</summary>
         public static UserConfigurationManager UserConfigurationManager { get; } = new UserConfigurationManager();

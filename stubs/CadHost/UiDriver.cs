@@ -91,9 +91,13 @@ namespace CadHost
         }
 
         /// <summary>The start's UI command: acts on the open windows that are not modal dialogs.</summary>
-        internal static void Command(string line) =>
+        internal static void Command(string line)
+        {
+            // The windows are painted first, as a user sees them before acting (some show a control only when painted).
+            Application.DoEvents();
             Act(Application.OpenForms.Cast<Form>().Where(f => f.Visible).Reverse().Cast<object>()
                 .Concat(Wpf.Application.Current.Windows.Cast<object>().Reverse()).ToArray(), line);
+        }
 
         internal static void Act(object[] windows, string line)
         {
@@ -275,7 +279,13 @@ namespace CadHost
                     view.Items.Cast<ListViewItem>().First(i => i.Text == text).Selected = true;
                     break;
                 case TreeView tree: tree.SelectedNode = Nodes(tree.Nodes).First(n => n.Text == text); break;
-                case DataGridView grid: grid.CurrentCell = grid.Rows[int.Parse(text)].Cells.Cast<DataGridViewCell>().First(c => c.Visible); break;
+                case DataGridView grid:
+                    // As a click on the row's header: the row's first cell becomes current and the row is selected.
+                    grid.CurrentCell = grid.Rows[int.Parse(text)].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                    if (grid.SelectionMode != DataGridViewSelectionMode.FullRowSelect && grid.SelectionMode != DataGridViewSelectionMode.RowHeaderSelect) break;
+                    grid.ClearSelection();
+                    grid.Rows[int.Parse(text)].Selected = true;
+                    break;
             }
         }
 

@@ -37,4 +37,16 @@ namespace Autodesk.Civil.DatabaseServices
         public IEnumerator<ObjectId> GetEnumerator() => Points.Select(p => p.ObjectId).ToList().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
+
+    public partial class CogoPointCollection
+    {
+        public void Remove(ObjectId pointId) => ((CogoPoint)pointId.GetObject(OpenMode.ForWrite)).Erase();
+
+        internal static uint NextFreeNumber(Database db, uint from)
+        {
+            var taken = new HashSet<uint>(db.ObjectsOf<CogoPoint>().Select(p => p.PointNumber));
+            while (taken.Contains(from)) from++;
+            return from;
+        }
+    }
 }

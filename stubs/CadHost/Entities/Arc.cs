@@ -1,6 +1,8 @@
 // Stand-in of the CAD host's Arc entity.
 // A circular arc counter-clockwise from its start angle to its end angle (radians) about its center.
 using System;
+using System.Linq;
+using System.Xml.Serialization;
 using Autodesk.AutoCAD.Geometry;
 
 namespace Autodesk.AutoCAD.DatabaseServices
@@ -23,5 +25,16 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public override Point3d StartPoint { get => At(StartAngle); set { } }
         public override Point3d EndPoint { get => At(StartAngle + Sweep); set { } }
         internal override PlanPath Path => new PlanPath(new[] { StartPoint, EndPoint }, new[] { Math.Tan(Sweep / 4) }, false);
+    }
+
+    /// <summary>Its length and its box.</summary>
+    public partial class Arc
+    {
+        [XmlIgnore] public double Length => Radius * Sweep;
+        /// <summary>The box of the end points and of the quadrant points that the arc passes.</summary>
+        [XmlIgnore]
+        public override Extents3d GeometricExtents =>
+            Extents3d.Of(Enumerable.Range(0, 4).Select(k => k * Math.PI / 2).Where(q => ((q - StartAngle) % (2 * Math.PI) + 2 * Math.PI) % (2 * Math.PI) < Sweep)
+                .Select(At).Concat(new[] { StartPoint, EndPoint }).ToArray());
     }
 }

@@ -40,6 +40,16 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
     }
 
+    /// <summary>Its vertices set by index, and the straight segments between them.</summary>
+    public partial class Polyline
+    {
+        public double ConstantWidth { get; set; }
+        public void SetPointAt(int index, Point2d point) => vertices[index] = (point, vertices[index].bulge);
+
+        /// <summary>The segment that starts at the vertex (the last one of a closed polyline ends at the first vertex).</summary>
+        public LineSegment2d GetLineSegment2dAt(int index) => new LineSegment2d(vertices[index].point, vertices[(index + 1) % vertices.Count].point);
+    }
+
     /// <summary>The vertices read and written by the editors; the drawing file keeps them as Vertex children.</summary>
     public partial class Polyline
     {

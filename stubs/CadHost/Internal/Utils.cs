@@ -5,6 +5,7 @@ namespace Autodesk.AutoCAD.Internal
     /// <summary>Stand-in: plug-ins import this namespace; the members that they call are added here.</summary>
     public static partial class Utils
     {
+        /// <summary>Gives the focus to the drawing's view: the stand-in has no view, so nothing to do.</summary>
         /// <summary>Begins (true) or ends (false) an undo group of the active drawing's command (<see cref="ApplicationServices.Document.UndoMarks"/>).</summary>
         public static void SetUndoMark(bool begin) =>
             ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument?.UndoMarks.Add(begin);
