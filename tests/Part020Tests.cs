@@ -130,5 +130,37 @@ namespace Tests
             Assert.Equal((0u, 1.57), (obs[4].pVerticalType, obs[4].pVertical));
             Assert.Equal((2u, 2.0), (obs[5].pVerticalType, obs[5].pVertical));
         }
+
+        [Fact]
+        public void ManageParcelPropertiesSavesEditsExportsTickedRowsAndFollowsTheActiveDrawing()
+        {
+            var drawing = HostSession.CopyOf("parcels.xml");
+            var other = Temp(".xml");
+            File.WriteAllText(other, File.ReadAllText(drawing).Replace("Smith", "Jones"));
+            var csv = Temp(".csv");
+            var output = HostSession.Run(drawing, "AeccManageParcelProperties",
+                "UI m_dgv 0 m_colDescription = Inner lot", "UI m_dgv 1 10 = R2", "UI m_dgv 1 m_colStyle = Standard", "UI m_tbSave click",
+                "UI m_tbExport click", "OK click",
+                "UI m_dgv 1 m_colSelect = true", "UI m_tbExport click", "type " + csv, "enter", "SAVE", "",
+                // An unsaved edit: Reload asks first (No keeps it); a drawing switch saves it (Yes) and reloads.
+                "UI m_dgv 0 9 = Brown", "UI m_tbReload click", "No click", "OPEN", other, "Yes click", "UI m_dgv print",
+                "CLOSE", "UI m_dgv print", "UI escape");
+
+            // No ticked row: a message box (captioned like the export) instead of the file dialog.
+            Assert.Contains("Export to file> OK click", output);
+            Assert.Equal(new[]
+            {
+                "Name,Number,Description,Area (sq.m),Perimeter (m),Site,Style,Area label style,Owner,Zoning",
+                "Lot 2,2,Corner,5981.75,328.540,Site 1,Standard,Number Only,,R2",
+            }, File.ReadAllLines(csv));
+            var saved = System.Xml.Linq.XDocument.Load(drawing).Root.Elements("Parcel").ToArray();
+            Assert.Equal(("Inner lot", "Smith"), ((string)saved[0].Attribute("Description"), (string)saved[0].Elements("UDP").First(u => (string)u.Attribute("Name") == "Owner").Attribute("Value")));
+            Assert.Equal(("Standard", "R2"), ((string)saved[1].Attribute("Style"), (string)saved[1].Elements("UDP").First(u => (string)u.Attribute("Name") == "Zoning").Attribute("Value")));
+            // The other drawing's rows, then the first drawing's again with the edit that the switch saved.
+            var rows = output.Split('\n').Where(l => l.StartsWith("False\tLot 1")).ToArray();
+            Assert.Equal(2, rows.Length);
+            Assert.Contains("\tJones\t", rows[0]);
+            Assert.Contains("\tBrown\t", rows[1]);
+        }
     }
 }

@@ -411,6 +411,15 @@ public class Form_TranslateNetwork : System.Windows.Forms.Form
 
 
 
+		// The list views follow their columns' widths from here on: Mono raises the width events
+		// as the designer and the lines above set the widths, before the editors exist.
+		this.m_lvBasePoint.ColumnWidthChanged += new System.Windows.Forms.ColumnWidthChangedEventHandler(this.m_lvBasePoint_ColumnWidthChanged);
+		this.m_lvBasePoint.ColumnWidthChanging += new System.Windows.Forms.ColumnWidthChangingEventHandler(this.m_lvBasePoint_ColumnWidthChanging);
+		this.m_lvDestinationPoint.ColumnWidthChanged += new System.Windows.Forms.ColumnWidthChangedEventHandler(this.m_lvDestinationPoint_ColumnWidthChanged);
+		this.m_lvDestinationPoint.ColumnWidthChanging += new System.Windows.Forms.ColumnWidthChangingEventHandler(this.m_lvDestinationPoint_ColumnWidthChanging);
+		this.m_lvRotationAngle.ColumnWidthChanged += new System.Windows.Forms.ColumnWidthChangedEventHandler(this.m_lvRotationAngle_ColumnWidthChanged);
+		this.m_lvRotationAngle.ColumnWidthChanging += new System.Windows.Forms.ColumnWidthChangingEventHandler(this.m_lvRotationAngle_ColumnWidthChanging);
+
 		// Starts on the network step, which also fills the network list.
 		setSelectNetworkUI();
 	}
@@ -895,8 +904,6 @@ public class Form_TranslateNetwork : System.Windows.Forms.Form
 		this.m_lvBasePoint.TabIndex = 9;
 		this.m_lvBasePoint.UseCompatibleStateImageBehavior = false;
 		this.m_lvBasePoint.View = System.Windows.Forms.View.Details;
-		this.m_lvBasePoint.ColumnWidthChanged += new System.Windows.Forms.ColumnWidthChangedEventHandler(this.m_lvBasePoint_ColumnWidthChanged);
-		this.m_lvBasePoint.ColumnWidthChanging += new System.Windows.Forms.ColumnWidthChangingEventHandler(this.m_lvBasePoint_ColumnWidthChanging);
 		this.m_lvBasePoint.MouseMove += new System.Windows.Forms.MouseEventHandler(this.m_lvBasePoint_MouseMove);
 		// 
 		// m_colBP_Property
@@ -1009,8 +1016,6 @@ public class Form_TranslateNetwork : System.Windows.Forms.Form
 		this.m_lvDestinationPoint.TabIndex = 17;
 		this.m_lvDestinationPoint.UseCompatibleStateImageBehavior = false;
 		this.m_lvDestinationPoint.View = System.Windows.Forms.View.Details;
-		this.m_lvDestinationPoint.ColumnWidthChanged += new System.Windows.Forms.ColumnWidthChangedEventHandler(this.m_lvDestinationPoint_ColumnWidthChanged);
-		this.m_lvDestinationPoint.ColumnWidthChanging += new System.Windows.Forms.ColumnWidthChangingEventHandler(this.m_lvDestinationPoint_ColumnWidthChanging);
 		this.m_lvDestinationPoint.MouseMove += new System.Windows.Forms.MouseEventHandler(this.m_lvDestinationPoint_MouseMove);
 		// 
 		// m_colDP_Property
@@ -1039,8 +1044,6 @@ public class Form_TranslateNetwork : System.Windows.Forms.Form
 		this.m_lvRotationAngle.TabIndex = 18;
 		this.m_lvRotationAngle.UseCompatibleStateImageBehavior = false;
 		this.m_lvRotationAngle.View = System.Windows.Forms.View.Details;
-		this.m_lvRotationAngle.ColumnWidthChanged += new System.Windows.Forms.ColumnWidthChangedEventHandler(this.m_lvRotationAngle_ColumnWidthChanged);
-		this.m_lvRotationAngle.ColumnWidthChanging += new System.Windows.Forms.ColumnWidthChangingEventHandler(this.m_lvRotationAngle_ColumnWidthChanging);
 		this.m_lvRotationAngle.MouseMove += new System.Windows.Forms.MouseEventHandler(this.m_lvRotationAngle_MouseMove);
 		// 
 		// m_colRA_Property

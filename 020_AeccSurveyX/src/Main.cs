@@ -17,6 +17,9 @@ static class IID
 {
     public static readonly Guid LSI = new Guid("{A070A5E7-0195-47B7-92CD-A71700B35600}");
     public static readonly Guid MPP = new Guid("{52763A2B-0161-4DD8-8D34-5186EDAB7872}");
+    public static readonly Guid QLs = new Guid("{B45FBEF7-1B33-4CAC-B73F-9B07648E72EA}");
+    public static readonly Guid DQC = new Guid("{CB47425D-C357-4398-B0D6-5C22C21942F4}");
+    public static readonly Guid MSL = new Guid("{9F6E1C6E-420F-4C72-9838-6ADD4A9B6075}");
 }
 
 /**
@@ -41,6 +44,8 @@ public class Main : Autodesk.AutoCAD.Runtime.IExtensionApplication
     private static Pal_QuickLabels m_palQLs;
     private String m_sPal_QLs = String.Empty;
     private String m_sPS_QLs = String.Empty;
+    private static PaletteSet m_psDQC;
+    private static PaletteSet m_psMSL;
     
     public static PaletteSet psMPP
     {
@@ -77,6 +82,8 @@ public class Main : Autodesk.AutoCAD.Runtime.IExtensionApplication
             m_sPal_LSI = Resources.STRING_EDIT_LSI_FILE;
             m_sPS_MPP = Resources.STRING_MANAGE_PARCEL_PROPERTIES;
             m_sPal_MPP = Resources.STRING_PARCEL_PROPERTIES;
+            m_sPS_QLs = Resources.QUICK_LABELS;
+            m_sPal_QLs = Resources.Str_QuickLabels;
         }
         catch (Autodesk.AutoCAD.Runtime.Exception e)
         {
@@ -287,6 +294,128 @@ public class Main : Autodesk.AutoCAD.Runtime.IExtensionApplication
         }
     }
 
+    [CommandMethod("AeccQuickLabels")]
+    public void cmd_QuickLabels()
+    {
+        if (m_psQLs == null)
+        {
+            // The palette sizes its palette set itself (collapsed or expanded), so it is given the
+            // set before it is added.
+            m_psQLs = new PaletteSet(m_sPS_QLs, IID.QLs);
+            m_palQLs = new Pal_QuickLabels(ref m_psQLs);
+
+            m_psQLs.Style = PaletteSetStyles.ShowPropertiesMenu | PaletteSetStyles.ShowAutoHideButton | PaletteSetStyles.ShowCloseButton | PaletteSetStyles.NameEditable;
+            m_psQLs.Add(m_sPal_QLs, m_palQLs);
+            m_psQLs.MinimumSize = new System.Drawing.Size(200, 170);
+
+            m_psQLs.Visible = false;
+            m_psQLs.Dock = DockSides.None;
+
+            m_psQLs.Visible = true;
+        }
+        else if (!m_psQLs.Visible)
+        {
+            m_psQLs.Visible = true;
+        }
+    }
+
+    [CommandMethod("AeccDtmQaCheck")]
+    public void cmd_DtmQaCheck()
+    {
+        if (m_psDQC == null)
+        {
+            m_psDQC = new PaletteSet(Resources.STRING_DTM_QA_CHECK, IID.DQC);
+            Pal_DtmQaCheck palDQC = new Pal_DtmQaCheck(ref m_c3d);
+
+            m_psDQC.Style = PaletteSetStyles.ShowPropertiesMenu | PaletteSetStyles.ShowAutoHideButton | PaletteSetStyles.ShowCloseButton | PaletteSetStyles.NameEditable;
+            m_psDQC.Add(Resources.STRING_DTM_QA_CHECK, palDQC);
+            m_psDQC.Size = new System.Drawing.Size(800, 600);
+            m_psDQC.MinimumSize = new System.Drawing.Size(200, 200);
+
+            m_psDQC.Visible = false;
+            m_psDQC.Dock = DockSides.None;
+
+            m_psDQC.Visible = true;
+        }
+        else if (!m_psDQC.Visible)
+        {
+            m_psDQC.Visible = true;
+        }
+    }
+
+    [CommandMethod("AeccMissingParcelSegmentLabelsCheck")]
+    public void cmd_MissingParcelSegmentLabelsCheck()
+    {
+        if (m_psMSL == null)
+        {
+            m_psMSL = new PaletteSet(Resources.STRING_MISSING_PARCEL_SEGMENT_LABELS_CHECK, IID.MSL);
+            Pal_MissingParcelSegmentLabelsCheck palMSL = new Pal_MissingParcelSegmentLabelsCheck(ref m_c3d);
+
+            m_psMSL.Style = PaletteSetStyles.ShowPropertiesMenu | PaletteSetStyles.ShowAutoHideButton | PaletteSetStyles.ShowCloseButton | PaletteSetStyles.NameEditable;
+            m_psMSL.Add(Resources.STRING_SEGMENT_LABELS, palMSL);
+            m_psMSL.Size = new System.Drawing.Size(800, 600);
+            m_psMSL.MinimumSize = new System.Drawing.Size(200, 200);
+
+            m_psMSL.Visible = false;
+            m_psMSL.Dock = DockSides.None;
+            palMSL.setParent(ref m_psMSL);
+
+            m_psMSL.Visible = true;
+        }
+        else if (!m_psMSL.Visible)
+        {
+            m_psMSL.Visible = true;
+        }
+    }
+
+    [CommandMethod("AeccTranslateNetwork")]
+    public void cmd_TranslateNetwork()
+    {
+        try
+        {
+            using (Form_TranslateNetwork frm = new Form_TranslateNetwork(ref m_c3d))
+            {
+                frm.ShowDialog();
+            }
+        }
+        catch (System.Exception e)
+        {
+            MessageBox.Show(e.ToString());
+        }
+    }
+
+    [CommandMethod("AeccDefineTraverse")]
+    public void cmd_DefineTraverse()
+    {
+        try
+        {
+            using (Form_DefineTraverse frm = new Form_DefineTraverse(ref m_c3d))
+            {
+                frm.ShowDialog();
+            }
+        }
+        catch (System.Exception e)
+        {
+            MessageBox.Show(e.ToString());
+        }
+    }
+
+    [CommandMethod("AeccFigureOffsets")]
+    public void cmd_FigureOffsets()
+    {
+        try
+        {
+            using (Form_FigureOffsets frm = new Form_FigureOffsets(ref m_c3d))
+            {
+                frm.ShowDialog();
+            }
+        }
+        catch (System.Exception e)
+        {
+            MessageBox.Show(e.ToString());
+        }
+    }
+
     #region DocumentReactor
     /// <summary>
     /// Watches drawing switches so palettes save edits for the outgoing drawing and reload for the
@@ -328,8 +457,7 @@ public class Main : Autodesk.AutoCAD.Runtime.IExtensionApplication
                         palMPP.updateDocumentChanged();
                     }
 
-                // The quick-labels palette is reset on every activation, visible or not; m_psQLs
-                // is never assigned in this class.
+                // The quick-labels palette is reset on every activation, visible or not.
                 if (psQL != null)
                 {
                     palQL.SetDefaults();

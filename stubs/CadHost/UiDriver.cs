@@ -8,6 +8,7 @@
 //   grid row col = text      edit a grid cell as a user does (col: index or column name)
 //   grid row col click       click a grid cell (a button or image cell's content)
 //   name print               print the control's text, items or rows
+//   name hover / name leave  move the mouse onto the control (it enters and moves over it) / off it
 //   type text / enter / escape   type into the focused control / press the accept / the cancel button
 // End of input closes an open dialog.
 using System;
@@ -22,6 +23,7 @@ namespace CadHost
     {
         /// <summary>The dialog that a typed line is acting on (its handler may prompt, or open a dialog of its own).</summary>
         private static Form busy;
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Form, Form> seen = new System.Runtime.CompilerServices.ConditionalWeakTable<Form, Form>();
 
         /// <summary>While a modal dialog waits, reads the next typed line and acts on it.</summary>
         internal static void OnIdle(object sender, EventArgs e)
@@ -32,6 +34,13 @@ namespace CadHost
             busy = dialog;
             try
             {
+                // A message box shows its text once, as the user reads it (Mono's keeps it in a field of its own).
+                if (!seen.TryGetValue(dialog, out _))
+                {
+                    seen.Add(dialog, dialog);
+                    if (dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog) is string text)
+                        Host.Output.Write("\n" + text);
+                }
                 var line = Host.ReadLine("\n" + dialog.Text + "> ");
                 if (line == null) dialog.Close();
                 else if (line.Trim().Length > 0) Act(new[] { dialog }, line.Trim());
@@ -67,6 +76,8 @@ namespace CadHost
                 else if (words.Length > 1 && words[1].Equals("click", StringComparison.OrdinalIgnoreCase)) Click(target);
                 else if (words.Length > 2 && words[1].Equals("select", StringComparison.OrdinalIgnoreCase)) Select(target, rest.Substring(6).Trim());
                 else if (words.Length > 1 && words[1].Equals("print", StringComparison.OrdinalIgnoreCase)) Host.Output.Write(Print(target));
+                else if (words.Length > 1 && target is Control over && (words[1].Equals("hover", StringComparison.OrdinalIgnoreCase) || words[1].Equals("leave", StringComparison.OrdinalIgnoreCase)))
+                    Mouse(over, words[1].Equals("hover", StringComparison.OrdinalIgnoreCase));
                 else Host.Output.Write("Unknown action: " + line);
             }
             catch (Exception ex) when (!(ex is TargetInvocationException))
@@ -120,6 +131,15 @@ namespace CadHost
             }
         }
 
+        /// <summary>Moves the mouse onto the control (it enters and moves over it) or off it.</summary>
+        private static void Mouse(Control c, bool onto)
+        {
+            Action<string, EventArgs> raise = (name, e) => typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
+            if (!onto) { raise("OnMouseLeave", EventArgs.Empty); return; }
+            raise("OnMouseEnter", EventArgs.Empty);
+            raise("OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, c.Width / 2, c.Height / 2, 0));
+        }
+
         private static void SetValue(object target, string text)
         {
             switch (target)
@@ -162,7 +182,12 @@ namespace CadHost
             if (row >= grid.Rows.Count - (grid.AllowUserToAddRows ? 1 : 0) && grid.AllowUserToAddRows) row = grid.Rows.Count - 1;
             // Typing into the new row makes it a row of its own (Mono's grid does not when the text is set in code).
             if (grid.Rows[row].IsNewRow && grid.DataSource == null) row = grid.Rows.Add();
+            // A list cell is picked from, not typed in; Mono's grid cannot edit one, so it is made current without editing.
+            var list = grid.Rows[row].Cells[col] is DataGridViewComboBoxCell;
+            var mode = grid.EditMode;
+            if (list) grid.EditMode = DataGridViewEditMode.EditProgrammatically;
             grid.CurrentCell = grid.Rows[row].Cells[col];
+            grid.EditMode = mode;
             if (grid.CurrentCell is DataGridViewCheckBoxCell check && bool.TryParse(text, out var on))
             {
                 // A check box is clicked, not typed in: it takes its true or false value.
@@ -170,10 +195,19 @@ namespace CadHost
                 return;
             }
             // A grid that edits on enter is already editing the cell once it is current.
-            if ((grid.IsCurrentCellInEditMode || grid.BeginEdit(true)) && grid.EditingControl != null) grid.EditingControl.Text = text;
+            if (list) grid.CurrentCell.Value = text;
+            else if ((grid.IsCurrentCellInEditMode || grid.BeginEdit(true)) && grid.EditingControl != null) grid.EditingControl.Text = text;
             else grid.CurrentCell.Value = text;
             grid.NotifyCurrentCellDirty(true);
+            // Mono's grid does not mark the current cell dirty when its editor changes, as the host's does while a user types.
+            var dirty = typeof(DataGridView).GetField("isCurrentCellDirty", BindingFlags.NonPublic | BindingFlags.Instance);
+            if ((grid.IsCurrentCellInEditMode || list) && dirty != null)
+            {
+                dirty.SetValue(grid, true);
+                typeof(DataGridView).GetMethod("OnCurrentCellDirtyStateChanged", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { EventArgs.Empty });
+            }
             grid.EndEdit();
+            dirty?.SetValue(grid, false);
         }
 
         /// <summary>Clicks a cell as a user does: makes it current, then its click and content click events.</summary>

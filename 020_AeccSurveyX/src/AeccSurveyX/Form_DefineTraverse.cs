@@ -273,6 +273,11 @@ namespace AeccSurveyX
             m_bIsDirty = false;
             m_bIsNewTrav = false;
 
+            // The list view follows its columns' widths from here on: Mono raises the width events
+            // as the designer sets the widths, before the editors exist.
+            this.m_lvTravProps.ColumnWidthChanged += new System.Windows.Forms.ColumnWidthChangedEventHandler(this.m_lvTravProps_ColumnWidthChanged);
+            this.m_lvTravProps.ColumnWidthChanging += new System.Windows.Forms.ColumnWidthChangingEventHandler(this.m_lvTravProps_ColumnWidthChanging);
+
             setSelectNetworkUI();
         }
 
@@ -684,9 +689,7 @@ namespace AeccSurveyX
             this.m_lvTravProps.TabIndex = 9;
             this.m_lvTravProps.UseCompatibleStateImageBehavior = false;
             this.m_lvTravProps.View = System.Windows.Forms.View.Details;
-            this.m_lvTravProps.ColumnWidthChanged += new System.Windows.Forms.ColumnWidthChangedEventHandler(this.m_lvTravProps_ColumnWidthChanged);
             this.m_lvTravProps.MouseMove += new System.Windows.Forms.MouseEventHandler(this.m_lvTravProps_MouseMove);
-            this.m_lvTravProps.ColumnWidthChanging += new System.Windows.Forms.ColumnWidthChangingEventHandler(this.m_lvTravProps_ColumnWidthChanging);
             this.m_lvTravProps.Click += new System.EventHandler(this.m_lvTravProps_Click);
             // 
             // m_colProperty

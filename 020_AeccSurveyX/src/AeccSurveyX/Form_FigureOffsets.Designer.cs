@@ -323,8 +323,6 @@ namespace AeccSurveyX
             this.m_tvOffsets.Size = new System.Drawing.Size(618, 150);
             this.m_tvOffsets.TabIndex = 2;
             this.m_tvOffsets.AfterCollapse += new System.Windows.Forms.TreeViewEventHandler(this.m_tvOffsets_AfterCollapse);
-            this.m_tvOffsets.Resize += new System.EventHandler(this.m_tvOffsets_Resize);
-            this.m_tvOffsets.SizeChanged += new System.EventHandler(this.m_tvOffsets_SizeChanged);
             this.m_tvOffsets.AfterExpand += new System.Windows.Forms.TreeViewEventHandler(this.m_tvOffsets_AfterExpand);
             // 
             // splitter1
@@ -346,8 +344,6 @@ namespace AeccSurveyX
             this.m_tvFigPref.Size = new System.Drawing.Size(618, 150);
             this.m_tvFigPref.TabIndex = 0;
             this.m_tvFigPref.AfterCollapse += new System.Windows.Forms.TreeViewEventHandler(this.m_tvFigPref_AfterCollapse);
-            this.m_tvFigPref.Resize += new System.EventHandler(this.m_tvFigPref_Resize);
-            this.m_tvFigPref.SizeChanged += new System.EventHandler(this.m_tvFigPref_SizeChanged);
             this.m_tvFigPref.AfterExpand += new System.Windows.Forms.TreeViewEventHandler(this.m_tvFigPref_AfterExpand);
             // 
             // m_dbc

@@ -268,6 +268,12 @@ namespace AeccSurveyX
             #endregion
 
             #region tree view initialization
+            // The trees follow their size from here on: Mono scales the form as the designer's
+            // layout resumes, before the trees' nodes exist.
+            this.m_tvOffsets.Resize += new System.EventHandler(this.m_tvOffsets_Resize);
+            this.m_tvOffsets.SizeChanged += new System.EventHandler(this.m_tvOffsets_SizeChanged);
+            this.m_tvFigPref.Resize += new System.EventHandler(this.m_tvFigPref_Resize);
+            this.m_tvFigPref.SizeChanged += new System.EventHandler(this.m_tvFigPref_SizeChanged);
             // Layout runs once before the node is expanded. The expanded height is then recorded
             // as the minimum for the figure prefix tree.
             initDataGrid(ref m_tvFigPref, ref m_tnFigPref, ref m_tnFigPref_Data, ref m_dgv_FigPref);

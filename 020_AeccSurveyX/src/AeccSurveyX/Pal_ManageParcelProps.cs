@@ -159,48 +159,48 @@ namespace AeccSurveyX
                     m_dgv.Rows.Add();
                     chkCell = new DataGridViewCheckBoxCell();
                     chkCell.Value = false;
-                    m_dgv[ "m_colSelect", i ] = chkCell;
+                    GridCells.Set( m_dgv, "m_colSelect", i, chkCell );
 
                     txtCell = new DataGridViewTextBoxCell();
                     txtCell.Style.BackColor = cReadOnly;
                     txtCell.Value = pI.Properties.Name;
-                    m_dgv[ "m_colName", i ] = txtCell;
+                    GridCells.Set( m_dgv, "m_colName", i, txtCell );
 
                     txtCell = new DataGridViewTextBoxCell();
                     txtCell.Style.BackColor = cReadOnly;
                     txtCell.Value = pI.Properties.Number;
-                    m_dgv[ "m_colNumber", i ] = txtCell;
+                    GridCells.Set( m_dgv, "m_colNumber", i, txtCell );
 
                     txtCell = new DataGridViewTextBoxCell();
                     txtCell.Value = pI.Properties.Description;
-                    m_dgv[ "m_colDescription", i ] = txtCell;
+                    GridCells.Set( m_dgv, "m_colDescription", i, txtCell );
 
                     txtCell = new DataGridViewTextBoxCell();
                     txtCell.Style.BackColor = cReadOnly;
                     txtCell.Value = convertParcelAreaUnit( pI.Properties.Area );
-                    m_dgv[ "m_colArea", i ] = txtCell;
+                    GridCells.Set( m_dgv, "m_colArea", i, txtCell );
 
                     txtCell = new DataGridViewTextBoxCell();
                     txtCell.Style.BackColor = cReadOnly;
                     txtCell.Value = pI.Properties.Site;
-                    m_dgv[ "m_colSite", i ] = txtCell;
+                    GridCells.Set( m_dgv, "m_colSite", i, txtCell );
 
                     txtCell = new DataGridViewTextBoxCell();
                     txtCell.Style.BackColor = cReadOnly;
                     txtCell.Value = convertParcelPerimeterUnit( pI.Properties.Perimeter );
-                    m_dgv[ "m_colPerimeter", i ] = txtCell;
+                    GridCells.Set( m_dgv, "m_colPerimeter", i, txtCell );
 
                     cmbCell = new DataGridViewComboBoxCell();
                     cmbCell.Items.AddRange( strStyleNames );
                     // A style name not in the list makes the grid raise DataError, which
                     // m_dgv_DataError ignores.
                     cmbCell.Value = m_pIs[ i ].Properties.Style;
-                    m_dgv[ "m_colStyle", i ] = cmbCell;
+                    GridCells.Set( m_dgv, "m_colStyle", i, cmbCell );
 
                     cmbCell = new DataGridViewComboBoxCell();
                     cmbCell.Items.AddRange( strAreaLabelStyleNames );
                     cmbCell.Value = m_pIs[ i ].Properties.AreaLabelStyle;
-                    m_dgv[ "m_colAreaLabelStyle", i ] = cmbCell;
+                    GridCells.Set( m_dgv, "m_colAreaLabelStyle", i, cmbCell );
                 }
             }
         }

@@ -205,31 +205,31 @@ namespace AeccSurveyX
                 // Select
                 ch = new DataGridViewCheckBoxCell();
                 ch.Value = false;
-                this.m_dgv["m_colSelect", i] = ch;
+                GridCells.Set(this.m_dgv, "m_colSelect", i, ch);
 
                 // Handle
                 tb = new DataGridViewTextBoxCell();
                 tb.Style.BackColor = backColor;
                 tb.Value = handle;
-                this.m_dgv["m_colHandle", i] = tb;
+                GridCells.Set(this.m_dgv, "m_colHandle", i, tb);
 
                 // Site
                 tb = new DataGridViewTextBoxCell();
                 tb.Style.BackColor = backColor;
                 tb.Value = siteName;
-                this.m_dgv["m_colSite", i] = tb;
+                GridCells.Set(this.m_dgv, "m_colSite", i, tb);
 
                 // Segments
                 tb = new DataGridViewTextBoxCell();
                 tb.Style.BackColor = backColor;
                 tb.Value = pSeg.Count;
-                this.m_dgv["m_colSegments", i] = tb;
+                GridCells.Set(this.m_dgv, "m_colSegments", i, tb);
 
                 // Missing Labels
                 tb = new DataGridViewTextBoxCell();
                 // Missing count is segments minus labels, e.g. 5 segments with 3 labels shows "2".
                 tb.Value = (pSeg.Count - pSeg.SegmentLabels.Count).ToString();
-                this.m_dgv["m_colMissingLabels", i] = tb;
+                GridCells.Set(this.m_dgv, "m_colMissingLabels", i, tb);
             }
         }
 
