@@ -9,7 +9,9 @@
 //   grid row col click       click a grid cell (a button or image cell's content)
 //   name print               print the control's text, items or rows
 //   name hover / name leave  move the mouse onto the control (it enters and moves over it) / off it
+//   name key Enter           press a key (a Keys name) in the control
 //   type text / enter / escape   type into the focused control / press the accept / the cancel button
+//   print                    print the window's text (a message box's message)
 // End of input closes an open dialog.
 using System;
 using System.Collections.Generic;
@@ -23,7 +25,6 @@ namespace CadHost
     {
         /// <summary>The dialog that a typed line is acting on (its handler may prompt, or open a dialog of its own).</summary>
         private static Form busy;
-        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Form, Form> seen = new System.Runtime.CompilerServices.ConditionalWeakTable<Form, Form>();
 
         /// <summary>While a modal dialog waits, reads the next typed line and acts on it.</summary>
         internal static void OnIdle(object sender, EventArgs e)
@@ -34,13 +35,6 @@ namespace CadHost
             busy = dialog;
             try
             {
-                // A message box shows its text once, as the user reads it (Mono's keeps it in a field of its own).
-                if (!seen.TryGetValue(dialog, out _))
-                {
-                    seen.Add(dialog, dialog);
-                    if (dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog) is string text)
-                        Host.Output.Write("\n" + text);
-                }
                 var line = Host.ReadLine("\n" + dialog.Text + "> ");
                 if (line == null) dialog.Close();
                 else if (line.Trim().Length > 0) Act(new[] { dialog }, line.Trim());
@@ -64,6 +58,8 @@ namespace CadHost
                     case "type": Focused(form).Text = line.Substring(5); return;
                     case "enter": (form.AcceptButton as Button)?.PerformClick(); return;
                     case "escape": if (form.CancelButton is Button b) b.PerformClick(); else form.Close(); return;
+                    // The window's text; a message box's message (Mono's keeps it in a field of its own).
+                    case "print": Host.Output.Write(form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form) as string ?? form.Text); return;
                 }
                 var target = windows.Select(w => Find(w, words[0])).FirstOrDefault(t => t != null);
                 if (target == null) { Host.Output.Write("No control named " + words[0] + "."); return; }
@@ -78,6 +74,8 @@ namespace CadHost
                 else if (words.Length > 1 && words[1].Equals("print", StringComparison.OrdinalIgnoreCase)) Host.Output.Write(Print(target));
                 else if (words.Length > 1 && target is Control over && (words[1].Equals("hover", StringComparison.OrdinalIgnoreCase) || words[1].Equals("leave", StringComparison.OrdinalIgnoreCase)))
                     Mouse(over, words[1].Equals("hover", StringComparison.OrdinalIgnoreCase));
+                else if (words.Length > 2 && words[1].Equals("key", StringComparison.OrdinalIgnoreCase) && target is Control keyed)
+                    Key(keyed, (Keys)Enum.Parse(typeof(Keys), words[2], true));
                 else Host.Output.Write("Unknown action: " + line);
             }
             catch (Exception ex) when (!(ex is TargetInvocationException))
@@ -138,6 +136,13 @@ namespace CadHost
             if (!onto) { raise("OnMouseLeave", EventArgs.Empty); return; }
             raise("OnMouseEnter", EventArgs.Empty);
             raise("OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, c.Width / 2, c.Height / 2, 0));
+        }
+
+        /// <summary>Presses a key in a control as the keyboard does: key down, then key up.</summary>
+        private static void Key(Control c, Keys key)
+        {
+            foreach (var name in new[] { "OnKeyDown", "OnKeyUp" })
+                typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { new KeyEventArgs(key) });
         }
 
         private static void SetValue(object target, string text)

@@ -1,6 +1,8 @@
 // Stand-in of the civil application and the civil side of a drawing.
 using System.Collections.Generic;
+using System.Linq;
 using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.Civil.DatabaseServices;
 
 namespace Autodesk.Civil.ApplicationServices
 {
@@ -27,6 +29,8 @@ namespace Autodesk.Civil.ApplicationServices
             return doc;
         }
 
+        /// <summary>The ids of the drawing's corridors.</summary>
+        public CorridorCollection CorridorCollection => new CorridorCollection(Database.ObjectsOf<Corridor>().Select(c => c.ObjectId).ToList());
         /// <summary>The modes of the real host's commands (corridor section editor, drive, pressure layout): off in the stand-in.</summary>
         public bool IsCorridorSectionViewActive { get; internal set; }
         public bool IsSectionEditorCorridorReferenceObject { get; internal set; }
@@ -38,5 +42,8 @@ namespace Autodesk.Civil.ApplicationServices
         public DatabaseServices.CogoPointCollection CogoPoints => new DatabaseServices.CogoPointCollection(Database);
         /// <summary>The drawing's civil settings (units, precisions).</summary>
         public Settings.SettingsRoot Settings => new Settings.SettingsRoot(Database);
+        /// <summary>The drawing's styles (kept in memory for the drawing).</summary>
+        public ObjectIdCollection GetSurfaceIds() => new ObjectIdCollection(Database.ObjectsOf<DatabaseServices.Surface>().Select(s => s.ObjectId).ToArray());
+        public ObjectIdCollection GetSiteIds() => new ObjectIdCollection(Database.ObjectsOf<DatabaseServices.Site>().Select(s => s.ObjectId).ToArray());
     }
 }
