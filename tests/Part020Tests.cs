@@ -162,5 +162,98 @@ namespace Tests
             Assert.Contains("\tJones\t", rows[0]);
             Assert.Contains("\tBrown\t", rows[1]);
         }
+
+        /// <summary>The lines that REGEN prints: each object's handle, class and the texts that it drew.</summary>
+        private static string[] Drawn(string output) =>
+            output.Split('\n').Select(l => l.TrimEnd('\r')).Where(l => System.Text.RegularExpressions.Regex.IsMatch(l, @"^[0-9A-F]+ \w+: ")).ToArray();
+
+        [Fact]
+        public void QuickLabelsLabelPolylinesFeatureLinesAndSurveyFiguresFromTheirGeometry()
+        {
+            // Refresh reads the drawing's survey database (the palette may have been opened on another drawing).
+            var output = HostSession.Run(HostSession.Data("labels.xml"), "AeccQuickLabels", "UI m_btnRefresh click", "UI m_btnToggleLabels click", "REGEN",
+                "UI m_btnToggleLabels click", "REGEN", "UI escape");
+            // Labelled while on (one REGEN), none once toggled off.
+            Assert.Equal(new[]
+            {
+                "20 Polyline: 10.0000 | 10.0000 | 10.0000 | N90d0'0\"E  100.0000  100.0000 | 0.00% | N0d0'0\"E  78.5398  78.5398 | 0.00%  R=25.0000  D=180d0'0\"",
+                "22 FeatureLine: Edge  Kerb | 100.0000 | 99.0000 | N36d52'12\"E  50.0000  50.0100 | -2.00%",
+                "23 FeatureLine: BLDG1 | 50.0000 | 50.0000 | N90d0'0\"E  10.0000  10.0000 | 0.00%",
+            }, Drawn(output));
+        }
+
+        [Fact]
+        public void QuickLabelsFollowTheTickedObjectKindsAndProperties()
+        {
+            // Unticks 2D polylines and the slope, applies (the settings are saved), then ticks them again.
+            var output = HostSession.Run(HostSession.Data("labels.xml"), "AeccQuickLabels", "UI m_miObj_2DPoly click", "UI m_miProp_Slope click",
+                "UI m_miProp_Elev click", "UI m_btnApply click", "UI m_btnToggleLabels click", "REGEN", "UI m_btnToggleLabels click",
+                "UI m_miObj_2DPoly click", "UI m_miProp_Slope click", "UI m_miProp_Elev click", "UI m_btnApply click", "UI escape");
+            Assert.Equal(new[]
+            {
+                "22 FeatureLine: Edge  Kerb | N36d52'12\"E  50.0000  50.0100",
+                "23 FeatureLine: BLDG1 | N90d0'0\"E  10.0000  10.0000",
+            }, Drawn(output));
+            Assert.True(MyDrawOverrule.bPolyline2D && MyDrawOverrule.bSlope && MyDrawOverrule.bElevations);
+        }
+
+        [Fact]
+        public void DtmQaCheckFindsBreaklineSegmentsLongerThanTheLimitAndCrossingBreaklines()
+        {
+            var output = HostSession.Run(HostSession.Data("survey-network.xml"), "AeccDtmQaCheck", "UI m_dgv_Settings 1 2 = 150",
+                "UI m_btnRun click", "UI m_dgv_SL print", "UI m_dgv_XBL print", "UI escape");
+            // BRK1's 250 m side (its middle at 1100,2125); the fence is no breakline; BRK2 crosses BRK1 once.
+            Assert.Contains("m_dgv_SL print\nBRK1\t250\t1100\t2125\tZoom to\n", output.Replace("\r", ""));
+            Assert.Contains("m_dgv_XBL print\nBRK2\tBRK1\t1050\t2000\tZoom to\n", output.Replace("\r", ""));
+        }
+
+        [Fact]
+        public void MissingParcelSegmentLabelsCheckListsTheSegmentsWithFewerLabelsThanElements()
+        {
+            var output = HostSession.Run(HostSession.Data("parcels.xml"), "AeccMissingParcelSegmentLabelsCheck", "UI m_dgv print",
+                "UI m_dgv hover", "UI m_dgv leave", "UI escape");
+            // Segment 31 (one element, no label); 30 and 32 have a label for each of their three elements.
+            Assert.Contains("m_dgv print\nFalse\t31\tSite 1\t1\t1\n", output.Replace("\r", ""));
+        }
+
+        [Fact]
+        public void TranslateNetworkRotatesAndShiftsThePointsUpToTheFigureTablesThatNeedTheJetProvider()
+        {
+            var saved = Temp(".xml");
+            var output = HostSession.Run(HostSession.Data("survey-network.xml"), "AeccTranslateNetwork",
+                "m_lvNetworks select Net", "m_lvNetworks click", "m_btnNext click",
+                "m_btnPick click", "1000,2000", "m_lvBasePoint hover", "m_btnNext click",
+                "m_btnPick click", "0", "90", "m_lvRotationAngle hover", "m_btnNext click",
+                "m_btnPick click", "5000,6000", "m_lvDestinationPoint hover", "m_btnNext click",
+                "print", "OK click", "OK click", "OK click", "OK click", "OK click", "SAVE", saved);
+            Assert.Contains("Cannot read the survey database.\n\nSystem.InvalidOperationException: The 'Microsoft.Jet.OLEDB.4.0' provider is not registered", output.Replace("\r", ""));
+
+            // Turned a quarter to the left about the base point, which moves onto the destination.
+            var objects = System.Xml.Linq.XDocument.Load(saved).Root.Elements().ToArray();
+            Func<string, string, string> at = (handle, name) => (string)objects.First(o => (string)o.Attribute("Handle") == handle).Attribute(name);
+            Assert.Equal(("5000", "6000", "100"), (at("32", "Easting"), at("32", "Northing"), at("32", "Elevation")));
+            Assert.Equal(("5000", "6100", "101"), (at("33", "Easting"), at("33", "Northing"), at("33", "Elevation")));
+            Assert.Equal(315.0, double.Parse(at("35", "Angle"), System.Globalization.CultureInfo.InvariantCulture) * 180 / Math.PI, 9);
+        }
+
+        [Fact]
+        public void DefineTraverseTakesItsStationsFromTheChosenFiguresPoints()
+        {
+            var saved = Temp(".xml");
+            HostSession.Run(HostSession.Data("survey-network.xml"), "AeccDefineTraverse", "m_lvNetworks select Net", "m_lvNetworks click", "m_btnNext click",
+                "m_lvTraverses select T1", "m_lvTraverses click", "m_btnNext click", "m_lvFigures select TRAV", "m_lvFigures click", "m_btnNext click",
+                "m_btnNext click", "SAVE", saved);
+            // The figure's first point is the initial station, the others the stations; the backsight and foresight stay.
+            var traverse = System.Xml.Linq.XDocument.Load(saved).Root.Elements("AeccSurveyTraverse").Single();
+            Assert.Equal(("5", "6 7", "10", "20"), ((string)traverse.Attribute("InitialStationPointNumber"), (string)traverse.Attribute("Stations"),
+                (string)traverse.Attribute("InitialBacksightPointNumber"), (string)traverse.Attribute("FinalForesightPointNumber")));
+        }
+
+        [Fact]
+        public void FigureOffsetsShowTheCurrentPrefixDatabasesFirstPrefix()
+        {
+            var output = HostSession.Run(HostSession.Data("survey-network.xml"), "AeccFigureOffsets", "m_dgv_FigPref print", "escape");
+            Assert.Contains("Figure prefix database\tStandard\nFigure prefix\tEP\nBreakline\tTrue\nLot line\tFalse\nLayer\tV-EP\nStyle\tCurb\nSite\tSite 1", output.Replace("\r", ""));
+        }
     }
 }

@@ -1029,7 +1029,7 @@ public partial class Pal_QuickLabels : UserControl
         }
         catch (System.Exception ex)
         {
-            System.Windows.MessageBox.Show(ex.ToString());
+            System.Windows.Forms.MessageBox.Show(ex.ToString());
         }
     }
 

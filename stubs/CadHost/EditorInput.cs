@@ -423,8 +423,16 @@ namespace Autodesk.AutoCAD.EditorInput
                 s => int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out var i) && i >= o.LowerLimit && i <= o.UpperLimit ? (true, i) : (false, 0),
                 (st, s, v) => new PromptIntegerResult(st, s, (int)v));
 
-        /// <summary>Redraws the drawing: the stand-in has no screen; the temporary vectors go.</summary>
-        public void Regen() => Vectors.Clear();
+        /// <summary>Redraws the drawing: the temporary vectors go, and each object is drawn again (through the drawable overrules);
+        /// the stand-in keeps what they draw as the screen's content.</summary>
+        public void Regen()
+        {
+            Vectors.Clear();
+            Screen = GraphicsInterface.DrawableOverrule.DrawAll(Document.Database);
+        }
+
+        /// <summary>What the last regeneration drew, object by object.</summary>
+        internal List<(Entity entity, GraphicsInterface.WorldGeometry geometry)> Screen = new List<(Entity, GraphicsInterface.WorldGeometry)>();
 
         public Matrix3d CurrentUserCoordinateSystem { get; set; } = Matrix3d.Identity;
         private ViewTableRecord view = new ViewTableRecord { Height = 1, Width = 1 };

@@ -1,10 +1,11 @@
 // Stand-in of the CAD host's own commands that the plug-ins run (through Editor.Command) or that do the
 // host's part of a job. What only the real host can do (shading, rendering) is recorded, and the picture
-// that PNGOUT writes is a plain stand-in picture.
+// that PNGOUT writes is a plain stand-in picture; REGEN prints the texts that the objects draw.
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
@@ -22,8 +23,17 @@ namespace CadHost
                 case "ZOOM": Zoom(doc); return true;
                 case "PNGOUT": PngOut(doc); return true;
                 case "IFCEXPORT": IfcExport.Run(doc); return true;
+                case "REGEN": Regen(doc); return true;
                 default: return false;
             }
+        }
+
+        /// <summary>Regenerates the drawing; the stand-in has no screen, so it prints the texts that the objects drew, object by object.</summary>
+        private static void Regen(Document doc)
+        {
+            doc.Editor.Regen();
+            foreach (var (entity, geometry) in doc.Editor.Screen.Where(d => d.geometry.Texts.Count > 0))
+                Host.Output.Write("\n" + entity.Handle + " " + entity.GetType().Name + ": " + string.Join(" | ", geometry.Texts.Select(t => t.text)));
         }
 
         /// <summary>Sets the active viewport's visual style: the stand-in keeps the option given.</summary>

@@ -202,16 +202,16 @@ namespace AeccSurveyX
             // The value cells of rows 0 to 3 are replaced with combo and check box cells. They are
             // kept in fields so the handlers read them without going through the grid. Rows 4 to 6
             // stay plain text.
-            m_dgv_FigPref.Rows[0].Cells["m_colFigPref_Val"] = m_cell_FigPrefDbs;
+            GridCells.Set(m_dgv_FigPref, "m_colFigPref_Val", 0, m_cell_FigPrefDbs);
 
             m_dgv_FigPref.Rows[1].Cells["m_colFigPref_Prop"].Value = Properties.Resources.STRING_FIGURE_PREFIX;
-            m_dgv_FigPref.Rows[1].Cells["m_colFigPref_Val"] = m_cell_FigPrefs;
+            GridCells.Set(m_dgv_FigPref, "m_colFigPref_Val", 1, m_cell_FigPrefs);
 
             m_dgv_FigPref.Rows[2].Cells["m_colFigPref_Prop"].Value = Properties.Resources.STRING_BREAKLINE;
-            m_dgv_FigPref.Rows[2].Cells["m_colFigPref_Val"] = m_cell_IsBreakline;
+            GridCells.Set(m_dgv_FigPref, "m_colFigPref_Val", 2, m_cell_IsBreakline);
 
             m_dgv_FigPref.Rows[3].Cells["m_colFigPref_Prop"].Value = Properties.Resources.STRING_LOT_LINE;
-            m_dgv_FigPref.Rows[3].Cells["m_colFigPref_Val"] = m_cell_IsLotLine;
+            GridCells.Set(m_dgv_FigPref, "m_colFigPref_Val", 3, m_cell_IsLotLine);
 
             m_dgv_FigPref.Rows[4].Cells["m_colFigPref_Prop"].Value = Properties.Resources.STRING_LAYER;
 

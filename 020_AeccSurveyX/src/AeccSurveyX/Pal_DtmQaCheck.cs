@@ -947,30 +947,32 @@ namespace AeccSurveyX
 		//method helper clears all rows out of the ui
 		private void deleteContents() {
 			// The count is taken first because Rows.Count shrinks as rows go, and rows are removed
-			// from the end. Result nodes collapse, but the settings node keeps its state.
+			// from the end (the last row is Count - 1: Mono's GetLastRow finds no row for the
+			// state None, where .NET's gives the last). Result nodes collapse, but the settings
+			// node keeps its state.
 			int iRowCount;
 			iRowCount = m_dgv_SL.Rows.Count;
 
 			for(int i = 0; i < iRowCount; i++) {
-				m_dgv_SL.Rows.RemoveAt( m_dgv_SL.Rows.GetLastRow(DataGridViewElementStates.None));
+				m_dgv_SL.Rows.RemoveAt( m_dgv_SL.Rows.Count - 1);
 			}
 
 			iRowCount = m_dgv_XBL.Rows.Count ;
 
 			for(int i = 0; i < iRowCount; i++) {
-				m_dgv_XBL.Rows.RemoveAt( m_dgv_XBL.Rows.GetLastRow(DataGridViewElementStates.None)) ;
+				m_dgv_XBL.Rows.RemoveAt( m_dgv_XBL.Rows.Count - 1) ;
 			}
 
 			iRowCount = m_dgv_ZLess.Rows.Count ;
 
 			for(int i = 0; i < iRowCount; i++) {
-				m_dgv_ZLess.Rows.RemoveAt( m_dgv_ZLess.Rows.GetLastRow(DataGridViewElementStates.None)) ;
+				m_dgv_ZLess.Rows.RemoveAt( m_dgv_ZLess.Rows.Count - 1) ;
 			}
 
 			iRowCount = m_dgv_ZPlus.Rows.Count ;
 
 			for(int i = 0; i < iRowCount; i++) {
-				m_dgv_ZPlus.Rows.RemoveAt( m_dgv_ZPlus.Rows.GetLastRow(DataGridViewElementStates.None)) ;
+				m_dgv_ZPlus.Rows.RemoveAt( m_dgv_ZPlus.Rows.Count - 1) ;
 			}
 
 			m_tnXBL.Collapse();
@@ -1164,7 +1166,7 @@ namespace AeccSurveyX
 									// z is skipped, so six values give two rows.
 									for (int k = 0; k < dIntersectPoints.Length; k = k + 2) {
 										m_dgv_XBL.Rows.Add();
-										int iLast = m_dgv_XBL.Rows.GetLastRow(DataGridViewElementStates.None) ;
+										int iLast = m_dgv_XBL.Rows.Count - 1 ;
 										// The inner figure goes in the Figure column and the outer
 										// one in the crosses-with column. The swapped twin row has
 										// the same coordinates.
@@ -1253,7 +1255,7 @@ namespace AeccSurveyX
 												}
 
 												m_dgv_XBL.Rows.Add();
-												int iLast = m_dgv_XBL.Rows.GetLastRow(DataGridViewElementStates.None) ;
+												int iLast = m_dgv_XBL.Rows.Count - 1 ;
 												m_dgv_XBL.Rows[iLast].Cells["m_colFigure_XBL"].Value = objFigure_b.Name ;
 												m_dgv_XBL.Rows[iLast].Cells["m_colFigureX_XBL"].Value = objFigure_a.Name ;
 												m_dgv_XBL.Rows[iLast].Cells["m_colView_XBL"].Value = Properties.Resources.STRING_ZOOM_TO ;
@@ -1412,7 +1414,7 @@ namespace AeccSurveyX
 
 									//Add to grid
 									m_dgv_SL.Rows.Add();
-									int iLast = m_dgv_SL.Rows.GetLastRow(DataGridViewElementStates.None) ;
+									int iLast = m_dgv_SL.Rows.Count - 1 ;
 									m_dgv_SL.Rows[iLast].Cells["m_colFigure_SL"].Value = objFigure.Name ;
 									m_dgv_SL.Rows[iLast].Cells["m_colView_SL"].Value = Properties.Resources.STRING_ZOOM_TO ;
 									m_dgv_SL.Rows[iLast].Cells["m_colLength_SL"].Value = dLength.ToString() ;
@@ -1446,7 +1448,7 @@ namespace AeccSurveyX
 
 									//Add to grid
 									m_dgv_SL.Rows.Add();
-									int iLast = m_dgv_SL.Rows.GetLastRow(DataGridViewElementStates.None) ;
+									int iLast = m_dgv_SL.Rows.Count - 1 ;
 									m_dgv_SL.Rows[iLast].Cells["m_colFigure_SL"].Value = objFigure.Name ;
 									m_dgv_SL.Rows[iLast].Cells["m_colView_SL"].Value = Properties.Resources.STRING_ZOOM_TO ;
 									m_dgv_SL.Rows[iLast].Cells["m_colLength_SL"].Value = dLength.ToString() ;

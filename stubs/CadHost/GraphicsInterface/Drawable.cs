@@ -5,5 +5,7 @@ namespace Autodesk.AutoCAD.GraphicsInterface
 {
     public abstract partial class Drawable : RXObject
     {
+        /// <summary>Draws the object itself: the stand-in has no screen, so its own graphics are not kept.</summary>
+        internal virtual bool WorldDraw(WorldDraw wd) => true;
     }
 }

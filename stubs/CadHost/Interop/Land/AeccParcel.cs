@@ -67,7 +67,7 @@ namespace Autodesk.AECC.Interop.Land
         int Count { get; }
         IAeccParcelSegmentElement Item(int index);
         AeccParcelSegmentLabels SegmentLabels { get; }
-        long Handle { get; }
+        string Handle { get; }
     }
     public partial interface IAeccParcelSegments
     {
@@ -170,7 +170,7 @@ namespace Autodesk.AECC.Interop.Land
         public IAeccParcelSegmentElement Item(int index) => Elements[index];
         public AeccParcelSegmentLabels SegmentLabels => this;
         int IAeccParcelSegmentLabels.Count => segment.Labels;
-        public long Handle => segment.Handle.Value;
+        public string Handle => segment.Handle.ToString();
     }
     public class AeccParcelSegmentsClass : IAeccParcelSegments
     {

@@ -1,6 +1,7 @@
 // Stand-in of the CAD host's COM interop: survey figures with their nodes, figure prefix databases
 // with their prefixes, and the extended property definitions of a survey database, kept in the
-// drawing. A figure's nodes are child elements: <Node X=".." Y=".." Z=".." Bulge=".." Point0=".." />.
+// drawing. A figure's nodes are child elements: <Node X=".." Y=".." Z=".." Bulge=".." Point0=".." />;
+// DrawingObject names the feature line that draws it.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -47,8 +48,10 @@ namespace Autodesk.AECC.Interop.Survey
         public bool IsBadFigure() => Nodes.Count < 2;
         public bool IsInDrawing(AcadDatabase database) => InDrawing;
         public void AddToDrawing(AcadDatabase database) { InDrawing = true; OnModified(); }
-        /// <summary>The id of the figure's object in the drawing (its handle).</summary>
-        public long GetObjectId(AcadDatabase database) => Handle.Value;
+        /// <summary>The figure's object in the drawing (a feature line); none until one is given.</summary>
+        public ObjectId DrawingObject { get; set; }
+        /// <summary>The id of the figure's object in the drawing (its handle; the figure's own without one).</summary>
+        public long GetObjectId(AcadDatabase database) => (DrawingObject.IsNull ? Handle : DrawingObject.Handle).Value;
 
         internal override void ReadChildren(XElement e, Func<string, ObjectId> resolve)
         {
