@@ -167,12 +167,16 @@ namespace Tests
         private static string[] Drawn(string output) =>
             output.Split('\n').Select(l => l.TrimEnd('\r')).Where(l => System.Text.RegularExpressions.Regex.IsMatch(l, @"^[0-9A-F]+ \w+: ")).ToArray();
 
+        /// <summary>Ends a quick labels run on a survey database without figure properties, so that the palette lists none
+        /// (with some listed, each drawing without a survey database activated after would warn that it closed).</summary>
+        private static string QuickLabelsEnd => "OPEN\n" + HostSession.Data("survey-network.xml") + "\nUI m_btnRefresh click\nUI escape";
+
         [Fact]
         public void QuickLabelsLabelPolylinesFeatureLinesAndSurveyFiguresFromTheirGeometry()
         {
             // Refresh reads the drawing's survey database (the palette may have been opened on another drawing).
             var output = HostSession.Run(HostSession.Data("labels.xml"), "AeccQuickLabels", "UI m_btnRefresh click", "UI m_btnToggleLabels click", "REGEN",
-                "UI m_btnToggleLabels click", "REGEN", "UI escape");
+                "UI m_btnToggleLabels click", "REGEN", QuickLabelsEnd);
             // Labelled while on (one REGEN), none once toggled off.
             Assert.Equal(new[]
             {
@@ -185,16 +189,20 @@ namespace Tests
         [Fact]
         public void QuickLabelsFollowTheTickedObjectKindsAndProperties()
         {
-            // Unticks 2D polylines and the slope, applies (the settings are saved), then ticks them again.
-            var output = HostSession.Run(HostSession.Data("labels.xml"), "AeccQuickLabels", "UI m_miObj_2DPoly click", "UI m_miProp_Slope click",
-                "UI m_miProp_Elev click", "UI m_btnApply click", "UI m_btnToggleLabels click", "REGEN", "UI m_btnToggleLabels click",
-                "UI m_miObj_2DPoly click", "UI m_miProp_Slope click", "UI m_miProp_Elev click", "UI m_btnApply click", "UI escape");
+            // Unticks 2D polylines, slopes and elevations and ticks the survey database's figure property Surveyor, applies
+            // (the settings are saved), then ticks them again.
+            var xprops = Path.Combine(Path.GetTempPath(), "{6E0B5C1A-2F4D-4C7B-9A51-3D2E8F7A6B10}_Labels.settings");
+            File.Delete(xprops);
+            var output = HostSession.Run(HostSession.Data("labels.xml"), "AeccQuickLabels", "UI m_btnRefresh click", "UI m_miObj_2DPoly click",
+                "UI m_miProp_Slope click", "UI m_miProp_Elev click", "UI Surveyor click", "UI m_btnApply click", "UI m_btnToggleLabels click", "REGEN", "UI m_btnToggleLabels click",
+                "UI m_miObj_2DPoly click", "UI m_miProp_Slope click", "UI m_miProp_Elev click", "UI m_btnApply click", QuickLabelsEnd);
             Assert.Equal(new[]
             {
                 "22 FeatureLine: Edge  Kerb | N36d52'12\"E  50.0000  50.0100",
                 "23 FeatureLine: BLDG1 | N90d0'0\"E  10.0000  10.0000",
             }, Drawn(output));
             Assert.True(MyDrawOverrule.bPolyline2D && MyDrawOverrule.bSlope && MyDrawOverrule.bElevations);
+            Assert.Equal(new[] { "Code==False", "Surveyor==True" }, File.ReadAllLines(xprops));
         }
 
         [Fact]
