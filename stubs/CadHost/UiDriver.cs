@@ -311,22 +311,38 @@ namespace CadHost
             if (row >= grid.Rows.Count - (grid.AllowUserToAddRows ? 1 : 0) && grid.AllowUserToAddRows) row = grid.Rows.Count - 1;
             // Typing into the new row makes it a row of its own (Mono's grid does not when the text is set in code).
             if (grid.Rows[row].IsNewRow && grid.DataSource == null) row = grid.Rows.Add();
-            // A list cell is picked from, not typed in; Mono's grid cannot edit one, so it is made current without editing.
-            var list = grid.Rows[row].Cells[col] is DataGridViewComboBoxCell;
-            var mode = grid.EditMode;
-            if (list) grid.EditMode = DataGridViewEditMode.EditProgrammatically;
-            grid.CurrentCell = grid.Rows[row].Cells[col];
-            grid.EditMode = mode;
-            if (grid.CurrentCell is DataGridViewCheckBoxCell check && bool.TryParse(text, out var on))
-            {
-                // A check box is clicked, not typed in: it takes its true or false value.
-                grid.CurrentCell.Value = on ? check.TrueValue ?? true : check.FalseValue ?? false;
-                return;
-            }
+            var cell = grid.Rows[row].Cells[col];
+            var list = cell is DataGridViewComboBoxCell;
             // A grid that edits on enter is already editing the cell once it is current.
-            if (list) grid.CurrentCell.Value = text;
-            else if ((grid.IsCurrentCellInEditMode || grid.BeginEdit(true)) && grid.EditingControl != null) grid.EditingControl.Text = text;
-            else grid.CurrentCell.Value = text;
+            var editing = false;
+            try
+            {
+                grid.CurrentCell = cell;
+                if (cell is DataGridViewCheckBoxCell check && bool.TryParse(text, out var on))
+                {
+                    // A check box is clicked, not typed in: it takes its true or false value.
+                    cell.Value = on ? check.TrueValue ?? true : check.FalseValue ?? false;
+                    return;
+                }
+                editing = (grid.IsCurrentCellInEditMode || grid.BeginEdit(true)) && grid.EditingControl != null;
+            }
+            catch (Exception) when (list)
+            {
+                // A list cell that Mono's grid cannot edit is made current without editing, and takes the value.
+                var mode = grid.EditMode;
+                grid.EditMode = DataGridViewEditMode.EditProgrammatically;
+                grid.CurrentCell = cell;
+                grid.EditMode = mode;
+            }
+            if (editing && grid.EditingControl is ComboBox box && box.FindStringExact(text) >= 0) box.SelectedIndex = box.FindStringExact(text);
+            else if (editing) grid.EditingControl.Text = text;
+            else cell.Value = text;
+            Commit(grid, list);
+        }
+
+        /// <summary>Ends the edit as a user's leaving the cell does, the cell dirty first.</summary>
+        private static void Commit(DataGridView grid, bool list)
+        {
             grid.NotifyCurrentCellDirty(true);
             // Mono's grid does not mark the current cell dirty when its editor changes, as the host's does while a user types.
             var dirty = typeof(DataGridView).GetField("isCurrentCellDirty", BindingFlags.NonPublic | BindingFlags.Instance);
