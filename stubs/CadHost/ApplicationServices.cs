@@ -46,7 +46,7 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
         {
             if (!SystemVariables.TryGetValue(name, out var old)) throw new Exception(ErrorStatus.InvalidInput, "Unknown system variable " + name);
             SystemVariables[name] = old is string ? value.ToString() : Convert.ChangeType(value, old.GetType());
-            SystemVariableChanged?.Invoke(null, new SystemVariableChangedEventArgs(name, !Equals(old, SystemVariables[name])));
+            SystemVariableChanged?.Invoke(null, new SystemVariableChangedEventArgs(name));
         }
 
         public static event SystemVariableChangedEventHandler SystemVariableChanged;
@@ -111,7 +111,6 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public Document CurrentDocument => MdiActiveDocument;
         public int Count => documents.Count;
         public IEnumerator GetEnumerator() => documents.ToList().GetEnumerator();
-        public Document GetDocument(Database db) => documents.FirstOrDefault(d => d.Database == db);
 
         public event DocumentCollectionEventHandler DocumentCreateStarted;
         public event DocumentCollectionEventHandler DocumentCreated;
@@ -204,7 +203,6 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public string Name { get; }
         public bool IsReadOnly { get; internal set; }
         public Editor Editor { get; }
-        public Hashtable UserData { get; } = new Hashtable();
         public DatabaseServices.TransactionManager TransactionManager => Database.TransactionManager;
         public DocumentLock LockDocument() => new DocumentLock();
         /// <summary>The undo groups that commands opened (true) and closed (false), in order: the stand-in keeps no undo history.</summary>

@@ -93,19 +93,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public void Dispose() { }
     }
 
-    public class ObjectErasedEventArgs : EventArgs
-    {
-        public ObjectErasedEventArgs(DBObject obj, bool erased) { DBObject = obj; Erased = erased; }
-        public DBObject DBObject { get; }
-        public bool Erased { get; }
-    }
+    public class ObjectErasedEventArgs : EventArgs { }
     public delegate void ObjectErasedEventHandler(object sender, ObjectErasedEventArgs e);
 
-    public class ObjectEventArgs : EventArgs
-    {
-        public ObjectEventArgs(DBObject obj) { DBObject = obj; }
-        public DBObject DBObject { get; }
-    }
+    public class ObjectEventArgs : EventArgs { }
     public delegate void ObjectEventHandler(object sender, ObjectEventArgs e);
 
     /// <summary>An object of the drawing. Public read/write properties are what the drawing file keeps.</summary>
@@ -118,8 +109,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         [XmlIgnore] public Database Database { get; internal set; }
         [XmlIgnore] public bool IsErased { get; private set; }
         [XmlIgnore] public bool IsWriteEnabled { get; internal set; }
-        [XmlIgnore] public bool IsReadEnabled => true;
-        [XmlIgnore] public bool IsNewObject => Database == null;
         /// <summary>The extended data (the drawing file keeps it as XData children).</summary>
         [XmlIgnore] public ResultBuffer XData { get; set; }
 
@@ -131,15 +120,14 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
             if (IsErased == erasing) return;
             IsErased = erasing;
-            Erased?.Invoke(this, new ObjectErasedEventArgs(this, erasing));
-            Database?.OnObjectErased(this, erasing);
+            Erased?.Invoke(this, new ObjectErasedEventArgs());
+            Database?.OnObjectErased();
         }
         public void UpgradeOpen()
         {
             IsWriteEnabled = true;
             Database?.TransactionManager.TopTransaction?.Track(this);
         }
-        public void DowngradeOpen() { }
 
         /// <summary>Reported when a transaction that opened the object for write ends.</summary>
         public event ObjectClosedEventHandler ObjectClosed;
@@ -148,7 +136,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         internal void OnModified()
         {
             Modified?.Invoke(this, EventArgs.Empty);
-            Database?.OnObjectModified(this);
+            Database?.OnObjectModified();
         }
 
         /// <summary>Reads what the drawing file holds for this object beside its attributes (vertices, rows…).</summary>
@@ -313,9 +301,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public partial class LayerTableRecord : SymbolTableRecord
     {
         public int ColorIndex { get; set; } = 7;
-        public bool IsOff { get; set; }
         public bool IsFrozen { get; set; }
-        public bool IsLocked { get; set; }
         /// <summary>The stand-in keeps no linetype table: the id is only what was set.</summary>
         [XmlIgnore] public ObjectId LinetypeObjectId { get; set; }
         public LineWeight LineWeight { get; set; } = LineWeight.LineWeight025;
@@ -370,7 +356,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Database() : this(true, false) { }
         public Database(bool buildDefaultDrawing, bool noDocument)
         {
-            TransactionManager = new TransactionManager(this);
+            TransactionManager = new TransactionManager();
             AddTable(new BlockTable(), typeof(BlockTableRecord));
             AddTable(new LayerTable(), typeof(LayerTableRecord));
             var blocks = GetSymbolTable<BlockTable>();
@@ -467,7 +453,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             obj.IsWriteEnabled = true;
             TransactionManager.TopTransaction?.Created(obj);
             IsModified = true;
-            ObjectAppended?.Invoke(this, new ObjectEventArgs(obj));
+            ObjectAppended?.Invoke(this, new ObjectEventArgs());
         }
         internal void RemoveObject(DBObject obj)
         {
@@ -490,16 +476,11 @@ namespace Autodesk.AutoCAD.DatabaseServices
             objects[handle] = obj;
             nextHandle = Math.Max(nextHandle, handle + 1);
         }
-        internal void OnObjectModified(DBObject obj) { IsModified = true; ObjectModified?.Invoke(this, new ObjectEventArgs(obj)); }
-        internal void OnObjectErased(DBObject obj, bool erased) { IsModified = true; ObjectErased?.Invoke(this, new ObjectErasedEventArgs(obj, erased)); }
+        internal void OnObjectModified() { IsModified = true; ObjectModified?.Invoke(this, new ObjectEventArgs()); }
+        internal void OnObjectErased() { IsModified = true; ObjectErased?.Invoke(this, new ObjectErasedEventArgs()); }
 
         public ObjectId GetObjectId(bool createIfNotFound, Handle handle, int reserved) =>
             objects.TryGetValue(handle.Value, out var o) ? o.ObjectId : ObjectId.Null;
-        public bool TryGetObjectId(Handle handle, out ObjectId id)
-        {
-            id = GetObjectId(false, handle, 0);
-            return !id.IsNull;
-        }
 
         /// <summary>Reads a drawing file of the stand-in's format (see <see cref="DrawingFile"/>).</summary>
         public void ReadDwgFile(string fileName, FileShare share, bool allowCPConversion, string password)
@@ -610,10 +591,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public partial class TransactionManager
     {
         private readonly Stack<Transaction> stack = new Stack<Transaction>();
-        internal TransactionManager(Database db) { Database = db; }
-        internal Database Database { get; }
+        internal TransactionManager() { }
         public Transaction TopTransaction => stack.Count == 0 ? null : stack.Peek();
-        public int NumberOfActiveTransactions => stack.Count;
         public Transaction StartTransaction() { var t = new Transaction(this); stack.Push(t); return t; }
         public OpenCloseTransaction StartOpenCloseTransaction() { var t = new OpenCloseTransaction(this); stack.Push(t); return t; }
         public DBObject GetObject(ObjectId id, OpenMode mode) => GetObject(id, mode, false);
@@ -622,7 +601,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             if (TopTransaction == null) throw new Exception(ErrorStatus.NoActiveTransactions);
             return TopTransaction.GetObject(id, mode, openErased);
         }
-        public void AddNewlyCreatedDBObject(DBObject obj, bool add) => TopTransaction?.AddNewlyCreatedDBObject(obj, add);
         public void Dispose() { }
         internal void End(Transaction t)
         {
@@ -645,7 +623,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public object Clone() => DrawingFile.Clone(this);
 
         /// <summary>The object's COM wrapper (see Interop/).</summary>
-        [XmlIgnore] public object AcadObject => new Interop.ComEntity(this);
+        [XmlIgnore] public object AcadObject => new Interop.ComEntity();
     }
 
     public partial class Database

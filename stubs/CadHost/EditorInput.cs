@@ -38,7 +38,6 @@ namespace Autodesk.AutoCAD.EditorInput
             items.Add(new Keyword(globalName, localName, displayName, visible, enabled));
         public void Clear() => items.Clear();
         public int Count => items.Count;
-        public Keyword this[int i] => items[i];
         public string Default { get; set; }
         public IEnumerator GetEnumerator() => items.GetEnumerator();
 
@@ -60,7 +59,6 @@ namespace Autodesk.AutoCAD.EditorInput
         public string Message { get; set; }
         public KeywordCollection Keywords { get; } = new KeywordCollection();
         public bool AppendKeywordsToMessage { get; set; } = true;
-        public bool IsReadOnly => false;
 
         /// <summary>Sets the message (its keyword list in brackets) and the keywords' global names.</summary>
         public void SetMessageAndKeywords(string messageAndKeywords, string globalKeywords)
@@ -122,11 +120,9 @@ namespace Autodesk.AutoCAD.EditorInput
         public PromptEntityOptions(string message) : base(message) { }
         public PromptEntityOptions(string messageAndKeywords, string globalKeywords) : base("") { SetMessageAndKeywords(messageAndKeywords, globalKeywords); }
         public bool AllowNone { get; set; }
-        public bool AllowObjectOnLockedLayer { get; set; }
         internal string RejectMessage { get; private set; } = "Invalid selection.";
         public void SetRejectMessage(string message) => RejectMessage = message;
         public void AddAllowedClass(Type type, bool exactMatch) => allowed.Add((type, exactMatch));
-        public void RemoveAllowedClass(Type type) => allowed.RemoveAll(a => a.type == type);
         internal bool Allows(DBObject obj) =>
             allowed.Count == 0 || allowed.Any(a => a.exact ? obj.GetType() == a.type : a.type.IsInstanceOfType(obj));
     }
@@ -136,7 +132,6 @@ namespace Autodesk.AutoCAD.EditorInput
         public PromptKeywordOptions(string message) : base(message) { }
         public PromptKeywordOptions(string messageAndKeywords, string globalKeywords) : base("") { SetMessageAndKeywords(messageAndKeywords, globalKeywords); }
         public bool AllowNone { get; set; }
-        public bool AllowArbitraryInput { get; set; }
     }
 
     public class PromptStringOptions : PromptEditorOptions
@@ -151,9 +146,7 @@ namespace Autodesk.AutoCAD.EditorInput
     {
         protected PromptNumericalOptions(string message) : base(message) { }
         public bool AllowNone { get; set; }
-        public bool AllowZero { get; set; } = true;
         public bool AllowNegative { get; set; } = true;
-        public bool AllowArbitraryInput { get; set; }
         public bool UseDefaultValue { get; set; }
     }
 
@@ -177,25 +170,17 @@ namespace Autodesk.AutoCAD.EditorInput
     public class PromptDistanceOptions : PromptDoubleOptions
     {
         public PromptDistanceOptions(string message) : base(message) { }
-        public Point3d BasePoint { get; set; }
-        public bool UseBasePoint { get; set; }
-        public bool UseDashedLine { get; set; }
     }
 
     public class PromptAngleOptions : PromptDoubleOptions
     {
         public PromptAngleOptions(string message) : base(message) { }
-        public Point3d BasePoint { get; set; }
-        public bool UseBasePoint { get; set; }
-        public bool UseDashedLine { get; set; }
     }
 
     public class PromptSelectionOptions : PromptOptions
     {
         public PromptSelectionOptions() : base("Select objects:") { }
         public string MessageForAdding { get => Message; set => Message = value; }
-        public bool SingleOnly { get; set; }
-        public bool AllowDuplicates { get; set; }
     }
 
     public class PromptResult
@@ -365,7 +350,6 @@ namespace Autodesk.AutoCAD.EditorInput
                 {
                     if (s.Length == 0 && o.Keywords.Default != null) return new PromptResult(PromptStatus.OK, o.Keywords.Match(o.Keywords.Default)?.GlobalName ?? o.Keywords.Default);
                     if (s.Length == 0 && o.AllowNone) return new PromptResult(PromptStatus.None, "");
-                    if (o.AllowArbitraryInput && s.Length > 0) return new PromptResult(PromptStatus.OK, s);
                     WriteMessage("\nInvalid option keyword.");
                     return null;
                 },
@@ -391,11 +375,9 @@ namespace Autodesk.AutoCAD.EditorInput
                     var (ok, v) = parse(s);
                     if (!ok)
                     {
-                        if (o.AllowArbitraryInput) return make(PromptStatus.Keyword, s, 0);
                         WriteMessage("\nRequires a number.");
                         return null;
                     }
-                    if (!o.AllowZero && v == 0) { WriteMessage("\nValue must not be zero."); return null; }
                     if (!o.AllowNegative && v < 0) { WriteMessage("\nValue must be positive."); return null; }
                     return make(PromptStatus.OK, null, v);
                 },

@@ -22,10 +22,8 @@ namespace Autodesk.AutoCAD.Geometry
         public static Point2d Origin => new Point2d(0, 0);
         public double GetDistanceTo(Point2d p) => (p - this).Length;
         public Vector2d GetVectorTo(Point2d p) => p - this;
-        public Vector2d GetAsVector() => new Vector2d(X, Y);
         public bool IsEqualTo(Point2d p) => IsEqualTo(p, Tolerance.Global);
         public bool IsEqualTo(Point2d p, Tolerance t) => GetDistanceTo(p) <= t.EqualPoint;
-        public Point2d TransformBy(Matrix2d m) => m.Apply(this);
         public Point2d RotateBy(double angle, Point2d center) => Matrix2d.Rotation(angle, center).Apply(this);
         public Point2d Add(Vector2d v) => this + v;
         /// <summary>The point's mirror image across the line.</summary>
@@ -44,7 +42,6 @@ namespace Autodesk.AutoCAD.Geometry
         public override bool Equals(object o) => o is Point2d p && p == this;
         public override int GetHashCode() => X.GetHashCode() ^ Y.GetHashCode();
         public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0},{1})", X, Y);
-        public double this[int i] => i == 0 ? X : Y;
     }
 
     public struct Vector2d
@@ -53,16 +50,12 @@ namespace Autodesk.AutoCAD.Geometry
         public double X { get; }
         public double Y { get; }
         public static Vector2d XAxis => new Vector2d(1, 0);
-        public static Vector2d YAxis => new Vector2d(0, 1);
         public double Length => Math.Sqrt(X * X + Y * Y);
-        public double LengthSqrd => X * X + Y * Y;
         /// <summary>Angle from the X axis, in [0, 2π).</summary>
         public double Angle { get { var a = Math.Atan2(Y, X); return a < 0 ? a + 2 * Math.PI : a; } }
         public Vector2d RotateBy(double a) => new Vector2d(X * Math.Cos(a) - Y * Math.Sin(a), X * Math.Sin(a) + Y * Math.Cos(a));
         public Vector2d GetNormal() { var l = Length; return l == 0 ? this : new Vector2d(X / l, Y / l); }
         public Vector2d MultiplyBy(double d) => this * d;
-        public Vector2d DivideBy(double d) => new Vector2d(X / d, Y / d);
-        public Vector2d Negate() => new Vector2d(-X, -Y);
         public double DotProduct(Vector2d v) => X * v.X + Y * v.Y;
         /// <summary>Unsigned angle between the two vectors, in [0, π].</summary>
         public double GetAngleTo(Vector2d v)
@@ -70,12 +63,8 @@ namespace Autodesk.AutoCAD.Geometry
             var d = Length * v.Length;
             return d == 0 ? 0 : Math.Acos(Math.Max(-1, Math.Min(1, DotProduct(v) / d)));
         }
-        public bool IsZeroLength() => Length <= Tolerance.Global.EqualVector;
-        public bool IsEqualTo(Vector2d v) => (this - v).Length <= Tolerance.Global.EqualVector;
-        public Vector2d TransformBy(Matrix2d m) => m.Apply(new Point2d(X, Y)) - m.Apply(Point2d.Origin);
         public static Vector2d operator +(Vector2d a, Vector2d b) => new Vector2d(a.X + b.X, a.Y + b.Y);
         public static Vector2d operator -(Vector2d a, Vector2d b) => new Vector2d(a.X - b.X, a.Y - b.Y);
-        public static Vector2d operator -(Vector2d a) => new Vector2d(-a.X, -a.Y);
         public static Vector2d operator *(Vector2d a, double d) => new Vector2d(a.X * d, a.Y * d);
         public static Vector2d operator *(double d, Vector2d a) => a * d;
         public static Vector2d operator /(Vector2d a, double d) => new Vector2d(a.X / d, a.Y / d);
@@ -101,14 +90,10 @@ namespace Autodesk.AutoCAD.Geometry
         public bool IsEqualTo(Point3d p) => IsEqualTo(p, Tolerance.Global);
         public bool IsEqualTo(Point3d p, Tolerance t) => DistanceTo(p) <= t.EqualPoint;
         public Point3d TransformBy(Matrix3d m) => m.Apply(this);
-        public Point3d Add(Vector3d v) => this + v;
-        public Point3d Subtract(Vector3d v) => this - v;
-        public double[] ToArray() => new[] { X, Y, Z };
         public double this[int i] => i == 0 ? X : i == 1 ? Y : Z;
         public static Point3d operator +(Point3d p, Vector3d v) => new Point3d(p.X + v.X, p.Y + v.Y, p.Z + v.Z);
         public static Point3d operator -(Point3d p, Vector3d v) => new Point3d(p.X - v.X, p.Y - v.Y, p.Z - v.Z);
         public static Vector3d operator -(Point3d a, Point3d b) => new Vector3d(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
-        public static Point3d operator *(Matrix3d m, Point3d p) => m.Apply(p);
         public static bool operator ==(Point3d a, Point3d b) => a.X == b.X && a.Y == b.Y && a.Z == b.Z;
         public static bool operator !=(Point3d a, Point3d b) => !(a == b);
         public override bool Equals(object o) => o is Point3d p && p == this;
@@ -123,21 +108,15 @@ namespace Autodesk.AutoCAD.Geometry
         public double Y { get; }
         public double Z { get; }
         public static Vector3d XAxis => new Vector3d(1, 0, 0);
-        public static Vector3d YAxis => new Vector3d(0, 1, 0);
         public static Vector3d ZAxis => new Vector3d(0, 0, 1);
         public double Length => Math.Sqrt(X * X + Y * Y + Z * Z);
         public double LengthSqrd => X * X + Y * Y + Z * Z;
         public Vector3d GetNormal() { var l = Length; return l == 0 ? this : this / l; }
         public Vector3d Negate() => -this;
-        public Vector3d MultiplyBy(double d) => this * d;
-        public Vector3d DivideBy(double d) => this / d;
         public double DotProduct(Vector3d v) => X * v.X + Y * v.Y + Z * v.Z;
         public Vector3d CrossProduct(Vector3d v) => new Vector3d(Y * v.Z - Z * v.Y, Z * v.X - X * v.Z, X * v.Y - Y * v.X);
         public Vector2d Convert2d(Plane plane) => new Vector2d(X, Y);
         public bool IsZeroLength() => Length <= Tolerance.Global.EqualVector;
-        public bool IsParallelTo(Vector3d v) => CrossProduct(v).Length <= 1e-9 * Math.Max(1, Length * v.Length);
-        public bool IsPerpendicularTo(Vector3d v) => Math.Abs(DotProduct(v)) <= 1e-9 * Math.Max(1, Length * v.Length);
-        public bool IsEqualTo(Vector3d v) => (this - v).Length <= Tolerance.Global.EqualVector;
         /// <summary>Unsigned angle between the two vectors, in [0, π].</summary>
         public double GetAngleTo(Vector3d v)
         {
@@ -153,9 +132,6 @@ namespace Autodesk.AutoCAD.Geometry
         /// <summary>Angle of the vector's projection on the plane, measured from the X axis, in [0, 2π).</summary>
         public double AngleOnPlane(Plane plane) => new Vector2d(X, Y).Angle;
         public Vector3d RotateBy(double angle, Vector3d axis) => Matrix3d.Rotation(angle, axis, Point3d.Origin).Apply(Point3d.Origin + this) - Point3d.Origin;
-        public Vector3d TransformBy(Matrix3d m) => m.Apply(Point3d.Origin + this) - m.Apply(Point3d.Origin);
-        public static Vector3d operator +(Vector3d a, Vector3d b) => new Vector3d(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
-        public static Vector3d operator -(Vector3d a, Vector3d b) => new Vector3d(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
         public static Vector3d operator -(Vector3d a) => new Vector3d(-a.X, -a.Y, -a.Z);
         public static Vector3d operator *(Vector3d a, double d) => new Vector3d(a.X * d, a.Y * d, a.Z * d);
         public static Vector3d operator *(double d, Vector3d a) => a * d;
@@ -171,9 +147,8 @@ namespace Autodesk.AutoCAD.Geometry
     public class Plane
     {
         public Plane() { }
-        public Plane(Point3d origin, Vector3d normal) { Origin = origin; Normal = normal; }
+        public Plane(Point3d origin, Vector3d normal) { Origin = origin; }
         public Point3d Origin { get; }
-        public Vector3d Normal { get; } = Vector3d.ZAxis;
     }
 
     /// <summary>An affine 2D transform: x' = a·x + b·y + c, y' = d·x + e·y + f.</summary>
@@ -181,7 +156,6 @@ namespace Autodesk.AutoCAD.Geometry
     {
         private readonly double a, b, c, d, e, f;
         private Matrix2d(double a, double b, double c, double d, double e, double f) { this.a = a; this.b = b; this.c = c; this.d = d; this.e = e; this.f = f; }
-        public static Matrix2d Identity => new Matrix2d(1, 0, 0, 0, 1, 0);
         public static Matrix2d Displacement(Vector2d v) => new Matrix2d(1, 0, v.X, 0, 1, v.Y);
         public static Matrix2d Rotation(double angle, Point2d center)
         {
@@ -245,7 +219,6 @@ namespace Autodesk.AutoCAD.Geometry
             }
             return new Matrix3d(r);
         }
-        public Matrix3d PostMultiplyBy(Matrix3d right) => this * right;
         internal Point3d Apply(Point3d p)
         {
             var x = M;
@@ -264,7 +237,6 @@ namespace Autodesk.AutoCAD.Geometry
     {
         public Point3dCollection() { }
         public Point3dCollection(Point3d[] points) : base(points.ToList()) { }
-        public Point3d[] ToArray() => this.ToList().ToArray();
     }
 
     /// <summary>A 2D polyline through the given points; its parameter runs from 0 at the first point by one per segment.</summary>

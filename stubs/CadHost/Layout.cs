@@ -3,7 +3,6 @@
 // manager switches the current layout of the active drawing.
 using System;
 using System.Linq;
-using System.Xml.Serialization;
 using Autodesk.AutoCAD.Runtime;
 using Exception = Autodesk.AutoCAD.Runtime.Exception;
 
@@ -15,7 +14,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public string LayoutName { get; set; }
         public ObjectId BlockTableRecordId { get; set; }
         public int TabOrder { get; set; }
-        [XmlIgnore] public bool ModelType => BlockTableRecordId == Database?.CurrentSpaceId;
     }
 
     public partial class LayoutManager

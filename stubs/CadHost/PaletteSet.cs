@@ -25,12 +25,7 @@ namespace Autodesk.AutoCAD.Windows
     }
     public delegate void PaletteSetStateEventHandler(object sender, PaletteSetStateEventArgs e);
 
-    public class PaletteSetSizeEventArgs : EventArgs
-    {
-        internal PaletteSetSizeEventArgs(Size size) { Width = size.Width; Height = size.Height; }
-        public double Width { get; }
-        public double Height { get; }
-    }
+    public class PaletteSetSizeEventArgs : EventArgs { }
     public delegate void PaletteSetSizeEventHandler(object sender, PaletteSetSizeEventArgs e);
 
     public class PaletteSetHelpEventArgs : EventArgs { }
@@ -38,9 +33,8 @@ namespace Autodesk.AutoCAD.Windows
 
     public class Palette
     {
-        internal Palette(string name, Control control) { Name = name; Control = control; }
+        internal Palette(string name) { Name = name; }
         public string Name { get; set; }
-        internal Control Control { get; }
     }
 
     public partial class PaletteSet
@@ -54,7 +48,7 @@ namespace Autodesk.AutoCAD.Windows
             Name = name;
             window.Text = name;
             window.FormClosing += (s, e) => { e.Cancel = true; Visible = false; };
-            window.SizeChanged += (s, e) => SizeChanged?.Invoke(this, new PaletteSetSizeEventArgs(window.Size));
+            window.SizeChanged += (s, e) => SizeChanged?.Invoke(this, new PaletteSetSizeEventArgs());
             window.Activated += (s, e) => StateChanged?.Invoke(this, new PaletteSetStateEventArgs(StateEventIndex.GetFocus));
         }
 
@@ -93,7 +87,7 @@ namespace Autodesk.AutoCAD.Windows
                 control.Dock = DockStyle.Fill;
                 tabs.TabPages.Add(new TabPage(name) { Controls = { control } });
             }
-            return new Palette(name, control);
+            return new Palette(name);
         }
 
         public bool Visible

@@ -23,10 +23,9 @@ namespace Autodesk.AutoCAD.EditorInput
         private readonly FullSubentityPath[] picked;
         internal InputPointContext(Point3d raw, Point3d computed, ObjectSnapMasks mask, FullSubentityPath[] picked)
         {
-            RawPoint = raw; ComputedPoint = computed; ObjectSnappedPoint = computed; ObjectSnapMask = mask; this.picked = picked;
+            RawPoint = raw; ObjectSnappedPoint = computed; ObjectSnapMask = mask; this.picked = picked;
         }
         public Point3d RawPoint { get; }
-        public Point3d ComputedPoint { get; }
         public Point3d ObjectSnappedPoint { get; }
         public ObjectSnapMasks ObjectSnapMask { get; }
         public bool PointComputed => true;

@@ -31,11 +31,9 @@ namespace Autodesk.AutoCAD.Runtime
         public CommandMethodAttribute(string groupName, string globalName, CommandFlags flags) : this(groupName, globalName, null, flags) { }
         public CommandMethodAttribute(string groupName, string globalName, string localizedNameId, CommandFlags flags)
         {
-            GroupName = groupName; GlobalName = globalName; LocalizedNameId = localizedNameId; Flags = flags;
+            GlobalName = globalName; Flags = flags;
         }
-        public string GroupName { get; }
         public string GlobalName { get; }
-        public string LocalizedNameId { get; }
         public CommandFlags Flags { get; }
     }
 

@@ -5,9 +5,8 @@ namespace Autodesk.AutoCAD.ApplicationServices
 {
     public class SystemVariableChangedEventArgs : EventArgs
     {
-        public SystemVariableChangedEventArgs(string name, bool changed) { Name = name; Changed = changed; }
+        public SystemVariableChangedEventArgs(string name) { Name = name; }
         public string Name { get; }
-        public bool Changed { get; }
     }
     public delegate void SystemVariableChangedEventHandler(object sender, SystemVariableChangedEventArgs e);
 }

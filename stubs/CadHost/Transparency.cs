@@ -1,4 +1,4 @@
-// Stand-in of the CAD host's transparency: by layer, by block, or an alpha value.
+// Stand-in of the CAD host's transparency: by layer, by block, or by an alpha value (which the stand-in does not keep).
 
 namespace Autodesk.AutoCAD.Colors
 {
@@ -6,12 +6,10 @@ namespace Autodesk.AutoCAD.Colors
     {
         private enum Method { ByLayer, ByBlock, ByAlpha }
         private readonly Method method;
-        private Transparency(Method method, byte alpha) { this.method = method; Alpha = alpha; }
-        public Transparency(byte alpha) : this(Method.ByAlpha, alpha) { }
-        public byte Alpha { get; }
+        private Transparency(Method method) { this.method = method; }
+        public Transparency(byte alpha) : this(Method.ByAlpha) { }
         public bool IsByLayer => method == Method.ByLayer;
         public bool IsByBlock => method == Method.ByBlock;
-        public static Transparency ByLayer => new Transparency(Method.ByLayer, 255);
-        public static Transparency ByBlock => new Transparency(Method.ByBlock, 255);
+        public static Transparency ByLayer => new Transparency(Method.ByLayer);
     }
 }

@@ -19,6 +19,5 @@ namespace Autodesk.AutoCAD.Runtime
             };
 
         public static RegistryKey LocalMachine { get; } = new RegistryKey("HKEY_LOCAL_MACHINE");
-        public static RegistryKey CurrentUser { get; } = new RegistryKey("HKEY_CURRENT_USER");
     }
 }

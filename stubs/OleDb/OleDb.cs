@@ -46,14 +46,10 @@ namespace System.Data.OleDb
 
     public class OleDbParameter
     {
-        public OleDbParameter(string name, OleDbType type) { ParameterName = name; OleDbType = type; }
-        public OleDbParameter(string name, OleDbType type, int size, string sourceColumn) : this(name, type) { Size = size; SourceColumn = sourceColumn; }
+        public OleDbParameter(string name, OleDbType type) { }
+        public OleDbParameter(string name, OleDbType type, int size, string sourceColumn) { }
         public OleDbParameter(string name, OleDbType type, int size, ParameterDirection direction, bool isNullable, byte precision, byte scale,
-            string sourceColumn, DataRowVersion sourceVersion, object value) : this(name, type, size, sourceColumn) { Value = value; }
-        public string ParameterName { get; }
-        public OleDbType OleDbType { get; }
-        public int Size { get; }
-        public string SourceColumn { get; }
+            string sourceColumn, DataRowVersion sourceVersion, object value) { Value = value; }
         public object Value { get; set; }
     }
 

@@ -56,8 +56,6 @@ namespace Bentley.Interop.MicroStationDGN
         private readonly Session session;
         internal DesignFile(Session session) { this.session = session; }
 
-        public string FullName => session.ActiveFile.FileName;
-
         public void SaveAs(string newFileName, bool overwrite, MsdDesignFileFormat format)
         {
             var file = session.ActiveFile;

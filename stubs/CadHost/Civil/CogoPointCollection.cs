@@ -15,7 +15,6 @@ namespace Autodesk.Civil.DatabaseServices
 
         private IEnumerable<CogoPoint> Points => database.ObjectsOf<CogoPoint>();
 
-        public int Count => Points.Count();
         public bool Contains(uint pointNumber) => Points.Any(p => p.PointNumber == pointNumber);
 
         /// <summary>The id of the point with that number; the host's error when there is none.</summary>

@@ -18,7 +18,6 @@ namespace Autodesk.Civil.DatabaseServices
         /// <summary>The points of vertical intersection: X the station, Y the elevation, in station order.</summary>
         internal readonly List<Point2d> PVIs = new List<Point2d>();
 
-        public ObjectId AlignmentId { get; set; }
         [XmlIgnore] public double StartingStation => PVIs.Count == 0 ? 0 : PVIs[0].X;
         [XmlIgnore] public double EndingStation => PVIs.Count == 0 ? 0 : PVIs[PVIs.Count - 1].X;
 

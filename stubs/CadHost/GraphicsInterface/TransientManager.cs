@@ -1,5 +1,5 @@
 // Stand-in of the CAD host's transient graphics: objects shown on screen but not in the drawing. The
-// stand-in has no screen: it keeps the objects shown, in order, so that a caller sees what is on it.
+// stand-in has no screen: it keeps the objects shown, so that each is added and erased once.
 using System.Collections.Generic;
 using Autodesk.AutoCAD.Geometry;
 
@@ -12,9 +12,6 @@ namespace Autodesk.AutoCAD.GraphicsInterface
         private TransientManager() { }
 
         public static TransientManager CurrentTransientManager { get; } = new TransientManager();
-
-        /// <summary>The transient graphics on screen.</summary>
-        internal IReadOnlyList<Drawable> Shown => shown;
 
         public bool AddTransient(Drawable drawable, TransientDrawingMode mode, int subDrawingMode, IntegerCollection viewportNumbers)
         {

@@ -32,7 +32,7 @@ namespace CadHost
                 Host.Output.Write("\nObject type: " + type.DisplayName + " (" + type.Class.Name + ", icon " + type.Icon.Width + "x" + type.Icon.Height + ")");
 
             var db = doc.Database;
-            var site = new OpSpatialContainerBase(Path.GetFileNameWithoutExtension(db.Filename));
+            var site = new OpSpatialContainerBase();
             var lines = new List<string>();
             int filtered = 0, left = 0;
             using (var tr = db.TransactionManager.StartTransaction())

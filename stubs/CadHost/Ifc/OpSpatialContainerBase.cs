@@ -2,9 +2,5 @@
 
 namespace Autodesk.Aec.Ifc.FrameWork
 {
-    public partial class OpSpatialContainerBase
-    {
-        public OpSpatialContainerBase(string name) { Name = name; }
-        public string Name { get; }
-    }
+    public partial class OpSpatialContainerBase { }
 }

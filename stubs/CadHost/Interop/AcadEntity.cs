@@ -1,5 +1,4 @@
 // Stand-in of the CAD host's COM interface of an entity: the wrapper of an object of the drawing.
-using Autodesk.AutoCAD.DatabaseServices;
 
 namespace Autodesk.AutoCAD.Interop.Common
 {
@@ -10,9 +9,5 @@ namespace Autodesk.AutoCAD.Interop.Common
 
 namespace Autodesk.AutoCAD.Interop
 {
-    internal partial class ComEntity : Common.AcadEntity
-    {
-        internal ComEntity(DBObject obj) { Object = obj; }
-        internal DBObject Object { get; }
-    }
+    internal partial class ComEntity : Common.AcadEntity { }
 }

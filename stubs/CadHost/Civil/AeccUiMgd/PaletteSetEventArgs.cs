@@ -5,7 +5,6 @@ namespace Autodesk.Civil.AeccUiMgd
 {
     public partial class PaletteSetEventArgs : EventArgs
     {
-        public PaletteSetEventArgs(bool show) { Show = show; }
         public bool Show { get; }
     }
 }

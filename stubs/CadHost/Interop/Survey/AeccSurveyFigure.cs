@@ -1,6 +1,6 @@
 // Stand-in of the CAD host's COM interop: survey figures with their nodes, figure prefix databases
 // with their prefixes, and the extended property definitions of a survey database, kept in the
-// drawing. A figure's nodes are child elements: <Node X=".." Y=".." Z=".." Bulge=".." Point0=".." />;
+// drawing. A figure's nodes are child elements: <Node X=".." Y=".." Bulge=".." Point0=".." />;
 // DrawingObject names the feature line that draws it.
 using System;
 using System.Collections.Generic;
@@ -29,7 +29,6 @@ namespace Autodesk.AECC.Interop.Survey
     {
         double X { get; }
         double Y { get; }
-        double Z { get; }
         double Bulge { get; }
         int Point0 { get; }
     }
@@ -59,7 +58,7 @@ namespace Autodesk.AECC.Interop.Survey
             foreach (var n in e.Elements("Node"))
                 Nodes.Add(new AeccSurveyFigureNode
                 {
-                    X = Number(n, "X"), Y = Number(n, "Y"), Z = Number(n, "Z"), Bulge = Number(n, "Bulge"), Point0 = (int?)n.Attribute("Point0") ?? 0,
+                    X = Number(n, "X"), Y = Number(n, "Y"), Bulge = Number(n, "Bulge"), Point0 = (int?)n.Attribute("Point0") ?? 0,
                 });
         }
         private static double Number(XElement e, string name) => double.Parse((string)e.Attribute(name) ?? "0", CultureInfo.InvariantCulture);
@@ -67,14 +66,13 @@ namespace Autodesk.AECC.Interop.Survey
         internal override void WriteChildren(XElement e)
         {
             foreach (var n in Nodes)
-                e.Add(new XElement("Node", new XAttribute("X", n.X), new XAttribute("Y", n.Y), new XAttribute("Z", n.Z), new XAttribute("Bulge", n.Bulge), new XAttribute("Point0", n.Point0)));
+                e.Add(new XElement("Node", new XAttribute("X", n.X), new XAttribute("Y", n.Y), new XAttribute("Bulge", n.Bulge), new XAttribute("Point0", n.Point0)));
         }
     }
     public class AeccSurveyFigureNode : IAeccSurveyFigureNode
     {
         public double X { get; set; }
         public double Y { get; set; }
-        public double Z { get; set; }
         public double Bulge { get; set; }
         /// <summary>The number of the survey point at the node; 0 for none.</summary>
         public int Point0 { get; set; }

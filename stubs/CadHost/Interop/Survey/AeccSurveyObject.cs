@@ -5,7 +5,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Xml.Serialization;
 using Autodesk.AutoCAD.DatabaseServices;
 
 namespace Autodesk.AECC.Interop.Survey
@@ -25,8 +24,6 @@ namespace Autodesk.AECC.Interop.Survey
 
         /// <summary>Writes the object's changes back to the survey database: the stand-in keeps them in the drawing.</summary>
         public void Save() => OnModified();
-
-        [XmlIgnore] internal AeccSurveyProject Project => OwnerId.Object as AeccSurveyProject ?? (OwnerId.Object as AeccSurveyObject)?.Project;
     }
 
     /// <summary>A list of survey objects as the survey interfaces hand it out: by index, by name, in order.</summary>

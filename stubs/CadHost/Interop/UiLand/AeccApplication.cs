@@ -9,7 +9,6 @@ namespace Autodesk.AECC.Interop.UiLand
 {
     public partial interface IAeccApplication
     {
-        void Init(AcadApplication application);
         IAeccDocument ActiveDocument { get; }
     }
     public partial interface IAeccDocument
@@ -19,8 +18,8 @@ namespace Autodesk.AECC.Interop.UiLand
 
     public partial class AeccApplicationClass : IAeccApplication
     {
-        private AcadApplication application;
-        public void Init(AcadApplication application) { this.application = application; }
+        /// <summary>Joins the application: the stand-in needs nothing of it.</summary>
+        public void Init(AcadApplication application) { }
         public IAeccDocument ActiveDocument => new AeccDocument(AcadApp.DocumentManager.MdiActiveDocument);
     }
 

@@ -9,14 +9,13 @@ namespace Autodesk.AECC.Interop.UiRoadway
 {
     public partial interface IAeccRoadwayApplication
     {
-        void Init(AcadApplication application);
         AcadDocument ActiveDocument { get; }
     }
 
     public partial class AeccRoadwayApplicationClass : IAeccRoadwayApplication
     {
-        private AcadApplication application;
-        public void Init(AcadApplication application) { this.application = application; }
+        /// <summary>Joins the application: the stand-in needs nothing of it.</summary>
+        public void Init(AcadApplication application) { }
         public AcadDocument ActiveDocument => new AeccRoadwayDocument(AcadApp.DocumentManager.MdiActiveDocument);
     }
 

@@ -26,8 +26,8 @@ namespace Autodesk.AECC.Interop.UiSurvey
 
     public partial class AeccSurveyApplication : IAeccSurveyApplication
     {
-        private AcadApplication application;
-        public void Init(AcadApplication application) { this.application = application; }
+        /// <summary>Joins the application: the stand-in needs nothing of it.</summary>
+        public void Init(AcadApplication application) { }
         /// <summary>The survey side of the active document.</summary>
         public AeccSurveyDocument ActiveDocument => new AeccSurveyDocument(AcadApp.DocumentManager.MdiActiveDocument);
     }
