@@ -718,9 +718,3 @@ namespace Autodesk.AutoCAD.Colors
         }
     }
 }
-
-namespace Autodesk.AutoCAD.PlottingServices
-{
-    /// <summary>Stand-in: the plot services namespace, which plug-ins import; none of its members is called.</summary>
-    public static class PlotFactory { }
-}

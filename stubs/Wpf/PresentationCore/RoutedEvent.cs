@@ -6,21 +6,15 @@ namespace System.Windows
 
     public sealed class RoutedEvent
     {
-        internal RoutedEvent(string name, RoutingStrategy strategy, Type handlerType, Type ownerType)
-        {
-            Name = name; RoutingStrategy = strategy; HandlerType = handlerType; OwnerType = ownerType;
-        }
+        internal RoutedEvent(string name) { Name = name; }
         public string Name { get; }
-        public RoutingStrategy RoutingStrategy { get; }
-        public Type HandlerType { get; }
-        public Type OwnerType { get; }
         public override string ToString() => Name;
     }
 
     public static class EventManager
     {
         public static RoutedEvent RegisterRoutedEvent(string name, RoutingStrategy routingStrategy, Type handlerType, Type ownerType) =>
-            new RoutedEvent(name, routingStrategy, handlerType, ownerType);
+            new RoutedEvent(name);
     }
 
     public class RoutedEventArgs : EventArgs

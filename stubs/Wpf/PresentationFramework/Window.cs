@@ -1,7 +1,6 @@
-// Stand-in of WPF's Window (Mono has no WPF). Show and ShowDialog show nothing: Show returns at once and
-// the window stays open (listed in Application.Current.Windows, where the start's UI lines act on it) until
-// it is closed; Loaded is raised on its first Show. ShowDialog returns as a dialog closed by its close box
-// would: Closing and Closed are raised and it returns the DialogResult, false when none was set.
+// Stand-in of WPF's Window (Mono has no WPF). Show shows nothing: it returns at once and the window stays
+// open (listed in Application.Current.Windows, where the start's UI lines act on it) until it is closed;
+// Loaded is raised on its first Show.
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -41,13 +40,6 @@ namespace System.Windows
 
         public void Hide() { }
 
-        public bool? ShowDialog()
-        {
-            Show();
-            Close();
-            return DialogResult ?? false;
-        }
-
         public bool Activate() => open;
 
         public void Close()
@@ -63,7 +55,7 @@ namespace System.Windows
     }
 
     /// <summary>The open windows of the application.</summary>
-    public sealed class WindowCollection : ICollection
+    public sealed class WindowCollection : IEnumerable
     {
         private readonly List<Window> windows = new List<Window>();
         internal WindowCollection() { }
@@ -71,12 +63,7 @@ namespace System.Windows
         // Mono's DependencyObject has no Equals: windows are told apart by reference.
         internal void Remove(Window w) => windows.RemoveAll(x => ReferenceEquals(x, w));
         public int Count => windows.Count;
-        public Window this[int index] => windows[index];
         public IEnumerator GetEnumerator() => windows.ToArray().GetEnumerator();
-        public void CopyTo(Window[] array, int index) => windows.CopyTo(array, index);
-        void ICollection.CopyTo(Array array, int index) => ((ICollection)windows).CopyTo(array, index);
-        public bool IsSynchronized => false;
-        public object SyncRoot => this;
     }
 
     /// <summary>The application of the host's windows (one here), and the loading of a component's XAML.</summary>
