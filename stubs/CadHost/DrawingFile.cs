@@ -176,6 +176,14 @@ namespace Autodesk.AutoCAD.DatabaseServices
             new XDocument(root).Save(path);
         }
 
+        /// <summary>A polyline's vertices, each with the bulge of the segment that starts at it: Vertex children (Point, Bulge).</summary>
+        internal static IEnumerable<(Point2d point, double bulge)> ReadVertices(XElement e, Func<string, ObjectId> resolve) =>
+            e.Elements("Vertex").Select(v => ((Point2d)Parse(typeof(Point2d), (string)v.Attribute("Point"), resolve),
+                double.Parse((string)v.Attribute("Bulge") ?? "0", CultureInfo.InvariantCulture)));
+
+        internal static IEnumerable<XElement> WriteVertices(IEnumerable<(Point2d point, double bulge)> vertices) =>
+            vertices.Select(v => new XElement("Vertex", new XAttribute("Point", Format(v.point)), new XAttribute("Bulge", Format(v.bulge))));
+
         /// <summary>An extended data value by its code's range: points, reals, 16- and 32-bit integers, else text.</summary>
         private static object XDataValue(int code, string s) =>
             code >= 1010 && code <= 1013 ? Parse(typeof(Point3d), s, null) :

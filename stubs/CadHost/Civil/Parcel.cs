@@ -26,7 +26,7 @@ namespace Autodesk.Civil.DatabaseServices
                 .Where(s => s != null);
 
         /// <summary>The boundary's length: the lengths of its segments' elements.</summary>
-        internal double Perimeter => LoopSegments.Sum(s => Enumerable.Range(0, Math.Max(0, s.Vertices.Count - 1)).Sum(s.ElementLength));
+        internal double Perimeter => LoopSegments.Sum(s => s.PlanLength);
 
         /// <summary>The area inside the boundary: its segments chained end to start (a segment turned round where it runs the other way).</summary>
         internal double Area

@@ -1,7 +1,6 @@
 // Stand-in of the CAD host's Polyline entity.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 using System.Xml.Serialization;
@@ -64,15 +63,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
         [XmlIgnore] public override Point3d StartPoint { get => vertices.Count == 0 ? Point3d.Origin : GetPoint3dAt(0); set { } }
         [XmlIgnore] public override Point3d EndPoint { get => vertices.Count == 0 ? Point3d.Origin : Closed ? GetPoint3dAt(0) : GetPoint3dAt(vertices.Count - 1); set { } }
 
-        internal override void ReadChildren(XElement e, Func<string, ObjectId> resolve)
-        {
-            foreach (var v in e.Elements("Vertex"))
-                vertices.Add(((Point2d)DrawingFile.Parse(typeof(Point2d), (string)v.Attribute("Point"), resolve),
-                    double.Parse((string)v.Attribute("Bulge") ?? "0", CultureInfo.InvariantCulture)));
-        }
+        internal override void ReadChildren(XElement e, Func<string, ObjectId> resolve) => vertices.AddRange(DrawingFile.ReadVertices(e, resolve));
 
-        internal override void WriteChildren(XElement e) =>
-            e.Add(vertices.Select(v => new XElement("Vertex", new XAttribute("Point", DrawingFile.Format(v.point)), new XAttribute("Bulge", DrawingFile.Format(v.bulge)))));
+        internal override void WriteChildren(XElement e) => e.Add(DrawingFile.WriteVertices(vertices));
     }
 
     /// <summary>The polyline's geometry at its elevation, and the edits of its vertices that the parts make.</summary>

@@ -37,7 +37,7 @@ namespace Autodesk.AECC.Interop.Land
         public IAeccPoints Points => new AeccPointsClass(Database);
     }
 
-    /// <summary>A list of named objects as the land interfaces hand it out: by index or by name.</summary>
+    /// <summary>A list of named objects as the land and survey interfaces hand it out: by index or by name, in order.</summary>
     public class AeccNamedItems<T>
     {
         private readonly List<T> items;
@@ -45,13 +45,15 @@ namespace Autodesk.AECC.Interop.Land
         internal AeccNamedItems(IEnumerable<T> items, Func<T, string> name) { this.items = items.ToList(); this.name = name; }
         public int Count => items.Count;
         /// <summary>The item at that index, or the item of that name (an error when there is none).</summary>
-        internal T At(object index)
+        internal T At(object index) => index is int i ? items[i] : Named(index);
+        /// <summary>The item of that name; an error when there is none.</summary>
+        internal T Named(object key)
         {
-            if (index is int i) return items[i];
-            var found = items.FirstOrDefault(o => string.Equals(name(o), Convert.ToString(index), StringComparison.OrdinalIgnoreCase));
-            if (found == null) throw new ArgumentException("No item named " + index + ".");
+            var found = items.FirstOrDefault(o => string.Equals(name(o), Convert.ToString(key), StringComparison.OrdinalIgnoreCase));
+            if (found == null) throw new ArgumentException("No item named " + key + ".");
             return found;
         }
+        internal IEnumerator<T> Enumerate() => items.GetEnumerator();
     }
 
     public class AeccSurfaceStylesClass : IAeccSurfaceStyles { }

@@ -35,22 +35,12 @@ namespace Autodesk.AECC.Interop.Survey
         TI FindItem(object name);
     }
 
-    public class AeccSurveyItems<T, TI> : IAeccSurveyItems<TI> where T : TI
+    public class AeccSurveyItems<T, TI> : Land.AeccNamedItems<T>, IAeccSurveyItems<TI> where T : TI
     {
-        private readonly List<T> items;
-        private readonly Func<T, string> name;
-        internal AeccSurveyItems(IEnumerable<T> items, Func<T, string> name) { this.items = items.ToList(); this.name = name; }
-        public int Count => items.Count;
-        [System.Runtime.CompilerServices.IndexerName("ItemAt")] public TI this[int index] => items[index];
-        /// <summary>The item at that index, or the item of that name.</summary>
-        public TI Item(object index) => index is int i ? items[i] : FindItem(index);
-        /// <summary>The item of that name; an error when there is none.</summary>
-        public TI FindItem(object key)
-        {
-            var found = items.FirstOrDefault(o => string.Equals(name(o), Convert.ToString(key), StringComparison.OrdinalIgnoreCase));
-            if (found == null) throw new ArgumentException("No item named " + key + ".");
-            return found;
-        }
-        public IEnumerator GetEnumerator() => items.GetEnumerator();
+        internal AeccSurveyItems(IEnumerable<T> items, Func<T, string> name) : base(items, name) { }
+        [System.Runtime.CompilerServices.IndexerName("ItemAt")] public TI this[int index] => At(index);
+        public TI Item(object index) => At(index);
+        public TI FindItem(object key) => Named(key);
+        public IEnumerator GetEnumerator() => Enumerate();
     }
 }
