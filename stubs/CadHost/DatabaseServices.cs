@@ -12,7 +12,7 @@ using Exception = Autodesk.AutoCAD.Runtime.Exception;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public enum OpenMode { ForRead = 0, ForWrite = 1, ForNotify = 2 }
+    public enum OpenMode { ForRead = 0, ForWrite = 1 }
 
     public struct Handle
     {
@@ -204,7 +204,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
     }
 
-    public enum Intersect { OnBothOperands = 0, ExtendThis = 1, ExtendArgument = 2, ExtendBoth = 3 }
+    public enum Intersect { OnBothOperands = 0 }
 
     /// <summary>A curve; the kinds whose geometry the stand-in knows give it as a path in plan (see PlanPath).</summary>
     public abstract partial class Curve : Entity

@@ -2,5 +2,5 @@
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public enum FileOpenMode { OpenForReadAndWriteNoShare = 1, OpenForReadAndReadShare = 2, OpenForReadAndWriteShare = 3, OpenForReadAndAllShare = 4 }
+    public enum FileOpenMode { OpenForReadAndAllShare = 4 }
 }

@@ -2,5 +2,5 @@
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public enum ObjectSnapModes { ModeEnd = 1, ModeMid = 2, ModeCenter = 3, ModeNode = 4, ModeNear = 10 }
+    public enum ObjectSnapModes { ModeEnd = 1, ModeNode = 4, ModeNear = 10 }
 }

@@ -10,13 +10,13 @@ namespace Autodesk.AutoCAD.Windows
     [Flags]
     public enum PaletteSetStyles
     {
-        ShowPropertiesMenu = 2, ShowAutoHideButton = 4, ShowCloseButton = 8, NameEditable = 16, ShowTabForSingle = 64, UsePaletteNameAsTitleForSingle = 128,
+        ShowPropertiesMenu = 2, ShowAutoHideButton = 4, ShowCloseButton = 8, NameEditable = 16,
     }
 
     [Flags]
     public enum DockSides { None = 0, Left = 0x1000, Right = 0x2000, Top = 0x4000, Bottom = 0x8000 }
 
-    public enum StateEventIndex { Hide = 0, Show = 1, ThemeChange = 2, ShowOnStartup = 3, GetFocus = 4, LostFocus = 5, Dim = 6, Roll = 7, Focus = GetFocus }
+    public enum StateEventIndex { Hide = 0, Show = 1, GetFocus = 4, LostFocus = 5, Dim = 6, Roll = 7, Focus = GetFocus }
 
     public class PaletteSetStateEventArgs : EventArgs
     {

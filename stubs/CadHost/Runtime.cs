@@ -18,7 +18,6 @@ namespace Autodesk.AutoCAD.Runtime
         Modal = 0,
         Transparent = 1,
         UsePickSet = 2,
-        Redraw = 4,
         Session = 0x200000,
     }
 
@@ -52,7 +51,6 @@ namespace Autodesk.AutoCAD.Runtime
         NullObjectId = 10,
         KeyNotFound = 82,
         WasErased = 84,
-        NotOpenForWrite = 90,
         InvalidIndex = 124,
         NotApplicable = 3,
         NoActiveTransactions = 433,

@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public enum XrefStatus { NotAnXref = 0, Resolved = 1, Unloaded = 2, FileNotFound = 4 }
+    public enum XrefStatus { NotAnXref = 0, Resolved = 1 }
 
     public partial class XrefGraph
     {

@@ -62,7 +62,6 @@ namespace System.Windows
         internal void Add(Window w) => windows.Add(w);
         // Mono's DependencyObject has no Equals: windows are told apart by reference.
         internal void Remove(Window w) => windows.RemoveAll(x => ReferenceEquals(x, w));
-        public int Count => windows.Count;
         public IEnumerator GetEnumerator() => windows.ToArray().GetEnumerator();
     }
 
