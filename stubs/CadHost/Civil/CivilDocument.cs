@@ -44,7 +44,7 @@ namespace Autodesk.Civil.ApplicationServices
         public Settings.SettingsRoot Settings => new Settings.SettingsRoot(Database);
         /// <summary>The ids of the drawing's COGO points.</summary>
         public ObjectIdCollection GetAllPointIds() => new ObjectIdCollection(CogoPoints.ToArray());
-        /// <summary>The drawing's styles (kept in memory for the drawing).</summary>
+        /// <summary>The ids of the drawing's surfaces and sites.</summary>
         public ObjectIdCollection GetSurfaceIds() => new ObjectIdCollection(Database.ObjectsOf<DatabaseServices.Surface>().Select(s => s.ObjectId).ToArray());
         public ObjectIdCollection GetSiteIds() => new ObjectIdCollection(Database.ObjectsOf<DatabaseServices.Site>().Select(s => s.ObjectId).ToArray());
     }
