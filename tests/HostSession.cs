@@ -29,15 +29,21 @@ namespace Tests
         }
 
         /// <summary>As a user starts it: CadHost.exe under Mono, the typed lines on its standard input.</summary>
-        public static string Start(string drawing, params string[] typed)
+        public static string Start(string drawing, params string[] typed) =>
+            Exe("CadHost.exe", "\"" + drawing + "\"", string.Join("\n", typed) + "\n");
+
+        /// <summary>Runs an exe of the start's folder under Mono with the arguments, the typed text on its standard
+        /// input and, where given, an environment variable set; gives back what it printed.</summary>
+        public static string Exe(string exe, string arguments, string typed, string variable = null, string value = null)
         {
-            var info = new ProcessStartInfo("mono", "\"" + Path.Combine(Host.Folder, "CadHost.exe") + "\" \"" + drawing + "\"")
+            var info = new ProcessStartInfo("mono", "\"" + Path.Combine(Host.Folder, exe) + "\" " + arguments)
             {
                 RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false,
             };
+            if (value != null) info.EnvironmentVariables[variable] = value;
             using (var p = Process.Start(info))
             {
-                p.StandardInput.Write(string.Join("\n", typed) + "\n");
+                p.StandardInput.Write(typed);
                 p.StandardInput.Close();
                 var output = p.StandardOutput.ReadToEnd();
                 p.WaitForExit();

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -18,22 +17,8 @@ namespace Tests
         private readonly string settings = TempFile("-settings");
 
         /// <summary>As HostSession.Start, with the user settings in the test's own folder.</summary>
-        private string Start(string drawing, params string[] typed)
-        {
-            var info = new ProcessStartInfo("mono", "\"" + Path.Combine(CadHost.Host.Folder, "CadHost.exe") + "\" \"" + drawing + "\"")
-            {
-                RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false,
-            };
-            info.EnvironmentVariables["XDG_DATA_HOME"] = settings;
-            using (var p = Process.Start(info))
-            {
-                p.StandardInput.Write(string.Join("\n", typed) + "\n");
-                p.StandardInput.Close();
-                var output = p.StandardOutput.ReadToEnd();
-                p.WaitForExit();
-                return output;
-            }
-        }
+        private string Start(string drawing, params string[] typed) =>
+            HostSession.Exe("CadHost.exe", "\"" + drawing + "\"", string.Join("\n", typed) + "\n", "XDG_DATA_HOME", settings);
 
         /// <summary>A report line holding these cells, in columns.</summary>
         private static string Row(params string[] cells) => "(?m)^" + string.Join(@"\s+", cells.Select(Regex.Escape)) + @"\s*$";

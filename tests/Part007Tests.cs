@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -11,20 +10,8 @@ namespace Tests
     public class Part007Tests
     {
         /// <summary>Runs TalneZo.exe with the arguments, the second program's configuration in the folder given.</summary>
-        private static string TalneZo(string configuration, params string[] args)
-        {
-            var info = new ProcessStartInfo("mono", "\"" + Path.Combine(Host.Folder, "TalneZo.exe") + "\" " + string.Join(" ", args.Select(a => "'" + a + "'")))
-            {
-                RedirectStandardOutput = true, UseShellExecute = false,
-            };
-            if (configuration != null) info.EnvironmentVariables["DGNHOST_CONFIGURATION"] = configuration;
-            using (var p = Process.Start(info))
-            {
-                var output = p.StandardOutput.ReadToEnd();
-                p.WaitForExit();
-                return output;
-            }
-        }
+        private static string TalneZo(string configuration, params string[] args) =>
+            HostSession.Exe("TalneZo.exe", string.Join(" ", args.Select(a => "'" + a + "'")), "", "DGNHOST_CONFIGURATION", configuration);
 
         [Fact]
         public void HelpPrintsVersionAndUsage()

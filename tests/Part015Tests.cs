@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.IO;
 using System.Xml.Linq;
 using CadHost;
@@ -13,18 +12,8 @@ namespace Tests
         {
             var dgn = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".dgn");
             File.WriteAllText(dgn, "<DesignFile Format=\"V8\"><Line Handle=\"20\" EndPoint=\"1,1,0\" /></DesignFile>");
-            var info = new ProcessStartInfo("mono", "\"" + Path.Combine(Host.Folder, "DgnHost.exe") + "\" \"" + dgn + "\"")
-            {
-                RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false,
-            };
-            string output;
-            using (var p = Process.Start(info))
-            {
-                p.StandardInput.Write("mdl load BranoTra\nCmdSetConnectWorkset \"Civil\" \"Roads\"\nCmdSetConnectWorkset \"Civil\" \"Bridges\"\nCmdSetConnectWorkset \"Civil\" \"Tunnels\"\n");
-                p.StandardInput.Close();
-                output = p.StandardOutput.ReadToEnd();
-                p.WaitForExit();
-            }
+            var output = HostSession.Exe("DgnHost.exe", "\"" + dgn + "\"",
+                "mdl load BranoTra\nCmdSetConnectWorkset \"Civil\" \"Roads\"\nCmdSetConnectWorkset \"Civil\" \"Bridges\"\nCmdSetConnectWorkset \"Civil\" \"Tunnels\"\n");
 
             Assert.Contains("AddIn BranoTra is loaded.", output);
             Assert.Contains("Failed to find a proper WorkSet", output);

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -14,22 +13,8 @@ namespace Tests
         private static string TempFile(string extension) => Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + extension);
 
         /// <summary>As HostSession.Start, with the editor's user settings in a fresh folder (its defaults; what a test saves stays there).</summary>
-        private static string Start(string drawing, params string[] typed)
-        {
-            var info = new ProcessStartInfo("mono", "\"" + Path.Combine(CadHost.Host.Folder, "CadHost.exe") + "\" \"" + drawing + "\"")
-            {
-                RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false,
-            };
-            info.EnvironmentVariables["XDG_DATA_HOME"] = TempFile("-settings");
-            using (var p = Process.Start(info))
-            {
-                p.StandardInput.Write(string.Join("\n", typed) + "\n");
-                p.StandardInput.Close();
-                var output = p.StandardOutput.ReadToEnd();
-                p.WaitForExit();
-                return output;
-            }
-        }
+        private static string Start(string drawing, params string[] typed) =>
+            HostSession.Exe("CadHost.exe", "\"" + drawing + "\"", string.Join("\n", typed) + "\n", "XDG_DATA_HOME", TempFile("-settings"));
 
         /// <summary>A printed grid row: its cells, the empty ones included, separated by tabs.</summary>
         private static string Row(params string[] cells) => string.Join("\t", cells);
