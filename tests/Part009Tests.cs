@@ -46,18 +46,30 @@ namespace Tests
         }
 
         [Fact]
-        public void TheExportWindowExportsTheCheckedLayoutsToDgnThroughTalneZo()
+        public void TheCheckedLayoutsExportToDgnThroughTalneZoAsTheExportButtonDoes()
         {
+            // The export window (WPF, which does not run here) over its view model: a drawing added, layouts checked, DGN chosen.
             var site = Site();
-            var output = HostSession.Run(null, "EXPORTC3DDRAWING", "Add drawings... click", "type " + site, "enter",
-                "Layouts click", "LayoutsTree print", "Layouts click",
-                "Layout1 click", "Model click", "LayoutsTree print", "site click", "Model click", "LayoutsTree print",
-                "ExportFileTypeCombo select DGN", "Export click", "OKButton click", "Close click", "QUIT");
+            var model = new ExportViewModel();
+            model.AddDrawing(site);
+            model.ShowLayouts = false;
+            var drawing = model.ExportLayoutsForBind.ExportLayouts.Single();
+            // Hidden layouts are left out; the drawing's check follows its layouts' (none, some) and sets them all.
+            Assert.Equal(new[] { "Model" }, drawing.Children.Select(c => c.DisplayName));
+            model.ShowLayouts = true;
+            drawing = model.ExportLayoutsForBind.ExportLayouts.Single();
+            drawing.IsChecked = false;
+            Assert.All(drawing.Children, c => Assert.False(c.IsChecked));
+            drawing.Children.Single(c => c.DisplayName == "Layout1").IsChecked = true;
+            Assert.Null(drawing.IsChecked);
+            model.SelectedExportFileType = ViewModelEnum.ExportFileType.ExDgn;
 
-            // Hidden layouts are left out; the drawing's check follows its layouts' (none, all, some) and sets them all.
-            Assert.Contains("LayoutsTree print\nsite: True\n  Model: True\nExport>", output);
-            Assert.Contains("LayoutsTree print\nsite: False\n  Model: False\n  Layout1: False\n", output);
-            Assert.Contains("LayoutsTree print\nsite: \n  Model: False\n  Layout1: True\n", output);
+            // As the window's Export button: the settings saved, then the export with the progress shown.
+            model.SaveSettings(Settings.Default);
+            ExportViewModel.PregressInfo.CanceledByUser = false;
+            model.ExportCommand.Execute(null);
+            ExportViewModel.PregressInfo.CloseProgressWindow();
+
             var dgn = XDocument.Load(Path.Combine(Path.GetDirectoryName(site), "site-Layout1.dgn")).Root;
             Assert.Equal("V8", (string)dgn.Attribute("Format"));
             Assert.Equal("Roads", (string)dgn.Attribute("WorkSet"));

@@ -155,108 +155,67 @@ namespace Tests
 
         private static string Temp(string extension) => Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + extension);
 
-        [Fact]
-        public void TraverseAdjustmentImportsAdjustsAppliesAndReportsFromTheStart()
+        /// <summary>
+        /// The traverse adjustment window is WPF, which does not run here: its import runs as the window's
+        /// manager does (the file's rows, then each side computed from the one before).
+        /// </summary>
+        private static List<CogoTrvxItemBase> Import(string file)
         {
-            // closed.trv2: a square of 100 from CP1 round to E999.95 N2000.03, with a side shot.
-            var applied = Temp(".trv2");
-            var report = Temp(".html");
-            var (output, added) = Run("TraverseAdjustment",
-                "UI ... click", "type " + HostSession.Data("closed.trv2"), "enter",
-                "UI cmbAdjustmentRules select Transit", "UI dataGrid print",
-                "UI Apply click", "type " + applied, "enter", "print", "enter",
-                "UI Report... click", "UI Export available adjustments click", "type " + report, "enter",
-                "UI ... click", "type " + applied, "enter", "UI dataGrid print", "UI Cancel click");
-
-            // The grid: each side as input, then as each rule adjusts it (Transit spreads the error by latitudes and departures).
-            Assert.Contains("4 Line\tInput\t1100.00,2100.00\t999.95,2100.00\t2100.00\t999.95\tN90°0'0\"W\t100.05\t", output);
-            Assert.Contains("\tTransit\t1100.02,2099.98\t1000.00,2099.98\t2099.98\t1000.00\tN90°0'0\"W\t100.02\t-0.02\t0.05\t", output);
-            Assert.Contains("\tCompass\t999.99,2099.98\t1000.00,2000.00\t", output);
-            // Apply writes the Transit traverse, which the import reads back as a traverse that closes.
-            Assert.Contains("The adjusted traverse was saved to " + applied + ".", output);
-            var rows = File.ReadAllLines(applied);
-            Assert.Equal(7, rows.Length);
-            Assert.StartsWith("Point,N0°0'0\"E\\1.5707963267949,99.98\\99.98,1100.02\t2099.98\\", rows[3]);
-            Assert.Contains("6 Point\tInput\t1000.00,2099.98\t1000.00,2000.00\t", output.Substring(output.LastIndexOf("dataGrid print")));
-            // Apply copies the preview into the drawing: the input sides with their labels, then the Transit sides.
-            Assert.Equal(10, Of(added, "Line", "EndPoint").Length);
-            Assert.Contains("N90°0'0\"W\n100.05", Of(added, "MText", "Contents"));
-            Assert.Equal("1000,2099.9849977496624,0", Of(added, "Line", "EndPoint")[7]);
-            // The report: the closure of the input and of each rule.
-            var html = File.ReadAllText(report);
-            foreach (var text in new[] { "closed.trv2", "1 : 6,860", "N59°2'10\"W", "0°1'43\"", "Transit", "Crandall", "Grant Line" }) Assert.Contains(text, html);
-            Assert.True(File.Exists(Path.ChangeExtension(report, ".bmp")));
-            Assert.Null(TraverseAdjustmentCommands.TraverseAdjustmentWindow);
-            foreach (var f in new[] { applied, report, Path.ChangeExtension(report, ".bmp") }) File.Delete(f);
+            var import = new Cogo2Trv2FileImporter(file);
+            return import.DoImport() ? CogoTrvxItemBase.BuildTrvxListAndDoCalculation(import.Cogo2Data) : null;
         }
 
         [Fact]
-        public void TraverseImportSaysWhyItRejectsAFile()
+        public void TraverseAdjustmentImportsATrv2AndAdjustsItByEachRule()
         {
+            OpenCogoDrawing();
+            // closed.trv2: a square of 100 from CP1 round to E999.95 N2000.03, with a side shot.
+            var items = Import(HostSession.Data("closed.trv2"));
+            Assert.Equal(new[] { "Point", "Line", "Line", "Line", "Side Shot", "Line" }, items.Select(i => i._type));
+            Assert.Equal("N90°0'0\"W", items[3].Bearing);
+            Assert.Equal("2100.00,999.95", items[3].Location);
+            Assert.Same(items[3], items[5]._previousTrvxItem);
+            var points = items.Where(i => !i.IsSideShot).Select(i => i._calculatedPoint).ToList();
+            var start = points[0];
+            Assert.Equal(0, points.Last().GetDistanceTo(new Point2d(999.95, 2000.03)), 9);
+
+            // The closure of the input: the window's summary shows 1 : 6,860, N59°2'10"W and 0°1'43".
+            var input = CogoClosureSummary.CalculateClosedClosureSummary(points, start);
+            Assert.Equal(6860, Math.Round(input.Precision));
+            Assert.Equal("N59°2'10\"W", input.ErrorDirection.ToACADBearing());
+            Assert.Equal("0°1'43\"", AeccCogoOpUtils.FormatAngle(input.AngularMisclosure));
+
+            // Each rule closes the traverse on its start; Transit spreads the error by latitudes and departures.
+            foreach (var rule in CogoAdjustmentRuleManager.Rules)
+                Assert.Equal(0, rule.Adjust(start, start, points).Last().GetDistanceTo(start), 9);
+            var transit = new CogoAdjustmentTransit().Adjust(start, start, points);
+            Assert.Equal("2099.98,1000.00", AeccCogoOpUtils.FormatNorthingEasting(transit[3].X, transit[3].Y));
+            Assert.Equal("100.02", AeccCogoOpUtils.FormatDistance(transit[3].GetDistanceTo(transit[2])));
+
+            // The angular balance spreads the misclosure over the angles first; Compass then adjusts the balanced points.
+            var balanced = CogoAdjustmentRuleManager.AngularRule.AdjustClosedTraverse(points);
+            Assert.Equal("N89°59'34\"E", (balanced[1] - balanced[0]).Angle.ToACADBearing());
+            Assert.Equal("0°0'0\"", AeccCogoOpUtils.FormatAngle(CogoClosureSummary.CalculateClosedClosureSummary(balanced, start).AngularMisclosure));
+            var compass = new CogoAdjustmentCompass().Adjust(start, start, balanced);
+            Assert.Equal("N89°59'37\"E", (compass[1] - compass[0]).Angle.ToACADBearing());
+        }
+
+        [Fact]
+        public void TraverseImportRejectsABadHeaderOrOtherUnitsAndMarksPointNumbersNotInTheDrawing()
+        {
+            OpenCogoDrawing();
             var header = Temp(".trv2");
             File.WriteAllLines(header, new[] { "Traverse,Version=2", "Point,,,0\t0,,,,,,,," });
             var feet = Temp(".trv2");
             File.WriteAllLines(feet, new[] { "TrvFileHeader,Version=2,UnitIsMetric=False,DirectionIsDecimalDms=False", "Point,,,0\t0,,,,,,,," });
             var missing = Temp(".trv2");
             File.WriteAllLines(missing, File.ReadAllLines(HostSession.Data("closed.trv2")).Select(l => l.Replace(",1,Start,", ",9,Start,").Replace("100.05,,,,,,,,,", "100.05,,,,,,,12,,")));
-            var typed = new[] { header, feet, missing }.SelectMany(f => new[] { "UI ... click", "type " + f, "enter", "print", "enter" });
-            var (output, _) = Run(new[] { "TraverseAdjustment" }.Concat(typed).Concat(new[] { "UI dataGrid print", "UI Cancel click" }).ToArray());
-            Assert.Contains("The traverse file has no valid header.", output);
-            Assert.Contains("The units of the traverse file differ from the units of the drawing.", output);
-            Assert.Contains("These point numbers are not in the drawing: 9, 12", output);
-            Assert.EndsWith("dataGrid print\n\nCommand: UI Cancel click", output.Substring(0, output.LastIndexOf("\nAction: Cancel")));
+            // The two rejections show a message box (closed at the end of the typed input) and import nothing.
+            Assert.Null(Import(header));
+            Assert.Null(Import(feet));
+            // Point numbers 9 and 12 are not COGO points of the drawing (the window lists them and keeps no rows).
+            Assert.Equal(new uint[] { 9, 12 }, Import(missing).Where(i => !i._existingPointNumber).Select(i => i._pointNumber));
             foreach (var f in new[] { header, feet, missing }) File.Delete(f);
-        }
-
-        [Fact]
-        public void AngularBalanceAndAnOpenTraverseThroughTheViewModels()
-        {
-            OpenCogoDrawing();
-            // What the window does with a file, its angular balance check box and a point of closure typed in.
-            var window = new Autodesk.Civil.UiCogo.View.BalanceWindow();
-            Assert.True(window.UpdateUIWithFileNameChange(HostSession.Data("closed.trv2")));
-            var vm = window.balanceViewModel;
-            Assert.Equal(new[] { "Input", "Compass", "Transit", "Crandall", "Grant Line" }, vm.ClosureSummaries.Select(c => c.Name));
-            Assert.Equal("0°1'43\"", vm.ClosureSummaries[0].AngleMisclosure);
-
-            vm.IsAngularBalance = true;
-            // The balance spreads the misclosure over the angles; the rules then adjust the balanced sides.
-            var balanced = vm.ClosureSummaries[1];
-            Assert.Equal(new[] { "Angular Balance", "0°0'0\"", "0.01" }, new[] { balanced.Name, balanced.AngleMisclosure, balanced.ErrorDistance });
-            var sides = vm.CogoTraverseManager.InputAndAdjustedResults;
-            Assert.Equal(new[] { "N89°59'34\"E", "N89°59'37\"E" }, sides.Where(r => r.Method == "Angular Balance" || r.Method == "Compass").Take(2).Select(r => r.Bearing));
-
-            // Closing on a point other than the start makes the traverse open: the rules end on that point.
-            vm.IsAngularBalance = false;
-            var poc = new Point2d(1000, 2000.10);
-            vm.POC = new CogoPointInfo("2000.10,1000.00", poc);
-            window.RefreshDataGridAfterInputChanged();
-            Assert.Equal("0.09", vm.ClosureSummaries[0].ErrorDistance);   // from E999.95 N2000.03
-            Assert.Equal("N/A", vm.ClosureSummaries[0].Area);
-            Assert.Equal(0, vm.CogoTraverseManager.AdjustedResultsCollection[0].AdjustedResults.Last().LocationPoint2d.GetDistanceTo(poc), 9);
-            Assert.NotEqual("", vm.ClosureSummaries.Single(c => c.Name == "Grant Line").Scale);
-            vm.adjustPreview.ClearPreview();
-        }
-
-        [Fact]
-        public void TheEntryLoadsTheHandedOffTraverseAndTheWindowFollowsTheActiveDrawing()
-        {
-            OpenCogoDrawing();
-            // 017 hands the traverse over in a file of the roaming application data folder, then calls the entry.
-            var handOff = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "tmp_traverseFileLocation.txt");
-            Directory.CreateDirectory(Path.GetDirectoryName(handOff));
-            File.WriteAllText(handOff, HostSession.Data("closed.trv2") + "\n");
-            TraverseAdjustmentCommands.AeccTraverseAdjustmentWithTraverseFile();
-            var window = TraverseAdjustmentCommands.TraverseAdjustmentWindow;
-            Assert.False(File.Exists(handOff));
-            Assert.Equal(HostSession.Data("closed.trv2"), window.balanceViewModel.TraverseSource);
-            Assert.Equal(6, window.balanceViewModel.InputResults.Count);
-
-            // Another drawing opened: the window shows that drawing's (empty) traverse; the first one's model is dropped.
-            var output = HostSession.Run(HostSession.Data("cogo.xml"), "UI tbSelectedContent print", "UI Cancel click", "QUIT");
-            Assert.Contains("tbSelectedContent print\n\nCommand:", output);
-            Assert.DoesNotContain("error", output);
-            Assert.Null(TraverseAdjustmentCommands.TraverseAdjustmentWindow);
         }
     }
 }

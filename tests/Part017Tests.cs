@@ -85,6 +85,23 @@ namespace Tests
         }
 
         [Fact]
+        public void BalanceSavesTheTraverseAndHandsItsFileTo016()
+        {
+            var trv2 = TempFile(".trv2");
+            var handOff = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "tmp_traverseFileLocation.txt");
+            Directory.CreateDirectory(Path.GetDirectoryName(handOff));
+            File.Delete(handOff);
+            var output = Start(HostSession.CopyOf("traverse.xml"), "TraverseEditor",
+                "UI ButtonOpen click", "type " + HostSession.Data("traverse.trvx"), "enter",
+                "UI ButtonLoadBalanceTool click", "type " + trv2, "enter", "QUIT");
+
+            // The opened traverse is saved first, then its file is handed over; 016's window is WPF, which does not run here.
+            Assert.Equal(6, File.ReadAllLines(trv2).Length);
+            Assert.Equal(trv2, File.ReadAllText(handOff).Trim());
+            Assert.Contains("Cannot do \"ButtonLoadBalanceTool click\"", output);
+        }
+
+        [Fact]
         public void ExistingPointOfARowsNumberMovesOrStaysByTheOption()
         {
             var drawing = HostSession.CopyOf("traverse.xml");

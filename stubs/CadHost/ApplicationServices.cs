@@ -60,10 +60,10 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
         /// <summary>Redraws the screen: the stand-in has none.</summary>
         public static void UpdateScreen() { }
 
-        /// <summary>Shows a WPF window beside the host's (under Mono the WPF stand-in's window shows nothing; UI lines act on it),
-        /// or as a modal dialog (typed lines act on it until it closes, see UiDriver).</summary>
+        /// <summary>Shows a WPF window beside the host's, or as a modal dialog (WPF does not run under Mono: a
+        /// caller that creates a window ends in the runtime's missing-assembly error, which the start reports).</summary>
         public static void ShowModelessWindow(System.Windows.Window window) => window.Show();
-        public static bool? ShowModalWindow(System.Windows.Window window) => CadHost.UiDriver.ShowModal(window);
+        public static bool? ShowModalWindow(System.Windows.Window window) => window.ShowDialog();
     }
 }
 

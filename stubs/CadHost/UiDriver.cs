@@ -1,7 +1,6 @@
 // Part of the CAD host stand-in's start: typed lines act on the windows that plug-ins open, as a user's
 // mouse and keyboard would. While a modal dialog is open (a plug-in's form, or a file dialog) each typed
-// line acts on it; at the Command: prompt, "UI <action>" acts on the open palettes and windows, WPF windows
-// included (those of the WPF stand-in: a WPF text box set by "name = text" takes the text and loses the focus).
+// line acts on it; at the Command: prompt, "UI <action>" acts on the open palettes and windows.
 // Actions ("name" is a control's Name, or its text without '&', spaces and all):
 //   name click               click a button, check box, radio button, tool strip or menu item
 //   name = text              set a text box's text, pick a list/combo item by its text, a number, a check (true/false)
@@ -13,14 +12,12 @@
 //   name key Enter           press a key (a Keys name) in the control
 //   type text / enter / escape   type into the focused control / press the accept / the cancel button
 //   print                    print the dialog's text (a message box's message)
-// End of input closes an open dialog. A modal WPF window (the host's ShowModalWindow) takes the typed lines
-// as a modal dialog does; they act on it and on the windows that it opens, and its cancel button closes it.
+// End of input closes an open dialog.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using Wpf = System.Windows;
 
 namespace CadHost
 {
@@ -47,32 +44,6 @@ namespace CadHost
             finally { busy = outer; }
         }
 
-        /// <summary>The modal WPF windows being shown, the last on top.</summary>
-        private static readonly List<Wpf.Window> modal = new List<Wpf.Window>();
-
-        private static List<Wpf.Window> OpenWindows => Wpf.Application.Current.Windows.Cast<Wpf.Window>().ToList();
-
-        /// <summary>Shows a WPF window as a modal dialog: each typed line acts on it (and on the windows that it
-        /// opened since, the last first) until it closes; end of input closes it.</summary>
-        internal static bool? ShowModal(Wpf.Window window)
-        {
-            window.Show();
-            modal.Add(window);
-            try
-            {
-                while (OpenWindows.Any(w => ReferenceEquals(w, window)))
-                {
-                    var line = Host.ReadLine("\n" + window.Title + "> ");
-                    var open = OpenWindows;
-                    if (line == null) window.Close();
-                    else if (line.Trim().Length > 0)
-                        Act(open.Skip(open.FindIndex(w => ReferenceEquals(w, window))).Reverse().Cast<object>().ToArray(), line.Trim());
-                }
-            }
-            finally { modal.RemoveAll(w => ReferenceEquals(w, window)); }
-            return window.DialogResult ?? false;
-        }
-
         /// <summary>
         /// A file dialog lists its folder on a thread of its own and hands the list to the dialog when done;
         /// closed before that, it fails with no window to hand it to. As a user does, wait until the list is
@@ -96,32 +67,25 @@ namespace CadHost
         {
             // The windows are painted first, as a user sees them before acting (some show a control only when painted).
             Application.DoEvents();
-            Act(Application.OpenForms.Cast<Form>().Where(f => f.Visible).Reverse().Cast<object>()
-                .Concat(Wpf.Application.Current.Windows.Cast<object>().Reverse()).ToArray(), line);
+            Act(Application.OpenForms.Cast<Form>().Where(f => f.Visible).Reverse().ToArray(), line);
         }
 
-        internal static void Act(object[] windows, string line)
+        internal static void Act(Form[] windows, string line)
         {
             var words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-            var form = windows.FirstOrDefault() as Form;
-            var window = windows.FirstOrDefault() as Wpf.Window;
+            var form = windows.FirstOrDefault();
             try
             {
                 switch (words[0].ToLowerInvariant())
                 {
                     case "type": Focused(form).Text = line.Substring(5); return;
-                    case "print" when words.Length == 1 && form != null:
+                    case "print" when words.Length == 1:
                         // A message box draws its message (no control holds it).
                         Host.Output.Write(form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form) as string ?? form.Text);
                         return;
-                    case "enter":
-                        if (window != null) Click(Walk(window).OfType<Wpf.Controls.Button>().FirstOrDefault(b => b.IsDefault));
-                        else (form.AcceptButton as Button)?.PerformClick();
-                        return;
+                    case "enter": (form.AcceptButton as Button)?.PerformClick(); return;
                     case "escape":
-                        if (window != null && Walk(window).OfType<Wpf.Controls.Button>().FirstOrDefault(x => x.IsCancel) is Wpf.Controls.Button cancel) Click(cancel);
-                        else if (window != null) window.Close();
-                        else if (form.CancelButton is Button b) b.PerformClick(); else form.Close();
+                        if (form.CancelButton is Button b) b.PerformClick(); else form.Close();
                         return;
                 }
                 // A text may hold spaces ("Export applied adjustment click"): the longest start of the line that names a control.
@@ -155,8 +119,8 @@ namespace CadHost
 
         private static string Plain(string text) => (text ?? "").Replace("&", "");
 
-        /// <summary>The control, tool strip item, menu item or WPF element with that name (or that text).</summary>
-        private static object Find(object root, string name)
+        /// <summary>The control, tool strip item or menu item with that name (or that text).</summary>
+        private static object Find(Control root, string name)
         {
             var all = Walk(root).ToList();
             return all.FirstOrDefault(o => NameOf(o) == name)
@@ -164,32 +128,8 @@ namespace CadHost
                 ?? all.FirstOrDefault(o => string.Equals(Plain(TextOf(o)), name, StringComparison.OrdinalIgnoreCase));
         }
 
-        private static string NameOf(object o) => o is Control c ? c.Name : o is Wpf.FrameworkElement e ? e.Name : (o as ToolStripItem)?.Name;
-        private static string TextOf(object o) => o is Control c ? c.Text : o is ToolStripItem t ? t.Text
-            : o is Wpf.Controls.ContentControl cc ? cc.Content as string : o is Wpf.Controls.TextBlock tb ? tb.Text
-            : (o as Wpf.Controls.HeaderedItemsControl)?.Header as string;
-
-        /// <summary>An item's text as the item control shows it (its DisplayMemberPath property, else the item's text).</summary>
-        private static string ItemText(Wpf.Controls.ItemsControl items, object item) =>
-            string.IsNullOrEmpty(items.DisplayMemberPath) || item == null ? item?.ToString()
-            : item.GetType().GetProperty(items.DisplayMemberPath)?.GetValue(item)?.ToString();
-
-        private static IEnumerable<object> Walk(object o)
-        {
-            if (o is Control c) return Walk(c);
-            if (o is Wpf.DependencyObject d) return Walk(d);
-            return new[] { o };
-        }
-
-        /// <summary>A WPF element, its logical children, its context menu, and the WinForms control that it hosts.</summary>
-        private static IEnumerable<object> Walk(Wpf.DependencyObject d)
-        {
-            yield return d;
-            var children = Wpf.LogicalTreeHelper.GetChildren(d).Cast<object>().ToList();
-            if (d is Wpf.FrameworkElement e && e.ContextMenu != null && !children.Any(c => ReferenceEquals(c, e.ContextMenu))) children.Add(e.ContextMenu);
-            if (d is System.Windows.Forms.Integration.WindowsFormsHost host && host.Child != null) children.Add(host.Child);
-            foreach (var child in children) foreach (var x in Walk(child)) yield return x;
-        }
+        private static string NameOf(object o) => o is Control c ? c.Name : (o as ToolStripItem)?.Name;
+        private static string TextOf(object o) => o is Control c ? c.Text : (o as ToolStripItem)?.Text;
 
         private static IEnumerable<object> Walk(Control c)
         {
@@ -210,24 +150,8 @@ namespace CadHost
 
         private static void Click(object target)
         {
-            if (target is Wpf.UIElement element && !element.IsEnabled)
-            {
-                Host.Output.Write((NameOf(target) ?? TextOf(target)) + " is disabled.");
-                return;
-            }
             switch (target)
             {
-                case Wpf.Controls.Primitives.ToggleButton toggle:
-                    toggle.IsChecked = toggle.IsChecked != true;
-                    toggle.RaiseEvent(new Wpf.RoutedEventArgs(Wpf.Controls.Primitives.ButtonBase.ClickEvent));
-                    break;
-                case Wpf.Controls.Primitives.ButtonBase button:
-                    button.RaiseEvent(new Wpf.RoutedEventArgs(Wpf.Controls.Primitives.ButtonBase.ClickEvent));
-                    // A cancel button closes the modal window that holds it, as a WPF dialog's does.
-                    if (button is Wpf.Controls.Button b && b.IsCancel && modal.LastOrDefault(w => Walk(w).Any(o => ReferenceEquals(o, b))) is Wpf.Window dialog)
-                        dialog.Close();
-                    break;
-                case Wpf.Controls.MenuItem item: item.RaiseEvent(new Wpf.RoutedEventArgs(Wpf.Controls.MenuItem.ClickEvent)); break;
                 case ToolStripItem item: item.PerformClick(); break;
                 case Button button: button.PerformClick(); break;
                 case Control c:
@@ -256,12 +180,6 @@ namespace CadHost
         {
             switch (target)
             {
-                case Wpf.Controls.TextBox box:
-                    box.Text = text;
-                    box.RaiseEvent(new Wpf.RoutedEventArgs(Wpf.UIElement.LostFocusEvent));
-                    break;
-                case Wpf.Controls.Primitives.Selector selector: Select(selector, text); break;
-                case Wpf.Controls.Primitives.ToggleButton toggle: toggle.IsChecked = bool.Parse(text); break;
                 case ComboBox combo:
                     var index = combo.FindStringExact(text);
                     if (index >= 0) combo.SelectedIndex = index; else combo.Text = text;
@@ -278,11 +196,6 @@ namespace CadHost
         {
             switch (target)
             {
-                case Wpf.Controls.Primitives.Selector selector:
-                    var index = selector.Items.Cast<object>().Select(i => ItemText(selector, i)).ToList().IndexOf(text);
-                    if (index < 0) throw new ArgumentException("no item " + text);
-                    selector.SelectedIndex = index;
-                    break;
                 case ListBox list: list.SelectedIndex = list.FindStringExact(text); break;
                 case ComboBox combo: combo.SelectedIndex = combo.FindStringExact(text); break;
                 case TabControl tabs: tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().First(p => p.Text == text); break;
@@ -364,24 +277,10 @@ namespace CadHost
                 typeof(DataGridView).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(col, row) });
         }
 
-        /// <summary>A tree's items, the nested ones indented: each as its header's element prints (a check box: its text and check).</summary>
-        private static IEnumerable<string> TreeLines(Wpf.Controls.ItemsControl items, int level) =>
-            items.Items.OfType<Wpf.Controls.TreeViewItem>().SelectMany(i => new[] { new string(' ', 2 * level)
-                + (Wpf.LogicalTreeHelper.GetChildren((Wpf.DependencyObject)i).Cast<object>().FirstOrDefault(c => !(c is Wpf.Controls.TreeViewItem)) is object shown ? Print(shown) : i.Header?.ToString()) }
-                .Concat(TreeLines(i, level + 1)));
-
         private static string Print(object target)
         {
             switch (target)
             {
-                case Wpf.Controls.TextBox box: return box.Text;
-                case Wpf.Controls.Primitives.Selector selector:
-                    return ItemText(selector, selector.SelectedItem) + "\n" + string.Join("\n", selector.Items.Cast<object>().Select(i => ItemText(selector, i)));
-                case Wpf.Controls.TreeView tree: return string.Join("\n", TreeLines(tree, 0));
-                case Wpf.Controls.ItemsControl items: return string.Join("\n", items.Items.Cast<object>().Select(i => TextOf(i) ?? i?.ToString()));
-                case Wpf.Controls.Primitives.ToggleButton toggle: return toggle.Content + ": " + toggle.IsChecked;
-                case Wpf.Controls.ContentControl content: return content.Content?.ToString();
-                case System.Windows.Forms.Integration.WindowsFormsHost host: return Print(host.Child);
                 case DataGridView grid:
                     return string.Join("\n", grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r =>
                         string.Join("\t", r.Cells.Cast<DataGridViewCell>().Where(x => x.Visible).Select(x => x.FormattedValue))));
