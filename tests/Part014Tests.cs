@@ -71,7 +71,7 @@ namespace Tests
             var output = Run(
                 "AECCCREATECROSSSLOPEREPORT",
                 "AECCREHABMANAGER", PickRegion1,
-                "AECCCREATEMILLANDLEVELREPORT", "", "type " + millAndLevel, "enter",
+                "AECCCREATEMILLANDLEVELREPORT", "3", "type " + millAndLevel, "enter",
                 "AECCCREATECROSSSLOPEREPORT", "type " + crossSlope, "enter",
                 "UI tabControl1 select Mill and Level", "UI exportReport click", "type " + exported, "enter");
             Assert.Contains("No valid lane regions. Please select another region.", output);
@@ -86,7 +86,8 @@ namespace Tests
             Assert.Equal("100.100", (string)sections[1].Attribute("Elevation"));
             Assert.Equal("0.36", (string)sections[1].Attribute("OverlayArea"));
             Assert.Equal("-0.062", (string)sections[1].Elements("EdgePoint").First().Attribute("MillValue"));
-            Assert.Equal(ml, File.ReadAllText(exported));
+            // The typed interval's samples (the palette's is 5), one interval past each lane's edge.
+            Assert.Equal(new[] { "-6.000", "-3.000", "0.000", "3.000", "6.000" }, sections[1].Elements("SamplePoint").Select(p => (string)p.Attribute("Offset")));
 
             var cs = XDocument.Load(crossSlope).Root;
             Assert.Equal("Region (1)", (string)cs.Attribute("Name"));
@@ -95,6 +96,15 @@ namespace Tests
             Assert.Equal(new[] { "Left", "Right" }, lanes.Select(l => (string)l.Element("Side")));
             Assert.Equal(new[] { "-2.30", "-2.30" }, lanes.Select(l => (string)l.Element("AcceptedSlope")));
             Assert.Equal("0.020", (string)lanes[0].Element("RelativeGradient"));
+        }
+
+        [Fact]
+        public void MillAndLevelReportEndsOnAZeroInterval()
+        {
+            // In a process of its own with a heap of 1 GB, which a sampling by 0 would fill at once.
+            var output = HostSession.Exe("CadHost.exe", "\"" + drawing + "\"", "AECCREHABMANAGER\n" + PickRegion1 + "\nAECCCREATEMILLANDLEVELREPORT\n0\nQUIT\n",
+                "MONO_GC_PARAMS", "max-heap-size=1g");
+            Assert.Contains("<10>:0\n\nCommand: QUIT", output.Replace("\r", ""));
         }
 
         [Fact]

@@ -446,8 +446,8 @@ namespace Autodesk.Civil.AeccRehabReports
 
             double dInterval = 0.0;
             // The interval is asked for before the region is checked. With a default of 10.0, any
-            // result other than OK leaves the interval at 0.0, and the report is still built with
-            // it.
+            // result other than OK leaves the interval at 0.0; a zero interval ends the command, as
+            // sampling by it would never end.
             PromptDoubleOptions pio = new PromptDoubleOptions(Environment.NewLine + Autodesk.Civil.AeccRehabReports.Properties.Resources.PromptMsgSamplingInterval);
             pio.DefaultValue = 10.0;
             pio.UseDefaultValue = true;
@@ -457,6 +457,10 @@ namespace Autodesk.Civil.AeccRehabReports
             if (pir.Status == PromptStatus.OK)
             {
                 dInterval = pir.Value;
+            }
+            if (dInterval <= 0.0)
+            {
+                return;
             }
 
             ViewModel.RehabReportRegion rehabReportRegion = ViewModel.RehabManager.Instance.CurrentRegionHasRehab;
@@ -473,7 +477,7 @@ namespace Autodesk.Civil.AeccRehabReports
 
                 ViewModel.RegionReportMillandLevel report = rehabReportRegion.GetRegionReport(ViewModel.ReportType.MillingAndLeveling) as ViewModel.RegionReportMillandLevel;
                 report.SamplingInterval = dInterval;
-                report.ReadData();
+                report.ForceReadData();
                 string strRowCountXML = Properties.Resources.MsgReportRowsCount + report.Rows.Count + Environment.NewLine;
                 AeccApi.CurEditor.WriteMessage(strRowCountXML);
 
