@@ -11,10 +11,12 @@
 //   name hover / name leave  move the mouse onto the control (it enters and moves over it) / off it
 //   name key Enter           press a key (a Keys name) in the control
 //   type text / enter / escape   type into the focused control / press the accept / the cancel button
+//                            (a file dialog goes to an absolute path's folder first, then takes its file's name)
 //   print                    print the dialog's text (a message box's message)
 // End of input closes an open dialog.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -52,7 +54,7 @@ namespace CadHost
         private static void AwaitFolderListing(Form dialog)
         {
             const BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
-            var view = Walk(dialog).OfType<ListView>().FirstOrDefault(v => v.GetType().Name == "MWFFileView");
+            var view = FileView(dialog);
             var folders = view?.GetType().GetField("vfs", field)?.GetValue(view);
             var lister = folders?.GetType().GetField("worker", field)?.GetValue(folders) as System.Threading.Thread;
             for (int i = 0; lister != null && lister.IsAlive && i < 250; i++)
@@ -60,6 +62,27 @@ namespace CadHost
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
             }
+        }
+
+        /// <summary>The list of a file dialog's folder (null for another dialog).</summary>
+        private static ListView FileView(Form dialog) => Walk(dialog).OfType<ListView>().FirstOrDefault(v => v.GetType().Name == "MWFFileView");
+
+        /// <summary>
+        /// Types into a file dialog: an absolute path first takes the dialog to its folder, as a user goes there, then
+        /// the file's name is typed. Mono's dialog refuses an absolute path while it shows a place that is no folder
+        /// (its Desktop, where it opens when the last folder it kept is gone).
+        /// </summary>
+        private static void TypeIntoFileDialog(Form dialog, string text)
+        {
+            var folder = Path.IsPathRooted(text) ? Path.GetDirectoryName(text) : null;
+            if (Directory.Exists(folder))
+            {
+                var view = FileView(dialog);
+                view.GetType().GetMethod("ChangeDirectory", new[] { typeof(object), typeof(string) }).Invoke(view, new object[] { null, folder });
+                AwaitFolderListing(dialog);
+                text = Path.GetFileName(text);
+            }
+            Focused(dialog).Text = text;
         }
 
         /// <summary>The start's UI command: acts on the open windows that are not modal dialogs.</summary>
@@ -78,6 +101,7 @@ namespace CadHost
             {
                 switch (words[0].ToLowerInvariant())
                 {
+                    case "type" when FileView(form) != null: TypeIntoFileDialog(form, line.Substring(5)); return;
                     case "type": Focused(form).Text = line.Substring(5); return;
                     case "print" when words.Length == 1:
                         // A message box draws its message (no control holds it).
