@@ -231,17 +231,21 @@ namespace Tests
             var output = HostSession.Run(HostSession.Data("survey-network.xml"), "AeccTranslateNetwork",
                 "m_lvNetworks select Net", "m_lvNetworks click", "m_btnNext click",
                 "m_btnPick click", "1000,2000", "m_lvBasePoint hover", "m_btnNext click",
-                "m_btnPick click", "0", "90", "m_lvRotationAngle hover", "m_btnNext click",
+                "m_btnPick click", "30", "77.3", "m_lvRotationAngle hover", "m_btnNext click",
                 "m_btnPick click", "5000,6000", "m_lvDestinationPoint hover", "m_btnNext click",
                 "print", "OK click", "OK click", "OK click", "OK click", "OK click", "SAVE", saved);
             Assert.Contains("Cannot read the survey database.\n\nSystem.InvalidOperationException: The 'Microsoft.Jet.OLEDB.4.0' provider is not registered", output.Replace("\r", ""));
 
-            // Turned a quarter to the left about the base point, which moves onto the destination.
+            // Turned 47.3 degrees to the left about the base point, which moves onto the destination. The survey database's
+            // angles are D.MMSS: the turn is kept as -47.18 and read back as 47 degrees 18 minutes (47.3), not 17 minutes and
+            // 100 seconds.
             var objects = System.Xml.Linq.XDocument.Load(saved).Root.Elements().ToArray();
             Func<string, string, string> at = (handle, name) => (string)objects.First(o => (string)o.Attribute("Handle") == handle).Attribute(name);
+            Func<string, string, double> number = (handle, name) => double.Parse(at(handle, name), System.Globalization.CultureInfo.InvariantCulture);
             Assert.Equal(("5000", "6000", "100"), (at("32", "Easting"), at("32", "Northing"), at("32", "Elevation")));
-            Assert.Equal(("5000", "6100", "101"), (at("33", "Easting"), at("33", "Northing"), at("33", "Elevation")));
-            Assert.Equal(315.0, double.Parse(at("35", "Angle"), System.Globalization.CultureInfo.InvariantCulture) * 180 / Math.PI, 9);
+            // 100 m east of the base point: 100 cos 47.3 and 100 sin 47.3 from the destination.
+            Assert.Equal((67.816, 73.491, "101"), (Math.Round(number("33", "Easting") - 5000, 3), Math.Round(number("33", "Northing") - 6000, 3), at("33", "Elevation")));
+            Assert.Equal(360 + 45 - 47.3, number("35", "Angle") * 180 / Math.PI, 9);
         }
 
         [Fact]

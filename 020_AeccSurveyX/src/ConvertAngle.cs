@@ -38,9 +38,11 @@ public sealed class ConvertAngle
                         break;
                     case AngleUnit.Degrees_Minutes_Seconds:
                         // The cast truncates toward zero. The minutes are the first two decimal
-                        // digits and the seconds are the rest, scaled back up by 10000.
+                        // digits, rounded before the cast so that a product just under a whole
+                        // number (47.18 gives 17.999...) keeps its minute; the seconds are the
+                        // rest, scaled back up by 10000.
                         int iDegrees = (int)dAngle;
-                        int iMinutes = (int)((dAngle - iDegrees) * 100);
+                        int iMinutes = (int)Math.Round((dAngle - iDegrees) * 100, 8);
                         double dSeconds = 10000 * (dAngle - iDegrees - (iMinutes / 100.0));
                         double dMin = iMinutes / 60.0;
                         double dSec = dSeconds / 3600.0;
