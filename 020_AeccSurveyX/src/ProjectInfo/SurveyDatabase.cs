@@ -194,10 +194,6 @@ namespace ProjectInfo
         }
 
         /// <summary>
-        /// Reads the project id, zone and unit settings from the current survey project. When there
-        /// is no current project, nothing is changed and the unit attributes are not written.
-        /// </summary>
-        /// <summary>
         /// Collects the survey figures of the survey database that are in the current drawing:
         /// FiguresDwg gets one SurveyFigureInfo each, and SvFiguresDwg maps each figure's drawing
         /// object to its entry.
@@ -226,6 +222,10 @@ namespace ProjectInfo
             FiguresDwg = figures;
         }
 
+        /// <summary>
+        /// Reads the project id, zone and unit settings from the current survey project. When there
+        /// is no current project, nothing is changed and the unit attributes are not written.
+        /// </summary>
         public void getUnitInfo()
         {
             if (m_svDoc.CurrentProject != null)
