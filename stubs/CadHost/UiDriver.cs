@@ -68,16 +68,16 @@ namespace CadHost
         private static ListView FileView(Form dialog) => Walk(dialog).OfType<ListView>().FirstOrDefault(v => v.GetType().Name == "MWFFileView");
 
         /// <summary>
-        /// Types into a file dialog: an absolute path first takes the dialog to its folder, as a user goes there, then
-        /// the file's name is typed. Mono's dialog refuses an absolute path while it shows a place that is no folder
-        /// (its Desktop, where it opens when the last folder it kept is gone).
+        /// Types into the focused control. In a file dialog an absolute path first takes the dialog to its folder, as a
+        /// user goes there, then the file's name is typed: Mono's dialog refuses an absolute path while it shows a place
+        /// that is no folder (its Desktop, where it opens when the last folder it kept is gone).
         /// </summary>
-        private static void TypeIntoFileDialog(Form dialog, string text)
+        private static void Type(Form dialog, string text)
         {
-            var folder = Path.IsPathRooted(text) ? Path.GetDirectoryName(text) : null;
+            var view = FileView(dialog);
+            var folder = view != null && Path.IsPathRooted(text) ? Path.GetDirectoryName(text) : null;
             if (Directory.Exists(folder))
             {
-                var view = FileView(dialog);
                 view.GetType().GetMethod("ChangeDirectory", new[] { typeof(object), typeof(string) }).Invoke(view, new object[] { null, folder });
                 AwaitFolderListing(dialog);
                 text = Path.GetFileName(text);
@@ -101,8 +101,7 @@ namespace CadHost
             {
                 switch (words[0].ToLowerInvariant())
                 {
-                    case "type" when FileView(form) != null: TypeIntoFileDialog(form, line.Substring(5)); return;
-                    case "type": Focused(form).Text = line.Substring(5); return;
+                    case "type": Type(form, line.Substring(5)); return;
                     case "print" when words.Length == 1:
                         // A message box draws its message (no control holds it).
                         Host.Output.Write(form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form) as string ?? form.Text);
