@@ -3,7 +3,7 @@
 set -uo pipefail
 cd "$(dirname "$0")"
 need=()
-for p in mono-devel libmono-system-windows-forms4.0-cil libgdiplus xvfb xauth; do
+for p in mono-devel libmono-system-windows-forms4.0-cil libmono-sqlite4.0-cil libgdiplus xvfb xauth; do
   dpkg -s "$p" >/dev/null 2>&1 || need+=("$p")
 done
 if [ ${#need[@]} -gt 0 ]; then

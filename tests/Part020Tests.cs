@@ -225,7 +225,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TranslateNetworkRotatesAndShiftsThePointsUpToTheFigureTablesThatNeedTheJetProvider()
+        public void TranslateNetworkRotatesAndShiftsThePointsAndTheFiguresInTheSurveyDatabase()
         {
             var saved = Temp(".xml");
             var output = HostSession.Run(HostSession.Data("survey-network.xml"), "AeccTranslateNetwork",
@@ -233,8 +233,9 @@ namespace Tests
                 "m_btnPick click", "1000,2000", "m_lvBasePoint hover", "m_btnNext click",
                 "m_btnPick click", "30", "77.3", "m_lvRotationAngle hover", "m_btnNext click",
                 "m_btnPick click", "5000,6000", "m_lvDestinationPoint hover", "m_btnNext click",
-                "print", "OK click", "OK click", "OK click", "OK click", "OK click", "SAVE", saved);
-            Assert.Contains("Cannot read the survey database.\n\nSystem.InvalidOperationException: The 'Microsoft.Jet.OLEDB.4.0' provider is not registered", output.Replace("\r", ""));
+                "SAVE", saved);
+            // No error box waits: the command line takes the next line.
+            Assert.Contains("Command: SAVE", output);
 
             // Turned 47.3 degrees to the left about the base point, which moves onto the destination. The survey database's
             // angles are D.MMSS: the turn is kept as -47.18 and read back as 47 degrees 18 minutes (47.3), not 17 minutes and
@@ -246,6 +247,11 @@ namespace Tests
             // 100 m east of the base point: 100 cos 47.3 and 100 sin 47.3 from the destination.
             Assert.Equal((67.816, 73.491, "101"), (Math.Round(number("33", "Easting") - 5000, 3), Math.Round(number("33", "Northing") - 6000, 3), at("33", "Elevation")));
             Assert.Equal(360 + 45 - 47.3, number("35", "Angle") * 180 / Math.PI, 9);
+            // The figure in the drawing (BRK1), redrawn from its records in Survey.sdb: its first node on the destination,
+            // its node 100 m east of the base point where the points' turn and shift put it.
+            var nodes = objects.First(o => (string)o.Attribute("Handle") == "40").Elements("Node")
+                .Select(n => (Math.Round((double)n.Attribute("X") - 5000, 3), Math.Round((double)n.Attribute("Y") - 6000, 3))).ToArray();
+            Assert.Equal(new[] { (0.0, 0.0), (67.816, 73.491) }, nodes.Take(2));
         }
 
         [Fact]

@@ -482,11 +482,12 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId GetObjectId(bool createIfNotFound, Handle handle, int reserved) =>
             objects.TryGetValue(handle.Value, out var o) ? o.ObjectId : ObjectId.Null;
 
-        /// <summary>Reads a drawing file of the stand-in's format (see <see cref="DrawingFile"/>).</summary>
+        /// <summary>Reads a drawing file of the stand-in's format (see <see cref="DrawingFile"/>); its survey databases' figure records are written anew.</summary>
         public void ReadDwgFile(string fileName, FileShare share, bool allowCPConversion, string password)
         {
             DrawingFile.Read(this, fileName);
             Filename = fileName;
+            foreach (var project in ObjectsOf<Autodesk.AECC.Interop.Survey.AeccSurveyProject>()) Autodesk.AECC.Interop.Survey.SurveyFigureRecords.Write(project);
             IsModified = false;
         }
         /// <summary>Reads a drawing file of the stand-in's format (it reads the whole file, whatever the sharing asked for).</summary>

@@ -1,6 +1,7 @@
 // Stand-in of the CAD host's COM interop: survey figures with their nodes, figure prefix databases
 // with their prefixes, and the extended property definitions of a survey database, kept in the
-// drawing. A figure's nodes are child elements: <Node X=".." Y=".." Bulge=".." Point0=".." />;
+// drawing (each figure is also kept in the survey database's Survey.sdb: see SurveyFigureRecords).
+// A figure's nodes are child elements: <Node X=".." Y=".." Bulge=".." Point0=".." />;
 // DrawingObject names the feature line that draws it.
 using System;
 using System.Collections.Generic;
@@ -38,6 +39,8 @@ namespace Autodesk.AECC.Interop.Survey
     {
         public string Name { get; set; } = "";
         public bool IsBreakline { get; set; }
+        /// <summary>The ID of the survey network that the figure belongs to.</summary>
+        public int NetworkId { get; set; }
         /// <summary>Whether the figure has been added to the drawing.</summary>
         public bool InDrawing { get; set; }
         [XmlIgnore] internal List<AeccSurveyFigureNode> Nodes { get; } = new List<AeccSurveyFigureNode>();
@@ -46,7 +49,8 @@ namespace Autodesk.AECC.Interop.Survey
         /// <summary>A figure needs two nodes at least.</summary>
         public bool IsBadFigure() => Nodes.Count < 2;
         public bool IsInDrawing(AcadDatabase database) => InDrawing;
-        public void AddToDrawing(AcadDatabase database) { InDrawing = true; OnModified(); }
+        /// <summary>Adds the figure to the drawing, drawn from its records in the survey database (see SurveyFigureRecords).</summary>
+        public void AddToDrawing(AcadDatabase database) { SurveyFigureRecords.Redraw(this); InDrawing = true; OnModified(); }
         /// <summary>The figure's object in the drawing (a feature line); none until one is given.</summary>
         public ObjectId DrawingObject { get; set; }
         /// <summary>The id of the figure's object in the drawing (its handle; the figure's own without one).</summary>
