@@ -42,9 +42,10 @@ namespace Autodesk.AECC.Interop.Survey
         /// <summary>Writes Survey.sdb anew from the project's figures, each with its network's id; nothing without a folder.</summary>
         internal static void Write(AeccSurveyProject project)
         {
-            if (string.IsNullOrEmpty(project.Path) || !Directory.Exists(project.Path)) return;
-            File.Delete(FileOf(project));
-            using (var connection = Open(FileOf(project)))
+            if (!Directory.Exists(project.Path)) return;
+            var file = FileOf(project);
+            File.Delete(file);
+            using (var connection = Open(file))
             using (var transaction = connection.BeginTransaction())
             {
                 Execute(connection, "CREATE TABLE Figure (Id INT PRIMARY KEY, NetworkId INT, FirstPtX DOUBLE, FirstPtY DOUBLE, LastPtX DOUBLE, LastPtY DOUBLE, LastAz DOUBLE)");
@@ -76,9 +77,10 @@ namespace Autodesk.AECC.Interop.Survey
         internal static void Redraw(AeccSurveyFigure figure)
         {
             var project = figure.OwnerId.Object as AeccSurveyProject;
-            if (project == null || string.IsNullOrEmpty(project.Path) || !File.Exists(FileOf(project))) return;
+            var file = project == null || string.IsNullOrEmpty(project.Path) ? null : FileOf(project);
+            if (!File.Exists(file)) return;
             var nodes = new List<AeccSurveyFigureNode>();
-            using (var connection = Open(FileOf(project)))
+            using (var connection = Open(file))
             using (var command = new SqliteCommand("SELECT X, Y, Bulge, Point0 FROM FigureNode WHERE FigureId = ? ORDER BY NodeNumber", connection))
             {
                 command.Parameters.Add(new SqliteParameter { Value = figure.Handle.Value });
