@@ -13,8 +13,7 @@ namespace AeccCoGoEditor
     {
         private string strText;
         /// <summary>
-        /// Scratch values shared by all handlers. d1 also keeps the last result or entered value,
-        /// which is what the precision list reformats.
+        /// Scratch values shared by all handlers. d1 also keeps the last result.
         /// </summary>
         private double d1, d2;
         private bool bEnterPressed;
@@ -264,6 +263,8 @@ namespace AeccCoGoEditor
                             if (d2 == 0d)
                             {
                                 Interaction.MsgBox(My.Resources.Resources.AECCTRT_STR_ERROR_DIVIDED_BY_ZERO);
+                                stack.Push(d1);
+                                stack.Push(d2);
                                 return;
                             }
                             d1 /= d2;
@@ -540,7 +541,12 @@ namespace AeccCoGoEditor
         {
             // The list items are .NET custom format strings; "0.000" shows 2.5 as "2.500".
             sFormatString = PercisionList.Text;
-            // Reformats d1, which holds the last result or entered value, at the new precision.
+            // Reformats the value on top of the stack, kept in d1, at the new precision.
+            if (!stack.IsEmpty())
+            {
+                d1 = Conversions.ToDouble(stack.Pop());
+                stack.Push(d1);
+            }
             TextBoxDisplay.Text = d1.ToString(sFormatString);
         }
 
