@@ -1306,9 +1306,9 @@ namespace AeccCoGoEditor
                     AeccCoGoEditor.My.MySettingsProperty.Settings.DrawChain = DrawChainCheckBox.Checked;
                     AeccCoGoEditor.My.MySettingsProperty.Settings.DrawTraverse = TraverseCheckBox.Checked;
                     AeccCoGoEditor.My.MySettingsProperty.Settings.DrawSideShot = SideShotCheckBox.Checked;
-                    AeccCoGoEditor.My.MySettingsProperty.Settings.ChainLayer = ChainLayerCombo.SelectedItem.ToString();
-                    AeccCoGoEditor.My.MySettingsProperty.Settings.TraverseLayer = TraverseLayerCombo.SelectedItem.ToString();
-                    AeccCoGoEditor.My.MySettingsProperty.Settings.SideShotLayer = SideShotCombo.SelectedItem.ToString();
+                    AeccCoGoEditor.My.MySettingsProperty.Settings.ChainLayer = ChainLayerCombo.SelectedItem?.ToString() ?? AeccCoGoEditor.My.MySettingsProperty.Settings.ChainLayer;
+                    AeccCoGoEditor.My.MySettingsProperty.Settings.TraverseLayer = TraverseLayerCombo.SelectedItem?.ToString() ?? AeccCoGoEditor.My.MySettingsProperty.Settings.TraverseLayer;
+                    AeccCoGoEditor.My.MySettingsProperty.Settings.SideShotLayer = SideShotCombo.SelectedItem?.ToString() ?? AeccCoGoEditor.My.MySettingsProperty.Settings.SideShotLayer;
                 }
                 AeccCoGoEditor.My.MySettingsProperty.Settings.Save();
             }
