@@ -393,8 +393,11 @@ namespace AeccCollaborationInterop
             var result = Drive.LockFile(filePath, syncLockEnabled);//Don't lock file if syncLock disabled. But still set the other lock stuff
             switch (result.Item1)
             {
-                // On Success the map is not updated and no event is raised.
+                // On Success the lock is logged and the drawing is recorded as locked by this user.
                 case LockFileResult.Success:
+                    FileLockLogger.LockFile(filePath);
+                    drawingMap[filePath.ToLower(CultureInfo.InvariantCulture)] = FileLockState.CloudLockByMe;
+                    EventNotifier.Instance.RaiseFileLockStateChanged(filePath, FileLockState.CloudLockByMe);
                     break;
                 case LockFileResult.AlreadyLocked:
                     // Current user has locked this file. Make it writable.
