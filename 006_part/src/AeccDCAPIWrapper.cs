@@ -105,10 +105,9 @@ public class AeccDCAPIWrapper : IDisposable
             if (disposable != null)
                 disposable.Dispose();
         }
-        catch (Exception) {}
-        // If construction or GetAvailability throws, errorCode stays Undefined, which
-        // ConvertErrorCode maps to Successful, so an exception here reports the drive as
-        // available.
+        catch (Exception) { return DesktopConnectorErrorCode.OccursError; }
+        // If construction or GetAvailability throws, OccursError is returned, so an exception
+        // here reports the drive as unavailable.
         return ConvertErrorCode(errorCode);
     }
 
