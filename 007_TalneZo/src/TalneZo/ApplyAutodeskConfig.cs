@@ -64,6 +64,10 @@ namespace TalneZo
                 // The backup must be made before the content is replaced. Otherwise the restore
                 // step would put the autodesk content back instead of the user's own.
                 BackUp();
+                if (string.IsNullOrEmpty(_bakFile))
+                {
+                    return;
+                }
                 ReplaceFileContent();
             }
             finally
