@@ -295,13 +295,13 @@ namespace TalneZo
                     else
                     {
                         Utils.WriteLog("Cannot find MS DLL: " + DgnApi.MicrostationdgnDLLName);
-                        return Assembly.Load(strName);
+                        return null;
                     }
                 }
                 else
                 {
                     Utils.WriteLog("Load other DLL: " + strName);
-                    return Assembly.Load(strName);
+                    return null;
                 }
             }
             catch (Exception ex)
