@@ -13,20 +13,24 @@ namespace TalneZo
         private string _bakSourceFile;
         private string _bakFile;
         private string _backUpInfoFile;
+        private bool _restoreFailed;
 
         public RestoreConfigFile(string backUpInfoFile)
         {
             _backUpInfoFile = backUpInfoFile;
             ReadBackupFile(backUpInfoFile);
             ResetBackUpFileToSource();
-            // Temp files are removed even when restore did not happen. This includes a backup that
-            // failed to copy back.
+            // Temp files are removed even when restore did not happen. A backup that failed to copy
+            // back is kept.
             RemoveTempFiles();
         }
 
         private void RemoveTempFiles()
         {
-            DeleteFile(_bakFile);
+            if (!_restoreFailed)
+            {
+                DeleteFile(_bakFile);
+            }
             DeleteFile(_backUpInfoFile);
         }
 
@@ -90,6 +94,7 @@ namespace TalneZo
             }
             catch (Exception ex)
             {
+                _restoreFailed = true;
                 Utils.WriteExceptionLog("ResetBackUpFileToSource", ex);
             }
         }
