@@ -35,7 +35,7 @@ namespace AeccEarthWorkPlan
         /// </summary>
         ~EWPObjectReadWrite()
         {
-            // Passing false commits the transaction but leaves it undisposed.
+            // Passing false leaves the transaction untouched on the finalizer thread.
             Dispose(false);
         }
 
@@ -63,8 +63,8 @@ namespace AeccEarthWorkPlan
                 // the Dispose path.
                 try
                 {
-                    // Commit the transaction if there is one.
-                    if (this.transaction != null)
+                    // Commit the transaction if there is one, on the Dispose path only.
+                    if (disposing && this.transaction != null)
                         this.transaction.Commit();
                 }
                 catch (Autodesk.AutoCAD.Runtime.Exception e)
@@ -76,14 +76,13 @@ namespace AeccEarthWorkPlan
                 }
                 finally
                 {
+                    // Set even when the commit throws, so a failed commit is not attempted again.
+                    this.disposed = true;
                     // Dispose the transaction if currently it still holds the RxObject.
                     if (disposing)
                         if (this.transaction != null)
                             this.transaction.Dispose();
                 }
-                // Reached only when the commit succeeds; after a failed commit the flag stays
-                // false, so a later Dispose call commits again.
-                this.disposed = true;
             }
         }
         #endregion
