@@ -338,6 +338,10 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.Source
                             {
                                 continue;
                             }
+                            if (bExportToDgn)
+                            {
+                                Utils.DeleteFile(resolvedName);
+                            }
 
                             if (!Utils.CreateDirIfNotExists(resolvedName))
                             {
@@ -600,9 +604,9 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.Source
                 int index = oldContent.IndexOf("[EXPORTSECTION]");
                 if (index < 0)
                 {
-                    // With no existing export section, the result is the new section alone. Other
-                    // content of the old file is not carried over.
-                    return contentForExportSection;
+                    // With no existing export section, the new section is appended after the
+                    // existing content of the old file.
+                    return (oldContent.Length > 0 && !oldContent.EndsWith("\n") ? oldContent + Environment.NewLine : oldContent) + contentForExportSection;
                 }
                 string head = oldContent.Substring(0, index);
 
@@ -918,7 +922,7 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.Source
                                 return false;
                             }
 
-                            Entity entity = (Entity)trans.GetObject(entID, OpenMode.ForWrite);
+                            Entity entity = (Entity)trans.GetObject(entID, OpenMode.ForWrite, false, true);
                             if (bAssignByLayerProps)
                             {
                                 LayerTableRecord layerTabRec = (LayerTableRecord)entity.LayerId.GetObject(OpenMode.ForRead);
