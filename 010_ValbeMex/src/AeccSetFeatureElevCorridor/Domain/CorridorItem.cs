@@ -38,9 +38,9 @@ namespace AeccSetFeatureElevCorridor.Domain
 
                 using (docLock)
                 {
-                    // Disposing the active document's database here is what the using block does;
+                    // The active document's database is only borrowed here and is not disposed;
                     // callers reuse doc.Database afterwards.
-                    using (Autodesk.AutoCAD.DatabaseServices.Database db = doc.Database)
+                    Autodesk.AutoCAD.DatabaseServices.Database db = doc.Database;
                     {
                         // The transaction is never committed; it is only used to open surfaces for
                         // read, so nothing is written.
@@ -102,7 +102,7 @@ namespace AeccSetFeatureElevCorridor.Domain
 
                 using (docLock)
                 {
-                    using (Autodesk.AutoCAD.DatabaseServices.Database db = doc.Database)
+                    Autodesk.AutoCAD.DatabaseServices.Database db = doc.Database;
                     {
                         using (Transaction trans = db.TransactionManager.StartTransaction())
                         {
@@ -121,10 +121,10 @@ namespace AeccSetFeatureElevCorridor.Domain
                                         if (op is SurfaceOperationPasteSurface)
                                         {
                                             Autodesk.Civil.DatabaseServices.SurfaceOperationPasteSurface opSrfPaste = (SurfaceOperationPasteSurface)op;
-                                            // Casting to TinSurface throws if the pasted surface
-                                            // is another surface type, which ends the whole search
-                                            // through the catch below.
-                                            TinSurface pastedSrf = (TinSurface)opSrfPaste.SurfaceId.GetObject(Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead);
+                                            // A pasted surface of another surface type is skipped.
+                                            TinSurface pastedSrf = opSrfPaste.SurfaceId.GetObject(Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead) as TinSurface;
+                                            if (pastedSrf == null)
+                                                continue;
 
                                             for (int j = 0; j < pastedSrf.Operations.Count; j++)
                                             {
