@@ -217,6 +217,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public virtual double StartParam => 0;
         public virtual double EndParam => Known.SegmentCount;
         public Point3d GetClosestPointTo(Point3d givenPoint, bool extend) => Known.ClosestPoint(givenPoint, extend);
+        /// <summary>The point nearest the given one when looking along the direction (the stand-in looks along Z: in plan).</summary>
+        public Point3d GetClosestPointTo(Point3d givenPoint, Vector3d direction, bool extend) => Known.ClosestPoint(givenPoint, extend);
         public double GetParameterAtPoint(Point3d point) =>
             Known.TryLocate(point, out var i, out var t) ? PlanPath.Parameter(i, t) : throw new Exception(ErrorStatus.InvalidInput, "The point is not on the curve.");
         public Point3d GetPointAtParameter(double value) => Known.PointAtParameter(value);

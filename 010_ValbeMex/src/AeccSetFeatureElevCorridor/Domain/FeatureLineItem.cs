@@ -107,11 +107,13 @@ namespace AeccSetFeatureElevCorridor.Domain
             try
             {
                 Autodesk.AutoCAD.ApplicationServices.Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
-                // The lock is taken but never disposed in this method.
-                Autodesk.AutoCAD.ApplicationServices.DocumentLock docLock = doc.LockDocument();
-                this.pCvDoc = CivilApplication.ActiveDocument;
-                pFeatureLine = p3d.FeatureLine;
-                res = getClosestPoint(p3d.PointForCalculate);
+                // The lock is held for the rest of this method.
+                using (Autodesk.AutoCAD.ApplicationServices.DocumentLock docLock = doc.LockDocument())
+                {
+                    this.pCvDoc = CivilApplication.ActiveDocument;
+                    pFeatureLine = p3d.FeatureLine;
+                    res = getClosestPoint(p3d.PointForCalculate);
+                }
             }
             catch (Exception ex)
             {
@@ -184,7 +186,7 @@ namespace AeccSetFeatureElevCorridor.Domain
 
                 using (docLock)
                 {
-                    using (Autodesk.AutoCAD.DatabaseServices.Database db = doc.Database)
+                    Autodesk.AutoCAD.DatabaseServices.Database db = doc.Database;
                     {
                         using (Transaction trans = db.TransactionManager.StartTransaction())
                         {
@@ -322,7 +324,7 @@ namespace AeccSetFeatureElevCorridor.Domain
 
                 using (docLock)
                 {
-                    using (Autodesk.AutoCAD.DatabaseServices.Database db = doc.Database)
+                    Autodesk.AutoCAD.DatabaseServices.Database db = doc.Database;
                     {
                         bool bPntFound = false;
 
@@ -460,7 +462,7 @@ namespace AeccSetFeatureElevCorridor.Domain
             {
                 Autodesk.AutoCAD.ApplicationServices.Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
 
-                using (Autodesk.AutoCAD.DatabaseServices.Database db = doc.Database)
+                Autodesk.AutoCAD.DatabaseServices.Database db = doc.Database;
                 {
                     using (Transaction trans = db.TransactionManager.StartTransaction())
                     {
