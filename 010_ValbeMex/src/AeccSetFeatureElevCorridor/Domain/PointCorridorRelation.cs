@@ -172,9 +172,12 @@ namespace AeccSetFeatureElevCorridor.Domain
 
     private bool IsCorridorBasedOnFeatureLine( Corridor corridor )
     {
-      foreach( Baseline baseline in corridor.Baselines ) {
-        if( baseline.BaselineType == CorridorBaselineType.Main && baseline.IsFeatureLineBased() ) {
-          return true;
+      using( Transaction tr = corridor.ObjectId.Database.TransactionManager.StartTransaction() ) {
+        Corridor openCorridor = (Corridor)tr.GetObject( corridor.ObjectId, OpenMode.ForRead );
+        foreach( Baseline baseline in openCorridor.Baselines ) {
+          if( baseline.BaselineType == CorridorBaselineType.Main && baseline.IsFeatureLineBased() ) {
+            return true;
+          }
         }
       }
       return false;
@@ -214,7 +217,11 @@ namespace AeccSetFeatureElevCorridor.Domain
     public bool IsPINeeded()
     {
       PointInfo pi = m_CorridorInfos.First().Value;
-      Point3dCollection fPoints = pi.featureLine.GetPoints( FeatureLinePointType.AllPoints );
+      Point3dCollection fPoints;
+      using( Transaction tr = pi.featureLine.ObjectId.Database.TransactionManager.StartTransaction() ) {
+        FeatureLine openFeatureLine = (FeatureLine)tr.GetObject( pi.featureLine.ObjectId, OpenMode.ForRead );
+        fPoints = openFeatureLine.GetPoints( FeatureLinePointType.AllPoints );
+      }
       double tolerance = 0.01;
       foreach( Point3d pt in fPoints ) {
         if( FuzzyEqual2d( pt, pi.pointOnFeatureLine, tolerance ) ) {
@@ -230,7 +237,7 @@ namespace AeccSetFeatureElevCorridor.Domain
     {
       Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
       using( doc.LockDocument() ) {
-        using( Database db = doc.Database ) {
+        Database db = doc.Database;
           using( db.TransactionManager.StartTransaction() ) {
             foreach( FullSubentityPath fepath in m_pickInfo.fullSubentityPaths ) {
               foreach( ObjectId oid in fepath.GetObjectIds() ) {
@@ -243,7 +250,6 @@ namespace AeccSetFeatureElevCorridor.Domain
               }
             }
           }
-        }
       }
     }
     
@@ -276,8 +282,13 @@ namespace AeccSetFeatureElevCorridor.Domain
     {
       Corridor[] corridors = m_CorridorInfos.Keys.ToArray();
       foreach( Corridor corridor in corridors ) {
+        Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
+        using( doc.LockDocument() ) {
+          Database db = doc.Database;
+          using( db.TransactionManager.StartTransaction() ) {
+        Corridor openCorridor = (Corridor)corridor.ObjectId.GetObject( OpenMode.ForRead );
         var mainBaselines = new List<Baseline> ();
-        foreach( Baseline baseline in corridor.Baselines ) {
+        foreach( Baseline baseline in openCorridor.Baselines ) {
           // The loop stops at the first feature-line-based main baseline, so at most one baseline
           // per corridor is examined.
           if( baseline.BaselineType == CorridorBaselineType.Main && baseline.IsFeatureLineBased() ) {
@@ -288,11 +299,6 @@ namespace AeccSetFeatureElevCorridor.Domain
         if( mainBaselines.Count() == 0 ) {
           continue;
         }
-
-        Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
-        using( doc.LockDocument() ) {
-          using( Database db = doc.Database ) {
-            using( db.TransactionManager.StartTransaction() ) {
 
               var pointInfos = new List<PointInfo> ();
               foreach( Autodesk.Civil.DatabaseServices.Baseline baseline in mainBaselines ) {
@@ -316,7 +322,6 @@ namespace AeccSetFeatureElevCorridor.Domain
               }
               // Overwrites the null placeholder that GetCorridors stored.
               m_CorridorInfos[ corridor ] = pointInfos[ pointInfoNo ];
-            }
           }
         }
       }
