@@ -75,7 +75,7 @@ namespace AeccSetFeatureElevCorridor.Domain
                             Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
                             using (doc.LockDocument())
                             {
-                                using (Database db = doc.Database)
+                                Database db = doc.Database;
                                 {
                                     using (Transaction tran = db.TransactionManager.StartTransaction())
                                     {
