@@ -23,7 +23,7 @@ namespace Autodesk.CS.AutoCAD.Geometry
                     // every part keeps the minus sign and the sum stays consistent. Example:
                     // 30.1530 gives 30, 15 and 30.0 seconds, so 30 + 0.25 + 0.008333 = 30.258333.
                     int iDegree = (int)dAngle;
-                    int iMinute = (int)((dAngle - iDegree) * 100);
+                    int iMinute = (int)(((decimal)dAngle - iDegree) * 100);
                     // Seconds are whatever is left after the whole minutes, scaled by 10000, so
                     // fractional seconds survive as digits beyond the fourth decimal.
                     double dSecond = 10000 * ((dAngle - iDegree) - (iMinute / 100.0));
