@@ -101,7 +101,6 @@ namespace Autodesk.CS.AutoCAD.Graphics
                     Application.SetSystemVariable("LWDISPLAY", 1);
 
                     Database db = doc.Database;
-                    using(db)
                     {
                         Transaction atrans = db.TransactionManager.StartTransaction();
 
