@@ -54,7 +54,6 @@ namespace Autodesk.CS.AutoCAD.Services
             {
                 Database adb = oid.Database;
 
-                using(adb)
                 {
                     Transaction atrans = adb.TransactionManager.StartTransaction();
 
@@ -102,7 +101,6 @@ namespace Autodesk.CS.AutoCAD.Services
             {
                 Database adb = e.ObjectId.Database;
 
-                using(adb)
                 {
                     Transaction atrans = adb.TransactionManager.StartTransaction();
 
@@ -578,7 +576,6 @@ namespace Autodesk.CS.AutoCAD.Services
                 {
                     Database adb = doc.Database;
 
-                    using (adb)
                     {
                         Transaction atrans = adb.TransactionManager.StartTransaction();
                         using(atrans)
@@ -612,7 +609,6 @@ namespace Autodesk.CS.AutoCAD.Services
             bool bRet = true;
             try
             {
-                using(db)
                 {
                     Transaction atrans = db.TransactionManager.StartTransaction();
                     using(atrans)
@@ -649,7 +645,6 @@ namespace Autodesk.CS.AutoCAD.Services
                 {
                     Database adb = doc.Database;
 
-                    using (adb)
                     {
                         Transaction atrans = adb.TransactionManager.StartTransaction();
                         using(atrans)
@@ -679,7 +674,6 @@ namespace Autodesk.CS.AutoCAD.Services
             bool bRet = true;
             try
             {
-                using(db)
                 {
                     Transaction atrans = db.TransactionManager.StartTransaction();
                     using(atrans)
