@@ -30,9 +30,8 @@ namespace Autodesk.CS.Civil3d.Services
 
         /// <summary>
         /// Cached Civil document that the whole class shares. SetCivilDocument() and
-        /// SetCivilDocument(db) replace it. GetStyleIds also points it at the source drawing and
-        /// leaves it there afterwards, so code that follows reads that drawing until the cache is
-        /// set again.
+        /// SetCivilDocument(db) replace it. GetStyleIds reads its source drawing without changing
+        /// it.
         /// </summary>
         private static Civil.ApplicationServices.CivilDocument _cvDoc = null;
         
@@ -2895,10 +2894,11 @@ namespace Autodesk.CS.Civil3d.Services
                 using (sourceDb)
                 {
                     object oStyleColl = null;
+                    Civil.ApplicationServices.CivilDocument srcCvDoc = null;
 
-                    // Points the shared cache at the source drawing, because getPropertyValue
-                    // below reads _cvDoc.Styles. The cache is not restored afterwards.
-                    SetCivilDocument(sourceDb);
+                    // Looks up the source drawing's Civil document without touching the shared
+                    // cache, because getPropertyValue below reads its Styles.
+                    SetCivilDocument(sourceDb, ref srcCvDoc);
 
                     // Start a transaction on SourceDb
                     using (AcDb.Transaction tran = sourceDb.TransactionManager.StartTransaction())
@@ -2906,7 +2906,7 @@ namespace Autodesk.CS.Civil3d.Services
 
                         // The argument is a property path relative to StylesRoot, and dotted paths
                         // are resolved one segment at a time by getPropertyValue.
-                        oStyleColl = getPropertyValue(_cvDoc.Styles, sStyleCollectionPropName);
+                        oStyleColl = getPropertyValue(srcCvDoc.Styles, sStyleCollectionPropName);
 
                         // A path that resolves to anything other than a style collection yields an
                         // empty list, not an error.
@@ -2975,18 +2975,17 @@ namespace Autodesk.CS.Civil3d.Services
             try
             {
                 AcDb.Database db = Acad.DocumentManager.MdiActiveDocument.Database;
-                using (db)
+                // The active drawing's database stays open; AutoCAD owns it.
                 {
                     AcDb.Transaction tran = db.TransactionManager.StartTransaction();
                     using (tran)
                     {
-                        // Binds the cache only if it is empty. Surfaces therefore come from the
-                        // cached document, which may differ from the database the transaction was
-                        // started on.
+                        // Binds the cache only if it is empty. Surfaces themselves come from the
+                        // Civil document of the database the transaction was started on.
                         if (_cvDoc == null)
                             SetCivilDocument();
 
-                        foreach (AcDb.ObjectId oSurfId in _cvDoc.GetSurfaceIds())
+                        foreach (AcDb.ObjectId oSurfId in Civil.ApplicationServices.CivilDocument.GetCivilDocument(db).GetSurfaceIds())
                         {
                             Civil.DatabaseServices.Surface oSurf = (Civil.DatabaseServices.Surface)oSurfId.GetObject(AcDb.OpenMode.ForRead);
 
@@ -3026,12 +3025,12 @@ namespace Autodesk.CS.Civil3d.Services
             try
             {
                 AcDb.Database db = Acad.DocumentManager.MdiActiveDocument.Database;
-                using (db)
+                // The active drawing's database stays open; AutoCAD owns it.
                 {
                     AcDb.Transaction tran = db.TransactionManager.StartTransaction();
                     using (tran)
                     {
-                        // The same cache rule applies: names come from the cached document, not
+                        // Names come from the cached document, not
                         // necessarily the active database.
                         if (_cvDoc == null)
                             SetCivilDocument();
@@ -3087,7 +3086,7 @@ namespace Autodesk.CS.Civil3d.Services
                 using (docLock)
                 {
                     AcDb.Database db = acDoc.Database;
-                    using (db)
+                    // The active drawing's database stays open; AutoCAD owns it.
                     {
                         AcDb.Transaction tran = db.TransactionManager.StartTransaction();
                         using (tran)
