@@ -272,7 +272,6 @@ namespace ObroVel.Managers
         PromptEntityOptions PEO = new PromptEntityOptions(sPrompt);
         PromptEntityResult PER = null;
 
-        using (db)
         {
           using (Transaction transaction = db.TransactionManager.StartTransaction())
           {
@@ -290,7 +289,7 @@ namespace ObroVel.Managers
               doc.SendStringToExecute("\x0003", true, false, false);
             }// endif
           } //End using tr
-        } // End using db
+        } // End db block
       }
       return boReturn;
     }//endmethod
@@ -320,7 +319,6 @@ namespace ObroVel.Managers
         using (docLock)
         {
           Database db = doc.Database;
-          using (db)
           {
             using (Transaction transaction = db.TransactionManager.StartTransaction())
             {
@@ -355,7 +353,6 @@ namespace ObroVel.Managers
       using (docLock)
       {
         Database db = doc.Database;
-        using (db)
         {
           using (Transaction transaction = db.TransactionManager.StartTransaction())
           {
@@ -402,7 +399,6 @@ namespace ObroVel.Managers
         using (docLock)
         {
           Database db = doc.Database;
-          using (db)
           {
             using (Transaction transaction = db.TransactionManager.StartTransaction())
             {
