@@ -84,7 +84,7 @@ namespace PropertyGridEx
                 using (docLock)
                 {
                     Database db = doc.Database;
-                    using (db)
+                    // The active document owns its database, so it is not disposed here.
                     {
                         // The transaction is needed only so GetObject can open the picked entity;
                         // it is never committed, so disposing it aborts it.
@@ -116,7 +116,7 @@ namespace PropertyGridEx
                                         value = br.IsDynamicBlock ? ((BlockTableRecord)br.DynamicBlockTableRecord.GetObject(OpenMode.ForRead)).Name : br.Name;
                                         break;
                                     case Autodesk.CS.AutoCAD.Support.AcDataType.BlockReference:
-                                        value = br;
+                                        value = (BlockReference)br.Clone();
                                         break;
                                 }
                             }
