@@ -70,7 +70,6 @@ namespace PropertyGridEx
                 using (docLock)
                 {
                     Database db = doc.Database;
-                    using (db)
                     {
                         // The transaction is needed only so GetObject can open the picked entity;
                         // it is never committed.
