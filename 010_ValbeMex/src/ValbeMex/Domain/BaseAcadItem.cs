@@ -39,7 +39,8 @@ namespace ValbeMex.Domain {
             try {
                 Document doc = Application.DocumentManager.MdiActiveDocument;
                 using (DocumentLock dLock = doc.LockDocument()) {
-                    using (Database db = doc.Database) {
+                    {
+                        Database db = doc.Database;
                         using (Transaction tr = db.TransactionManager.StartTransaction()) {
                             e = (Entity)oid.GetObject(OpenMode.ForRead);
                         }
