@@ -62,7 +62,7 @@ namespace ValbeMex.Domain {
                 foreach (Autodesk.AutoCAD.DatabaseServices.Entity ent in objColl) {
                     try {
                         Curve curve = (Curve)ent;
-                        Point3d ptClosest = curve.GetClosestPointTo(p3dFlat, false);
+                        Point3d ptClosest = curve.GetClosestPointTo(p3dFlat, Vector3d.ZAxis, false);
                         double dParameter = curve.GetParameterAtPoint(ptClosest);
                         Point3d ptOn = curve.GetPointAtParameter(dParameter);
                         double dDist = curve.GetDistAtPoint(ptOn);
@@ -75,7 +75,7 @@ namespace ValbeMex.Domain {
                     Point3d[] pts = new Point3d[p3dColFL.Count];
                     p3dColFL.CopyTo(pts, 0);
                     // Of the closest point on each exploded piece, the one nearest in plan wins.
-                    ptOnFl = pts.OrderBy(p => p.DistanceTo(p3dFlat)).First();
+                    ptOnFl = pts.OrderBy(p => AcGeom.Distance2D(p, p3dFlat)).First();
                 } else {
                     bRes = false;
                 }
@@ -547,7 +547,7 @@ namespace ValbeMex.Domain {
                     try {
                         // GetDistAtPoint throws for a point off the curve, which is how points not
                         // on the path are left out.
-                        double dParameter = ptD.GetDistAtPoint(p3dAnyPt);
+                        double dParameter = ptD.GetDistAtPoint(new Point3d(p3dAnyPt.X, p3dAnyPt.Y, 0));
                         p3dMatch.Add(p3dAnyPt);
                     } catch {
                     }
