@@ -51,7 +51,6 @@ namespace ValbeMex.Domain
                 Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
                 CivilDocument cdoc = CivilApplication.ActiveDocument;
                 Database db = doc.Database;
-                using (db)
                 {
                     Transaction tr = db.TransactionManager.StartTransaction();
                     using (tr)
@@ -738,7 +737,6 @@ namespace ValbeMex.Domain
                 using (docLock)
                 {
                     Database db = doc.Database;
-                    using (db)
                     {
                         Transaction tr = db.TransactionManager.StartTransaction();
                         using (tr)
