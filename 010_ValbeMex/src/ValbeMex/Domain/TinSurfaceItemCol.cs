@@ -41,7 +41,11 @@ namespace ValbeMex.Domain
             bool bSuccess = false;
             try
             {
-                dElev = pTinSurface.FindElevationAtXY(p3d.X, p3d.Y);
+                using (Transaction tr = pTinSurface.ObjectId.Database.TransactionManager.StartOpenCloseTransaction())
+                {
+                    TinSurface ts = (TinSurface)tr.GetObject(pTinSurface.ObjectId, OpenMode.ForRead);
+                    dElev = ts.FindElevationAtXY(p3d.X, p3d.Y);
+                }
                 bSuccess = true;
             }
             catch (System.Exception)
@@ -71,7 +75,6 @@ namespace ValbeMex.Domain
                 Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
                 CivilDocument cdoc = CivilApplication.ActiveDocument;
                 Database db = doc.Database;
-                using (db)
                 {
                     Transaction tr = db.TransactionManager.StartTransaction();
                     using (tr)
@@ -88,20 +91,20 @@ namespace ValbeMex.Domain
 
                             }
                         }
+
+                        foreach (TinSurface ts in listTS)
+                        {
+                            // A handle already present is not added again, so each surface appears once.
+                            if (!ContainsKey(ts.Handle.ToString()))
+                            {
+                                TinSurfaceItem li = new TinSurfaceItem(ts);
+                                Add(ts.Handle.ToString(), li);
+                                pItems.Add(li);
+                            }
+
+
+                        }
                     }
-                }
-
-                foreach (TinSurface ts in listTS)
-                {
-                    // A handle already present is not added again, so each surface appears once.
-                    if (!ContainsKey(ts.Handle.ToString()))
-                    {
-                        TinSurfaceItem li = new TinSurfaceItem(ts);
-                        Add(ts.Handle.ToString(), li);
-                        pItems.Add(li);
-                    }
-
-
                 }
             }
             catch (System.Exception)
