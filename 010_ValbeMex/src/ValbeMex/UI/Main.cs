@@ -594,6 +594,7 @@ namespace ValbeMex.UI
                     // corridor point again.
                     bool bIsPINeeded = promptPoint.pointCorridorRelation.IsPINeeded();
                     agent.addAttribute("IsNoPiPointSelected", bIsPINeeded);
+                    bAutoInsertMode = false;
                     if (bInsertMode == false)
                     {
 
@@ -763,6 +764,7 @@ namespace ValbeMex.UI
                 agent.addAttribute("IsPIOptionSelected", pKeyRes.StringResult == sPI);
                 // Get acitive document and start a transaction
                 Database db = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database;
+                using (DocumentLock docLock = _doc.LockDocument())
                 using (Transaction ts = db.TransactionManager.StartTransaction())
                 {
                     // Select feature lines that need to crossing
