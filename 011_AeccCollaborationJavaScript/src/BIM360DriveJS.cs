@@ -259,7 +259,8 @@ namespace AeccCollaborationJavaScript
             }
 
             //Get extra information: Properties and LockState
-            var properties = wrapper.GetProperties(items.Select(s => s.Id), PropertyDefinitions.Select(s => s.Id));
+            var propertyDefs = PropertyDefinitions ?? new List<PropertyDefinition>();
+            var properties = wrapper.GetProperties(items.Select(s => s.Id), propertyDefs.Select(s => s.Id));
             var itemLockstate = wrapper.GetLockStatus(files.Select(s => s.Id));
 
             //Convert items to JS Object and prepare to return.
