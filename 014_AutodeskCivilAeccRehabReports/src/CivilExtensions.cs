@@ -26,7 +26,7 @@ namespace Autodesk.Civil.AeccRehabReports
         /// <summary>
         /// Looks up the current corridor, baseline and region by name and updates the current
         /// region's baseline region. Stops quietly if any of them is not found. The current region
-        /// is read by name before its null check.
+        /// is checked for null before it is read by name.
         /// </summary>
         internal static void ResetCurBaselineRegion(this RehabManager instance, Transaction transaction)
         {
@@ -36,6 +36,9 @@ namespace Autodesk.Civil.AeccRehabReports
 
             var bl = corridor.Baselines[instance.CurrentBaseline.Name];
             if (bl == null)
+                return;
+
+            if (instance.CurrentRegionHasRehab == null)
                 return;
 
             var blRegion = bl.BaselineRegions[instance.CurrentRegionHasRehab.Name];
