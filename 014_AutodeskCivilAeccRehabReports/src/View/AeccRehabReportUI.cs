@@ -32,8 +32,11 @@ namespace Autodesk.Civil.AeccRehabReports.View
             UIReload();
             SetTooltips();
 
-            RehabManager.Instance.CurrentCorridor.Modified += _currentRegionHasRehab_CorridorModified;
-            RehabManager.Instance.CurrentCorridor.Erased += _currentRegionHasRehab_CorridorErased;
+            if (RehabManager.Instance.CurrentCorridor != null)
+            {
+                RehabManager.Instance.CurrentCorridor.Modified += _currentRegionHasRehab_CorridorModified;
+                RehabManager.Instance.CurrentCorridor.Erased += _currentRegionHasRehab_CorridorErased;
+            }
             // CorridorSectionEditorData is a single shared instance, so this subscription keeps
             // the control reachable until Dispose removes it.
             Autodesk.Civil.AeccUiMgd.Roadway.CorridorSectionEditorData.Instance().DataChanged += OnSectionViewDataChange;
@@ -560,8 +563,8 @@ namespace Autodesk.Civil.AeccRehabReports.View
                 Autodesk.Civil.AeccRehabReports.Properties.Settings settings1 = Autodesk.Civil.AeccRehabReports.Properties.Settings.Default;
                 if (settings1 != null)
                 {
-                    this.xslPathForCrossSlope = settings1.PathCrossSlopeReportStyleSheetFile;
-                    this.xslPathForMillAndLevel = settings1.PathMillAndLevelReportStyleSheetFile;
+                    this.xslPathForCrossSlope = Utils.GetXSLFileFullPath(settings1.PathCrossSlopeReportStyleSheetFile, XSLFileType.CrossSlope);
+                    this.xslPathForMillAndLevel = Utils.GetXSLFileFullPath(settings1.PathMillAndLevelReportStyleSheetFile, XSLFileType.MillAndLevel);
                 }
                 // The mill-and-level rows are always repopulated after OK, because the dialog can
                 // change the cut and fill limits that are passed to it.
@@ -633,7 +636,10 @@ namespace Autodesk.Civil.AeccRehabReports.View
                     SetRefreshStatus(false);
                     this.UIReload();
                     // After a reload, the row for the editor's current station is selected again.
-                    TryToDoSelectionByCSEData();
+                    if (RehabManager.Instance.CurrentRegionHasRehab != null)
+                    {
+                        TryToDoSelectionByCSEData();
+                    }
                 }
                 finally
                 {
