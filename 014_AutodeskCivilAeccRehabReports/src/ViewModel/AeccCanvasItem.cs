@@ -39,7 +39,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
 
         public virtual void select(bool m)
         {
-            is_selected = true;
+            is_selected = m;
         }
     }
 }
