@@ -150,7 +150,6 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
             if (v2 < l2)
             {
                 if (l2 < u2 && l2 + v2 <= u2) return v2;
-                if (l2 <= v2 + u2) return Math.Min(v2, u2);
             }
             else
             {
