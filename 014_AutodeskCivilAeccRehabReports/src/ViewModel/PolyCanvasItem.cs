@@ -135,7 +135,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
             m_points.CopyTo(0, pts, 0, m_points.Count);
 
             trans.TransformPoints(pts);
-            graph.DrawPolygon(new System.Drawing.Pen(Icolor), pts);
+            graph.DrawLines(new System.Drawing.Pen(Icolor), pts);
         }
     }
 }
