@@ -145,6 +145,8 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                         //之前端着计算,将铣刨层和顶层高度分开品比较相减的方法计算的,以防在极限点的时候如果大等于,小等于会被认为在点上导致HighLowPoints变大
                         levelElevation = item.LevelElevation(dOffset, egElevation, out absLevelElevation);
                         millElevation = item.MillElevation(dOffset, egElevation, out absMillElevation);
+                        if (double.IsNaN(levelElevation ?? 0)) levelElevation = null;
+                        if (double.IsNaN(millElevation ?? 0)) millElevation = null;
 
                         //铣刨和顶层分开比较后还要加上基线避免基线与之前的计算重复造成比较错误
                         absLevelElevation = absLevelElevation + this.AeccStationdata.BaselineElevation;
@@ -169,8 +171,8 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
         /// <returns></returns>
         public double getEGElevation(double dOffset)
         {
-            // If the alignment or surface lookup throws, both z and the baseline stay 0, so the
-            // result is 0 and gives no error.
+            // If the alignment or surface lookup throws, the result is NaN, so no depth is
+            // computed against a missing ground.
             double x = 0;
             double y = 0;
             double z = 0;
@@ -187,6 +189,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
             }
             catch (Exception)
             {
+                return double.NaN;
             }
             z = z - baselineElevation;
             return z;
