@@ -177,10 +177,12 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
         public string getTargetSurfaceName()
         {
             ObjectId id = getTargetSurfaceId();
+            if (id.IsNull)
+                return string.Empty;
             using (Transaction trans = AeccApi.CurDatabase.TransactionManager.StartTransaction())
             {
                 TinSurface srf = trans.GetObject(id, OpenMode.ForRead) as TinSurface;
-                return srf.Name;
+                return srf != null ? srf.Name : string.Empty;
             }
         }
         //get stations of start and end point of area fill polylines.
@@ -430,7 +432,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                             LaneInfo leftInfo = new LaneInfo();
                             leftInfo.SubAssemblyIndex = i;
                             leftInfo.LaneInfoSide = LaneSideType.LeftSide; //Left LaneInfo.
-                            ParamDouble paramDoubleLeftLaneWidth = doubleCollection.First(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyLeftLaneWidth) == 0);
+                            ParamDouble paramDoubleLeftLaneWidth = doubleCollection.FirstOrDefault(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyLeftLaneWidth) == 0);
                              if (paramDoubleLeftLaneWidth != null)
                              {
                                  // The left lane's offset is measured from the crown toward the
@@ -439,24 +441,24 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                                  leftInfo.Offset = paramDouble.Value - paramDoubleLeftLaneWidth.Value;
                                  leftInfo.LaneWidth = paramDoubleLeftLaneWidth.Value;
                              }
-                            ParamDouble paramDoubleLeftSlope = doubleCollection.First(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyDefaultLeftSlope) == 0);
+                            ParamDouble paramDoubleLeftSlope = doubleCollection.FirstOrDefault(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyDefaultLeftSlope) == 0);
                             if (paramDoubleLeftSlope != null)
                                 leftInfo.IdealSlopeParam = paramDoubleLeftSlope.Key;
 
-                            ParamLong pLLefOverlayParamOptions = longCollection.First(p => string.Compare(p.Key, "LeftOverlaySlopeOptions") == 0);
+                            ParamLong pLLefOverlayParamOptions = longCollection.FirstOrDefault(p => string.Compare(p.Key, "LeftOverlaySlopeOptions") == 0);
                             if (pLLefOverlayParamOptions != null)
                                 leftInfo.OverlaySlopeOptionsParamName = pLLefOverlayParamOptions.Key;
 
-                            ParamDouble paramDoubleLeftCorrectedSlopeParam = doubleCollection.First(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyCorrectedLeftSlope) == 0);
+                            ParamDouble paramDoubleLeftCorrectedSlopeParam = doubleCollection.FirstOrDefault(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyCorrectedLeftSlope) == 0);
                             if (paramDoubleLeftCorrectedSlopeParam != null)
                                 leftInfo.CorrectedSlopeParam = paramDoubleLeftCorrectedSlopeParam.Key;
-                            ParamDouble paramDoubleLeftExistSlopeParam = doubleCollection.First(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyEGLeftSlope) == 0);
+                            ParamDouble paramDoubleLeftExistSlopeParam = doubleCollection.FirstOrDefault(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyEGLeftSlope) == 0);
                             if (paramDoubleLeftExistSlopeParam != null)
                                 leftInfo.ExSlopeParam = paramDoubleLeftExistSlopeParam.Key;
-                            ParamDouble paramDoubleLeftSlopeTolerance = doubleCollection.First(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyLeftSlopeTolerance) == 0);
+                            ParamDouble paramDoubleLeftSlopeTolerance = doubleCollection.FirstOrDefault(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyLeftSlopeTolerance) == 0);
                             if (paramDoubleLeftSlopeTolerance != null)
                                 leftInfo.SlopeTolerance = paramDoubleLeftSlopeTolerance.Value;
-                            ParamLong pLUserProfileOptions = longCollection.First(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyUseProfileOptions) == 0);
+                            ParamLong pLUserProfileOptions = longCollection.FirstOrDefault(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyUseProfileOptions) == 0);
                             if (pLUserProfileOptions != null)
                                 leftInfo.UseProfileOptions = (UseProfileOptions)pLUserProfileOptions.Value;
 
@@ -466,7 +468,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                             LaneInfo rightInfo = new LaneInfo();
                             rightInfo.SubAssemblyIndex = i;
                             rightInfo.LaneInfoSide = LaneSideType.RightSide;
-                            ParamDouble paramDoubleRightLaneWidth = doubleCollection.First(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyRightLaneWidth) == 0);
+                            ParamDouble paramDoubleRightLaneWidth = doubleCollection.FirstOrDefault(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyRightLaneWidth) == 0);
                             if (paramDoubleRightLaneWidth != null)
                             {
                                 // The right lane's offset is the crown offset plus the right
@@ -476,25 +478,25 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                                 rightInfo.LaneWidth = paramDoubleRightLaneWidth.Value;
                             }
 
-                            ParamDouble paramDoubleRightSlope = doubleCollection.First(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyDefaultRightSlope) == 0);
+                            ParamDouble paramDoubleRightSlope = doubleCollection.FirstOrDefault(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyDefaultRightSlope) == 0);
                             if (paramDoubleRightSlope != null)
                                 rightInfo.IdealSlopeParam = paramDoubleRightSlope.Key;
 
-                            ParamLong pLRightOverlayParamOptions = longCollection.First(p => string.Compare(p.Key, "RightOverlaySlopeOptions") == 0);
+                            ParamLong pLRightOverlayParamOptions = longCollection.FirstOrDefault(p => string.Compare(p.Key, "RightOverlaySlopeOptions") == 0);
                             if (pLRightOverlayParamOptions != null)
                                 rightInfo.OverlaySlopeOptionsParamName = pLRightOverlayParamOptions.Key;
 
-                            ParamDouble paramDoubleRightCorrectedSlopeParam = doubleCollection.First(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyCorrectedRightSlope) == 0);
+                            ParamDouble paramDoubleRightCorrectedSlopeParam = doubleCollection.FirstOrDefault(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyCorrectedRightSlope) == 0);
                             if (paramDoubleRightCorrectedSlopeParam != null)
                                 rightInfo.CorrectedSlopeParam = paramDoubleRightCorrectedSlopeParam.Key;
 
-                            ParamDouble paramDoubleRightExistSlopeParam = doubleCollection.First(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyEGRightSlope) == 0);
+                            ParamDouble paramDoubleRightExistSlopeParam = doubleCollection.FirstOrDefault(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyEGRightSlope) == 0);
                             if (paramDoubleRightExistSlopeParam != null)
                                 rightInfo.ExSlopeParam = paramDoubleRightExistSlopeParam.Key;
-                            ParamDouble paramDoubleRightSlopeTolerance = doubleCollection.First(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyRightSlopeTolerance) == 0);
+                            ParamDouble paramDoubleRightSlopeTolerance = doubleCollection.FirstOrDefault(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyRightSlopeTolerance) == 0);
                             if (paramDoubleRightSlopeTolerance != null)
                                 rightInfo.SlopeTolerance = paramDoubleRightSlopeTolerance.Value;
-                            pLUserProfileOptions = longCollection.First(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyUseProfileOptions) == 0);
+                            pLUserProfileOptions = longCollection.FirstOrDefault(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyUseProfileOptions) == 0);
                             if (pLUserProfileOptions != null)
                                 rightInfo.UseProfileOptions = (UseProfileOptions)pLUserProfileOptions.Value;
 
@@ -532,6 +534,8 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                             {
                                 paramLongSide = longCollection.First(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeySide) == 0);
                             }
+                            if (paramLongSide == null)
+                                continue;
                             if (paramLongSide.Value == 1)
                             {
                                 laneInfo.LaneInfoSide = LaneSideType.LeftSide;
