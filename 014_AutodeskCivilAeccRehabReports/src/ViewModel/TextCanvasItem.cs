@@ -64,8 +64,12 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                 var nextSize = initialSize;
                 if (initBig)
                 {
-                    // If no positive size fits, as with a zero-width box, the size reaches 0 and
-                    // the Font constructor throws ArgumentException.
+                    // If no positive size fits, as with a zero-width box, the size stops at 1
+                    // point, since the Font constructor rejects a size of 0.
+                    if (initialSize <= 1)
+                    {
+                        break;
+                    }
                     nextSize--;
                 }
                 else
