@@ -290,7 +290,7 @@ namespace Autodesk.Civil.UiCogo.Data
                     string strZ = string.Empty, strAX = string.Empty, strAY = string.Empty, strO = string.Empty;
                     // strX is reused from the row 0 step and is overwritten here.
                     Civil.Cogo.AeccCogoOpUtils.FormatNorthingEasting(endPoint.X, endPoint.Y, ref strX, ref strZ);
-                    Civil.Cogo.AeccCogoOpUtils.FormatNorthingEasting(sDeltaX, sDeltaY, ref strAY, ref strAX);
+                    Civil.Cogo.AeccCogoOpUtils.FormatNorthingEasting(sDeltaX, sDeltaY, ref strAX, ref strAY);
 
                     outResult.Northing = strZ;
                     outResult.Easting = strX;
