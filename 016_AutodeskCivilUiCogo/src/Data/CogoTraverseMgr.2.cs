@@ -108,8 +108,7 @@ namespace Autodesk.Civil.UiCogo.Data
         {
             balanceViewModel = balanceViewModelInput;
             SetAdjustCurveParameters();
-            // Only the constructor fills the per-rule list. After it is cleared elsewhere, it
-            // stays empty for this instance.
+            // The constructor fills the per-rule list, and it is refilled whenever it is cleared.
             _ssAdjustedResultsCollection.Clear();
             foreach (var rule in CogoAdjustmentRuleManager.Rules)
                 _ssAdjustedResultsCollection.Add(new CogoAdjustResults(rule));
@@ -290,7 +289,7 @@ namespace Autodesk.Civil.UiCogo.Data
         {
             _adjustOptionViewModel = adjustOp;
             _angularBalanceResults = null;
-            // With too few vertices, all results are wiped and the rule list is emptied.
+            // With too few vertices, all results are wiped and the rule list is rebuilt empty.
             if (CogoAdjustResults.ItemsCountWithoutSideShot(SubSetInputResults) < MIN_VALID_POINTS_NUM)
             {
                 InputResults.Clear();
@@ -299,6 +298,8 @@ namespace Autodesk.Civil.UiCogo.Data
                     ss.AdjustedResults.Clear();
                 }
                 _ssAdjustedResultsCollection.Clear();
+                foreach (var rule in CogoAdjustmentRuleManager.Rules)
+                    _ssAdjustedResultsCollection.Add(new CogoAdjustResults(rule));
                 return;
             }
             // Balance runs first. When present, the rules adjust the balanced points, not the raw
