@@ -531,7 +531,7 @@ namespace Autodesk.Civil.UiCogo.Data
             var newlstProcessedTrvxItems = new List<CogoTrvxItemBase>();
             // The first item is always carried over unchanged, and merging starts from the second.
             newlstProcessedTrvxItems.Add(lstProcessedTrvxItems[0]);
-            var prevLine = lstProcessedTrvxItems[1] as CogoTrvxItemLine;
+            CogoTrvxItemBase prevLine = lstProcessedTrvxItems[1];
             var count = lstProcessedTrvxItems.Count;
             var flag = prevLine.IsSideShot;
             for (int i = 2; i < count; i++)
@@ -540,25 +540,25 @@ namespace Autodesk.Civil.UiCogo.Data
                 var lineItem = lstProcessedTrvxItems[i] as CogoTrvxItemLine;
                 // No merge happens across a side shot: the previous item's side-shot state is
                 // tracked in flag.
-                if (lineItem != null && !flag && !lineItem.IsSideShot)
+                if (lineItem != null && prevLine is CogoTrvxItemLine prevLineItem && !flag && !lineItem.IsSideShot)
                 {
-                    if (prevLine.IsFromArc || lineItem.IsFromArc)
+                    if (prevLineItem.IsFromArc || lineItem.IsFromArc)
                     {
-                        if (prevLine.AngleFromStartToEnd.AngleEquals(lineItem.AngleFromStartToEnd))
+                        if (prevLineItem.AngleFromStartToEnd.AngleEquals(lineItem.AngleFromStartToEnd))
                         {
                             // A merged line replaces prevLine and may absorb further lines. It is
                             // added only when a non-mergeable item or the end of the list is
                             // reached.
-                            toAddLine = prevLine.Extend(lineItem);
+                            toAddLine = prevLineItem.Extend(lineItem);
                         }
                     }
                 }
-                flag = lineItem.IsSideShot;
+                flag = lstProcessedTrvxItems[i].IsSideShot;
 
                 if (toAddLine == null)
                 {
                     newlstProcessedTrvxItems.Add(prevLine);
-                    prevLine = lineItem;
+                    prevLine = lstProcessedTrvxItems[i];
                 }
                 else
                 {
