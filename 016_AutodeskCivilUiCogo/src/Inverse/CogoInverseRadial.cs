@@ -8,7 +8,7 @@ namespace Autodesk.Civil.UiCogo.Inverse
     {
         public override string InverseType
         {
-            get { return "Point to Point"; }
+            get { return "Radial"; }
         }
 
         /// <summary>
