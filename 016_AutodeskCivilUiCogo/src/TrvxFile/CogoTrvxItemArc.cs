@@ -60,8 +60,15 @@ namespace Autodesk.Civil.UiCogo.TrvxFile
 
             // The centre lies radius away from the start along arcAngle. For example, radius 10
             // with arcAngle 0 gives start + (10, 0).
+            // Without a radial angle, it follows from the chord direction and the delta angle.
+            double radialAngle = arcAngle;
+            if (isFromLineChord && double.IsNaN(radialAngle))
+            {
+                Vector2d chord = _previousTrvxItem._calculatedPoint.GetVectorTo(_calculatedPoint);
+                radialAngle = chord.Angle + (dDeltaAngle >= 0 ? 1 : -1) * Math.PI / 2 - dDeltaAngle / 2;
+            }
             Vector3d radialVector = new Vector3d(arcRadius, 0, 0);
-            radialVector = radialVector.RotateBy(arcAngle, new Vector3d(0, 0, 1));
+            radialVector = radialVector.RotateBy(radialAngle, new Vector3d(0, 0, 1));
             Point3d startPoint = GetPreviousItemEndPoint();
             centerPoint = startPoint + radialVector;
             
