@@ -53,14 +53,18 @@ namespace Autodesk.Civil.UiCogo
         /// </summary>
         public static bool CogoPoint_GetNorthEast(this uint pointNum, ref double northing, ref double easting  )
         {
-            var point = CogoPoint_GetCogoPoint(pointNum);
-            if (point == null)
+            using (var trans = Application.DocumentManager.MdiActiveDocument.Database.TransactionManager.StartTransaction())
             {
-                return false;
-            }
+                var point = CogoPoint_GetCogoPoint(pointNum);
+                if (point == null)
+                {
+                    return false;
+                }
 
-            northing = point.Northing;
-            easting = point.Easting;
+                northing = point.Northing;
+                easting = point.Easting;
+                trans.Commit();
+            }
             return true;
         }
 
@@ -70,8 +74,7 @@ namespace Autodesk.Civil.UiCogo
         /// </summary>
         public static CogoPoint CogoPoint_GetCogoPoint(this uint pointNum)
         {
-            // The object is returned after this transaction has been disposed.
-            using (Application.DocumentManager.MdiActiveDocument.Database.TransactionManager.StartTransaction())
+            // The object is opened in the caller's top transaction, which must be active.
             {
                 CivilDocument civilDocument = CivilApplication.ActiveDocument;
                 if (civilDocument != null)
