@@ -42,7 +42,11 @@ namespace IxmeLin {
         TestGetDistanceFromString_CogoPoints();
         TestGetAngleFromString_CogoPoints();
         }
-      catch { }
+      catch (System.Exception ex) {
+        _hasErrors = true;
+        Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
+        doc.Editor.WriteMessage($@"!! TraverseEditor test exception: {ex.Message} {System.Environment.NewLine}");
+        }
       finally {
         if (_hasErrors == false) {
           Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
