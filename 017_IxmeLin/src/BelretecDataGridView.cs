@@ -184,7 +184,7 @@ namespace IxmeLin
 
                         if (ColumnCount != 0)
                         {
-                            if (columnIndexLocal < Columns.Count)
+                            if (cell.Style.BackColor != BackgroundColor)
                             {
                                 return base.SetCurrentCellAddressCore(cell.ColumnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
                             }
@@ -203,7 +203,7 @@ namespace IxmeLin
 
                         if (ColumnCount != 0)
                         {
-                            if (columnIndexLocal >= -1)
+                            if (cell.Style.BackColor != BackgroundColor)
                             {
                                 return base.SetCurrentCellAddressCore(cell.ColumnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
                             }
@@ -261,7 +261,7 @@ namespace IxmeLin
 
                         if (ColumnCount != 0)
                         {
-                            if (columnIndexLocal < Columns.Count)
+                            if (cell.Style.BackColor != BackgroundColor)
                             {
                                 base.SetSelectedCellCore(cell.ColumnIndex, rowIndex, selected);
                             }
@@ -281,7 +281,7 @@ namespace IxmeLin
 
                         if (ColumnCount != 0)
                         {
-                            if (columnIndexLocal >= -1)
+                            if (cell.Style.BackColor != BackgroundColor)
                             {
                                 base.SetSelectedCellCore(cell.ColumnIndex, rowIndex, selected);
                             }
