@@ -636,9 +636,9 @@ namespace IxmeLin
             TransactionManager topTransMan = doc.Database.TransactionManager;
             using (doc.LockDocument())
             {
-                // Disposing the database wrapper here is about the active document's own database,
-                // not a copy.
-                using (database db = doc.Database)
+                // The database here is the active document's own database, not a copy, so it is
+                // not disposed.
+                database db = doc.Database;
                 {
                     using (Transaction tr = topTransMan.StartOpenCloseTransaction())
                     {
