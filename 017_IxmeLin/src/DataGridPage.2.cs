@@ -455,7 +455,7 @@ namespace IxmeLin
                 }
             }
 
-            var cellRadialDir = row.Cells[3];
+            var cellRadialDir = row.Cells[4];
             if (cellRadialDir.Value != null)
             {
                 var radialDir = cellRadialDir.Value.ToString();
