@@ -483,6 +483,11 @@ namespace IxmeLin
             // 10, radius 10 gives asin(0.5)·2 = 60° (≈1.0472 rad), and an arc length of about
             // 10.47.
             dDeltaAngle = 2.0 * Math.Asin(0.50 * Math.Abs(dChord) / dRadius);
+            // A radius not yet entered (0) leaves the row as it is, without an error.
+            if (double.IsNaN(dDeltaAngle))
+            {
+              return (dRadius == 0.0);
+            }
 
             if (bDeltaNeg)
             {
@@ -498,8 +503,7 @@ namespace IxmeLin
             dArcLen = Math.Abs(dDeltaAngle * dRadius);
 
             // When the chord is longer than the diameter, asin gets a value above 1 and returns
-            // NaN. In that case the delta and length cells keep their old text, but DeltaAngle has
-            // already been stored as NaN.
+            // NaN. That case is rejected above, before DeltaAngle is stored or any cell is changed.
             if ((!double.IsNaN(dDeltaAngle)) && (!double.IsNaN(dArcLen)))
             {
               row.Cells[(int)DataGridColumnIndex.eColDeltaAngle].Value = Utilities.AngleToString(aTraverseSide.DeltaAngle, AngleType.eUnknown, true, true);
