@@ -137,6 +137,9 @@ namespace IxmeLin
             PromptStringOptions pso =
               new PromptStringOptions("First point number:");
 
+            if (sortedSelectedRows.Count == 0)
+                return;
+
             int firstRowIdx = sortedSelectedRows.Values[0];
 
             // The prompt defaults to the current name of the lowest selected row.
@@ -759,6 +762,8 @@ namespace IxmeLin
                     m_lastCell = dataEntryGrid.CurrentCell;
                     if (dataEntryGrid.CurrentCell.Value != null)
                         m_lastValue = dataEntryGrid.CurrentCell.Value.ToString();
+                    else
+                        m_lastValue = null;
                 }
             }
             catch (Exception ex)
@@ -806,6 +811,13 @@ namespace IxmeLin
                         DataGridViewRow drLastNonSideShot = getLastNonSideShotRow(inPreviousRow);
 
                         side = GetTraverseSideByRowIndex(drLastNonSideShot.Index);
+                    }
+
+                    if (side == null)
+                    {
+                        bLockFocus = false;
+                        this.Focus();
+                        return;
                     }
 
                     Vector3d V1 = endPoint - startPoint;
