@@ -240,11 +240,11 @@ namespace IxmeLin
                             List<string> additionalButtons = new List<string> { Resources.AECCCGP_STR_UNSAVED_OPTION3, Resources.AECCCGP_STR_UNSAVED_OPTION4, Resources.AECCCGP_STR_UNSAVED_OPTION5};
                             // The task dialog result decides what happens next: 2 cancels, so the
                             // traverse and its graphics are kept; 0 saves first; any other value
-                            // discards the changes. The save result is not checked, so a save that
-                            // fails or is cancelled still continues to clear the traverse.
+                            // discards the changes. A save that fails or is cancelled keeps the
+                            // traverse and its graphics.
                             int result = Utilities.ShowTaskDialog(Resources.AECCCGP_STR_TITLE_UNSAVED_CHANGES,Resources.AECCCGP_STR_UNSAVED_MAIN_INSTRUCTION,additionalButtons);
                             if (result == 2) return;
-                            else if (result == 0) SaveTraverseFile();
+                            else if (result == 0 && !SaveTraverseFile()) return;
                         }
                         // Graphics are erased and the grid reset only when the palette is hidden
                         // by the user, not when TraverseDocsMgr forces the palette status.
@@ -543,9 +543,9 @@ namespace IxmeLin
                 setCurrentFile(sToFilePath);
             }
 
-            // This returns true even when the dialog is cancelled, so callers treat a cancelled
-            // Save As as success and go on to discard the data.
-            return true;
+            // This returns false when the dialog is cancelled, so callers do not treat a cancelled
+            // Save As as success.
+            return dlg_result == DialogResult.OK;
         }
 
         private bool CheckAllRowsIsValid()
