@@ -264,11 +264,20 @@ namespace IxmeLin
             PromptPointResult ppr = ed.GetPoint(ppo);
             IsQuiescent = false;
 
-            // A keyword result is accepted too; pt then comes from ppr.Value for that result.
+            // A keyword result is accepted too; the typed text is then looked up as a COGO point.
             if (ppr.Status == PromptStatus.OK || ppr.Status == PromptStatus.Keyword)
             {
 
                 pt = ppr.Value;
+                if (ppr.Status == PromptStatus.Keyword)
+                {
+                    Point3d ptTyped = Point3d.Origin;
+                    Acaddbsrvices.ObjectId ptObjId = Acaddbsrvices.ObjectId.Null;
+                    if (Utilities.GetCogoPointFromString(ppr.StringResult, ref ptTyped, ref ptObjId, false))
+                        pt = ptTyped;
+                    else
+                        return false;
+                }
                 cgPtName = GetCogoPoint(pt, out cgPt);
 
                 ed.WriteMessage("\n");
