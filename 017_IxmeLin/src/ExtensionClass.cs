@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 
 using Autodesk.AutoCAD.Geometry;
@@ -89,7 +90,7 @@ namespace IxmeLin
                         importPointNotExists = true;
                         // Without a backslash part, the default stays Point2d.Origin, so a missing
                         // point becomes "0,0".
-                        str1 = string.Format("{0},{1}", defaultNetPoint.X, defaultNetPoint.Y);  //为new COGO point做准备
+                        str1 = string.Format(CultureInfo.InvariantCulture, "{0},{1}", defaultNetPoint.X, defaultNetPoint.Y);  //为new COGO point做准备
                     }
                 }
             }
