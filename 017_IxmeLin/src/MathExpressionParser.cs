@@ -93,9 +93,16 @@ namespace IxmeLin
                 {
                     // pop last value and get current value.
                     var previousValue = double.Parse(newTokens.Last());
-                    // A negative right operand such as "2*-3" fails here, because "-" is its own
-                    // token and does not parse as a number.
-                    var currentValue = double.Parse(tokens[index + 1]);
+                    // A negative right operand such as "2*-3" arrives as a separate "-" token, so
+                    // the sign is taken from it and the value from the token after it.
+                    int step = 2;
+                    double sign = 1.0;
+                    if (tokens[index + 1] == "-")
+                    {
+                        sign = -1.0;
+                        step = 3;
+                    }
+                    var currentValue = sign * double.Parse(tokens[index + step - 1]);
 
                     // evaluate them and replace it with the last value and skip the next value.
                     var op = _operations[_operators.ToList().IndexOf(cur)];
@@ -104,7 +111,7 @@ namespace IxmeLin
                     // The result is written over the left operand instead of being appended, so
                     // the next * or / in a chain sees it as its left value.
                     newTokens[newTokens.Count - 1] = op(previousValue, currentValue).ToString();
-                    index += 2;
+                    index += step;
                 }
                 else {
                     // is a +,-, or value. Add it and continue.
