@@ -65,10 +65,9 @@ namespace IxmeLin
                                 sNewline[3] = ExtensionClass.HandleImportForDistance(sArray[(int)OldTrv2ColIndex.eDistance]);
                                 if (sArray[(int)OldTrv2ColIndex.eReverse] == "True")
                                 {
-                                    // This changes only the source array after the location column
-                                    // has already been converted, so it does not reach the grid
-                                    // row.
-                                    sArray[(int)OldTrv2ColIndex.eLocation] = "-" + sArray[(int)OldTrv2ColIndex.eLocation];
+                                    // A reversed record is stored in the grid row with a negated
+                                    // distance, which reverses the course.
+                                    sNewline[3] = "-" + sNewline[3];
                                 }
                                 break;
                             }
