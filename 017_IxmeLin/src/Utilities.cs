@@ -531,14 +531,13 @@ namespace IxmeLin
             }
 
             // handle bearings first only because we need to convert °
-            if (Char.IsLetter(strDegrees[0]) || strDegrees.Contains("°") || strDegrees.Contains("d"))
+            if (Char.IsLetter(strDegrees[0]) || strDegrees.Contains("°") || strDegrees.Contains("D"))
             {
                 try
                 {
                     dblDegrees = GetAngleFromBearingString(strDegrees);
                     // The text was upper-cased above, so these checks cannot see a lowercase
-                    // letter. The "d" check above only matches when the local left/right
-                    // abbreviation brought in a lowercase "d".
+                    // letter. The "D" check above matches the upper-cased degree marker.
                     if (strDegrees.Contains(@"N") || strDegrees.Contains(@"S"))
                         eAngle = AngleType.eBearing;
                     else if (strDegrees.Contains(@"-"))
@@ -555,7 +554,9 @@ namespace IxmeLin
             // value will now look like this 13 23 23.23 where 32d is 32 degrees, 32' is 32 minutes, 32.2332" 32.2332 seconds
 
             strDegrees = strDegrees.Replace(@"°", " ");
-            strDegrees = strDegrees.Replace("d", " ");
+            // The names of a point pair keep their letters.
+            if (!strDegrees.Contains(STR_3POINTS))
+                strDegrees = strDegrees.Replace("D", " ");
             strDegrees = strDegrees.Replace("\'", " ");
             strDegrees = strDegrees.Replace("\"", " ");
 
