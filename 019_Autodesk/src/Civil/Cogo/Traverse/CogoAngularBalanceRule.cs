@@ -41,6 +41,8 @@ namespace Autodesk.Civil.Cogo.Traverse
       var vecStartOfTraverse = (points.Last() - closurePoint);
       var vecEndOfTraverse = (points.First() - closurePoint);
       var angularMisclosure = vecStartOfTraverse.Angle - vecEndOfTraverse.Angle;
+      angularMisclosure += angularMisclosure <= -Math.PI ? 2 * Math.PI : 0;
+      angularMisclosure -= angularMisclosure > Math.PI ? 2 * Math.PI : 0;
       // The sign is flipped for counter-clockwise traverses so the same correction formula serves
       // both directions.
       var multiplier = CheckIsCCW(points) ? -1 : 1;
