@@ -217,7 +217,7 @@ namespace AeccSurveyX
 				if (aAngle < 180 & aAngle < cAngle) {
 					thetaAngle = cAngle - aAngle;
 				}
-				if (aAngle > 180 & aAngle > cAngle) {
+				if (aAngle > cAngle) {
 					thetaAngle = cAngle + 360 - aAngle;
 				}
 				if (aAngle > 180 & aAngle < cAngle) {
