@@ -1336,6 +1336,7 @@ namespace AeccSurveyX
                 // The values shown after this come straight from the chosen traverse, so the
                 // editors are not bold.
                 m_c3d.setCurrentTraverse(sTraverse);
+                m_bIsNewTrav = false;
                 setIsDirty(false);
                 setCompletedTask(2);
                 setSelectFigureUI();
@@ -1384,9 +1385,9 @@ namespace AeccSurveyX
 
                 if (!m_bIsNewTrav)
                 {
-                    // The traverse is looked up again by the name now in the Name field, so the
-                    // values below go to whichever traverse carries that name.
-                    m_c3d.setCurrentTraverse(m_pvName.getText());
+                    // The traverse chosen on the traverse step is made current again, so the
+                    // values below go to that traverse.
+                    m_c3d.setCurrentTraverse(m_sSelectedTraverse);
 
                     m_c3d.pSvCurrentTraverse.Description = m_pvDesc.getText();
 
@@ -1471,7 +1472,7 @@ namespace AeccSurveyX
                         bFine = false;
                     }
 
-                    string[] sPoints = m_pvStations.getText().Split(',');
+                    string[] sPoints = m_pvStations.getText().Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                     iStations = new int[sPoints.Length];
 
                     for (int ii = 0; ii < sPoints.Length; ii++)
