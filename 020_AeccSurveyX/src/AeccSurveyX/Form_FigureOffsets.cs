@@ -656,8 +656,8 @@ namespace AeccSurveyX
                 double dX = 0;
                 double dY = 0;
 
-                // Each branch shifts the extents by the absolute pixel distance from the press
-                // point. A drag toward larger display Y lowers the rectangle's Y, and X follows
+                // Each branch shifts the extents by the absolute pixel distance from the previous
+                // mouse position. A drag toward larger display Y lowers the rectangle's Y, and X follows
                 // the drag direction.
                 dY = Math.Abs(m_pt2.Y - m_pt1.Y);
                 dX = Math.Abs(m_pt2.X - m_pt1.X);
@@ -721,6 +721,8 @@ namespace AeccSurveyX
                     m_rectExtents.X += Convert.ToSingle(dX);
                     m_dbc.Cursor = Cursors.PanSE;
                 }
+
+                m_pt1 = m_pt2;
             }
 
             if (e.Button == MouseButtons.None && (!m_bZW || !m_bPan))
@@ -1001,6 +1003,7 @@ namespace AeccSurveyX
 
                     i++;
                 }
+                bValid = true;
             }
             // Lower-left corner is (min H, min V).
             return new Point2d(dX1, dY1);
@@ -1059,6 +1062,7 @@ namespace AeccSurveyX
 
                     i++;
                 }
+                bValid = true;
             }
             // Upper-left corner is (min H, max V).
             return new Point2d(dX1, dY2);
@@ -1117,6 +1121,7 @@ namespace AeccSurveyX
 
                     i++;
                 }
+                bValid = true;
             }
             // Upper-right corner is (max H, max V).
             return new Point2d(dX2, dY2);
@@ -1175,6 +1180,7 @@ namespace AeccSurveyX
 
                     i++;
                 }
+                bValid = true;
             }
             // Lower-right corner is (max H, min V).
             return new Point2d(dX2, dY1);
