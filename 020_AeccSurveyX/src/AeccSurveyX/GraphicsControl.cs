@@ -19,6 +19,7 @@ namespace AeccSurveyX
         {
             m_ctrl = new Control();
             m_g = m_ctrl.CreateGraphics();
+            initializeComponent();
 
         }
 
@@ -43,7 +44,9 @@ namespace AeccSurveyX
         /// </summary>
         public void setGraphicsControl(Control ctrl)
         {
+            m_ctrl.Paint -= new System.Windows.Forms.PaintEventHandler(this.m_ctrl_Paint);
             m_ctrl = ctrl;
+            m_ctrl.Paint += new System.Windows.Forms.PaintEventHandler(this.m_ctrl_Paint);
             setupGraphics();
 
         }
