@@ -518,6 +518,7 @@ namespace AeccSurveyX
                 }
                 catch
                 {
+                    success = false;
                 }
             }
 
@@ -568,6 +569,7 @@ namespace AeccSurveyX
                 }
                 catch
                 {
+                    success = false;
                 }
             }
 
@@ -617,6 +619,7 @@ namespace AeccSurveyX
                 }
                 catch
                 {
+                    success = false;
                 }
             }
 
@@ -666,6 +669,7 @@ namespace AeccSurveyX
                 }
                 catch
                 {
+                    success = false;
                 }
             }
 
@@ -715,6 +719,7 @@ namespace AeccSurveyX
                 }
                 catch
                 {
+                    success = false;
                 }
             }
 
@@ -764,6 +769,7 @@ namespace AeccSurveyX
                 }
                 catch
                 {
+                    success = false;
                 }
             }
 
