@@ -451,7 +451,7 @@ namespace AeccSurveyX
 			DialogResult dr = System.Windows.Forms.DialogResult.Yes;	
 			m_dlgSaveFile.OverwritePrompt = true ;
 
-			if(dr == System.Windows.Forms.DialogResult.Yes && m_sDtmQaCheckFile != "")
+			if(dr == System.Windows.Forms.DialogResult.Yes && m_sDtmQaCheckFile == "")
 				dr = m_dlgSaveFile.ShowDialog(this) ;
 
 			if(dr == System.Windows.Forms.DialogResult.OK)
