@@ -207,9 +207,9 @@ public class DoubleBufferedGraphicsControl : System.Windows.Forms.Control {
 
         // The sweep runs clockwise from the from-bearing to the to-bearing. The second case wraps
         // through north: from 300 to 40 gives 100. Any other combination leaves the sweep at 0.
-        if (dAngleFrom < 180 && dAngleFrom < dAngleTo)
+        if (dAngleFrom <= 180 && dAngleFrom < dAngleTo)
             dAngleSweep = dAngleTo - dAngleFrom;
-        if (dAngleFrom > 180 && dAngleFrom > dAngleTo)
+        if (dAngleFrom > dAngleTo)
             dAngleSweep = dAngleTo + 360 - dAngleFrom;
         if (dAngleFrom > 180 && dAngleFrom < dAngleTo)
             dAngleSweep = dAngleTo - dAngleFrom;
