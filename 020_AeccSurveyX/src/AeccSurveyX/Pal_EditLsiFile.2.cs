@@ -1660,9 +1660,9 @@ namespace AeccSurveyX
 				m_pt2 = e.Location;
 				m_bMouseMove = true;
 			}
-			// m_iPt1 > 0 requires that a press was captured in MouseDown. m_pt1 stays at the press
-			// point for the whole drag. Each move event therefore shifts the extents by the full
-			// pixel offset since the press, not by the step since the last event.
+			// m_iPt1 > 0 requires that a press was captured in MouseDown. m_pt1 is moved to the
+			// latest point after each event, so each move event shifts the extents by the step
+			// since the last event, not by the full pixel offset since the press.
 			if (e.Button == MouseButtons.Left && m_btnPan.Checked == true && m_bPan && m_bMouseDown && m_iPt1 > 0) {
 				m_bMouseMove = true;
 				m_pt2 = e.Location;
@@ -1675,7 +1675,7 @@ namespace AeccSurveyX
 				pan_Y = System.Math.Abs(m_pt2.Y - m_pt1.Y);
 				pan_X = System.Math.Abs(m_pt2.X - m_pt1.X);
 				// Each branch needs a strict order on one axis and equality or a strict order on
-				// the other. A move that returns exactly to the press point matches no branch and
+				// the other. A move that returns exactly to the previous point matches no branch and
 				// leaves the extents unchanged.
 				if (m_pt1.Y < m_pt2.Y && m_pt1.X == m_pt2.X) { //Pan Down
 					m_rectExtents.Y = (float)(m_rectExtents.Y - pan_Y);
@@ -1717,6 +1717,7 @@ namespace AeccSurveyX
 					m_rectExtents.X = (float)(m_rectExtents.X + pan_X);
 					m_dbc.Cursor = System.Windows.Forms.Cursors.PanSE;
 				}
+				m_pt1 = m_pt2;
 			}
 			updateGraphics();
 		}
@@ -2763,11 +2764,9 @@ namespace AeccSurveyX
 			m_dlgSaveLsiFile.OverwritePrompt = true;
 			m_dlgSaveLsiFile.Title = Resources.STRING_DLG_SAVE_COPY_OF_LSI_FILE;
 			if (res == DialogResult.Yes) {
-				// The dialog opens only when a file has been loaded. Otherwise res stays Yes, not
-				// OK, and nothing is written. A copy never changes m_sLsiFile or the dirty flag.
-				if (m_sLsiFile != "") {
-					res = m_dlgSaveLsiFile.ShowDialog(this);
-				}
+				// The dialog always opens, and only an OK writes the copy. A copy never changes
+				// m_sLsiFile or the dirty flag.
+				res = m_dlgSaveLsiFile.ShowDialog(this);
 			}
 			if (res == DialogResult.OK) {
 				writeLSIFile(m_dlgSaveLsiFile.FileName);
