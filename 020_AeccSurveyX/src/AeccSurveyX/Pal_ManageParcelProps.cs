@@ -280,8 +280,9 @@ namespace AeccSurveyX
         }
 
         /// <summary>
-        /// Each ArrayList entry must be a string[], and each becomes one line. Fields are written
-        /// verbatim, joined by commas. The file is created or overwritten.
+        /// Each ArrayList entry must be a string[], and each becomes one line. Fields holding a
+        /// comma, quote or line break are quoted; all are joined by commas. The file is created or
+        /// overwritten.
         /// </summary>
         public void writeCsvFile( string sFile, System.Collections.ArrayList alLines )
         {
@@ -292,7 +293,10 @@ namespace AeccSurveyX
                 strLine = (string[]) alLines[ i ];
                 for ( int j = 0; j < strLine.Length; j++ )
                 {
-                    sw.Write(strLine[j]);
+                    string sField = strLine[j] ?? "";
+                    if ( sField.IndexOfAny( new char[] { ',', '"', '\r', '\n' } ) >= 0 )
+                    { sField = "\"" + sField.Replace( "\"", "\"\"" ) + "\""; }
+                    sw.Write(sField);
                     
                     if ( j < (strLine.Length - 1) )
                     { sw.Write(","); } 
