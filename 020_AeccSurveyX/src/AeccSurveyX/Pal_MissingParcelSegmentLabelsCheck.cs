@@ -149,8 +149,8 @@ namespace AeccSurveyX
                     {
                         Autodesk.AECC.Interop.Land.IAeccParcelSegmentCurve segCurve = (Autodesk.AECC.Interop.Land.IAeccParcelSegmentCurve)segElem;
                         Polyline pL = new Polyline();
-                        pL.AddVertexAt(0, new Point2d(segCurve.StartX, segCurve.StartY), 0.0, 0.0, 0.0);
-                        pL.AddVertexAt(1, new Point2d(segCurve.EndX, segCurve.EndY), segCurve.Bulge, 0.0, 0.0);
+                        pL.AddVertexAt(0, new Point2d(segCurve.StartX, segCurve.StartY), segCurve.Bulge, 0.0, 0.0);
+                        pL.AddVertexAt(1, new Point2d(segCurve.EndX, segCurve.EndY), 0.0, 0.0, 0.0);
                         m_polylines.Add(pL);
                     }
                 }
