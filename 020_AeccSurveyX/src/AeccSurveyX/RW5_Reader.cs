@@ -32,7 +32,7 @@ public sealed class RW5_Reader
         // Every reader method adds to this network, so it has to be assigned before the first
         // record is handled.
         m_network = network;
-        var reader = new System.IO.StreamReader(sFile, System.Text.Encoding.UTF7);
+        var reader = new System.IO.StreamReader(sFile, System.Text.Encoding.Default);
         bool isComment = false;
         string line = "";
         while ((line = reader.ReadLine()) != null)
@@ -462,6 +462,10 @@ public sealed class RW5_Reader
             }
             if (needNewSetup)
             {
+                if (m_setupCurrent != null)
+                {
+                    m_network.addInstrumentSetup(m_setupCurrent);
+                }
                 // The new setup takes the current instrument height, which is -1E+20 if no LS HI
                 // has been read.
                 m_setupCurrent = new InstrumentSetup(m_network)
@@ -892,6 +896,7 @@ public sealed class RW5_Reader
             }
             m_setupCurrent.pHI = m_dHI_Current;
         }
+        m_bOC = false;
         string token = "";
         string value = "";
         checked
@@ -1247,6 +1252,7 @@ public sealed class RW5_Reader
     {
         var observation = new Observation();
         m_obsCurrent = observation;
+        observation.pTarget = m_dTH_Current;
         string token = "";
         string value = "";
         checked
@@ -1371,7 +1377,6 @@ public sealed class RW5_Reader
                     observation.pDescription = value;
                 }
             }
-            observation.pTarget = m_dTH_Current;
             m_setupCurrent.addObservation(observation);
         }
     }
@@ -1383,6 +1388,7 @@ public sealed class RW5_Reader
     {
         var observation = new Observation();
         m_obsCurrent = observation;
+        observation.pTarget = m_dTH_Current;
         string token = "";
         string value = "";
         checked
@@ -1507,7 +1513,6 @@ public sealed class RW5_Reader
                     observation.pDescription = value;
                 }
             }
-            observation.pTarget = m_dTH_Current;
             m_setupCurrent.addObservation(observation);
         }
     }
@@ -1805,6 +1810,10 @@ public sealed class RW5_Reader
             }
             if (needNewSetup)
             {
+                if (m_setupCurrent != null)
+                {
+                    m_network.addInstrumentSetup(m_setupCurrent);
+                }
                 m_setupCurrent = new InstrumentSetup
                 {
                     pStationNumber = observation.pAtNumber,
@@ -1987,6 +1996,10 @@ public sealed class RW5_Reader
             }
             if (needNewSetup)
             {
+                if (m_setupCurrent != null)
+                {
+                    m_network.addInstrumentSetup(m_setupCurrent);
+                }
                 m_setupCurrent = new InstrumentSetup
                 {
                     pStationNumber = observation.pAtNumber,
