@@ -12,7 +12,7 @@ using AeccSurveyX.Properties;
 /// </summary>
 public static class CalculationUtilities
 {
-    public static Regex IsGreatThanOrEqualZero = new Regex(@"^[0-9]+$|[0-9]*[0-9]+$");
+    public static Regex IsGreatThanOrEqualZero = new Regex(@"^[0-9]+$|^[0-9]*[0-9]+$");
     // Returns true if strNumber is a positive number
     public static bool IsPositiveNumber(string strNumber)
     {
@@ -32,6 +32,7 @@ public static class CalculationUtilities
         // The sign is dropped, so -12.5 and 12.5 format alike. With precision 0, 12.5 gives
         // "12°30'00''", or "12.3000" in the decimal DMS format.
         coordinate = System.Math.Abs(coordinate);
+        double dd = coordinate;
 
         double d = System.Math.Floor(coordinate);
         coordinate -= d;
@@ -53,15 +54,25 @@ public static class CalculationUtilities
         }
         else
             s = Convert.ToDouble(coordinate.ToString("N" + 0.ToString()));
+        if (s >= 60)
+        {
+            s -= 60;
+            m += 1;
+            if (m >= 60)
+            {
+                m -= 60;
+                d += 1;
+            }
+        }
         char ch; char.TryParse("0", out ch);
         string sD = d.ToString();
         string sM = m.ToString().PadLeft(2, ch);
-        string sS = s.ToString().PadLeft(2, ch);
+        string sS = (s < 10 ? ch.ToString() : "") + s.ToString();
         string sDMS = "";
         switch (formatType)
         {
             case AeccFormatType.aeccFormatDecimalDegreeMinuteSecond:
-                sDMS = string.Format("{0}.{1}{2}", sD, sM, sS);
+                sDMS = string.Format("{0}.{1}{2}", sD, sM, sS.Replace(System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator, ""));
                 break;
             case AeccFormatType.aeccFormatDegreeMinuteSecond:
                 sDMS = string.Format("{0}°{1}'{2}''", sD, sM, sS);
@@ -70,7 +81,7 @@ public static class CalculationUtilities
                 sDMS = string.Format("{0}° {1}' {2}''", sD, sM, sS);
                 break;
             case AeccFormatType.aeccFormatDecimal:
-                sDMS = coordinate.ToString("N" + precision.ToString());
+                sDMS = dd.ToString("N" + precision.ToString());
                 break;
             default:
                 sDMS = string.Format("{0}°{1}'{2}''", sD, sM, sS);
