@@ -461,7 +461,7 @@ public class Civil3dApi : Form
                     Autodesk.Civil.DatabaseServices.Styles.StyleBase basestyle = this.getStyle(stylecol, j);
                     System.Reflection.PropertyInfo[] stylepropscol = this.getStyleProperties(basestyle);
                     if (stylepropscol.Length > 0)
-                        allstylepropscol.Add(stylepropscol[j]);
+                        allstylepropscol.AddRange(stylepropscol);
                 }
             }
         }
@@ -588,7 +588,7 @@ public class Civil3dApi : Form
     }
 
     /// <summary>
-    /// This checks the read-only attribute of Survey.sqlite in the project folder. It is false when
+    /// This checks the read-only attribute of Survey.sdb in the project folder. It is false when
     /// no survey database is open.
     /// </summary>
     private bool getIsSurveyDatabaseReadOnly()
@@ -596,7 +596,7 @@ public class Civil3dApi : Form
         bool bIsReadOnly = false;
         if (this.pIsSurveyDatabaseOpen == true)
         {
-            FileInfo sdbFile = new FileInfo(this.pSvDb.Path + "\\Survey.sqlite");
+            FileInfo sdbFile = new FileInfo(this.pSvDb.Path + "\\Survey.sdb");
             if(sdbFile.IsReadOnly == true)
                 bIsReadOnly = true;
             else
@@ -2411,10 +2411,11 @@ public class Civil3dApi : Form
         // 
         // m_cmdProperty_Update
         // 
-        this.m_cmdProperty_Update.CommandText = "UPDATE    Property\r\nSET              Boolean = ?";
+        this.m_cmdProperty_Update.CommandText = "UPDATE    Property\r\nSET              Boolean = ?\r\nWHERE     [Property] = ?";
         this.m_cmdProperty_Update.Connection = this.m_cn;
         this.m_cmdProperty_Update.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-            new System.Data.OleDb.OleDbParameter("Boolean", System.Data.OleDb.OleDbType.Boolean, 2, "Boolean")});
+            new System.Data.OleDb.OleDbParameter("Boolean", System.Data.OleDb.OleDbType.Boolean, 2, "Boolean"),
+            new System.Data.OleDb.OleDbParameter("Original_Property", System.Data.OleDb.OleDbType.VarWChar, 0, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "Property", System.Data.DataRowVersion.Original, null)});
         // 
         // m_dsPoint
         // 
@@ -2983,13 +2984,13 @@ public class Civil3dApi : Form
     }
     
     /// <summary>
-    /// Type 1 marks these as user-defined. The definitions are read with the figure feature type.
+    /// Type 1 marks these as user-defined. The definitions are read with the point feature type.
     /// </summary>
     public System.Collections.Generic.List<SurveyPointXPropertyInfo> getSvPtUserDefinedPropertyInfos()
     {
         System.Collections.Generic.List<SurveyPointXPropertyInfo> proplist = new System.Collections.Generic.List<SurveyPointXPropertyInfo>();
 
-        AeccAx.Survey.IAeccSurveyUserDefinedXPropertyDefinitions aeccUserDef = this.pSvDb.GetUserDefinedXPropertyDefinitions(Autodesk.AECC.Interop.Survey.AeccSurveyFeatureType.aeccSurveyFeatureTypeFigure);
+        AeccAx.Survey.IAeccSurveyUserDefinedXPropertyDefinitions aeccUserDef = this.pSvDb.GetUserDefinedXPropertyDefinitions(Autodesk.AECC.Interop.Survey.AeccSurveyFeatureType.aeccSurveyFeatureTypePoint);
         for (int i = 0; i < aeccUserDef.Count; i++)
         {
             SurveyPointXPropertyInfo sprop = new SurveyPointXPropertyInfo();
@@ -3512,6 +3513,7 @@ public class Civil3dApi : Form
                             {
                             }
 
+                            strPropValue = "";
                             try
                             {
                                 strPropValue = aeccParcel.GetUserDefinedPropertyValue(aeccParUDP2).ToString();
@@ -3688,7 +3690,7 @@ public class Civil3dApi : Form
     /// </summary>
     public void TEST_getParcelSegmentLabels()
     {
-        AcApi.pTm.StartTransaction();
+        using (AcApi.pTm.StartTransaction())
         try
         {
             //Sites

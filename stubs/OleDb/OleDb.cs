@@ -13,7 +13,7 @@ using Mono.Data.Sqlite;
 
 namespace System.Data.OleDb
 {
-    public enum OleDbType { Integer = 3, Double = 5, Boolean = 11 }
+    public enum OleDbType { Integer = 3, Double = 5, Boolean = 11, VarWChar = 202 }
 
     public class OleDbConnection
     {

@@ -39,11 +39,13 @@ namespace Autodesk.AECC.Interop.Survey
             return a < 0 ? a + 2 * Math.PI : a;
         }
 
-        /// <summary>Writes Survey.sdb anew from the project's figures, each with its network's id; nothing without a folder.</summary>
+        /// <summary>Writes Survey.sdb anew from the project's figures, each with its network's id; nothing without a folder
+        /// or over a read-only Survey.sdb (a read-only survey database, which the host leaves as it is).</summary>
         internal static void Write(AeccSurveyProject project)
         {
             if (!Directory.Exists(project.Path)) return;
             var file = FileOf(project);
+            if (File.Exists(file) && new FileInfo(file).IsReadOnly) return;
             File.Delete(file);
             using (var connection = Open(file))
             using (var transaction = connection.BeginTransaction())
