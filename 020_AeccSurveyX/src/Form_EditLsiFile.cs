@@ -1657,7 +1657,7 @@ public class Form_EditLsiFile : Form_Custom {
 
     /// <summary>
     /// In zoom window mode the moving corner just follows the mouse. While panning, the extents
-    /// move by the pixel distance from the drag start. Screen Y grows downward, so dragging down
+    /// move by the pixel distance since the previous mouse point. Screen Y grows downward, so dragging down
     /// lowers Y and dragging right raises X, and the cursor shows the drag direction.
     /// </summary>
     private void m_dbc_MouseMove(object sender, MouseEventArgs e) {
@@ -1716,6 +1716,7 @@ public class Form_EditLsiFile : Form_Custom {
                     m_rectExtents.X += (float)dx;
                     m_dbc.Cursor = System.Windows.Forms.Cursors.PanSE;
                   }
+                  m_pt1 = m_pt2;
                 }
             }
         }
@@ -2918,6 +2919,10 @@ public class Form_EditLsiFile : Form_Custom {
     }
 
     private void m_btnSave_Click(object sender, EventArgs e) {
+        if (m_sLsiFile == "") {
+            m_btnSaveAs_Click(sender, e);
+            return;
+        }
         writeLSIFile(m_sLsiFile);
     }
 
@@ -2927,7 +2932,7 @@ public class Form_EditLsiFile : Form_Custom {
     // chosen name becomes the current one for later saves.
     m_dlgSaveLsiFile.OverwritePrompt = true;
 
-    if (result == DialogResult.Yes && m_sLsiFile != "") {
+    if (result == DialogResult.Yes) {
       result = m_dlgSaveLsiFile.ShowDialog(this);
     }
 
