@@ -203,7 +203,8 @@ public class Form_PointGlyphSelector : Form
     /// </summary>
     private void m_lv_Click(System.Object sender, System.EventArgs e)
     {
-        this.setSelectedItem((uint)m_lv.SelectedItems[0].Index);
+        if (m_lv.SelectedItems.Count > 0)
+            this.setSelectedItem((uint)m_lv.SelectedItems[0].Index);
     }
     #region "Member fields"
     private IContainer components;
