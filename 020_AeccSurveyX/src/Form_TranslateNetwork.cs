@@ -1701,9 +1701,13 @@ public class Form_TranslateNetwork : System.Windows.Forms.Form
 			Enabled = false;
 
 			iPN = m_pvBP_PointNumber.getValue_int();
-			// Because this is an out argument, m_sptBP is replaced whenever a lookup is made,
-			// whether or not the point is found.
-			bFound = m_c3d.getSurveyPointData(m_sSelectedNetwork, (uint)iPN, out m_sptBP);
+			// The lookup result is kept in m_sptBP only when the point is found.
+			SurveyPoint sptFound;
+			bFound = m_c3d.getSurveyPointData(m_sSelectedNetwork, (uint)iPN, out sptFound);
+			if (bFound)
+			{
+				m_sptBP = sptFound;
+			}
 		}
 
 		// When a point is found, its coordinates come from the survey database and the coordinate
