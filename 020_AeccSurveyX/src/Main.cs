@@ -36,10 +36,10 @@ public class Main : Autodesk.AutoCAD.Runtime.IExtensionApplication
     private String m_sPal_LSI;
     private String m_sPS_MPP;
     private String m_sPal_MPP;
-    private PaletteSet m_psLSI;
+    private static PaletteSet m_psLSI;
     private static PaletteSet m_psMPP;
     private static Pal_ManageParcelProps m_palMPP;
-    private Pal_EditLsiFile m_palLSI;
+    private static Pal_EditLsiFile m_palLSI;
     private static PaletteSet m_psQLs;
     private static Pal_QuickLabels m_palQLs;
     private String m_sPal_QLs = String.Empty;
