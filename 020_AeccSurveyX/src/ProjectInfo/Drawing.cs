@@ -988,6 +988,7 @@ namespace ProjectInfo
                 int elevationUnit = (int)m_cvDoc.Settings.DrawingSettings.AmbientSettings.Elevation.Unit.Value;
                 int volumeUnit = (int)m_cvDoc.Settings.DrawingSettings.AmbientSettings.Volume.Unit.Value;
                 int speedUnit = (int)m_cvDoc.Settings.DrawingSettings.AmbientSettings.Speed.Unit.Value;
+                this.SpeedUnit = m_cvDoc.Settings.DrawingSettings.AmbientSettings.Speed.Unit.Value.ToString();
                 int latlongUnit = (int)m_cvDoc.Settings.DrawingSettings.AmbientSettings.LatLong.Unit.Value;
                 int stationUnit = (int)m_cvDoc.Settings.DrawingSettings.AmbientSettings.Station.Unit.Value;
                 int accelerationUnit = (int)m_cvDoc.Settings.DrawingSettings.AmbientSettings.Acceleration.Unit.Value;
