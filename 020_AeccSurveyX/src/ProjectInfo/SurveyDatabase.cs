@@ -125,10 +125,12 @@ namespace ProjectInfo
         /// </summary>
         private void getPointNames()
         {
-            // The guard tests the document's current project, but the query uses m_svProj. That
-            // field is only set by getUnitInfo or SvProj, so one of these must run first.
+            // The guard tests the document's current project, and the query uses m_svProj. When
+            // neither getUnitInfo nor SvProj has set that field, it is taken from the document.
             if (m_svDoc.CurrentProject == null)
                 return;
+            if (m_svProj == null)
+                m_svProj = m_svDoc.CurrentProject;
 
             Dictionary<string, string> pntDict = new Dictionary<string, string>();
 
