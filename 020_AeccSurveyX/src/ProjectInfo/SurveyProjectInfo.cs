@@ -45,6 +45,7 @@ namespace ProjectInfo
         // ===========================================
         public void initialize()
         {
+            DocumentLock docLock = null;
             try
             {
                 m_c3d = new Civil3dApi();
@@ -60,9 +61,9 @@ namespace ProjectInfo
 
                 m_docCur = m_dm.MdiActiveDocument;
                 m_dbCur = m_docCur.Database;
-                // The lock is taken and never disposed here, so the document stays locked for as
-                // long as this object keeps it.
-                m_docCur.LockDocument();
+                // The lock is held while the drawing and survey data are read and released when
+                // initialization ends.
+                docLock = m_docCur.LockDocument();
 
                 m_svDoc = m_c3d.pSvDoc;
                 // Without an open survey project the current database stays null and only drawing
@@ -89,12 +90,24 @@ namespace ProjectInfo
                     m_sdbCur.getSurveyFigureInfosInCurrentDwg();
 
                 }
+                else
+                {
+                    m_svCurProj = null;
+                    m_sdbCur = null;
+                }
                 m_dwgCur = new Drawing(ref xmlDoc);
                 m_dwgCur.getUnitInfo();
             }
             catch (Exception e)
             {
                 MessageBox.Show(e.ToString());
+            }
+            finally
+            {
+                if (docLock != null)
+                {
+                    docLock.Dispose();
+                }
             }
         }
 
