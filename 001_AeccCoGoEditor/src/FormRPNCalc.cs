@@ -369,6 +369,8 @@ namespace AeccCoGoEditor
                             if (d1 == 0d)
                             {
                                 Interaction.MsgBox(My.Resources.Resources.AECCTRT_STR_ERROR_DIVIDED_BY_ZERO);
+                                stack.Push(d1);
+                                stack.Push(d2);
                                 return;
                             }
                             d1 = (d2 - d1) * 100 / d1;
