@@ -81,6 +81,17 @@ namespace Tests
         }
 
         [Fact]
+        public void ADgnExportConvertsTheDrawingNotAnOldDwgOfTheSameName()
+        {
+            var site = Site();
+            File.WriteAllText(Path.Combine(Path.GetDirectoryName(site), "site-Model.dwg"), "<Drawing />");
+            Export(site, ViewModelEnum.ExportFileType.ExDgn);
+
+            var dgn = XDocument.Load(Path.Combine(Path.GetDirectoryName(site), "site-Model.dgn")).Root;
+            Assert.Contains(dgn.Elements("Line"), l => (string)l.Attribute("EndPoint") == "100,50,0");
+        }
+
+        [Fact]
         public void AMissingDrawingIsReportedAsFailed()
         {
             var site = Site();
