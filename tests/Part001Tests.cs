@@ -43,6 +43,30 @@ namespace Tests
         }
 
         [Fact]
+        public void CalculatorKeepsXAndYOnADivisionByZeroAndReformatsXAtANewPrecision()
+        {
+            var output = Start(HostSession.CopyOf("coedit.xml"),
+                "AeccRPNCalc", "Button9 click", "ButtonEnter click", "Button0 click", "ButtonDivide click", "enter",
+                "ButtonPlus click", "TextBoxDisplay print", "Button7 click", "PercisionList = 0.00", "TextBoxDisplay print", "escape", "QUIT");
+
+            Assert.Contains("TextBoxDisplay print\n9.0000", output);   // 9 and 0 kept: 9 + 0
+            Assert.Contains("TextBoxDisplay print\n7.00", output);     // the 7 typed, not the last result
+        }
+
+        [Fact]
+        public void EditorSettingsAreSavedWhenTheSavedLayerIsNotInTheDrawing()
+        {
+            var surveyed = TempFile(".xml");
+            File.WriteAllText(surveyed, "<Drawing><LayerTableRecord Handle=\"10\" Name=\"Survey\" /></Drawing>");
+            Start(surveyed, "AeccCoGoEditor", "SettingsButton click", "ChainLayerCombo = Survey", "OKButton click", "CloseButton click", "QUIT");
+            Start(HostSession.CopyOf("coedit.xml"), "AeccCoGoEditor", "SettingsButton click", "cboDistance = 0.00", "OKButton click", "CloseButton click", "QUIT");
+
+            var config = File.ReadAllText(Directory.GetFiles(settings, "user.config", SearchOption.AllDirectories).Single());
+            Assert.Matches("name=\"iDistAccu\"[^<]*<value>2</value>", config);
+            Assert.Matches("name=\"ChainLayer\"[^<]*<value>Survey</value>", config);
+        }
+
+        [Fact]
         public void EditorReportsTheClosureAdjustsAndAddsCogoPointsAndPolylines()
         {
             var drawing = HostSession.CopyOf("coedit.xml");
