@@ -3030,12 +3030,12 @@ namespace Autodesk.CS.Civil3d.Services
                     AcDb.Transaction tran = db.TransactionManager.StartTransaction();
                     using (tran)
                     {
-                        // Names come from the cached document, not
-                        // necessarily the active database.
+                        // Names come from the Civil document of the database the transaction
+                        // was started on.
                         if (_cvDoc == null)
                             SetCivilDocument();
 
-                        foreach (AcDb.ObjectId oSurfId in _cvDoc.GetSurfaceIds())
+                        foreach (AcDb.ObjectId oSurfId in Civil.ApplicationServices.CivilDocument.GetCivilDocument(db).GetSurfaceIds())
                         {
                             Civil.DatabaseServices.Surface oSurf = (Civil.DatabaseServices.Surface)oSurfId.GetObject(AcDb.OpenMode.ForRead);
 
