@@ -12,9 +12,17 @@ namespace Tests
         // which TIN surface 50 is made and into which 51 pastes 50; TIN surface 52 "EG" z = 40 + 0.1 (x + 20) + 0.1 (y + 20).
         // Site 60: "North" 61 (0,10)-(10,10)-(20,10) and "East" 62 (20,10)-(20,20)-(20,30) at 50, joined at (20,10);
         // "Diagonal" 63 (0,20,40)-(30,20,46) crosses "West" 64 (10,15)-(10,25) at 45 and East at its vertex (20,20).
-        private static (string output, XElement drawing) Run(params string[] typed)
+        private static (string output, XElement drawing) Run(params string[] typed) => Run(null, typed);
+
+        private static (string output, XElement drawing) Run(XElement[] first, params string[] typed)
         {
             var path = HostSession.CopyOf("p010.xml");
+            if (first != null)
+            {
+                var copy = XDocument.Load(path);
+                copy.Root.AddFirst(first);
+                copy.Save(path);
+            }
             var output = HostSession.Run(path, typed.Concat(new[] { "OSMODE", "0", "SAVE", "", "QUIT" }).ToArray());
             var drawing = XDocument.Load(path).Root;
             File.Delete(path);
@@ -38,6 +46,17 @@ namespace Tests
             // The corridor, then the surface made from it and the one that pastes that, are rebuilt.
             Assert.Null(Attribute(drawing, "30", "IsOutOfDate"));
             Assert.Null(Attribute(drawing, "50", "IsOutOfDate"));
+            Assert.Null(Attribute(drawing, "51", "IsOutOfDate"));
+        }
+
+        [Fact]
+        public void SetFeatureElevCorridorRebuildsThePastingSurfacesPastOneThatPastesAGridSurface()
+        {
+            // Surface 54, put first in the drawing, pastes a grid surface: the search for the surfaces pasting 50 goes on to 51.
+            var (output, drawing) = Run(new[] { XElement.Parse("<GridSurface Handle=\"53\" Name=\"Grid\" />"),
+                XElement.Parse("<TinSurface Handle=\"54\" Name=\"On grid\"><Operation Type=\"PasteSurface\" SurfaceId=\"53\" /></TinSurface>") },
+                "OSMODE", "9", "AeccSetFeatureElevCorridor", "-10,0", "40,0", "2");
+            Assert.DoesNotContain("InvalidCastException", output);
             Assert.Null(Attribute(drawing, "51", "IsOutOfDate"));
         }
 
