@@ -550,29 +550,29 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                                 laneInfo.Offset = paramDoubleIEOLOffset.Value + paramDoubleLaneWidth.Value;
                             }
                             //find idea slope.
-                            ParamDouble paramDoubleIdealSlope = doubleCollection.First(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyDefaultSlope) == 0);
+                            ParamDouble paramDoubleIdealSlope = doubleCollection.FirstOrDefault(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyDefaultSlope) == 0);
                             if (paramDoubleIdealSlope != null)
                                 laneInfo.IdealSlopeParam = paramDoubleIdealSlope.Key;
-                            ParamLong paramLongOverlaySlopeOptionsParam = longCollection.First(p => string.Compare(p.Key, "OverlaySlopeOptions") == 0);
+                            ParamLong paramLongOverlaySlopeOptionsParam = longCollection.FirstOrDefault(p => string.Compare(p.Key, "OverlaySlopeOptions") == 0);
                             if (paramLongOverlaySlopeOptionsParam != null)
                                 laneInfo.OverlaySlopeOptionsParamName = paramLongOverlaySlopeOptionsParam.Key;
-                            ParamDouble paramDoubleExistSlope = doubleCollection.First(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyEGSlope) == 0);
+                            ParamDouble paramDoubleExistSlope = doubleCollection.FirstOrDefault(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyEGSlope) == 0);
                             if (paramDoubleExistSlope != null)
                                 laneInfo.ExSlopeParam = paramDoubleExistSlope.Key;
-                            ParamDouble paramDoubleCorrectedSlope = doubleCollection.First(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyCorrectedSlope) == 0);
+                            ParamDouble paramDoubleCorrectedSlope = doubleCollection.FirstOrDefault(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyCorrectedSlope) == 0);
                             if (paramDoubleCorrectedSlope != null)
                                 laneInfo.CorrectedSlopeParam = paramDoubleCorrectedSlope.Key;
-                            ParamDouble paramDoubleSlopeTolerance = doubleCollection.First(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeySlopeTolerance) == 0);
+                            ParamDouble paramDoubleSlopeTolerance = doubleCollection.FirstOrDefault(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeySlopeTolerance) == 0);
                             if (paramDoubleSlopeTolerance != null)
                                 laneInfo.SlopeTolerance = paramDoubleSlopeTolerance.Value;
-                            ParamLong paramLongUseProfileOption = longCollection.First(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyUseProfileOptions) == 0);
+                            ParamLong paramLongUseProfileOption = longCollection.FirstOrDefault(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyUseProfileOptions) == 0);
                             if (paramLongUseProfileOption != null)
                                 laneInfo.UseProfileOptions = (UseProfileOptions)paramLongUseProfileOption.Value;
                             _laneIndices.Add(laneInfo);
                         }
                         // The overlay depth is read once per rehab subassembly, whether it is the
                         // two-sided or the one-sided kind.
-                        ParamDouble doubleOverlayDepth = doubleCollection.First(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyOverlayDepth) == 0);
+                        ParamDouble doubleOverlayDepth = doubleCollection.FirstOrDefault(p => string.Compare(p.Key, AeccRehabReports.ViewModel.RegionReportCrossSlopeCorrection.ParamKeyOverlayDepth) == 0);
                         if (doubleOverlayDepth != null)
                             overlayDepthArray.Add(doubleOverlayDepth.Value);
 
