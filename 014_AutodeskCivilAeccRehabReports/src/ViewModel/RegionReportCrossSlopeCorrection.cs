@@ -168,26 +168,26 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
 
                             var parames = appliedSubppc.Parameters;
 
-                            var idealSlopeParam = parames.First(p => p.KeyName == laneInfo.IdealSlopeParam);
+                            var idealSlopeParam = parames.FirstOrDefault(p => p.KeyName == laneInfo.IdealSlopeParam);
                             if (idealSlopeParam != null)
                             {
                                 lane.IdealSlope = (double)idealSlopeParam.ValueAsObject;
                             }
 
-                            var overlayOptionSlopeParam = parames.First(p => p.KeyName == laneInfo.OverlaySlopeOptionsParamName);
+                            var overlayOptionSlopeParam = parames.FirstOrDefault(p => p.KeyName == laneInfo.OverlaySlopeOptionsParamName);
                             if (overlayOptionSlopeParam != null)
                             {
                                 lane.OverlaySlopeOption = (OverlaySlopeOptionType)overlayOptionSlopeParam.ValueAsObject;
                                 alignment.GetSuperelevationAtStation(lane, station);
                             }
 
-                            var exSlopeParam = parames.First(p => p.KeyName == laneInfo.ExSlopeParam);
+                            var exSlopeParam = parames.FirstOrDefault(p => p.KeyName == laneInfo.ExSlopeParam);
                             if (exSlopeParam != null)
                             {
                                 lane.ExSlope = (double)exSlopeParam.ValueAsObject;
                             }
 
-                            var correctedSlopeParam = parames.First(p => p.KeyName == laneInfo.CorrectedSlopeParam);
+                            var correctedSlopeParam = parames.FirstOrDefault(p => p.KeyName == laneInfo.CorrectedSlopeParam);
                             if (correctedSlopeParam != null)
                             {
                                 lane.CorrectedCrossSlope = (double)correctedSlopeParam.ValueAsObject;
@@ -357,26 +357,26 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
 
                                 var parames = appliedSubppc.Parameters;
 
-                                var idealSlopeParam = parames.First(p => p.KeyName == laneInfo.IdealSlopeParam);
+                                var idealSlopeParam = parames.FirstOrDefault(p => p.KeyName == laneInfo.IdealSlopeParam);
                                 if (idealSlopeParam!=null)
                                 {
                                     lane.IdealSlope = (double)idealSlopeParam.ValueAsObject;
                                 }
 
-                                var overlayOptionSlopeParam = parames.First(p => p.KeyName == laneInfo.OverlaySlopeOptionsParamName);
+                                var overlayOptionSlopeParam = parames.FirstOrDefault(p => p.KeyName == laneInfo.OverlaySlopeOptionsParamName);
                                 if (overlayOptionSlopeParam != null)
                                 {
                                     lane.OverlaySlopeOption = (OverlaySlopeOptionType)overlayOptionSlopeParam.ValueAsObject;
                                     alignment.GetSuperelevationAtStation(lane, station);
                                 }
 
-                                var exSlopeParam = parames.First(p => p.KeyName == laneInfo.ExSlopeParam);
+                                var exSlopeParam = parames.FirstOrDefault(p => p.KeyName == laneInfo.ExSlopeParam);
                                 if (exSlopeParam != null)
                                 {
                                     lane.ExSlope = (double)exSlopeParam.ValueAsObject;
                                 }
 
-                                var correctedSlopeParam = parames.First(p => p.KeyName == laneInfo.CorrectedSlopeParam);
+                                var correctedSlopeParam = parames.FirstOrDefault(p => p.KeyName == laneInfo.CorrectedSlopeParam);
                                 if (correctedSlopeParam != null)
                                 {
                                     lane.CorrectedCrossSlope = (double)correctedSlopeParam.ValueAsObject;
