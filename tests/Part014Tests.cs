@@ -173,6 +173,38 @@ namespace Tests
         }
 
         [Fact]
+        public void ExportAfterTheSettingsKeepsTheDefaultStylesheet()
+        {
+            string exported = drawing + ".export.xml";
+            Run("AECCREHABMANAGER", PickRegion1, "UI showSettings click", "OK click", "UI exportReport click", "type " + exported, "enter");
+            Assert.Contains("href=\"" + Path.Combine(CadHost.Host.Folder, "Data") + Path.DirectorySeparatorChar + "Rehab Report\\Report Rehab-All.xsl\"", File.ReadAllText(exported));
+        }
+
+        [Fact]
+        public void LanesLackingOptionalParametersStillGiveTheReport()
+        {
+            // Lane L has no side, so it is left out; lane R has neither a default slope nor a slope tolerance.
+            var doc = XDocument.Load(drawing);
+            XElement Param(string handle, string key) => doc.Descendants("Subassembly").First(s => (string)s.Attribute("Handle") == handle)
+                .Elements("Param").First(p => (string)p.Attribute("Key") == key);
+            foreach (var param in new[] { Param("41", "Side"), Param("42", "DefaultSlope"), Param("42", "SlopeTolerance") }) param.Remove();
+            doc.Save(drawing);
+            var rows = Printed(Run("AECCREHABMANAGER", PickRegion1, "UI correctSlopeTable print"), 0);
+            Assert.Equal(new[] { "0+000.00", "0+010.00", "0+020.00" }, rows.Select(r => r.Split('\t')[0]));
+            Assert.Equal("-2.10", rows[1].Split('\t')[5]);
+        }
+
+        [Fact]
+        public void MillAndLevelGivesNoDepthWhereTheGroundIsMissing()
+        {
+            // The surface ends 2 left of the centre line, so the left lane's edge at -3.6 has no ground.
+            File.WriteAllText(drawing, File.ReadAllText(drawing).Replace(",2010,", ",2002,"));
+            var row = Printed(Run("AECCREHABMANAGER", PickRegion1, "UI millLevelReportTable print"), 0)[1].Split('\t');
+            Assert.Equal(new[] { "", "" }, new[] { row[1], row[2] });
+            Assert.Equal("3.600", row[row.Length - 2]);
+        }
+
+        [Fact]
         public void PaletteFollowsTheSectionEditorAndMovesIt()
         {
             var output = Run(
