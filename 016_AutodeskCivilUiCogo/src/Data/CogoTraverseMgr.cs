@@ -108,8 +108,8 @@ namespace Autodesk.Civil.UiCogo.Data
         {
             this.balanceViewModel = balanceViewModelInput;
             SetAdjustCurveParameters();
-            // The constructor is the only place that fills the per-rule result list. Once it is
-            // emptied elsewhere, it stays empty for this instance.
+            // The constructor fills the per-rule result list, and it is refilled whenever it is
+            // cleared.
             _ssAdjustedResultsCollection.Clear();
             foreach (var rule in CogoAdjustmentRuleManager.Rules)
                 _ssAdjustedResultsCollection.Add(new CogoAdjustResults(rule));
@@ -295,7 +295,7 @@ namespace Autodesk.Civil.UiCogo.Data
             // stale one in use.
             _angularBalanceResults = null;
             // With too few vertices, input and every rule result are wiped and the rule list
-            // itself is emptied.
+            // is rebuilt empty.
             if (CogoAdjustResults.ItemsCountWithoutSideShot(SubSetInputResults) < MIN_VALID_POINTS_NUM)
             {
                 InputResults.Clear();
@@ -304,6 +304,8 @@ namespace Autodesk.Civil.UiCogo.Data
                     ss.AdjustedResults.Clear();
                 }
                 _ssAdjustedResultsCollection.Clear();
+                foreach (var rule in CogoAdjustmentRuleManager.Rules)
+                    _ssAdjustedResultsCollection.Add(new CogoAdjustResults(rule));
                 return;
             }
             // Angular balance must run before the rules. When it is present, each rule adjusts the
