@@ -520,7 +520,7 @@ namespace Autodesk.Civil.UiCogo.Data
             var newlstProcessedTrvxItems = new List<CogoTrvxItemBase>();
             // The first item passes through unchanged.
             newlstProcessedTrvxItems.Add(lstProcessedTrvxItems[0]);
-            var prevLine = lstProcessedTrvxItems[1] as CogoTrvxItemLine;
+            CogoTrvxItemBase prevLine = lstProcessedTrvxItems[1];
             var count = lstProcessedTrvxItems.Count;
             var flag = prevLine.IsSideShot;
             for (int i = 2; i < count; i++)
@@ -528,24 +528,24 @@ namespace Autodesk.Civil.UiCogo.Data
                 CogoTrvxItemLine toAddLine = null;
                 var lineItem = lstProcessedTrvxItems[i] as CogoTrvxItemLine;
                 // Lines next to a side shot are never merged.
-                if (lineItem != null && !flag && !lineItem.IsSideShot)
+                if (lineItem != null && prevLine is CogoTrvxItemLine prevLineItem && !flag && !lineItem.IsSideShot)
                 {
-                    if (prevLine.IsFromArc || lineItem.IsFromArc)
+                    if (prevLineItem.IsFromArc || lineItem.IsFromArc)
                     {
-                        if (prevLine.AngleFromStartToEnd.AngleEquals(lineItem.AngleFromStartToEnd))
+                        if (prevLineItem.AngleFromStartToEnd.AngleEquals(lineItem.AngleFromStartToEnd))
                         {
                             // A merged line can keep growing. It is emitted only when a later item
                             // does not merge or the list ends.
-                            toAddLine = prevLine.Extend(lineItem);
+                            toAddLine = prevLineItem.Extend(lineItem);
                         }
                     }
                 }
-                flag = lineItem.IsSideShot;
+                flag = lstProcessedTrvxItems[i].IsSideShot;
 
                 if (toAddLine == null)
                 {
                     newlstProcessedTrvxItems.Add(prevLine);
-                    prevLine = lineItem;
+                    prevLine = lstProcessedTrvxItems[i];
                 }
                 else
                 {
