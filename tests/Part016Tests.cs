@@ -201,6 +201,21 @@ namespace Tests
         }
 
         [Fact]
+        public void AChordArcWithoutARadialAngleTakesItsCentreFromTheChord()
+        {
+            OpenCogoDrawing();
+            // A 60° arc (clockwise, as the file's positive delta) on a chord of 100 due east, radius 100, no radial angle.
+            var file = Temp(".trv2");
+            File.WriteAllLines(file, new[] { "TrvFileHeader,Version=2,UnitIsMetric=True,DirectionIsDecimalDms=False",
+                "Point,,,1000\t2000,,,,,,1,Start,", "Arc,0,100,,,,100,1.0471975511965976,,,," });
+            var arc = (CogoTrvxItemArc)Import(file)[1];
+            File.Delete(file);
+            Assert.Equal(0, arc._calculatedPoint.GetDistanceTo(new Point2d(1100, 2000)), 9);
+            // The PI lies north of the chord's middle by 50 tan 30°.
+            Assert.Equal(0, arc.piPoint.GetDistanceTo(new Point2d(1050, 2000 + 50 * Math.Tan(Math.PI / 6))), 9);
+        }
+
+        [Fact]
         public void TraverseImportRejectsABadHeaderOrOtherUnitsAndMarksPointNumbersNotInTheDrawing()
         {
             OpenCogoDrawing();
