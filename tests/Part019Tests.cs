@@ -89,6 +89,12 @@ namespace Tests
             // Only the directions change: every leg keeps its length, so a linear misclosure stays for the rules.
             for (int leg = 0; leg < 4; leg++)
                 Assert.Equal(points[leg].GetDistanceTo(points[leg + 1]), adjusted[leg].GetDistanceTo(adjusted[leg + 1]), 9);
+
+            // Seen from the closure station (-100,0), the first point lies due east and the last just below east.
+            var straddling = new List<Point2d> { new Point2d(0, 0), new Point2d(0, 100), new Point2d(-100, 100), new Point2d(-100, 0) };
+            straddling.Add(straddling[3] + new Vector2d(100, 0).RotateBy(-err));
+            Assert.Equal(err, Math.Abs(rule.CalculateClosedAngularMisclosure(straddling)), 9);
+            Assert.Equal(0, rule.CalculateClosedAngularMisclosure(rule.AdjustClosedTraverse(straddling)), 9);
         }
 
         [Fact]
