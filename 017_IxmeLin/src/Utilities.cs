@@ -17,6 +17,7 @@ namespace IxmeLin
     using System.ComponentModel;
     using System.Data;
     using System.Diagnostics;
+    using System.Globalization;
     using System.Drawing;
     using System.IO;
     using System.Linq;
@@ -1137,7 +1138,7 @@ namespace IxmeLin
                         double x, y = 0.0;
                         // The non-short-circuit & makes both parses always run, so x and y are
                         // both assigned.
-                        if (IsNumeric(svals[0], out x) & IsNumeric(svals[1], out y))
+                        if (double.TryParse(svals[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x) & double.TryParse(svals[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
                         {
                             if (!switchPos)
                             {
