@@ -85,6 +85,27 @@ namespace Tests
         }
 
         [Fact]
+        public void OpensATrv2LineRecordMarkedReversedAsTheReverseCourse()
+        {
+            var trv2 = TempFile(".trv2");
+            File.WriteAllLines(trv2, new[] { "TrvFileHeader,Version=2,UnitIsMetric=False,DirectionIsDecimalDms=False",
+                "Point,,,1000\t2000\\1000\t2000,,,,,,121,,", @"Line,N45E\0.785398163397448,100\100,,True,,,,,122,P2," });
+            var output = Start(HostSession.CopyOf("traverse.xml"), "TraverseEditor",
+                "UI ButtonOpen click", "type " + trv2, "enter", "UI dataEntryGrid print", "QUIT");
+
+            Assert.Contains(Row("Line", "", "N45E", "-100", "", "", "", "", "1929.289", "929.289", "122", "P2"), output);
+        }
+
+        [Fact]
+        public void LocationPickerTakesATypedCogoPoint()
+        {
+            var output = Start(HostSession.CopyOf("traverse.xml"), "TraverseEditor", "UI dataEntryGrid 0 0 = Point",
+                "UI dataEntryGrid 0 1 click", "UI LocationPickerButton click", "p1", "UI dataEntryGrid 0 2 click", "UI dataEntryGrid print", "QUIT");
+
+            Assert.Contains(Row("Point", "p1", "", "", "", "", "", "", "10.000", "10.000", "p1", ""), output);
+        }
+
+        [Fact]
         public void BalanceSavesTheTraverseAndHandsItsFileTo016()
         {
             var trv2 = TempFile(".trv2");
@@ -176,6 +197,7 @@ namespace Tests
             IsAngle("2..30", 300, AngleType.eBearing);
             IsAngle("p2...p1", 225, AngleType.eBearing);
             IsAngle("N30E + 10", 50, AngleType.eBearing);
+            IsAngle("45d30'", 45.5, AngleType.eCourseAngleRight);
             foreach (var bad in new[] { "N45X", "1..-30", "p00...p01", "" })
                 Assert.False(Angle(bad).ok, bad);
 
@@ -186,6 +208,7 @@ namespace Tests
             Assert.Equal(Math.Sqrt(2), Distance("2...5"), 9);
             Assert.Equal(89, Distance("120-(p0...p01+30)"), 9);
             Assert.Equal(60, Distance("15 * 4"), 9);
+            Assert.Equal(-60, Distance("15 * -4"), 9);
             foreach (var bad in new[] { "15 + 4 + D", "(1 + 98", "p0", "1...20" })
                 Assert.True(double.IsNaN(Distance(bad)), bad);
         }
