@@ -214,7 +214,7 @@ namespace AeccSurveyX
 				// The sweep runs clockwise from the ptFrom leg to the ptTo leg. Example:
 				// aAngle=300 and cAngle=30 gives 30+360-300 = 90. Any combination not matched here
 				// leaves the sweep at 0.
-				if (aAngle < 180 & aAngle < cAngle) {
+				if (aAngle <= 180 & aAngle < cAngle) {
 					thetaAngle = cAngle - aAngle;
 				}
 				if (aAngle > cAngle) {
