@@ -150,6 +150,8 @@ namespace ProjectInfo
         {
             if (m_svDoc.CurrentProject == null)
                 return;
+            if (m_svProj == null)
+                m_svProj = m_svDoc.CurrentProject;
 
             Dictionary<string, string> figDict = new Dictionary<string, string>();
 
@@ -168,6 +170,8 @@ namespace ProjectInfo
         {
             if (m_svDoc.CurrentProject == null)
                 return;
+            if (m_svProj == null)
+                m_svProj = m_svDoc.CurrentProject;
 
             List<string> pntList = new List<string>();
 
@@ -185,6 +189,8 @@ namespace ProjectInfo
         {
             if (m_svDoc.CurrentProject == null)
                 return;
+            if (m_svProj == null)
+                m_svProj = m_svDoc.CurrentProject;
 
             List<string> figList = new List<string>();
 
