@@ -67,12 +67,25 @@ namespace Tests
 
             var folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(Path.Combine(folder, "ro"));
-            File.WriteAllText(Path.Combine(folder, "ro", "Survey.sqlite"), "");
-            File.SetAttributes(Path.Combine(folder, "ro", "Survey.sqlite"), FileAttributes.ReadOnly);
+            File.WriteAllText(Path.Combine(folder, "ro", "Survey.sdb"), "");
+            File.SetAttributes(Path.Combine(folder, "ro", "Survey.sdb"), FileAttributes.ReadOnly);
             File.WriteAllText(Path.Combine(folder, "d.xml"), "<Drawing><AeccSurveyProject Handle=\"30\" Name=\"R\" Path=\"ro\" Current=\"True\" /></Drawing>");
             output = HostSession.Run(Path.Combine(folder, "d.xml"), "AeccEditLsiFile", "enter", "UI m_btnOpen click");
             Assert.Contains("Edit Least Squares Input File> ", output);
             Assert.Contains("No control named m_btnOpen.", output);
+        }
+
+        [Fact]
+        public void EditLsiFileOpensOnAWritableSurveyDatabase()
+        {
+            // The survey database is the Survey.sdb that the host keeps in the project's folder: writable, the palette opens.
+            var folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(Path.Combine(folder, "rw"));
+            File.WriteAllText(Path.Combine(folder, "d.xml"), "<Drawing><AeccSurveyProject Handle=\"30\" Name=\"W\" Path=\"rw\" Current=\"True\" /></Drawing>");
+            HostSession.Run(Path.Combine(folder, "d.xml"), "AeccEditLsiFile");
+            var palette = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Text.StartsWith("Edit Least Squares Input File"));
+            Assert.NotNull(palette);
+            palette.Close();
         }
 
         [Fact]
