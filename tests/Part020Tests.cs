@@ -110,6 +110,21 @@ namespace Tests
         }
 
         [Fact]
+        public void RW5SetupsOfEachStationAreAllKept()
+        {
+            // A BK after the OC's own BK, and a shot from another station, each open a setup; the earlier ones stay in the network.
+            var rw5 = Temp(".rw5");
+            File.WriteAllLines(rw5, new[]
+            {
+                "OC,OP1,N 10.0,E 20.0,EL3.0", "BK,OP1,BP2,BS45.0,BC0.0", "SS,OP1,FP5,AR10.0,ZE90.0,SD12.5",
+                "BK,OP3,BP1,BS90.0,BC0.0", "SS,OP3,FP6,AR20.0,ZE90.0,SD7.0", "SS,OP4,FP7,AR30.0,ZE90.0,SD3.0",
+            });
+            var network = new Network();
+            RW5_Reader.readFile(rw5, ref network);
+            Assert.Equal(new uint[] { 1, 3, 4 }, network.getInstrumentSetups().Select(s => s.pStationNumber));
+        }
+
+        [Fact]
         public void LsiSectionsAreReadAndAMalformedLineIsLeftOut()
         {
             var lsi = Temp(".lsi");
@@ -119,6 +134,7 @@ namespace Tests
                 "NE 1 100 200", "NEZ 2 300 400 5 0.01 0.02 0.03", "NEZ 3 500 600 7 0.04 0.05", "?NE 4 700 800", "?NEZ 5 900 1000 9",
                 "NE x 1 2",
                 "AZ 1 2 0.5 0.001", "A 1 2 3 1.5 0.002", "D 1 2 223.6 0.01", "SD 2 3 283.0 0.02", "VA 2 3 1.57 0.003", "VD 3 4 2.0 0.04",
+                "D 1 x 223.6 0.01", "A 1 2 3 1.5",
             });
             var network = new Network();
             LSI_Parser.readFile(lsi, ref network);
