@@ -920,7 +920,7 @@ namespace AeccCoGoEditor
             string dDMS;
             // True for zero and positive input, so the else branch is the one that prefixes the
             // minus sign.
-            bool neg = dDD >= 0d;
+            bool notNegative = dDD >= 0d;
             double dDDAbs = Math.Abs(dDD);
             double dDegree = Math.Floor(dDDAbs);
             double dMintutes = (dDDAbs - dDegree) * 60d;
@@ -931,7 +931,7 @@ namespace AeccCoGoEditor
             string sMin = dMin.ToString();
             string sSec = dSeconds.ToString();
             var sDMS = sDeg + "° " + sMin + "' " + sSec + "\"";
-            if (neg)
+            if (notNegative)
             {
                 dDMS = sDMS;
             }
