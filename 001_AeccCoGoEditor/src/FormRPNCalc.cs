@@ -859,7 +859,7 @@ namespace AeccCoGoEditor
 
         private void ToolStripButton3_Click(object sender, EventArgs e)
         {
-            var sAng = GetAngleFromPoints(1);
+            var sAng = GetAngleFromPoints((int)AngleType.eCourseAngle);
             var dAng = default(double);
             if (GetAngleFromString(sAng, ref dAng))
             {
