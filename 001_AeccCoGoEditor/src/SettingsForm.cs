@@ -1397,9 +1397,9 @@ namespace AeccCoGoEditor
         private void LoadLayers()
         {
             Database objDb;
-            string selectedLayerSample;
-            string selectedLayerSample1;
-            string selectedLayerSample2;
+            string selectedChainLayer;
+            string selectedTraverseLayer;
+            string selectedSideShotLayer;
             Autodesk.AutoCAD.DatabaseServices.TransactionManager trxStk;
             LayerTable LyrTbl;
             Autodesk.AutoCAD.DatabaseServices.ObjectId lytId;
@@ -1409,9 +1409,9 @@ namespace AeccCoGoEditor
                 DocumentCollection curDoc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager;
                 Editor Editor = curDoc.MdiActiveDocument.Editor;
                 objDb = curDoc.MdiActiveDocument.Database;
-                selectedLayerSample = AeccCoGoEditor.My.MySettingsProperty.Settings.ChainLayer;
-                selectedLayerSample1 = AeccCoGoEditor.My.MySettingsProperty.Settings.TraverseLayer;
-                selectedLayerSample2 = AeccCoGoEditor.My.MySettingsProperty.Settings.SideShotLayer;
+                selectedChainLayer = AeccCoGoEditor.My.MySettingsProperty.Settings.ChainLayer;
+                selectedTraverseLayer = AeccCoGoEditor.My.MySettingsProperty.Settings.TraverseLayer;
+                selectedSideShotLayer = AeccCoGoEditor.My.MySettingsProperty.Settings.SideShotLayer;
                 trxStk = objDb.TransactionManager;
                 using (Transaction objTrans = trxStk.StartTransaction())
                 {
@@ -1424,19 +1424,19 @@ namespace AeccCoGoEditor
                             lytId = lytId_loopVariable;
                             LayerTableRecord LyrTblRec = (LayerTableRecord)objTrans.GetObject(lytId, OpenMode.ForRead); // opening the layer record
                             ChainLayerCombo.Items.Add(((SymbolTableRecord)LyrTblRec).Name.ToString());
-                            if ((((SymbolTableRecord)LyrTblRec).Name.ToString() ?? "") == (selectedLayerSample ?? ""))
+                            if ((((SymbolTableRecord)LyrTblRec).Name.ToString() ?? "") == (selectedChainLayer ?? ""))
                             {
                                 ChainLayerCombo.SelectedIndex = i;
                             }
 
                             TraverseLayerCombo.Items.Add(((SymbolTableRecord)LyrTblRec).Name.ToString());
-                            if ((((SymbolTableRecord)LyrTblRec).Name.ToString() ?? "") == (selectedLayerSample1 ?? ""))
+                            if ((((SymbolTableRecord)LyrTblRec).Name.ToString() ?? "") == (selectedTraverseLayer ?? ""))
                             {
                                 TraverseLayerCombo.SelectedIndex = i;
                             }
 
                             SideShotCombo.Items.Add(((SymbolTableRecord)LyrTblRec).Name.ToString());
-                            if ((((SymbolTableRecord)LyrTblRec).Name.ToString() ?? "") == (selectedLayerSample2 ?? ""))
+                            if ((((SymbolTableRecord)LyrTblRec).Name.ToString() ?? "") == (selectedSideShotLayer ?? ""))
                             {
                                 SideShotCombo.SelectedIndex = i;
                             }
