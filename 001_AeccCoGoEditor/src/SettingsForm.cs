@@ -1423,20 +1423,20 @@ namespace AeccCoGoEditor
                         {
                             lytId = lytId_loopVariable;
                             LayerTableRecord LyrTblRec = (LayerTableRecord)objTrans.GetObject(lytId, OpenMode.ForRead); // opening the layer record
-                            ChainLayerCombo.Items.Add(((SymbolTableRecord)LyrTblRec).Name.ToString());
-                            if ((((SymbolTableRecord)LyrTblRec).Name.ToString() ?? "") == (selectedChainLayer ?? ""))
+                            ChainLayerCombo.Items.Add(LyrTblRec.Name.ToString());
+                            if ((LyrTblRec.Name.ToString() ?? "") == (selectedChainLayer ?? ""))
                             {
                                 ChainLayerCombo.SelectedIndex = i;
                             }
 
-                            TraverseLayerCombo.Items.Add(((SymbolTableRecord)LyrTblRec).Name.ToString());
-                            if ((((SymbolTableRecord)LyrTblRec).Name.ToString() ?? "") == (selectedTraverseLayer ?? ""))
+                            TraverseLayerCombo.Items.Add(LyrTblRec.Name.ToString());
+                            if ((LyrTblRec.Name.ToString() ?? "") == (selectedTraverseLayer ?? ""))
                             {
                                 TraverseLayerCombo.SelectedIndex = i;
                             }
 
-                            SideShotCombo.Items.Add(((SymbolTableRecord)LyrTblRec).Name.ToString());
-                            if ((((SymbolTableRecord)LyrTblRec).Name.ToString() ?? "") == (selectedSideShotLayer ?? ""))
+                            SideShotCombo.Items.Add(LyrTblRec.Name.ToString());
+                            if ((LyrTblRec.Name.ToString() ?? "") == (selectedSideShotLayer ?? ""))
                             {
                                 SideShotCombo.SelectedIndex = i;
                             }
