@@ -1402,7 +1402,6 @@ namespace AeccCoGoEditor
             string selectedSideShotLayer;
             Autodesk.AutoCAD.DatabaseServices.TransactionManager trxStk;
             LayerTable LyrTbl;
-            Autodesk.AutoCAD.DatabaseServices.ObjectId lytId;
             int i;
             try
             {
@@ -1419,9 +1418,8 @@ namespace AeccCoGoEditor
                     // opening the layer table
                     {
                         i = 0;
-                        foreach (Autodesk.AutoCAD.DatabaseServices.ObjectId lytId_loopVariable in LyrTbl)
+                        foreach (Autodesk.AutoCAD.DatabaseServices.ObjectId lytId in LyrTbl)
                         {
-                            lytId = lytId_loopVariable;
                             LayerTableRecord LyrTblRec = (LayerTableRecord)objTrans.GetObject(lytId, OpenMode.ForRead); // opening the layer record
                             ChainLayerCombo.Items.Add(LyrTblRec.Name.ToString());
                             if ((LyrTblRec.Name.ToString() ?? "") == (selectedChainLayer ?? ""))
