@@ -278,29 +278,29 @@ namespace AeccCoGoEditor
 			// exactly six rows, indexed 0 to 5.
 			this.dgColumns.Rows.Add(6);
 
-			var orow = (DataGridViewRow)dgColumns.Rows[0];
+			var orow = dgColumns.Rows[0];
 			orow.Cells[0].Value = "Length";
 			// Looking up a key missing from a VB Collection throws ArgumentException, and the cast
 			// throws if the stored item is not a ColumnSettings.
 			SetRow(orow, (ColumnSettings)cTempSettings["closureLength"]);
 
-			orow = (DataGridViewRow)dgColumns.Rows[1];
+			orow = dgColumns.Rows[1];
 			orow.Cells[0].Value = "Error";
 			SetRow(orow, (ColumnSettings)cTempSettings["closureError"]);
 
-			orow = (DataGridViewRow)dgColumns.Rows[2];
+			orow = dgColumns.Rows[2];
 			orow.Cells[0].Value = "part";
 			SetRow(orow, (ColumnSettings)cTempSettings["closurePart"]);
 
-			orow = (DataGridViewRow)dgColumns.Rows[3];
+			orow = dgColumns.Rows[3];
 			orow.Cells[0].Value = "y";
 			SetRow(orow, (ColumnSettings)cTempSettings["closureNorth"]);
 
-			orow = (DataGridViewRow)dgColumns.Rows[4];
+			orow = dgColumns.Rows[4];
 			orow.Cells[0].Value = "x";
 			SetRow(orow, (ColumnSettings)cTempSettings["closureEast"]);
 
-			orow = (DataGridViewRow)dgColumns.Rows[5];
+			orow = dgColumns.Rows[5];
 			orow.Cells[0].Value = "Direction";
 			SetRow(orow, (ColumnSettings)cTempSettings["closureDirection"]);
 		}
