@@ -181,18 +181,18 @@ namespace AeccCoGoEditor
 				// same instance compare equal, so the -= below still detaches the handler added
 				// earlier.
 				EventHandler value_Clickmod = new EventHandler(buttonDown_Click);
-				Button oldbuttonDown = _buttonDown;
-				if (oldbuttonDown != null)
+				Button button = _buttonDown;
+				if (button != null)
 				{
-					oldbuttonDown.Click -= value_Clickmod;
+					button.Click -= value_Clickmod;
 				}
 				// The Click handler is moved from the old button to the new one, so it follows
 				// whichever button is assigned, including the one set in InitializeComponent.
 				_buttonDown = value;
-				oldbuttonDown = _buttonDown;
-				if (oldbuttonDown != null)
+				button = _buttonDown;
+				if (button != null)
 				{
-					oldbuttonDown.Click += value_Clickmod;
+					button.Click += value_Clickmod;
 				}
 			}
 		}
