@@ -340,7 +340,7 @@ namespace AeccCoGoEditor
             var textLines = Strings.Split(this.gText, "\r\n");
             int i = 0;
 
-            var loopTo = Information.UBound((Array)textLines, 1);
+            var loopTo = Information.UBound(textLines, 1);
             for (i = 0; i <= loopTo; i++)
                 objTextOut.WriteLine(textLines[i]);
             objTextOut.Close();
