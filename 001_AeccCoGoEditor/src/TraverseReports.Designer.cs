@@ -366,11 +366,9 @@ namespace AeccCoGoEditor
                 TxtReport = TxtReport + global::AeccCoGoEditor.My.MySettingsProperty.Settings.ReportTitle + "\r\n";
                 var sections = Strings.Split(global::AeccCoGoEditor.My.MySettingsProperty.Settings.ReportSections, ",");
 
-                string section;
                 string txtReport = "";
-                foreach (var currentSection in sections)
+                foreach (var section in sections)
                 {
-                    section = currentSection;
                     if ((section ?? "") == ("1" ?? ""))
                     {
                         Report += this.gTraverse.PrintClosureReport(ref txtReport);
