@@ -366,33 +366,33 @@ namespace AeccCoGoEditor
                 TxtReport = TxtReport + global::AeccCoGoEditor.My.MySettingsProperty.Settings.ReportTitle + "\r\n";
                 var sections = Strings.Split(global::AeccCoGoEditor.My.MySettingsProperty.Settings.ReportSections, ",");
 
-                string txtReport = "";
+                string sectionText = "";
                 foreach (var section in sections)
                 {
                     if ((section ?? "") == ("1" ?? ""))
                     {
-                        Report += this.gTraverse.PrintClosureReport(ref txtReport);
-                        TxtReport += txtReport;
+                        Report += this.gTraverse.PrintClosureReport(ref sectionText);
+                        TxtReport += sectionText;
                     }
                     else if ((section ?? "") == ("2" ?? ""))
                     {
-                        Report += this.gTraverse.PrintPointInformation(ref txtReport);
-                        TxtReport += txtReport;
+                        Report += this.gTraverse.PrintPointInformation(ref sectionText);
+                        TxtReport += sectionText;
                     }
                     else if ((section ?? "") == ("3" ?? ""))
                     {
-                        Report += this.gTraverse.PrintRawValues(ref txtReport);
-                        TxtReport += txtReport;
+                        Report += this.gTraverse.PrintRawValues(ref sectionText);
+                        TxtReport += sectionText;
                     }
                     else if ((section ?? "") == ("4" ?? ""))
                     {
-                        Report += this.gTraverse.PrintRecordData(ref txtReport, false);
-                        TxtReport += txtReport;
+                        Report += this.gTraverse.PrintRecordData(ref sectionText, false);
+                        TxtReport += sectionText;
                     }
                     else if ((section ?? "") == ("5" ?? ""))
                     {
-                        Report += this.gTraverse.PrintAdjustmentReport(ref txtReport);
-                        TxtReport += txtReport;
+                        Report += this.gTraverse.PrintAdjustmentReport(ref sectionText);
+                        TxtReport += sectionText;
                     }
                 }
 
