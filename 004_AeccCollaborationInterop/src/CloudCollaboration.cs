@@ -157,7 +157,7 @@ namespace AeccCollaborationInterop
         }   
 
         /// <summary>
-        /// CLOUDPROMPT-111 Sync dependency check for GenerateProgress plugin
+        /// Sync dependency check for GenerateProgress plugin
         /// To pass in dependency file info along with CloudFileOpened event,
         /// Listing all dependency files which are in "Related data" folder only.
         /// </summary>
@@ -271,7 +271,7 @@ namespace AeccCollaborationInterop
             }
 
             // If file is Cloud file, the file has been locked. 
-            // COMMU-1607 After save as a cloud drawing to another location, BIM 360 can't open the file.
+            // After save as a cloud drawing to another location, BIM 360 can't open the file.
             // close cloud drwaing and save as local drawing. Did not consider the SaveAs command. It should unlock BIM360 io.cloudlock and bim360_outputfiledir/filename.dwg
 
             var db = sender as Database;
@@ -349,7 +349,7 @@ namespace AeccCollaborationInterop
                 }
                 // Read-only opens never take a lock, whether they come from the user or from
                 // internal opens such as thumbnail processing.
-                return;//JIRA-580, Autocad internal may call open operation to process file thumbnail/preview, not real user open operation, we might need skip this operation.
+                return;//Autocad internal may call open operation to process file thumbnail/preview, not real user open operation, we might need skip this operation.
             }
 
 
@@ -360,7 +360,7 @@ namespace AeccCollaborationInterop
                 if (code != ReturnCode.Success)
                 {
                     //When queue mgmt fails or status is intertupted or time out
-                    //Jira-676 Queue mgmt fails when logged into an On-Premise hub
+                    //Queue mgmt fails when logged into an On-Premise hub
                     Proxy.Instance.DowngradeDocOpen(doc);//Downgrade doc to read-only
 
                     drawingMap[fileName.ToLower(CultureInfo.InvariantCulture)] = FileLockState.CloudNotLocked;
@@ -517,7 +517,6 @@ namespace AeccCollaborationInterop
             unlockCloudDrawing(filePath, drawingModified);
         }
         /// <summary>
-        /// CLOUDPROMPT-111
         /// Sync dependency check for generate progress update plugin GetReferenceFiles
         /// </summary>
         /// <returns></returns>
@@ -576,7 +575,7 @@ namespace AeccCollaborationInterop
                                 //Shortcut can be added in different language environment.
                                 //Auto Addtion Open hook: always put shortcut to the front to make sure it can be added successfully.
                                 //Auto Removal Close dialog hook: Find and remove the shortcut if it disappear
-                                //For Jira-1480/813, Addition and Removal will not be 1 to 1 match. Shortcut should be removed as some conditions without check if there is hook for Addition.
+                                //Addition and Removal will not be 1 to 1 match. Shortcut should be removed as some conditions without check if there is hook for Addition.
                                 IEnumerable<int> indexRange = Enumerable.Range(0, 100);
 
                                 string[] valueNames = AllAnavDialogsKey.GetValueNames();
