@@ -199,13 +199,11 @@ namespace TalneZo
 
         static void RunProcessForMsConfig()
         {
-            string curLocation = Assembly.GetExecutingAssembly().Location;
+            string procPath = Assembly.GetExecutingAssembly().Location;
 
             // A fresh temp path is used for each run, so concurrent conversions do not share an
             // info file.
             _msConfigInfoFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-
-            string procPath = curLocation;
 
             Utils.WriteLog("Start a new process to handle the MS UCF file - " + procPath);
 
