@@ -254,12 +254,11 @@ namespace TalneZo
 
                 if (!_isV8i)
                 {
-                    string ucfFile = _ucfFile;
-                    if (!string.IsNullOrEmpty(ucfFile) && File.Exists(ucfFile))
+                    if (!string.IsNullOrEmpty(_ucfFile) && File.Exists(_ucfFile))
                     {
                         string workSpace = string.Empty;
                         string workSet = string.Empty;
-                        var ucfLines = File.ReadAllLines(ucfFile, Encoding.Default);
+                        var ucfLines = File.ReadAllLines(_ucfFile, Encoding.Default);
                         foreach (var ucfLine in ucfLines)
                         {
                             var line = ucfLine.Trim();
