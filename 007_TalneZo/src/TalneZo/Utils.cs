@@ -166,7 +166,7 @@ namespace TalneZo
         {
             // Adds the separator only when it is missing. For example, "C:\a" becomes "C:\a\" and
             // "C:\a\" is left as it is.
-            return sPath + (sPath.EndsWith(Path.DirectorySeparatorChar.ToString()) ? string.Empty : Path.DirectorySeparatorChar.ToString().ToString());
+            return sPath + (sPath.EndsWith(Path.DirectorySeparatorChar.ToString()) ? string.Empty : Path.DirectorySeparatorChar.ToString());
         }
 
         internal static string GetCurModulePath()
