@@ -1254,27 +1254,27 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.Source
             int secondsInterval = maxWaitMinutes * 60;
 
             //Wait the export process to end
-            bool bExportProcEnd = true;
+            bool bExportProcRunning = true;
             int secondsPass = 0;
-            while (secondsPass < secondsInterval && bExportProcEnd)
+            while (secondsPass < secondsInterval && bExportProcRunning)
             {
                 Thread.Sleep(1000);
                 ++secondsPass;
 
-                bExportProcEnd = false;
+                bExportProcRunning = false;
                 Process[] processes = Process.GetProcessesByName(processName);
                 foreach (var process in processes)
                 {
                     if (process.Id == processId)
                     {
-                        bExportProcEnd = true;
+                        bExportProcRunning = true;
                     }
                 }
             }
 
             // Still true here only when the limit was reached with the process alive. That process
             // is then killed.
-            if (bExportProcEnd)
+            if (bExportProcRunning)
             {
                 Utils.WriteLog(string.Format("!!! Time Out !!! for {0}", procDesc), 3);
                 Process[] processes = Process.GetProcessesByName(processName);
