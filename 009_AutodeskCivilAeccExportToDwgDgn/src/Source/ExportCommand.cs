@@ -492,7 +492,7 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.Source
             string sDwgFile = info._originalFileName;
             bool bIsModelSpace = info._isModelSpace;
             bool bIsExportedToDgn = info._isExportedToDgn;
-            string sArevisionPath = info._destDwgFile;
+            string sDestDwgFile = info._destDwgFile;
             string handlingDocFile = info._handlingDocFileName;
             string sSourceLayoutName2 = info._layoutName;
             ExportSaveFormat savedDwgFormat = info._savedDwgFormat;
@@ -511,8 +511,8 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.Source
                 // try to save the model space
                 if (bIsModelSpace)
                 {
-                    ExportModelSpaceToDwg(sDwgFile, handlingDocFile, sArevisionPath, savedDwgFormat);
-                    if (!File.Exists(sArevisionPath))
+                    ExportModelSpaceToDwg(sDwgFile, handlingDocFile, sDestDwgFile, savedDwgFormat);
+                    if (!File.Exists(sDestDwgFile))
                     {
                         return false;
                     }
@@ -520,7 +520,7 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.Source
                 else
                 {
                     ObjectExploder.SetIsInC3DExportPaperSpace(true);
-                    ExportPaperLayoutToDwg(sArevisionPath, savedDwgFormat);    // this support xref
+                    ExportPaperLayoutToDwg(sDestDwgFile, savedDwgFormat);    // this support xref
                 }
             }
             finally
