@@ -120,11 +120,11 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.Source.ExportEntities
             }
             foreach (ObjectId dbObjId in dbObjIds)
             {
-                ObjectId newBlockRefId = ObjectId.Null;
-                DBObjectCollection dboc = Utils.ExplodeEntityAtCurDB(dbObjId, ref newBlockRefId, true);
-                // Despite its name, newBlockRefId is opened as the block table record that
+                ObjectId blockTableRecordId = ObjectId.Null;
+                DBObjectCollection dboc = Utils.ExplodeEntityAtCurDB(dbObjId, ref blockTableRecordId, true);
+                // blockTableRecordId is opened as the block table record that
                 // receives the pieces, so the helper must set it to a record id.
-                BlockTableRecord btr = (BlockTableRecord)transaction.GetObject(newBlockRefId, OpenMode.ForWrite);
+                BlockTableRecord btr = (BlockTableRecord)transaction.GetObject(blockTableRecordId, OpenMode.ForWrite);
                 for (int i = 0; i < dboc.Count; i++)
                 {
                     Entity ent = (Entity)dboc[i];
