@@ -1037,14 +1037,14 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.Source
                 Utils.WriteExceptionLog("Remap AutoCADColorbookToColorindex ForEntity", ex);
             }
         }
-        private static void RemapAutoCADColorbookToColorindexForLayerTableRecord(DgnMappingSetup dgnMappingSelected, LayerTableRecord entity)
+        private static void RemapAutoCADColorbookToColorindexForLayerTableRecord(DgnMappingSetup dgnMappingSelected, LayerTableRecord layer)
         {
             try
             {
-                if (dgnMappingSelected != null && entity != null)
+                if (dgnMappingSelected != null && layer != null)
                 {
-                    string bookName = entity.Color.BookName;
-                    string colorName = entity.Color.ColorName;
+                    string bookName = layer.Color.BookName;
+                    string colorName = layer.Color.ColorName;
                     string mappingSetupName = bookName + MAPPING_SETUP_ITEM_NAME_SEPARATOR + colorName;
                     if (string.IsNullOrEmpty(bookName) || string.IsNullOrEmpty(colorName))
                     {
@@ -1052,7 +1052,7 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.Source
                     }
                     if (dgnMappingSelected.DwgToDgnColors.ContainsKey(mappingSetupName))
                     {
-                        entity.Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.ByAci, short.Parse(dgnMappingSelected.DwgToDgnColors[mappingSetupName]));
+                        layer.Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.ByAci, short.Parse(dgnMappingSelected.DwgToDgnColors[mappingSetupName]));
                     }
                 }
             }
