@@ -291,29 +291,29 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.Source.ExportEntities
                 }
                 if (dboc.Count > 0)
                 {
-                    foreach (Entity removedEnt in dboc)
+                    foreach (Entity piece in dboc)
                     {
-                        if (removedEnt != null)
+                        if (piece != null)
                         {
                             try
                             {
-                                removedEnt.Layer = ent.Layer;
-                                removedEnt.LayerId = ent.LayerId;
-                                removedEnt.Linetype = ent.Linetype;
-                                removedEnt.LinetypeId = ent.LinetypeId;
-                                removedEnt.LinetypeScale = ent.LinetypeScale;
-                                removedEnt.LineWeight = ent.LineWeight;
-                                removedEnt.Color = ent.Color;
-                                removedEnt.ColorIndex = ent.ColorIndex;
-                                removedEnt.Transparency = ent.Transparency;
-                                btr.AppendEntity(removedEnt);
-                                transaction.AddNewlyCreatedDBObject(removedEnt, true);
+                                piece.Layer = ent.Layer;
+                                piece.LayerId = ent.LayerId;
+                                piece.Linetype = ent.Linetype;
+                                piece.LinetypeId = ent.LinetypeId;
+                                piece.LinetypeScale = ent.LinetypeScale;
+                                piece.LineWeight = ent.LineWeight;
+                                piece.Color = ent.Color;
+                                piece.ColorIndex = ent.ColorIndex;
+                                piece.Transparency = ent.Transparency;
+                                btr.AppendEntity(piece);
+                                transaction.AddNewlyCreatedDBObject(piece, true);
                             }
                             catch(System.Exception ex)
                             {
                                 if (Utils._isWriteDebugLog)
                                 {
-                                    string dxfName = removedEnt.ObjectId.ObjectClass.DxfName;
+                                    string dxfName = piece.ObjectId.ObjectClass.DxfName;
                                     Utils.WriteExceptionDebugLog(
                                         string.Format(
                                         "ExplodeAndEraseEnt AppendEntity dxfName={0}. It's a known exception for wipeout entity throw eWrongDatabase.",
