@@ -60,14 +60,14 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.ViewModel
             SelectedDgnAutoCADColorBook = ViewModelEnum.AcadColorBookRemapOption.UseAcadColorIndex;
 
             ItemsSourceDwgVersion itemsDwgVersion = new ItemsSourceDwgVersion();
-            // These casts give the save format values offered for DWG; the last item uses 0.
+            // These give the save format values offered for DWG; the last item is the current file version.
             itemsDwgVersion.Append(Resources.DWGVersion2000, (ExportSaveFormat)23);
             itemsDwgVersion.Append(Resources.DWGVersion2004, (ExportSaveFormat)25);
-            itemsDwgVersion.Append(Resources.DWGVersion2007, (ExportSaveFormat)27);
+            itemsDwgVersion.Append(Resources.DWGVersion2007, ExportSaveFormat.Microstation27);
             itemsDwgVersion.Append(Resources.DWGVersion2010, (ExportSaveFormat)29);
             itemsDwgVersion.Append(Resources.DWGVersion2013, (ExportSaveFormat)31);
             itemsDwgVersion.Append(Resources.DWGVersion2018, (ExportSaveFormat)33);
-            itemsDwgVersion.Append(Resources.DWGVersionCurrent, (ExportSaveFormat)0);
+            itemsDwgVersion.Append(Resources.DWGVersionCurrent, ExportSaveFormat.USE_CURRENT_FILE_VERSION);
 
             ItemsDwgVersion = itemsDwgVersion;
             SelectedDwgVersion = (ExportSaveFormat)33;
