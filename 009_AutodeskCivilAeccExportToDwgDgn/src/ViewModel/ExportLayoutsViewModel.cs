@@ -82,13 +82,12 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.ViewModel
                 bool hasTrue = false;
                 bool hasFalse = false;
 
-                foreach (ExportTreeViewItem e in clone.Children)
+                foreach (ExportTreeViewItem layout in clone.Children)
                 {
                     // Children hidden by the filter take no part in working out the parent's check
                     // state.
-                    if (showLayouts || e.IsModelSpace)
+                    if (showLayouts || layout.IsModelSpace)
                     {
-                        ExportTreeViewItem layout = e;
                         Children.Add(layout);
                         if (layout._isSelected == true)
                             hasTrue = true;
