@@ -68,21 +68,21 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.ViewModel
         /// Copies an item for display; for a source item the child list keeps the same child
         /// objects, not copies, filtered to model space unless showLayouts is set.
         /// </summary>
-        public ExportTreeViewItem(ExportTreeViewItem clone, bool showLayouts)
+        public ExportTreeViewItem(ExportTreeViewItem original, bool showLayouts)
         {
-            OriginalName = clone.OriginalName;
-            DisplayName = clone.DisplayName;
-            SourceLocation = clone.SourceLocation;
-            IsModelSpace = clone.IsModelSpace;
+            OriginalName = original.OriginalName;
+            DisplayName = original.DisplayName;
+            SourceLocation = original.SourceLocation;
+            IsModelSpace = original.IsModelSpace;
             Children = new List<ExportTreeViewItem>();
 
-            if (clone.TopLevel)
+            if (original.TopLevel)
             {
                 // this is a source item
                 bool hasTrue = false;
                 bool hasFalse = false;
 
-                foreach (ExportTreeViewItem layout in clone.Children)
+                foreach (ExportTreeViewItem layout in original.Children)
                 {
                     // Children hidden by the filter take no part in working out the parent's check
                     // state.
@@ -105,7 +105,7 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.ViewModel
             }
             else
             {
-                _isSelected = clone._isSelected;
+                _isSelected = original._isSelected;
             }
         }
 
