@@ -110,7 +110,7 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.Source.ExportEntities
                 if (dboc.Count > 0)
                 {
                     // if there are blockrefs exploded, the style must be carried to child.
-                    bool styleToChildNeeded = SetStyleToChildNeeded(dboc);
+                    bool styleToChildNeeded = IsStyleToChildNeeded(dboc);
                     foreach (Entity ent in dboc)
                     {
                         if (ent != null)
@@ -180,7 +180,7 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.Source.ExportEntities
                 if (dboc.Count > 1)
                 {
                     // if there are blockrefs exploded, the style must be carried to child.
-                    bool styleToChildNeeded = SetStyleToChildNeeded(dboc);
+                    bool styleToChildNeeded = IsStyleToChildNeeded(dboc);
                     foreach (Entity ent in dboc)
                     {
                         if (ent != null)
@@ -250,7 +250,7 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.Source.ExportEntities
         /// True for two or more pieces. It is false for a single nested block reference, because
         /// that reference keeps its own ByBlock children and should take the style itself.
         /// </summary>
-        private static bool SetStyleToChildNeeded(DBObjectCollection dboc)
+        private static bool IsStyleToChildNeeded(DBObjectCollection dboc)
         {
             if (dboc.Count > 1)
             {
