@@ -35,8 +35,8 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.View
         /// </summary>
         public FolderReadonlyOption ShowDialog()
         {
-            WindowInteropHelper osTestInteropHelper = new WindowInteropHelper((System.Windows.Window)ExtensionApplication.mainWind);
-            int optionResult = base.Show(osTestInteropHelper.Handle);
+            WindowInteropHelper ownerInteropHelper = new WindowInteropHelper((System.Windows.Window)ExtensionApplication.mainWind);
+            int optionResult = base.Show(ownerInteropHelper.Handle);
             if (optionResult == 1001)
                 return FolderReadonlyOption.IgnoreAffectedFiles;
 
