@@ -203,7 +203,7 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.Source
                     sDwgFile = item.SourceLocation + "\\" + item.DisplayName + ".dwg";
                 }
 
-                string sSourceLayoutName2 = string.Empty;
+                string sSourceLayoutName = string.Empty;
                 // A missing source does not stop the loop. Each checked layout is still counted
                 // and reaches the finally block, where the absent output is recorded as a failure.
                 if (!File.Exists(sDwgFile))
@@ -225,7 +225,7 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.Source
                         {
                             bool bExportToDgn = _viewModel.SelectedExportFileType == ViewModelEnum.ExportFileType.ExDgn;
 
-                            sSourceLayoutName2 = child.OriginalName;
+                            sSourceLayoutName = child.OriginalName;
 
                             string resolvedName = _viewModel.GetDetinationDwgFileName(sDwgFile, child.OriginalName);
                             toFile = resolvedName;
@@ -260,7 +260,7 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.Source
                             }
 
                             Utils.WriteLog(string.Format("[Exporting] Source file:{0}, LayoutName:{1}, Destination file:{2}"
-                                                    , sDwgFile, sSourceLayoutName2, toFile), 3);
+                                                    , sDwgFile, sSourceLayoutName, toFile), 3);
 
                             ExportViewModel.PregressInfo.Info1 = string.Format(Resources.ProgressingFileInfo, System.IO.Path.GetFileName(toFile));
                             ExportViewModel.PregressInfo.Info2 = string.Format(Resources.ExportedFilesInfo, dExportedFilesNum, dTotalOutputFilesNum);
@@ -349,7 +349,7 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.Source
                             }
 
                             // switch to the layout before export
-                            SwithLayout(sSourceLayoutName2);
+                            SwithLayout(sSourceLayoutName);
 
                             if (_viewModel.CanceledByUser)
                             {
@@ -359,7 +359,7 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.Source
                             // a global variable here to help C3D handling entities in object render methods
                             Utils.ExportOneLayoutInfo = new ExportOneLayoutInfo(sDwgFile, child.IsModelSpace
                                                                         , bExportToDgn, resolvedName, handlingDocFileName
-                                                                        , sSourceLayoutName2, savedDwgFormat);
+                                                                        , sSourceLayoutName, savedDwgFormat);
                             
                             // Model space goes straight to ExportOneLayoutToDwg unless it has
                             // parcels. Parcels and all paper layouts go through the sent command
@@ -421,7 +421,7 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.Source
                                     if (File.Exists(toFile))
                                     {
                                         Utils.WriteLog(string.Format("[Export OK] Source file:{0}, LayoutName:{1}, Destination file:{2}"
-                                                    , sDwgFile, sSourceLayoutName2, toFile), 3);
+                                                    , sDwgFile, sSourceLayoutName, toFile), 3);
                                     }
                                     else
                                     {
@@ -429,7 +429,7 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.Source
                                         {
                                             ExportViewModel.PregressInfo.AddFailedFile(toFile);
                                             Utils.WriteLog(string.Format("[Export  fail] Source file:{0}, LayoutName:{1}, Destination file:{2}"
-                                                , sDwgFile, sSourceLayoutName2, toFile), 3);
+                                                , sDwgFile, sSourceLayoutName, toFile), 3);
                                         }
                                     }
                                 }
@@ -494,11 +494,11 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.Source
             bool bIsExportedToDgn = info._isExportedToDgn;
             string sDestDwgFile = info._destDwgFile;
             string handlingDocFile = info._handlingDocFileName;
-            string sSourceLayoutName2 = info._layoutName;
+            string sSourceLayoutName = info._layoutName;
             ExportSaveFormat savedDwgFormat = info._savedDwgFormat;
 
             // switch to the layout before export
-            SwithLayout(sSourceLayoutName2);
+            SwithLayout(sSourceLayoutName);
             // The finally block resets both ObjectExploder switches to their defaults, so a failed
             // export doesn't leave feature lines or paper-space mode set for the next layout.
             try
