@@ -181,12 +181,12 @@ namespace Autodesk.Civil.AeccExportToDwgDgn.Source
         #region drawings
         internal static DwgVersion ToDwgVersion(ExportSaveFormat format)
         {
-            return (DwgVersion)(int)format;
+            return (DwgVersion)format;
         }
 
         internal static ExportSaveFormat ToExportSaveFormat(DwgVersion version)
         {
-            return (ExportSaveFormat)(int)version;
+            return (ExportSaveFormat)version;
         }
 
         /// <summary>Reads a drawing into a database of its own (not opened in the editor); null when it cannot.</summary>
