@@ -823,7 +823,7 @@ namespace ValbeMex.UI
                     int count = 0;
                     int iSameSiteCount = 0;
                     int iWithoutSiteCount = 0;
-                    bool bAlreadyExisted = true;
+                    bool bAllInserted = true;
 
                     // Feature lines without a site, or alone in their site, are counted and
                     // skipped. When nothing is inserted, these counts decide which message is
@@ -900,23 +900,23 @@ namespace ValbeMex.UI
                                 if (pKeyRes.StringResult == sPI)
                                 {
                                     DeleteAdjacentPIorEPPoint(ref oFeatureLine, p3d, linkp3DCol[keyId], 0.001);
-                                    // bAlreadyExisted turns false when any insert is refused or
-                                    // fails. The name suggests the opposite, but only that meaning
-                                    // is used in the report.
-                                    bAlreadyExisted &= InsertPIorEPPoint(ref oFeatureLine, p3d, ref count, true);
+                                    // bAllInserted turns false when any insert is refused or
+                                    // fails; the report then says that the points already
+                                    // exist.
+                                    bAllInserted &= InsertPIorEPPoint(ref oFeatureLine, p3d, ref count, true);
 
                                     DeleteAdjacentPIorEPPoint(ref oFl, p3d, linkp3DCol[keyId], 0.001);
-                                    bAlreadyExisted &= InsertPIorEPPoint(ref oFl, p3d, ref count, true);
+                                    bAllInserted &= InsertPIorEPPoint(ref oFl, p3d, ref count, true);
                                 }
                                 else if (pKeyRes.StringResult == sElevPoint)
                                 {
                                     //If there are already nerighbouring PI point and elevation point, delete them
                                     DeleteAdjacentPIorEPPoint(ref oFeatureLine, p3d, linkp3DCol[keyId], 0.001);
-                                    bAlreadyExisted &= InsertPIorEPPoint(ref oFeatureLine, p3d, ref count, false);
+                                    bAllInserted &= InsertPIorEPPoint(ref oFeatureLine, p3d, ref count, false);
 
                                     //If there are already nerighbouring PI point and elevation point, delete them
                                     DeleteAdjacentPIorEPPoint(ref oFl, p3d, linkp3DCol[keyId], 0.001);
-                                    bAlreadyExisted &= InsertPIorEPPoint(ref oFl, p3d, ref count, false);
+                                    bAllInserted &= InsertPIorEPPoint(ref oFl, p3d, ref count, false);
                                 }
                             }
                         }
@@ -960,7 +960,7 @@ namespace ValbeMex.UI
                         {
                             ed.WriteMessage("\n" + Properties.SFECResources.STR_MSG_CANNOT_INSERT + '\n');
                         }
-                        else if (!bAlreadyExisted)
+                        else if (!bAllInserted)
                         {
                             ed.WriteMessage("\n" + Properties.SFECResources.STR_MSG__POINTS_ALREADY_EXIST + '\n');
                         }
