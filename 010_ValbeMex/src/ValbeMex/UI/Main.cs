@@ -1091,11 +1091,11 @@ namespace ValbeMex.UI
                 iCount++;
 
                 // Adding glyph
-                TransientGraphics.GlyphProps GlyphRoundYellow = new TransientGraphics.GlyphProps(TransientGraphics.GlyphShape.X,
+                TransientGraphics.GlyphProps GlyphXYellow = new TransientGraphics.GlyphProps(TransientGraphics.GlyphShape.X,
                                                                                                    0.25,
                                                                                                    Color.Yellow,
                                                                                                    LineWeight.LineWeight053);
-                TransientGraphics.DrawGlyph(p3d, GlyphRoundYellow);
+                TransientGraphics.DrawGlyph(p3d, GlyphXYellow);
             }
             catch (System.Exception e)
             {
