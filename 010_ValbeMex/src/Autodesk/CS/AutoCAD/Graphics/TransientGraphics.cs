@@ -150,12 +150,12 @@ namespace Autodesk.CS.AutoCAD.Graphics
                             mkr.Color = Autodesk.AutoCAD.Colors.Color.FromRgb(color.R, color.G, color.B);
                             mkr.LineWeight = lw;
 
-                            pMarkers.Add(mkr as DBObject);
+                            pMarkers.Add(mkr);
 
                             IntegerCollection intCol = new IntegerCollection();
                             TransientManager tm = TransientManager.CurrentTransientManager;
                             // An empty viewport collection shows the marker in all viewports.
-                            tm.AddTransient(mkr as Drawable, TransientDrawingMode.Contrast, 128, intCol);
+                            tm.AddTransient(mkr, TransientDrawingMode.Contrast, 128, intCol);
 
                             atrans.Commit();
                         }
@@ -209,7 +209,7 @@ namespace Autodesk.CS.AutoCAD.Graphics
                     cir.Center = ptCen;
                     cir.Radius = dr;
 
-                    ent = cir as Entity;
+                    ent = cir;
 
                     break;
 
@@ -275,7 +275,7 @@ namespace Autodesk.CS.AutoCAD.Graphics
 
                     Polyline tri_pl = AcGeom.CreatePolyline(p3dCol, true);
 
-                    ent = tri_pl as Entity;
+                    ent = tri_pl;
 
                     break;
                 }
@@ -320,7 +320,7 @@ namespace Autodesk.CS.AutoCAD.Graphics
                     {
                         // The same empty viewport collection used when adding is passed here, so
                         // the marker is erased from all viewports.
-                        tm.EraseTransient(o as Drawable, intCol);
+                        tm.EraseTransient(o, intCol);
                         o.Dispose();
                     }
 
