@@ -27,7 +27,7 @@ namespace Autodesk.CS.AutoCAD.Geometry
                     // Seconds are whatever is left after the whole minutes, scaled by 10000, so
                     // fractional seconds survive as digits beyond the fourth decimal.
                     double dSecond = 10000 * ((dAngle - iDegree) - (iMinute / 100.0));
-                    double dTmpMinute = (double)iMinute / 60.0d;
+                    double dTmpMinute = iMinute / 60.0d;
                     double dTmpSecond = dSecond / 3600.0d;
                     dAngle = iDegree + (dTmpMinute + dTmpSecond);
                     break;
@@ -95,7 +95,7 @@ namespace Autodesk.CS.AutoCAD.Geometry
                     int iDegree = (int)dAngle;
                     // Fraction of a degree. It is negative for negative input, so the minutes and
                     // seconds are negative too.
-                    double dFaction = (double)dAngle - iDegree;
+                    double dFaction = dAngle - iDegree;
                     double dTmp = dFaction * 60;
                     int iMinute = (int)dTmp;
                     double dSecond = ((dTmp - iMinute) * 60);
