@@ -743,21 +743,21 @@ namespace ValbeMex.Managers
             NumberFormatInfo numFormat = _ci.NumberFormat;
 
             // get current drawing settings
-            int iPrecisionDistance = (int)(CvDbService.DrawingSettings.AmbientSettings.Distance.Precision.Value);
+            int iPrecisionDistance = CvDbService.DrawingSettings.AmbientSettings.Distance.Precision.Value;
             // Builds a fixed-point format from the drawing precision. For example, precision 3
             // gives "F3", so 12.3456 is shown as 12.346 in invariant culture.
             string sPrecisionDistance = "F" + iPrecisionDistance.ToString();
 
             // grade            
-            int iPrecisionGrade = (int)(CvDbService.DrawingSettings.AmbientSettings.Grade.Precision.Value);
+            int iPrecisionGrade = CvDbService.DrawingSettings.AmbientSettings.Grade.Precision.Value;
             string sPrecisionGrade = "F" + iPrecisionGrade.ToString();
 
             // Slope
-            int iPrecisionSlope = (int)(CvDbService.DrawingSettings.AmbientSettings.Slope.Precision.Value);
+            int iPrecisionSlope = CvDbService.DrawingSettings.AmbientSettings.Slope.Precision.Value;
             string sPrecisionSlope = "F" + iPrecisionSlope.ToString();
 
            // Elevation
-            int iPrecisionElev = (int)CvDbService.DrawingSettings.AmbientSettings.Elevation.Precision.Value;
+            int iPrecisionElev = CvDbService.DrawingSettings.AmbientSettings.Elevation.Precision.Value;
             string sPrecisionElev = "F" + iPrecisionElev.ToString();
          
             // get distance
@@ -872,7 +872,7 @@ namespace ValbeMex.Managers
                 _oCurOsmode = Application.GetSystemVariable("OSMODE");
 
                 // set system variable LUPREC = current settings
-                Application.SetSystemVariable("LUPREC", (int)CvDbService.AmbientSettings.Elevation.Precision.Value);
+                Application.SetSystemVariable("LUPREC", CvDbService.AmbientSettings.Elevation.Precision.Value);
                 Application.SetSystemVariable("OSMODE", 0);
 
                 #region get feature line or path
