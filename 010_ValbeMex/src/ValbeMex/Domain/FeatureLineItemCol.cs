@@ -719,9 +719,7 @@ namespace ValbeMex.Domain
                     }
                     else
                     {
-                        double dDist = d;
-
-                        Point3d resultP3d = AcGeom.Point_By_Angle_Distance_Slope(firstPt, refPt, 0, dDist, dSlope, AngleUnit.DecimalDegrees);
+                        Point3d resultP3d = AcGeom.Point_By_Angle_Distance_Slope(firstPt, refPt, 0, d, dSlope, AngleUnit.DecimalDegrees);
                         Point3d fromPT3d = pDictModifyPts[d];
                         // Keeps the original plan position and takes only the computed elevation,
                         // e.g. distance 50 at slope 0.02 changes Z by 1.0 if the slope is a ratio.
