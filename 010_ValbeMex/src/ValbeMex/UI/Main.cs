@@ -665,18 +665,18 @@ namespace ValbeMex.UI
                             break;
                         case Step.Slope:
                             promptDoubleGrade.result = null;
-                            // slopeMessage fills this with the slope (run over rise), not the
-                            // grade, because SlopeType.Slope is passed.
-                            Double dGrade = 0;
+                            // slopeMessage fills this with the slope (run over rise), because
+                            // SlopeType.Slope is passed.
+                            Double dDefaultSlope = 0;
                                 if (bInsertMode)
                                 {
-                                    slopeMessage(pt3dFirst, promptPointInsert.pointCorridorRelation.PointForCalculate, ed, ref dGrade, SlopeType.Slope);
+                                    slopeMessage(pt3dFirst, promptPointInsert.pointCorridorRelation.PointForCalculate, ed, ref dDefaultSlope, SlopeType.Slope);
                                 }
                                 else
                                 {
-                                slopeMessage(pt3dFirst, pt3dSecond == null ? new Point3d() : pt3dSecond.PointForCalculate, ed, ref dGrade, SlopeType.Slope);
+                                slopeMessage(pt3dFirst, pt3dSecond == null ? new Point3d() : pt3dSecond.PointForCalculate, ed, ref dDefaultSlope, SlopeType.Slope);
                             }
-                            promptDoubleSlope.options.DefaultValue = dGrade;
+                            promptDoubleSlope.options.DefaultValue = dDefaultSlope;
                             promptDoubleSlope.result = ed.GetDouble(promptDoubleSlope.options);
                             break;
                         default:
