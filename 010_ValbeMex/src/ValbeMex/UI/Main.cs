@@ -103,7 +103,7 @@ namespace ValbeMex.UI
             AdpWaypoint agent = new AdpWaypoint("CIV3D.AeccSetFeatureElevCorridor");
             // LUPREC is saved before it is changed so the finally block can put it back, whether
             // the command ends by return, exception or success.
-            object savedSysLunits = AcadApplication.GetSystemVariable("LUPREC");
+            object savedLuprec = AcadApplication.GetSystemVariable("LUPREC");
             try
             {
                 // Two decimal places for linear units, so coordinates echoed at the prompts match
@@ -698,7 +698,7 @@ namespace ValbeMex.UI
             finally
             {
                 agent.reached();
-                AcadApplication.SetSystemVariable("LUPREC", savedSysLunits);
+                AcadApplication.SetSystemVariable("LUPREC", savedLuprec);
             }
         }
 
