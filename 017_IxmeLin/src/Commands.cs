@@ -82,7 +82,7 @@ namespace IxmeLin
         {
             // While EditorPick is waiting on a point prompt, the options dialog is not opened, so
             // it cannot interrupt that pick.
-            if (EditorPick.IsQuiescent)
+            if (EditorPick.IsPicking)
             {
                 return;
             }

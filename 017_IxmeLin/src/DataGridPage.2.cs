@@ -414,8 +414,8 @@ namespace IxmeLin
 
         private void ButtonRefresh_Click(object sender, EventArgs e)
         {
-            // Refresh is ignored while the editor is quiescent.
-            if (EditorPick.IsQuiescent)
+            // Refresh is ignored while an editor pick is in progress.
+            if (EditorPick.IsPicking)
                 return;
 
             RefreshTraverse();

@@ -166,7 +166,7 @@ namespace IxmeLin
         private void pointsAndLinesToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // While an editor pick is running, a change of draw mode is ignored.
-            if (EditorPick.IsQuiescent)
+            if (EditorPick.IsPicking)
                 return;
             m_objectDraw = ObjectDrawType.ePointsAndLines;
             SetButtonDrawImageByTheme_PointAndLine();
@@ -194,7 +194,7 @@ namespace IxmeLin
         }
         private void pointsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (EditorPick.IsQuiescent)
+            if (EditorPick.IsPicking)
                 return;
             m_objectDraw = ObjectDrawType.ePoints;
             SetButtonDrawImageByTheme_Point();
@@ -217,7 +217,7 @@ namespace IxmeLin
         }
         private void linesToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (EditorPick.IsQuiescent)
+            if (EditorPick.IsPicking)
                 return;
             m_objectDraw = ObjectDrawType.eLines;
             SetButtonDrawImageByTheme_Line();

@@ -38,7 +38,7 @@ namespace IxmeLin
 
       // ignore cell validation event if if was cause by the system picker.
 
-      if (EditorPick.IsQuiescent)
+      if (EditorPick.IsPicking)
         return;
 
       bool bIsCellOk = false;

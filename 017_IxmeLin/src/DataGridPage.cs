@@ -348,9 +348,9 @@ namespace IxmeLin
 
         private void ExitAndNewTraverse(bool shouldEraseEntities)
         {
-            // No file or traverse action runs while EditorPick reports IsQuiescent; the toolbar
+            // No file or traverse action runs while EditorPick reports IsPicking; the toolbar
             // handlers share this guard.
-            if (EditorPick.IsQuiescent) return;
+            if (EditorPick.IsPicking) return;
 
             if (!checkAndPromptDataSave()) return;
 
@@ -468,7 +468,7 @@ namespace IxmeLin
 
         private void ButtonOpen_Click(object sender, EventArgs e)
         {
-            if (EditorPick.IsQuiescent) return;
+            if (EditorPick.IsPicking) return;
 
             if (!checkAndPromptDataSave()) return;
 
@@ -483,7 +483,7 @@ namespace IxmeLin
 
         private void ButtonSave_Click(object sender, EventArgs e)
         {
-            if (EditorPick.IsQuiescent) return;
+            if (EditorPick.IsPicking) return;
             SaveTraverseFile();
         }
 
@@ -503,7 +503,7 @@ namespace IxmeLin
 
         private void ButtonSaveAs_Click(object sender, EventArgs e)
         {
-            if (EditorPick.IsQuiescent) return;
+            if (EditorPick.IsPicking) return;
             SaveAsTraverseFile();
         }
         
@@ -597,7 +597,7 @@ namespace IxmeLin
                 return;
 
             _running = true;
-            if (EditorPick.IsQuiescent)
+            if (EditorPick.IsPicking)
             {
                 _running = false;
                 return;

@@ -24,7 +24,7 @@ namespace IxmeLin
         /// True only while one of this class's GetPoint prompts is open; other commands check it so
         /// they do not start while a pick is in progress.
         /// </summary>
-        internal static bool IsQuiescent;
+        internal static bool IsPicking;
 
         private static string GetOccupiedPointString(Point3d ptBase)
         {
@@ -72,9 +72,9 @@ namespace IxmeLin
             ppo.BasePoint = ptBase;
             // The flag is set and cleared around each GetPoint, so it is true only while a prompt
             // is waiting.
-            EditorPick.IsQuiescent = true;
+            EditorPick.IsPicking = true;
             PromptPointResult ppr = ed.GetPoint(ppo);
-            EditorPick.IsQuiescent = false;
+            EditorPick.IsPicking = false;
             if (ppr.Status == PromptStatus.OK)
             {
 
@@ -85,9 +85,9 @@ namespace IxmeLin
             {
                 PromptPointOptions datumppo = new PromptPointOptions("\n" + Properties.Resources.AECCCGP_STR_SELECT_POINT);
                 datumppo.AllowArbitraryInput = true;
-                EditorPick.IsQuiescent = true;
+                EditorPick.IsPicking = true;
                 PromptPointResult datumppr = ed.GetPoint(datumppo);
-                EditorPick.IsQuiescent = false;
+                EditorPick.IsPicking = false;
                 if (datumppr.Status == PromptStatus.OK)
                 {
 
@@ -115,9 +115,9 @@ namespace IxmeLin
                 ppopt.AllowArbitraryInput = true;
                 ppopt.UseBasePoint = true;
                 ppopt.BasePoint = basept;
-                EditorPick.IsQuiescent = true;
+                EditorPick.IsPicking = true;
                 PromptPointResult pprpt = ed.GetPoint(ppopt);
-                EditorPick.IsQuiescent = false;
+                EditorPick.IsPicking = false;
                 if (pprpt.Status == PromptStatus.OK)
                 {
                     ed.WriteMessage("\n");
@@ -162,9 +162,9 @@ namespace IxmeLin
             ppo.AllowArbitraryInput = false;
             ppo.UseBasePoint = true;
             ppo.BasePoint = ptBase;
-            EditorPick.IsQuiescent = true;
+            EditorPick.IsPicking = true;
             PromptPointResult ppr = ed.GetPoint(ppo);
-            EditorPick.IsQuiescent = false;
+            EditorPick.IsPicking = false;
             if (ppr.Status == PromptStatus.OK)
             {
 
@@ -175,9 +175,9 @@ namespace IxmeLin
             {
                 PromptPointOptions datumppo = new PromptPointOptions("\n" + Properties.Resources.AECCCGP_STR_SELECT_POINT);
                 datumppo.AllowArbitraryInput = true;
-                EditorPick.IsQuiescent = true;
+                EditorPick.IsPicking = true;
                 PromptPointResult datumppr = ed.GetPoint(datumppo);
-                EditorPick.IsQuiescent = false;
+                EditorPick.IsPicking = false;
                 if (datumppr.Status == PromptStatus.OK)
                 {
 
@@ -203,9 +203,9 @@ namespace IxmeLin
                 ppopt.AllowArbitraryInput = true;
                 ppopt.UseBasePoint = true;
                 ppopt.BasePoint = basept;
-                EditorPick.IsQuiescent = true;
+                EditorPick.IsPicking = true;
                 PromptPointResult pprpt = ed.GetPoint(ppopt);
-                EditorPick.IsQuiescent = false;
+                EditorPick.IsPicking = false;
                 if (pprpt.Status == PromptStatus.OK)
                 {
                     ed.WriteMessage("\n");
@@ -260,9 +260,9 @@ namespace IxmeLin
 
             ppo.AllowArbitraryInput = true;
 
-            IsQuiescent = true;
+            IsPicking = true;
             PromptPointResult ppr = ed.GetPoint(ppo);
-            IsQuiescent = false;
+            IsPicking = false;
 
             // A keyword result is accepted too; the typed text is then looked up as a COGO point.
             if (ppr.Status == PromptStatus.OK || ppr.Status == PromptStatus.Keyword)
