@@ -87,8 +87,8 @@ namespace IxmeLin
         {
             try
             {
-                Color readOnlyColor = row.DefaultCellStyle.BackColor;
-                Color readWriteColor = dataEntryGrid.BackgroundColor;
+                Color editableColor = row.DefaultCellStyle.BackColor;
+                Color readOnlyColor = dataEntryGrid.BackgroundColor;
                 String sPaintPattern = null;
 
                 string sSideValue = row.Cells[0].Value.ToString();
@@ -121,9 +121,9 @@ namespace IxmeLin
                 // false, so '1' marks an editable cell here.
                 for (int i = 0; i <= MAX_VISIBLE_COL; ++i)
                 {
-                    bool bReadOnly = sPaintPattern[i] == '1';
-                    row.Cells[i].Style.BackColor = bReadOnly ? readOnlyColor : readWriteColor;
-                    row.Cells[i].ReadOnly = !bReadOnly;
+                    bool bEditable = sPaintPattern[i] == '1';
+                    row.Cells[i].Style.BackColor = bEditable ? editableColor : readOnlyColor;
+                    row.Cells[i].ReadOnly = !bEditable;
                 }
 
                 // Row 0 is the point of beginning: its side type cannot be changed, and cell 2
@@ -131,7 +131,7 @@ namespace IxmeLin
                 if (row.Index == 0)
                 {
                     row.Cells[0].ReadOnly = true;
-                    row.Cells[2].Style.BackColor = readOnlyColor;
+                    row.Cells[2].Style.BackColor = editableColor;
                     row.Cells[2].ReadOnly = false;
                     return;
                 }
