@@ -398,7 +398,7 @@ namespace IxmeLin
     /// computed.
     /// </summary>
     private bool RecomputeArc(DataGridViewRow row, bool bComputedDelta, bool bComputeArcLength,
-      bool isForTrvxFile = false, bool isRadiusNegative = false)
+      bool isForTrvxFile = false, bool isRadiusPositive = false)
     {
       TraverseSide aTraverseSide = GetTraverseSideByRowIndex(row.Index);
 
@@ -493,9 +493,9 @@ namespace IxmeLin
             {
               dDeltaAngle *= -1.0;
             }
-            // When loading from a file, a negative radius flips the sign of the delta a second
+            // When loading from a file, a positive radius flips the sign of the delta a second
             // time. This is on top of the sign carried over from the old delta.
-            if (isForTrvxFile & isRadiusNegative)
+            if (isForTrvxFile & isRadiusPositive)
             {
                 dDeltaAngle *= -1.0;
             }
