@@ -69,8 +69,8 @@ namespace IxmeLin
                 }
             }
 
-            double angle = double.NaN, azimuth = double.NaN;
-            if (EditorPick.GetAngleDistance(basePoint, ref angle, ref azimuth))
+            double angle = double.NaN, distance = double.NaN;
+            if (EditorPick.GetAngleDistance(basePoint, ref angle, ref distance))
             {
                 bLockFocus = false;
                 this.Focus();
@@ -94,7 +94,7 @@ namespace IxmeLin
                     // from the distance cell.
                     dataEntryGrid.CurrentCell = dataEntryGrid.Rows[indexRow].Cells[3];
                     dataEntryGrid.NotifyCurrentCellDirty(true);
-                    dataEntryGrid.Rows[indexRow].Cells[3].Value = Utilities.DistanceToString(azimuth);
+                    dataEntryGrid.Rows[indexRow].Cells[3].Value = Utilities.DistanceToString(distance);
                     dataEntryGrid.EndEdit();
                     dataEntryGrid.NotifyCurrentCellDirty(false);
                     SendKeys.Send("{TAB}");
