@@ -792,7 +792,7 @@ namespace IxmeLin
             Editor ed = doc.Editor;
             ppr = ed.GetPoint(popr);
 
-            double radius = double.NaN;
+            double radialAngle = double.NaN;
             if (ppr.Status == PromptStatus.OK)
             {
                 Point3d startPoint = ppr.Value;
@@ -830,14 +830,14 @@ namespace IxmeLin
                     // result in (−π, π]. For example, a quarter turn counterclockwise gives 2π −
                     // π/2 = 3π/2, which becomes −π/2 and is written as "-90.0000". Three quarters
                     // counterclockwise gives π/2, written as "90.0000".
-                    radius = Math.PI * 2.0 - V2.GetAngleTo(V1, Vector3d.ZAxis);
-                    if (radius > Math.PI)
-                        radius -= Math.PI * 2.0;
+                    radialAngle = Math.PI * 2.0 - V2.GetAngleTo(V1, Vector3d.ZAxis);
+                    if (radialAngle > Math.PI)
+                        radialAngle -= Math.PI * 2.0;
 
                     bLockFocus = false;
                     this.Focus();
                     dataEntryGrid.NotifyCurrentCellDirty(true);
-                    dataEntryGrid.Rows[inPreviousRow].Cells[4].Value = string.Format("{0:f4}", (radius * (180.0 / Math.PI)));
+                    dataEntryGrid.Rows[inPreviousRow].Cells[4].Value = string.Format("{0:f4}", (radialAngle * (180.0 / Math.PI)));
                     dataEntryGrid.EndEdit();
                     dataEntryGrid.NotifyCurrentCellDirty(false);
                     SendKeys.Send("{TAB}");
