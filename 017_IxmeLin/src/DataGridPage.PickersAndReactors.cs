@@ -776,7 +776,7 @@ namespace IxmeLin
         {
             bLockFocus = true;
 
-            int inPreviousRow = dataEntryGrid.CurrentRow.Index;
+            int currentRowIndex = dataEntryGrid.CurrentRow.Index;
 
             Autodesk.AutoCAD.Internal.Utils.SetFocusToDwgView();
 
@@ -804,11 +804,11 @@ namespace IxmeLin
                     Point3d endPoint = ppr.Value;
                     TraverseSide side = null;
 
-                    if (inPreviousRow > 0)
+                    if (currentRowIndex > 0)
                     {
                         // Side shots are skipped here as in the angle picker, so the reference is
                         // the last real traverse side.
-                        DataGridViewRow drLastNonSideShot = getLastNonSideShotRow(inPreviousRow);
+                        DataGridViewRow drLastNonSideShot = getLastNonSideShotRow(currentRowIndex);
 
                         side = GetTraverseSideByRowIndex(drLastNonSideShot.Index);
                     }
@@ -837,7 +837,7 @@ namespace IxmeLin
                     bLockFocus = false;
                     this.Focus();
                     dataEntryGrid.NotifyCurrentCellDirty(true);
-                    dataEntryGrid.Rows[inPreviousRow].Cells[4].Value = string.Format("{0:f4}", (radialAngle * (180.0 / Math.PI)));
+                    dataEntryGrid.Rows[currentRowIndex].Cells[4].Value = string.Format("{0:f4}", (radialAngle * (180.0 / Math.PI)));
                     dataEntryGrid.EndEdit();
                     dataEntryGrid.NotifyCurrentCellDirty(false);
                     SendKeys.Send("{TAB}");
@@ -860,7 +860,7 @@ namespace IxmeLin
         {
             bLockFocus = true;
 
-            int inPreviousRow = dataEntryGrid.CurrentRow.Index;
+            int currentRowIndex = dataEntryGrid.CurrentRow.Index;
 
             Autodesk.AutoCAD.Internal.Utils.SetFocusToDwgView();
 
@@ -896,7 +896,7 @@ namespace IxmeLin
                 bLockFocus = false;
                 this.Focus();
                 dataEntryGrid.NotifyCurrentCellDirty(true);
-                dataEntryGrid.Rows[inPreviousRow].Cells[5].Value = string.Format(Utilities.DISTANCE_FORMAT, radius);
+                dataEntryGrid.Rows[currentRowIndex].Cells[5].Value = string.Format(Utilities.DISTANCE_FORMAT, radius);
                 dataEntryGrid.EndEdit();
                 dataEntryGrid.NotifyCurrentCellDirty(false);
                 SendKeys.Send("{TAB}");
