@@ -114,11 +114,11 @@ namespace IxmeLin
             string radius = sLine[(int)TrvxColIndex.eRadius];
             string angle = sLine[(int)TrvxColIndex.eIncludedAngle];
             
-            // Despite its name, this flag is true when the radius text begins with "-".
-            bool isPositiveRadius = false;
+            // This flag is true when the radius text begins with "-".
+            bool isNegativeRadius = false;
             if (radius.StartsWith("-"))
             {
-                isPositiveRadius = true;
+                isNegativeRadius = true;
             }
 
             string sDirection = "";
@@ -128,7 +128,7 @@ namespace IxmeLin
             {
                 case "":
                     {
-                        if(!isPositiveRadius)
+                        if(!isNegativeRadius)
                             sDirection = "L90";
                         else
                             sDirection = "R90";
@@ -137,7 +137,7 @@ namespace IxmeLin
                     break;
                 case "L":
                     {
-                        if(!isPositiveRadius)
+                        if(!isNegativeRadius)
                             sDirection = "0";
                         else
                             sDirection = "180";
@@ -146,7 +146,7 @@ namespace IxmeLin
                     break;
                 case "R":
                     {
-                        if (!isPositiveRadius)
+                        if (!isNegativeRadius)
                             sDirection = "180";
                         else
                             sDirection = "0";
@@ -155,7 +155,7 @@ namespace IxmeLin
                     break;
             }
 
-            if (isPositiveRadius)
+            if (isNegativeRadius)
             {
                 radius = Utilities.absoluteValueInString(radius);
             }
