@@ -27,7 +27,7 @@ namespace IxmeLin
                 int version = 0;
                 bool isHeaderRead = false;
                 bool importPointNotExists = false;
-                bool isNewVerion = false;
+                bool fileUnitIsMeters = false;
                 bool isDecimalDMS = false;
 
                 #region parse file
@@ -78,7 +78,7 @@ namespace IxmeLin
                             }
                         case "TrvFileHeader":
                             {
-                                bool isHeaderStand = ImportHeader(sArray, ref version, ref isNewVerion, ref isDecimalDMS);
+                                bool isHeaderStand = ImportHeader(sArray, ref version, ref fileUnitIsMeters, ref isDecimalDMS);
                                 if( !isHeaderStand)
                                 {
                                     MessageBox.Show(Properties.Resources.AECCCGP_STR_TRAVERSE_FILE_HEADER_ERROR,
@@ -89,7 +89,7 @@ namespace IxmeLin
 
                                 // Files of version 2 and later record their units; a mismatch with
                                 // the drawing's meter setting stops the import.
-                                if (version > 1 && isNewVerion != Utilities.IsDrawingSettingMeters())
+                                if (version > 1 && fileUnitIsMeters != Utilities.IsDrawingSettingMeters())
                                 {
                                     MessageBox.Show(Properties.Resources.AECCCGP_STR_TRAVERSE_FILE_UNIT_CONFLICT,
                                         Properties.Resources.AECCCGP_STR_COGO_EDITOR,
@@ -103,15 +103,15 @@ namespace IxmeLin
 
                     // A row is kept only if one of columns 1 to 11 is filled, so header rows and
                     // lines that only name a side are dropped. Column 12 is not checked.
-                    bool isLineCorrect = true;
+                    bool isLineEmpty = true;
                     for (int i = 1; i < 12; i++)
                     {
                         if (!String.IsNullOrEmpty(sNewline[i]))
                         {
-                            isLineCorrect = false;
+                            isLineEmpty = false;
                         }
                     }
-                    if (!isLineCorrect)
+                    if (!isLineEmpty)
                     {
                         m_GridList.Add(sNewline);
                     }
