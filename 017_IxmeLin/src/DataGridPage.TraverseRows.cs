@@ -249,7 +249,7 @@ namespace IxmeLin
                             // put back afterwards, so typed values win over recomputed ones.
                             string radius = GetCellValue(row, (int)DataGridColumnIndex.eColRadius);
                             string delta = GetCellValue(row, (int)DataGridColumnIndex.eColDeltaAngle);
-                            string sagitta = GetCellValue(row, 7);
+                            string arcLength = GetCellValue(row, 7);
 
                             side.SetDeltaAngle(values[i]);
                             // The remainder keeps the sign of DeltaAngle, so the range check
@@ -266,8 +266,8 @@ namespace IxmeLin
                             {
                                 RecomputeArc(row, true, true, false, false);
                             }
-                            if (!string.IsNullOrEmpty(sagitta))
-                                row.Cells[7].Value = sagitta;
+                            if (!string.IsNullOrEmpty(arcLength))
+                                row.Cells[7].Value = arcLength;
                             if (!string.IsNullOrEmpty(delta))
                                 row.Cells[(int)DataGridColumnIndex.eColDeltaAngle].Value = delta;
                             if (!string.IsNullOrEmpty(radius))
