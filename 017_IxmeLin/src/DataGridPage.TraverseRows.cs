@@ -244,12 +244,12 @@ namespace IxmeLin
                         }
                         else
                         {
-                            // Radius, delta and the value in column 7 are read before
+                            // Radius, delta and the arc length are read before
                             // RecomputeArc, which may overwrite them. Any that were not empty are
                             // put back afterwards, so typed values win over recomputed ones.
                             string radius = GetCellValue(row, (int)DataGridColumnIndex.eColRadius);
                             string delta = GetCellValue(row, (int)DataGridColumnIndex.eColDeltaAngle);
-                            string arcLength = GetCellValue(row, 7);
+                            string arcLength = GetCellValue(row, (int)DataGridColumnIndex.eColArcLength);
 
                             side.SetDeltaAngle(values[i]);
                             // The remainder keeps the sign of DeltaAngle, so the range check
@@ -267,7 +267,7 @@ namespace IxmeLin
                                 RecomputeArc(row, true, true, false, false);
                             }
                             if (!string.IsNullOrEmpty(arcLength))
-                                row.Cells[7].Value = arcLength;
+                                row.Cells[(int)DataGridColumnIndex.eColArcLength].Value = arcLength;
                             if (!string.IsNullOrEmpty(delta))
                                 row.Cells[(int)DataGridColumnIndex.eColDeltaAngle].Value = delta;
                             if (!string.IsNullOrEmpty(radius))
