@@ -285,8 +285,7 @@ namespace IxmeLin
             var cell = row.Cells[colIndex].Value;
             // An empty cell comes back as an empty string, never null, so callers can use
             // IsNullOrEmpty checks.
-            string radialDirection = cell == null?string.Empty:cell.ToString();
-            return radialDirection;
+            return cell == null?string.Empty:cell.ToString();
         }
 
         /// <summary>
