@@ -103,7 +103,7 @@ namespace IxmeLin
                     // first list entry.
                     ++count;
                     
-                    // OICS-289: We shouldn't process the first side's distance label.
+                    // We shouldn't process the first side's distance label.
                     if (traverseSide.GraphicList == null || count == 1)
                         continue;
 
