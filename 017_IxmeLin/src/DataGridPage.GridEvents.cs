@@ -1012,7 +1012,7 @@ namespace IxmeLin
 
       // A far-off dummy base point is used when there is no previous station. Row 0 has no point
       // to measure from.
-      Point3d stPt = new Point3d( -99999999.0, 0, 0 ); //dummy point;
+      Point3d stPt = new Point3d( Utilities.d_init_double_value, 0, 0 ); //dummy point;
 
       if ( iRow > 0 )
       {
@@ -1064,7 +1064,7 @@ namespace IxmeLin
       //
       Autodesk.AutoCAD.Internal.Utils.SetFocusToDwgView( );
       DataGridViewRow aRow = this.dataEntryGrid.CurrentRow;
-      Point3d stPt = new Point3d( -99999999.0, 0, 0 ); //dummy point;
+      Point3d stPt = new Point3d( Utilities.d_init_double_value, 0, 0 ); //dummy point;
 
       if ( iRow > 0 )
       {

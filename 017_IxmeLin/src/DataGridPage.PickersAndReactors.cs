@@ -29,7 +29,7 @@ namespace IxmeLin
 
             Autodesk.AutoCAD.Internal.Utils.SetFocusToDwgView();
 
-            Point3d basePoint = new Point3d(-99999999.0, 0, 0);
+            Point3d basePoint = new Point3d(Utilities.d_init_double_value, 0, 0);
             // A side shot does not advance the traverse, so the base point is the fore point of
             // the last row before the run of side shots. Row 1 goes to the next branch because its
             // only predecessor is row 0.

@@ -252,7 +252,7 @@ namespace IxmeLin
 
             PromptPointOptions ppo = new PromptPointOptions(Properties.Resources.AECCCGP_STR_SELECT_POINT);
             // An X of -99999999 means there is no base point, so no rubber-band line is drawn.
-            if (basept.X != -99999999)
+            if (basept.X != Utilities.d_init_double_value)
             {
                 ppo.UseBasePoint = true;
                 ppo.BasePoint = basept;
