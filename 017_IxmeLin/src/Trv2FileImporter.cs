@@ -179,23 +179,23 @@ namespace IxmeLin
         {
             // An empty angle column marks a radial arc. Otherwise the record is a chord arc built
             // from angle, distance and location.
-            if (sLine[1] == String.Empty)
+            if (sLine[(int)OldTrv2ColIndex.eAngle] == String.Empty)
             {
                 sNewline[0] = ExtensionClass.ToLocalSide("Radial Arc");
-                sNewline[4] = ExtensionClass.HandleImportForAngle(sLine[5], isDecimalDMS);
-                sNewline[5] = ExtensionClass.HandleImportUserinputForDouble(sLine[6]);
-                sNewline[6] = ExtensionClass.HandleImportForAngle(sLine[7], isDecimalDMS);
-                sNewline[7] = ExtensionClass.HandleImportUserinputForDouble(sLine[8]);
+                sNewline[4] = ExtensionClass.HandleImportForAngle(sLine[(int)OldTrv2ColIndex.eRadialAngle], isDecimalDMS);
+                sNewline[5] = ExtensionClass.HandleImportUserinputForDouble(sLine[(int)OldTrv2ColIndex.eRadius]);
+                sNewline[6] = ExtensionClass.HandleImportForAngle(sLine[(int)OldTrv2ColIndex.eDeltaAngle], isDecimalDMS);
+                sNewline[7] = ExtensionClass.HandleImportUserinputForDouble(sLine[(int)OldTrv2ColIndex.eArcLength]);
             }
             else
             {
                 sNewline[0] = ExtensionClass.ToLocalSide("Chord Arc");
-                sNewline[2] = ExtensionClass.HandleImportForAngle(sLine[1], isDecimalDMS);
-                sNewline[3] = ExtensionClass.HandleImportForDistance(sLine[2]);
-                sNewline[1] = ExtensionClass.HandleImportForLocation(sLine[3], ref importPointNotExists);
-                sNewline[5] = ExtensionClass.HandleImportUserinputForDouble(sLine[6]);
-                sNewline[6] = ExtensionClass.HandleImportForAngle(sLine[7], isDecimalDMS);
-                sNewline[7] = ExtensionClass.HandleImportUserinputForDouble(sLine[8]);
+                sNewline[2] = ExtensionClass.HandleImportForAngle(sLine[(int)OldTrv2ColIndex.eAngle], isDecimalDMS);
+                sNewline[3] = ExtensionClass.HandleImportForDistance(sLine[(int)OldTrv2ColIndex.eDistance]);
+                sNewline[1] = ExtensionClass.HandleImportForLocation(sLine[(int)OldTrv2ColIndex.eLocation], ref importPointNotExists);
+                sNewline[5] = ExtensionClass.HandleImportUserinputForDouble(sLine[(int)OldTrv2ColIndex.eRadius]);
+                sNewline[6] = ExtensionClass.HandleImportForAngle(sLine[(int)OldTrv2ColIndex.eDeltaAngle], isDecimalDMS);
+                sNewline[7] = ExtensionClass.HandleImportUserinputForDouble(sLine[(int)OldTrv2ColIndex.eArcLength]);
                 // A flipped chord arc is stored with a negated radius, which moves the center to
                 // the other side of the chord.
                 if (sLine[(int)OldTrv2ColIndex.eFlip] == "True")
