@@ -71,7 +71,7 @@ namespace IxmeLin
             // Only text containing a backslash carries a default value to split off. Otherwise the
             // input passes through unchanged.
             if (slocation.Contains(@"\"))
-                Utilities.ParseUserinputAndLocation(slocation, ref str1, ref defaultNetPoint, 2);
+                Utilities.ParseUserinputAndLocation(slocation, ref str1, ref defaultNetPoint, Utilities.TRVFILE_VERSION);
 
             if (!string.IsNullOrEmpty(str1))
             {
@@ -104,7 +104,7 @@ namespace IxmeLin
             if (sAngle.Contains(@"\"))
             {
                 double defaultValue = 0.0;
-                Utilities.ParseUserinputAndDouble(sAngle, ref str1, ref defaultValue, 2);
+                Utilities.ParseUserinputAndDouble(sAngle, ref str1, ref defaultValue, Utilities.TRVFILE_VERSION);
                 //依据不同角度单位，对角度格式进行转换
                 if (isDecimalDMS != Settings.Default.Option_Default_DecimalDMS && Utilities.IsNumeric(str1) && str1.Contains('.') && (CivilApplication.ActiveDocument.Settings.DrawingSettings.AmbientSettings.Direction).Unit.Value == Autodesk.Civil.AngleUnitType.Degree)
                 {
@@ -159,7 +159,7 @@ namespace IxmeLin
             if (str1.Contains(@"\"))
             {
                 double defaultValue = 0.0;
-                Utilities.ParseUserinputAndDouble(sDistance, ref str1, ref defaultValue, 2);
+                Utilities.ParseUserinputAndDouble(sDistance, ref str1, ref defaultValue, Utilities.TRVFILE_VERSION);
                 // A missing point in "a...b" is replaced by the parsed default distance. Any other
                 // text is returned as parsed.
                 if (str1.Contains("..."))
@@ -187,7 +187,7 @@ namespace IxmeLin
             if (source.Contains(@"\"))
             {
                 double defaultValue = 0.0;
-                Utilities.ParseUserinputAndDouble(source, ref str1, ref defaultValue, 2);
+                Utilities.ParseUserinputAndDouble(source, ref str1, ref defaultValue, Utilities.TRVFILE_VERSION);
             }
             return str1;
         }

@@ -22,7 +22,7 @@ namespace IxmeLin
                 throw new ArgumentException("Export method.");
             using (StreamWriter sw = new StreamWriter(sFilename))
             {
-                sw.WriteLine(Utilities.GetTRVFileHeader(2));
+                sw.WriteLine(Utilities.GetTRVFileHeader(Utilities.TRVFILE_VERSION));
                 var count = 0;
                 foreach (DataGridViewRow row in rows)
                 {
@@ -57,38 +57,38 @@ namespace IxmeLin
                                 // split into extra CSV fields.
                                 if (location.Contains(","))
                                     location = location.Replace(",", "\t");
-                                values[3] = Utilities.GetStr_UserinputAndLocation(location, ExtensionClass.ToPoint2d(side.Location), 2);
-                                values[1] = Utilities.GetStr_UserinputAndDouble(row.Cells[2].Value.ToString(), side.AngleForExport, 2);
-                                values[2] = Utilities.GetStr_UserinputAndDouble(row.Cells[3].Value.ToString(), side.Distance, 2);
+                                values[3] = Utilities.GetStr_UserinputAndLocation(location, ExtensionClass.ToPoint2d(side.Location), Utilities.TRVFILE_VERSION);
+                                values[1] = Utilities.GetStr_UserinputAndDouble(row.Cells[2].Value.ToString(), side.AngleForExport, Utilities.TRVFILE_VERSION);
+                                values[2] = Utilities.GetStr_UserinputAndDouble(row.Cells[3].Value.ToString(), side.Distance, Utilities.TRVFILE_VERSION);
                                 break;
                             case "Line":
                             case "Side Shot":
                                 values[0] = sideValue;
-                                values[1] = Utilities.GetStr_UserinputAndDouble(row.Cells[2].Value.ToString(), side.AngleForExport, 2);
-                                values[2] = Utilities.GetStr_UserinputAndDouble(row.Cells[3].Value.ToString(), side.Distance, 2);
+                                values[1] = Utilities.GetStr_UserinputAndDouble(row.Cells[2].Value.ToString(), side.AngleForExport, Utilities.TRVFILE_VERSION);
+                                values[2] = Utilities.GetStr_UserinputAndDouble(row.Cells[3].Value.ToString(), side.Distance, Utilities.TRVFILE_VERSION);
                                 break;
                             case "Chord Arc":
                                 values[0] = "Arc";
-                                values[1] = Utilities.GetStr_UserinputAndDouble(row.Cells[2].Value.ToString(), side.AngleForExport, 2);
-                                values[5] = Utilities.GetStr_UserinputAndDouble(side.CalculatedRadialAngle.ToString(), side.CalculatedRadialAngle, 2);
-                                values[2] = Utilities.GetStr_UserinputAndDouble(row.Cells[3].Value.ToString(), side.Distance, 2);
-                                values[6] = Utilities.GetStr_UserinputAndDouble(row.Cells[5].Value.ToString(), side.Radius, 2);
-                                values[7] = Utilities.GetStr_UserinputAndDouble(row.Cells[6].Value.ToString(), side.DeltaAngle, 2);
+                                values[1] = Utilities.GetStr_UserinputAndDouble(row.Cells[2].Value.ToString(), side.AngleForExport, Utilities.TRVFILE_VERSION);
+                                values[5] = Utilities.GetStr_UserinputAndDouble(side.CalculatedRadialAngle.ToString(), side.CalculatedRadialAngle, Utilities.TRVFILE_VERSION);
+                                values[2] = Utilities.GetStr_UserinputAndDouble(row.Cells[3].Value.ToString(), side.Distance, Utilities.TRVFILE_VERSION);
+                                values[6] = Utilities.GetStr_UserinputAndDouble(row.Cells[5].Value.ToString(), side.Radius, Utilities.TRVFILE_VERSION);
+                                values[7] = Utilities.GetStr_UserinputAndDouble(row.Cells[6].Value.ToString(), side.DeltaAngle, Utilities.TRVFILE_VERSION);
                                 string chordValue = row.Cells[7].Value.ToString();
                                 // The chord cell text is parsed directly. A non-number throws
                                 // here, is logged, and the line is still written with whatever
                                 // fields were filled before the failure.
-                                values[8] = Utilities.GetStr_UserinputAndDouble(chordValue, double.Parse(chordValue), 2);
+                                values[8] = Utilities.GetStr_UserinputAndDouble(chordValue, double.Parse(chordValue), Utilities.TRVFILE_VERSION);
                                 break;
                             case "Radial Arc":
                                 values[0] = "Arc";
                                 // Unlike a chord arc, a radial arc takes its radial angle from
                                 // column 4 and writes no direction or distance.
-                                values[5] = Utilities.GetStr_UserinputAndDouble(row.Cells[4].Value.ToString(), side.CalculatedRadialAngle, 2);
-                                values[6] = Utilities.GetStr_UserinputAndDouble(row.Cells[5].Value.ToString(), side.Radius, 2);
-                                values[7] = Utilities.GetStr_UserinputAndDouble(row.Cells[6].Value.ToString(), side.DeltaAngle, 2);
+                                values[5] = Utilities.GetStr_UserinputAndDouble(row.Cells[4].Value.ToString(), side.CalculatedRadialAngle, Utilities.TRVFILE_VERSION);
+                                values[6] = Utilities.GetStr_UserinputAndDouble(row.Cells[5].Value.ToString(), side.Radius, Utilities.TRVFILE_VERSION);
+                                values[7] = Utilities.GetStr_UserinputAndDouble(row.Cells[6].Value.ToString(), side.DeltaAngle, Utilities.TRVFILE_VERSION);
                                 string chord = row.Cells[7].Value.ToString();
-                                values[8] = Utilities.GetStr_UserinputAndDouble(chord, double.Parse(chord), 2);
+                                values[8] = Utilities.GetStr_UserinputAndDouble(chord, double.Parse(chord), Utilities.TRVFILE_VERSION);
                                 break;
                             default:
                                 break;
