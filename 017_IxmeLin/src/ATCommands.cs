@@ -1032,10 +1032,8 @@ namespace IxmeLin {
           if (System.IO.Directory.Exists(folder) == false) System.IO.Directory.CreateDirectory(folder);
           FileStream newFile = new FileStream(_logFile, FileMode.Append, FileAccess.Write);
           StreamWriter stream2 = new StreamWriter(newFile);
-          string t = "";
-          t = str;
-          System.Diagnostics.Trace.WriteLine(t);
-          stream2.WriteLine(t);
+          System.Diagnostics.Trace.WriteLine(str);
+          stream2.WriteLine(str);
           stream2.Close();
           newFile.Close(); }
         catch { } } }
