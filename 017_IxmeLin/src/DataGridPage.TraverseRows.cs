@@ -713,25 +713,25 @@ namespace IxmeLin
                 row.Cells[(int)DataGridColumnIndex.eColNorth].Value = String.Format(Utilities.NE_FORMAT, side.ForePoint.Y);
                 row.Cells[(int)DataGridColumnIndex.eColEast].Value = String.Format(Utilities.NE_FORMAT, side.ForePoint.X);
 
-                var oldLocation = string.Empty;
+                var oldPointNumOrName = string.Empty;
                 var oldDescription = string.Empty;
                 if (dataEntryGrid.Rows[row.Index].Cells[(int)DataGridColumnIndex.eColPointNumOrName].Value != null)
-                    oldLocation = dataEntryGrid.Rows[row.Index].Cells[(int)DataGridColumnIndex.eColPointNumOrName].Value.ToString();
+                    oldPointNumOrName = dataEntryGrid.Rows[row.Index].Cells[(int)DataGridColumnIndex.eColPointNumOrName].Value.ToString();
                 if (dataEntryGrid.Rows[row.Index].Cells[(int)DataGridColumnIndex.eColPointDescription].Value != null)
                     oldDescription = dataEntryGrid.Rows[row.Index].Cells[(int)DataGridColumnIndex.eColPointDescription].Value.ToString();
 
                 if (side.ForePoint_CogoPtId.IsNull)
                 {
-                    var oldDescriptionLine = "";
+                    var previousPointNumOrName = "";
                     // Only rows after the second use the previous row's point name when the point
                     // is added.
                     if (row.Index > 1)
                     {
                         if (dataEntryGrid.Rows[row.Index-1].Cells[(int)DataGridColumnIndex.eColPointNumOrName].Value != null)
-                            oldDescriptionLine = dataEntryGrid.Rows[row.Index - 1].Cells[(int)DataGridColumnIndex.eColPointNumOrName].Value.ToString();
+                            previousPointNumOrName = dataEntryGrid.Rows[row.Index - 1].Cells[(int)DataGridColumnIndex.eColPointNumOrName].Value.ToString();
                     }
-                    var newSide=string.Empty;
-                    side.ForePoint_CogoPtId = CogoTools.AddPoint(side.ForePoint, oldDescriptionLine, oldLocation, ref newSide, oldDescription);
+                    var newPointNumOrName=string.Empty;
+                    side.ForePoint_CogoPtId = CogoTools.AddPoint(side.ForePoint, previousPointNumOrName, oldPointNumOrName, ref newPointNumOrName, oldDescription);
 
                     // Each row index is recorded only once, so the reactor is not attached twice
                     // when the traverse is processed again.
@@ -740,14 +740,14 @@ namespace IxmeLin
                         m_AddedPoints.Add(side.RowIndex, side.ForePoint_CogoPtId);
                         SetAddReactor(side.ForePoint_CogoPtId);
                     }
-                    row.Cells[(int)DataGridColumnIndex.eColPointNumOrName].Value = newSide;
+                    row.Cells[(int)DataGridColumnIndex.eColPointNumOrName].Value = newPointNumOrName;
                 }
                 else
                 {
-                    var inputDescription = oldLocation;
+                    var inputPointNumOrName = oldPointNumOrName;
                     Point3d inputPoint = new Point3d();
-                    ObjectId inputId = CogoTools.GetCOGOPointFromString(oldLocation);
-                    CogoTools.GetPoint3DFromString(oldLocation, ref inputPoint);
+                    ObjectId inputId = CogoTools.GetCOGOPointFromString(oldPointNumOrName);
+                    CogoTools.GetPoint3DFromString(oldPointNumOrName, ref inputPoint);
 
                     // A different existing COGO point typed into the row replaces the computed
                     // fore point. The row's bearing and distance are then worked back from the
@@ -786,10 +786,10 @@ namespace IxmeLin
                     {
                         // EditPoint can change the name through the ref argument; the cell is
                         // updated only if it did.
-                        CogoTools.EditPoint(side.ForePoint_CogoPtId, side.ForePoint, ref oldLocation, oldDescription);
+                        CogoTools.EditPoint(side.ForePoint_CogoPtId, side.ForePoint, ref oldPointNumOrName, oldDescription);
                     }
-                    if (inputDescription != oldLocation)
-                        row.Cells[(int)DataGridColumnIndex.eColPointNumOrName].Value = oldLocation;
+                    if (inputPointNumOrName != oldPointNumOrName)
+                        row.Cells[(int)DataGridColumnIndex.eColPointNumOrName].Value = oldPointNumOrName;
                 }
             }
 
