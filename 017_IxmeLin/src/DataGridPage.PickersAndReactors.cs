@@ -566,8 +566,8 @@ namespace IxmeLin
                         // case can be detected.
                         CogoPoint cPoint = (CogoPoint)tran.GetObject(e.Id, OpenMode.ForRead, true);
                         //find the row that modifies the point
-                        int keyValuePair = m_AddedPoints.IndexOfValue(cPoint.ObjectId);
-                        int iRow = m_AddedPoints.Keys[keyValuePair];
+                        int addedPointIndex = m_AddedPoints.IndexOfValue(cPoint.ObjectId);
+                        int iRow = m_AddedPoints.Keys[addedPointIndex];
                         TraverseSide side = GetTraverseSideByRowIndex(iRow);
                         Point3d xyz = side.ForePoint;
                         if (cPoint.IsErased)//erased
