@@ -185,13 +185,13 @@ namespace Autodesk.Civil.UiCogo.Data
                 return;
             }
 
-            // Despite its name, this list holds the side-shot rows, used only to check the point
+            // This list holds the side-shot rows, used only to check the point
             // count below.
-            List<KeyValuePair<int, AdjustedResultViewModel>> normalIndexLst = (inputResults.Select((v, i) => new KeyValuePair<int, AdjustedResultViewModel>(i, v))).Where(t => t.Value.IsSideShot).ToList();
+            List<KeyValuePair<int, AdjustedResultViewModel>> sideShotIndexLst = (inputResults.Select((v, i) => new KeyValuePair<int, AdjustedResultViewModel>(i, v))).Where(t => t.Value.IsSideShot).ToList();
 
             // The points must match the non-side-shot rows one to one, or indexing would go out of
             // step. On a mismatch the cloned rows keep their input values.
-            if (inputResults.Count != adjustedLocations.Count + normalIndexLst.Count)
+            if (inputResults.Count != adjustedLocations.Count + sideShotIndexLst.Count)
             {
                 return;
             }
