@@ -77,7 +77,7 @@ namespace Autodesk.Civil.UiCogo.TrvxFile
 
                 // Only version 2 carries unit and angle flags. Version 1 headers leave both ref
                 // flags at the values the caller passed in.
-                if (iVersion == (int)TRVFILE_VERSION)
+                if (iVersion == TRVFILE_VERSION)
                 {
                     if (sLine.Length != 4)
                         return false;
