@@ -272,11 +272,11 @@ namespace Autodesk.Civil.UiCogo.TrvxFile
             // Uses the raw, untrimmed angle column. If it holds a '\' separated value whose first
             // part is numeric and the distance is negative, the line direction is flipped by pi.
             // For example, an angle of 0.5 rad with distance "-10" becomes 0.5+pi.
-            string sLineAngle = values[1];
+            string sLineAngle = values[(int)NewTrv2IoCols.eIoAngle];
             if (sLineAngle.Contains("\\"))
             {
                 string[] sAngles = sLineAngle.Split(new char[] { '\\' }, StringSplitOptions.RemoveEmptyEntries);
-                string sDistance = values[2];
+                string sDistance = values[(int)NewTrv2IoCols.eIoDistance];
 
                 double dValue = 0.0;
                 if (double.TryParse(sAngles.First(), out dValue) && sDistance.StartsWith("-"))
