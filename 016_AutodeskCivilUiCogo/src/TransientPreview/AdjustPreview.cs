@@ -128,9 +128,9 @@ namespace Autodesk.Civil.UiCogo.TransientPreview
             _drawables.Add(dbobj);
             IntegerCollection integerCollection = new IntegerCollection();
             // The empty IntegerCollection shows the transient in all viewports.
-            TransientManager.CurrentTransientManager.AddTransient((Drawable)dbobj,
+            TransientManager.CurrentTransientManager.AddTransient(dbobj,
                 TransientDrawingMode.Main, 1, integerCollection);
-            TransientManager.CurrentTransientManager.UpdateTransient((Drawable)dbobj, integerCollection);
+            TransientManager.CurrentTransientManager.UpdateTransient(dbobj, integerCollection);
         }
 
         public void ExportTransientEntitiesToImage(BalanceViewModel balanceVm, string imageFullPath)
@@ -314,7 +314,7 @@ namespace Autodesk.Civil.UiCogo.TransientPreview
             foreach (Drawable drawable in _drawables)
             {
                 IntegerCollection selectionCollection = new IntegerCollection();
-                transientManager.EraseTransient((Drawable)drawable, selectionCollection);
+                transientManager.EraseTransient(drawable, selectionCollection);
                 transientManager.UpdateTransient(drawable, selectionCollection);
                 drawable.Dispose();
             }
