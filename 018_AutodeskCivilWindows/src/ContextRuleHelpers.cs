@@ -793,11 +793,11 @@ namespace Autodesk.Civil.Windows
         /// </summary>
         public static bool IsMHLinthisMHV()
         {
-            bool isProductive = false;
+            bool isLineInView = false;
 
             if (!ContextRuleHelpers.HasActiveEditor())
             {
-                return isProductive;
+                return isLineInView;
             }
 
             Autodesk.AutoCAD.EditorInput.Editor ed = ContextRuleHelpers.GetActiveEditor();
@@ -807,7 +807,7 @@ namespace Autodesk.Civil.Windows
                 AM.SelectionSet sset = psr.Value;
                 if (sset.Count != 2)
                 {
-                    isProductive = false;
+                    isLineInView = false;
                 }
                 else
                 {
@@ -839,7 +839,7 @@ namespace Autodesk.Civil.Windows
                                 {
                                     if (huldv.MassHaulLineId == idMHL)
                                     {
-                                        isProductive = true;
+                                        isLineInView = true;
                                     }
                                 }
                             }
@@ -848,7 +848,7 @@ namespace Autodesk.Civil.Windows
                 }
             }
 
-            return isProductive;
+            return isLineInView;
         }
 
         /// <summary>
