@@ -162,10 +162,10 @@ namespace Autodesk.Civil.Cogo.Traverse
         var v = points[i + 1] - points[i];
         var l = points[i].GetDistanceTo(points[i + 1]);
 
-        var dLeX = (muX*v.Y*v.Y)/l + (muY*v.X*v.Y)/l;
-        var dLeY = (muX*v.X*v.Y)/l + (muY*v.X*v.X)/l;
-        // The X and Y corrections are swapped here, with dLeY applied to X and dLeX applied to Y.
-        var dl = new Vector2d(v.X - dLeY, v.Y - dLeX);
+        var dLeY = (muX*v.Y*v.Y)/l + (muY*v.X*v.Y)/l;
+        var dLeX = (muX*v.X*v.Y)/l + (muY*v.X*v.X)/l;
+        // dLeX corrects the X component and dLeY the Y component.
+        var dl = new Vector2d(v.X - dLeX, v.Y - dLeY);
         lstOutput.Add(lstOutput[i] + dl);
       }
 
