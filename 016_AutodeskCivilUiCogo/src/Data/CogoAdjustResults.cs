@@ -204,18 +204,18 @@ namespace Autodesk.Civil.UiCogo.Data
             string north = string.Empty, east = string.Empty, strX = string.Empty, strY = string.Empty;
             Civil.Cogo.AeccCogoOpUtils.FormatNorthingEasting(
                      adjustedLocations[0].X, adjustedLocations[0].Y, ref east, ref north);
-            // Output names are swapped here and again at 234, so DeltaX gets the east component,
+            // strX takes the east component for DeltaX and strY the north one for DeltaY,
             // as in the later rows.
             Civil.Cogo.AeccCogoOpUtils.FormatNorthingEasting(
-                deltaEast, deltaNorth, ref strY, ref strX);
+                deltaEast, deltaNorth, ref strX, ref strY);
 
             AdjustedResults[0].Northing = north;
             AdjustedResults[0].Easting = east;
             AdjustedResults[0].Bearing = string.Empty;
             AdjustedResults[0].Distance = string.Empty;
 
-            AdjustedResults[0].DeltaX = strY;
-            AdjustedResults[0].DeltaY = strX;
+            AdjustedResults[0].DeltaX = strX;
+            AdjustedResults[0].DeltaY = strY;
             AdjustedResults[0].DeltaAngle = string.Empty;
             AdjustedResults[0].DeltaDistance = string.Empty;
             AdjustedResults[0].LocationPoint2d = adjustedLocations[0];
