@@ -1839,8 +1839,8 @@ namespace AeccSurveyX
 			uint fromPoint = 0;
 			uint toPoint = 0;
 			double angle = 0;
-			Point2d atPt;
 			Point2d fromPt;
+			Point2d atPt;
 			Point2d toPt;
 			for (int i = 0; i < m_dgv_A.Rows.Count; i++) {
 				//Do not draw incomplete measurements
@@ -1886,10 +1886,10 @@ namespace AeccSurveyX
 					}
 					// The endpoints are looked up by number in m_network, which setNetworkPoints
 					// and the open path keep in step with the coordinate grid.
-					atPt = m_network.getPoint2d(fromPoint);
-					fromPt = m_network.getPoint2d(atPoint);
+					fromPt = m_network.getPoint2d(fromPoint);
+					atPt = m_network.getPoint2d(atPoint);
 					toPt = m_network.getPoint2d(toPoint);
-					m_dbc.drawAngle(new Pen(m_ps.Angle_Color), atPt, fromPt, toPt, angle);
+					m_dbc.drawAngle(new Pen(m_ps.Angle_Color), fromPt, atPt, toPt, angle);
 				}
 			}
 		}
