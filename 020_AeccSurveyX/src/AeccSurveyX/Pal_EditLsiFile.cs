@@ -2410,10 +2410,10 @@ namespace AeccSurveyX
                 sLine = Resources.STRING_LSI_FILE_HEADER_2;
 				sw.WriteLine(sLine);
 				for (int i = 0; i < m_dgv_AZ.Rows.Count; i++) {
-					string sFrom = "0";
-					string sAt = "";
-					string sTo = "0.0000";
-					string sAngle = "0.00";
+					string sAt = "0";
+					string sTo = "";
+					string sAZ = "0.0000";
+					string sSDAZ = "0.00";
 					bool bValueEntered = true;
 					//Do not process nonsense rows
 					if (m_dgv_AZ.Rows[i].Cells["m_colAt_AZ"].Value == null)
@@ -2429,15 +2429,14 @@ namespace AeccSurveyX
 						bValueEntered = false;
 					}
 					if (bValueEntered) {
-						// The fields go out as at, to, azimuth, standard error. The local names do
-						// not follow the columns.
-						sFrom = (string)m_dgv_AZ.Rows[i].Cells["m_colAt_AZ"].Value;
-						sAt = (string)m_dgv_AZ.Rows[i].Cells["m_colTo_AZ"].Value;
-						sTo = (string)m_dgv_AZ.Rows[i].Cells["m_colAZ_AZ"].Value;
-						sAngle = (string)m_dgv_AZ.Rows[i].Cells["m_colSE_AZ"].Value;
+						// The fields go out as at, to, azimuth, standard error.
+						sAt = (string)m_dgv_AZ.Rows[i].Cells["m_colAt_AZ"].Value;
+						sTo = (string)m_dgv_AZ.Rows[i].Cells["m_colTo_AZ"].Value;
+						sAZ = (string)m_dgv_AZ.Rows[i].Cells["m_colAZ_AZ"].Value;
+						sSDAZ = (string)m_dgv_AZ.Rows[i].Cells["m_colSE_AZ"].Value;
 						// A null cell string concatenates as empty text, which leaves two
 						// separators side by side.
-						sLine = "AZ" + sSpace + sFrom + sSpace + sAt + sSpace + sTo + sSpace + sAngle;
+						sLine = "AZ" + sSpace + sAt + sSpace + sTo + sSpace + sAZ + sSpace + sSDAZ;
 						sw.WriteLine(sLine);
 					}
 				}
