@@ -131,7 +131,7 @@ namespace AeccSurveyX
         }
 
         /// <summary>
-        /// Returns the point halfway along the segment. Here ym holds the X and xm holds the Y.
+        /// Returns the point halfway along the segment.
         /// Example: (0,0) and (10,4) give (5,2).
         /// </summary>
         public PointF getMidPoint(PointF ptStart, PointF ptEnd)
@@ -142,12 +142,12 @@ namespace AeccSurveyX
             float x2 = ptEnd.X;
             float y2 = ptEnd.Y;
 
-            float xm = 0.0f;
-            float ym = (x2 - x1) / 2 + x1; // get mid X coord
+            float ym = 0.0f;
+            float xm = (x2 - x1) / 2 + x1; // get mid X coord
 
-            xm = (y2 - y1) / 2 + y1;  // get mid Y coord
+            ym = (y2 - y1) / 2 + y1;  // get mid Y coord
 
-            PointF ptMid = new PointF(ym, xm);
+            PointF ptMid = new PointF(xm, ym);
             return ptMid;
         }
 
