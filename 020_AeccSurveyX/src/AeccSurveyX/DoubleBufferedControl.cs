@@ -34,7 +34,7 @@ namespace AeccSurveyX
 			// The control must sit on a Form_Custom. If it sits on another form type, the cast
 			// throws; if it has no form, the call throws on null.
 			m_g = pe.Graphics;
-			setForm().drawGraphics();
+			getForm().drawGraphics();
 		}
 
 		private void setGraphics()
@@ -49,10 +49,9 @@ namespace AeccSurveyX
 			m_form = form;
 		}
 		/// <summary>
-		/// Despite its name, this overload only returns the host form, found again on every call;
-		/// it does not use or change m_form.
+		/// Returns the host form, found again on every call; it does not use or change m_form.
 		/// </summary>
-		public Form_Custom setForm()
+		public Form_Custom getForm()
 		{
 			return (Form_Custom)this.FindForm();
 		}
