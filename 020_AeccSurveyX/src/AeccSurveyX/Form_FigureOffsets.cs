@@ -741,8 +741,8 @@ namespace AeccSurveyX
 
         private void m_dbc_MouseUp(object sender, MouseEventArgs e)
         {        
-            double dJ = 0;
-            double dK = 0;
+            double dY = 0;
+            double dX = 0;
 
             if (e.Button == MouseButtons.Left && m_btnZW.Checked && m_bZW && m_bMouseMove)
             {
@@ -757,15 +757,15 @@ namespace AeccSurveyX
                 // Any other direction leaves the view as it was.
                 if (m_pt1.Y < m_pt2.Y && m_pt2.X > m_pt1.X)
                 {
-                    dJ = Math.Abs(m_pt2.Y - m_pt1.Y);
-                    dK = Math.Abs(m_pt2.X - m_pt1.X);
-                    m_rectExtents = new RectangleF(ptZW1.X, ptZW1.Y, Convert.ToSingle(dK), Convert.ToSingle(dJ));
+                    dY = Math.Abs(m_pt2.Y - m_pt1.Y);
+                    dX = Math.Abs(m_pt2.X - m_pt1.X);
+                    m_rectExtents = new RectangleF(ptZW1.X, ptZW1.Y, Convert.ToSingle(dX), Convert.ToSingle(dY));
                 }
                 else if (m_pt2.Y < m_pt1.Y && m_pt1.X > m_pt2.X)
                 {
-                    dJ = Math.Abs(m_pt2.Y - m_pt1.Y);
-                    dK = Math.Abs(m_pt2.X - m_pt1.X);
-                    m_rectExtents = new RectangleF(ptZW2.X, ptZW2.Y, Convert.ToSingle(dK), Convert.ToSingle(dJ));
+                    dY = Math.Abs(m_pt2.Y - m_pt1.Y);
+                    dX = Math.Abs(m_pt2.X - m_pt1.X);
+                    m_rectExtents = new RectangleF(ptZW2.X, ptZW2.Y, Convert.ToSingle(dX), Convert.ToSingle(dY));
                 }
             }
             if (e.Button == MouseButtons.Left && m_btnPan.Checked && m_bPan && m_bMouseDown)
