@@ -221,7 +221,7 @@ public class Main : Autodesk.AutoCAD.Runtime.IExtensionApplication
     [CommandMethod("AeccConvertRW5ToFBK")]
     public void cmd_ConvertRW5ToFBK()
     {
-        Network Nxx = new Network();
+        Network network = new Network();
         string sFile = "";
         string sFBKFile = "";
         var dlgOpen = new OpenFileDialog();
@@ -256,8 +256,8 @@ public class Main : Autodesk.AutoCAD.Runtime.IExtensionApplication
         // here.
         if (rslt == DialogResult.OK)
         {
-            RW5_Reader.readFile(sFile, ref Nxx);
-            Nxx.writeFBKFile(dlgSave.FileName);
+            RW5_Reader.readFile(sFile, ref network);
+            network.writeFBKFile(dlgSave.FileName);
         }
     }
 
