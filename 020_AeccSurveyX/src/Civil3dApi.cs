@@ -2165,7 +2165,6 @@ public class Civil3dApi : Form
                         pt.pDescription = (string)ctrlPt.Description;
                         pt.pLatitude = this.convertAngleFromRadians(ctrlPt.Latitude);
                         pt.pLongitude = this.convertAngleFromRadians(ctrlPt.Longitude);
-                        string jlkj = ctrlPt.Name;
                         bContinue = false;
                         bReturn = true;
                         pgdlg.Close();
@@ -2210,7 +2209,6 @@ public class Civil3dApi : Form
                         pt.pDescription = (string)nonCtrlPt.Description;
                         pt.pLatitude = this.convertAngleFromRadians(nonCtrlPt.Latitude);
                         pt.pLongitude = this.convertAngleFromRadians(nonCtrlPt.Longitude);
-                        string jlkj = nonCtrlPt.Name;
                         bContinue = false;
                         bReturn = true;
                         pgdlg.Close();
