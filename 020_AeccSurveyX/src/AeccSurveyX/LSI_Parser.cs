@@ -160,9 +160,9 @@ namespace AeccSurveyX
             double northing = -1.0E+20;
             double easting = -1.0E+20;
             double elevation = -1.0E+20;
-            double localStdZ = -1.0E+20;
-            double localStdX = -1.0E+20;
             double localStdY = -1.0E+20;
+            double localStdX = -1.0E+20;
+            double localStdZ = -1.0E+20;
             char[] delimiter = " ".ToCharArray();
             // Remove Any Spaces
             sLine = sLine.Trim();
@@ -243,7 +243,7 @@ namespace AeccSurveyX
                                         i++;
                                         easting = System.Convert.ToDouble(parsed[3]);
                                         i++;
-                                        localStdZ = System.Convert.ToDouble(parsed[4]);
+                                        localStdY = System.Convert.ToDouble(parsed[4]);
                                         i++;
                                         localStdX = System.Convert.ToDouble(parsed[5]);
                                         i++;
@@ -270,11 +270,11 @@ namespace AeccSurveyX
                                         i++;
                                         elevation = System.Convert.ToDouble(parsed[4]);
                                         i++;
-                                        localStdZ = System.Convert.ToDouble(parsed[5]);
+                                        localStdY = System.Convert.ToDouble(parsed[5]);
                                         i++;
                                         localStdX = System.Convert.ToDouble(parsed[6]);
                                         i++;
-                                        localStdY = System.Convert.ToDouble(parsed[7]);
+                                        localStdZ = System.Convert.ToDouble(parsed[7]);
                                         i++;
                                     }
                                 }
@@ -343,12 +343,12 @@ namespace AeccSurveyX
                                         i++;
                                         elevation = System.Convert.ToDouble(parsed[4]);
                                         i++;
-                                        localStdZ = System.Convert.ToDouble(parsed[5]);
+                                        localStdY = System.Convert.ToDouble(parsed[5]);
                                         i++;
                                         localStdX = System.Convert.ToDouble(parsed[6]);
                                         i++;
                                         if (hasElevStdErr)
-                                            localStdY = System.Convert.ToDouble(parsed[7]);
+                                            localStdZ = System.Convert.ToDouble(parsed[7]);
                                         i++;
                                     }
                                 }
@@ -461,12 +461,12 @@ namespace AeccSurveyX
                     // the 6- and 8-field forms.
                     if (fStdHasZ)
                     {
-                        newPoint.pNorthingStandardError = localStdZ;
+                        newPoint.pNorthingStandardError = localStdY;
                         newPoint.pEastingStandardError = localStdX;
                     }
                     if (hasElevStdErr)
                     {
-                        newPoint.pElevationStandardError = localStdY;
+                        newPoint.pElevationStandardError = localStdZ;
                     }
                 }
                 else
