@@ -153,7 +153,7 @@ namespace AeccSurveyX
             bool success = true;
             bool adjusted = false;
             bool hasElevation = false;
-            bool fStdHasZ = false;
+            bool fStdHasXY = false;
             bool hasElevStdErr = false;
             uint number = 0;
             // -1.0E+20 marks a value that was not read from the line.
@@ -186,7 +186,7 @@ namespace AeccSurveyX
                             // elevation, e.g. "NE 12 5000.0 3000.0 101.5".
                             if (parsed.Length == 4 || parsed.Length == 5)
                             {
-                                fStdHasZ = false;
+                                fStdHasXY = false;
                                 hasElevStdErr = false;
                                 for (int i = 0; i < parsed.Length; i++)
                                 {
@@ -229,7 +229,7 @@ namespace AeccSurveyX
                             // with no elevation value given.
                             if (parsed.Length == 6)
                             {
-                                fStdHasZ = true;
+                                fStdHasXY = true;
                                 hasElevStdErr = false;
                                 hasElevation = true;
                                 for (int i = 0; i < parsed.Length; i++)
@@ -254,7 +254,7 @@ namespace AeccSurveyX
                             // errors in the order stored below.
                             if (parsed.Length == 8)
                             {
-                                fStdHasZ = true;
+                                fStdHasXY = true;
                                 hasElevStdErr = true;
                                 hasElevation = true;
                                 for (int i = 0; i < parsed.Length; i++)
@@ -295,7 +295,7 @@ namespace AeccSurveyX
                             // 8-field layout as NE. The 4- and 6-field NE forms are not read here.
                             if (parsed.Length == 5)
                             {
-                                fStdHasZ = false;
+                                fStdHasXY = false;
                                 hasElevStdErr = false;
                                 for (int i = 0; i < parsed.Length; i++)
                                 {
@@ -327,7 +327,7 @@ namespace AeccSurveyX
                             // A fixed point is written with its elevation's standard error or without it.
                             if (parsed.Length == 7 || parsed.Length == 8)
                             {
-                                fStdHasZ = true;
+                                fStdHasXY = true;
                                 hasElevStdErr = parsed.Length == 8;
                                 hasElevation = true;
                                 for (int i = 0; i < parsed.Length; i++)
@@ -459,7 +459,7 @@ namespace AeccSurveyX
                     newPoint.pPointType = 1;
                     // Standard errors are copied only for the layouts that carry them, which are
                     // the 6- and 8-field forms.
-                    if (fStdHasZ)
+                    if (fStdHasXY)
                     {
                         newPoint.pNorthingStandardError = localStdY;
                         newPoint.pEastingStandardError = localStdX;
