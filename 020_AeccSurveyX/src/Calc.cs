@@ -478,13 +478,12 @@ public sealed class Calc
         dAzFS = ConvertAngle.toRadians(dAzFS, iAngleUnit);
 
         double dSum = dAzBS + dAzFS;
-        // Azimuth runs clockwise from +Y, so the sine term moves X and the cosine term moves Y,
-        // whatever the local names say. Example: a sum of 90 degrees and a distance of 10 from
-        // (0,0) gives (10,0). Z is always 0.
-        double dNorth = ptOcc.X + dDist * Math.Sin(dSum);
-        double dEast = ptOcc.Y + dDist * Math.Cos(dSum);
+        // Azimuth runs clockwise from +Y, so the sine term moves X and the cosine term moves Y.
+        // Example: a sum of 90 degrees and a distance of 10 from (0,0) gives (10,0). Z is always 0.
+        double dEast = ptOcc.X + dDist * Math.Sin(dSum);
+        double dNorth = ptOcc.Y + dDist * Math.Cos(dSum);
 
-        return new Point3d(dNorth, dEast, 0);
+        return new Point3d(dEast, dNorth, 0);
     }
     public static Point2d Point_By_Angle_Distance(double dAzBS, double dAzFS, Point2d ptOcc, double dDist, uint iAngleUnit)
     {
@@ -492,17 +491,17 @@ public sealed class Calc
         dAzFS = ConvertAngle.toRadians(dAzFS, iAngleUnit);
 
         double dSum = dAzBS + dAzFS;
-        double dNorth = ptOcc.X + dDist * Math.Sin(dSum);
-        double dEast = ptOcc.Y + dDist * Math.Cos(dSum);
+        double dEast = ptOcc.X + dDist * Math.Sin(dSum);
+        double dNorth = ptOcc.Y + dDist * Math.Cos(dSum);
 
-        return new Point2d(dNorth, dEast);
+        return new Point2d(dEast, dNorth);
     }
     public static Point3d Point_By_Angle_Distance(Point3d ptOcc, Point3d ptBS, double dAngle, double dDist, uint iAngleUnit)
     {
-        double dNorth = 0;
-        double dEast = 0.0;
-        double dMathNorth = 0.0;
+        double dEast = 0;
+        double dNorth = 0.0;
         double dMathEast = 0.0;
+        double dMathNorth = 0.0;
 
         // The back-sight azimuth is produced in iAngleUnit and converted back with the same code,
         // so the round trip stays consistent for any unit that both helpers accept.
@@ -511,29 +510,29 @@ public sealed class Calc
         // The turned angle is added clockwise from the back-sight line.
         double dRadianSum = dRadianBS + dAngle;
 
-        dMathNorth = dDist * Math.Sin(dRadianSum);
-        dMathEast = dDist * Math.Cos(dRadianSum);
-        dNorth = ptOcc.X + dMathNorth;
-        dEast = ptOcc.Y + dMathEast;
-        return new Point3d(dNorth, dEast, 0);
+        dMathEast = dDist * Math.Sin(dRadianSum);
+        dMathNorth = dDist * Math.Cos(dRadianSum);
+        dEast = ptOcc.X + dMathEast;
+        dNorth = ptOcc.Y + dMathNorth;
+        return new Point3d(dEast, dNorth, 0);
     }
     public static Point2d Point_By_Angle_Distance(Point2d ptAt, Point2d ptBS, double dAngle, double dDist, uint iAngleUnit)
     {
-        double dNorth = 0;
-        double dEast = 0.0;
-        double dMathNorth = 0.0;
+        double dEast = 0;
+        double dNorth = 0.0;
         double dMathEast = 0.0;
+        double dMathNorth = 0.0;
 
         double dRadianBS = ConvertAngle.toRadians(Azimuth(ptAt, ptBS, iAngleUnit), iAngleUnit);
         dAngle = ConvertAngle.toRadians(dAngle, iAngleUnit);
         double dRadianSum = dRadianBS + dAngle;
 
-        dMathNorth = dDist * Math.Sin(dRadianSum);
-        dMathEast = dDist * Math.Cos(dRadianSum);
-        dNorth = ptAt.X + dMathNorth;
-        dEast = ptAt.Y + dMathEast;
+        dMathEast = dDist * Math.Sin(dRadianSum);
+        dMathNorth = dDist * Math.Cos(dRadianSum);
+        dEast = ptAt.X + dMathEast;
+        dNorth = ptAt.Y + dMathNorth;
 
-        return new Point2d(dNorth, dEast);
+        return new Point2d(dEast, dNorth);
     }
     public static Point3d Arc_MidPoint(Point3d ptPC, Point3d ptPT, double dRadius, double dDelta, uint iAngleUnit)
     {
