@@ -408,11 +408,11 @@ namespace AeccSurveyX
         {
             string[] strLine = new string[0];
             bool bRowSelected = false;
-            for ( int isRowSelected = 0; isRowSelected < m_dgv.Rows.Count; isRowSelected++ )
+            for ( int iRow = 0; iRow < m_dgv.Rows.Count; iRow++ )
             {
                 // The (bool) cast relies on every tick cell being set to false when rows are
                 // added.
-                if ( (bool) m_dgv["m_colSelect", isRowSelected].Value == true )
+                if ( (bool) m_dgv["m_colSelect", iRow].Value == true )
                 { bRowSelected = true; }
             }
 
