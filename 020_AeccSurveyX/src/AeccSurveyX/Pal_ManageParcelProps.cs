@@ -337,16 +337,16 @@ namespace AeccSurveyX
         /// </summary>
         public void saveChanges()
         {
-            bool bIsDirty = true;
+            bool bSave = true;
 
             if ( m_bIsDirty )
             {
                 string sCaption = Resources.STRING_SAVE_PARCEL_PROPS;
                 if ( MessageBox.Show( Resources.STRING_DISCARD_PARCEL_PROPS, sCaption, MessageBoxButtons.YesNo ) == DialogResult.No )
-                { bIsDirty = false; }
+                { bSave = false; }
             }
 
-            if ( bIsDirty )
+            if ( bSave )
             {
                 m_pIs = new List<xParcelInfo>();
 
