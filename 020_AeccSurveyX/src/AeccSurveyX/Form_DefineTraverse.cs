@@ -1091,19 +1091,19 @@ namespace AeccSurveyX
 
                 // The progress dialog has no Cancel button, so the load always runs over every
                 // figure. It goes from 0 to the figure count in steps of one.
-                ProgressDlg process = new ProgressDlg();
-                process.setCaption(sCaption);
-                process.showCancel(false);
-                process.Show(this.Owner);
+                ProgressDlg pgdlg = new ProgressDlg();
+                pgdlg.setCaption(sCaption);
+                pgdlg.showCancel(false);
+                pgdlg.Show(this.Owner);
 
                 try
                 {
                     Autodesk.AECC.Interop.Survey.IAeccSurveyFigures iFigures = m_c3d.pSvDb.Figures;
 
-                    process.setTaskText(sTask);
-                    process.setMin(0);
-                    process.setMax(iFigures.Count);
-                    process.Refresh();
+                    pgdlg.setTaskText(sTask);
+                    pgdlg.setMin(0);
+                    pgdlg.setMax(iFigures.Count);
+                    pgdlg.Refresh();
 
 
                     m_sFigures = new string[iFigures.Count];
@@ -1113,17 +1113,17 @@ namespace AeccSurveyX
                         if (iFigures[ii] != null)
                             m_sFigures[ii] = iFigures[ii].Name;
 
-                        process.setTaskText(sTask + iFigures[ii].Name);
-                        process.increment();
+                        pgdlg.setTaskText(sTask + iFigures[ii].Name);
+                        pgdlg.increment();
                     }
                 }
                 catch (Autodesk.AutoCAD.Runtime.Exception e)
                 {
                     System.Windows.Forms.MessageBox.Show(e.ToString());
-                    process.Close();
+                    pgdlg.Close();
                 }
 
-                process.Close();
+                pgdlg.Close();
                 m_iFiguresState = 1;
             }
             
