@@ -131,15 +131,15 @@ namespace ProjectInfo
         private void createNewDwg()
         {
             object systemVariable = Application.GetSystemVariable("DWGTITLED");
-            bool bModified = false;
+            bool bUntitled = false;
             // DWGTITLED is 0 while the active drawing has never been saved under a name; only then
             // is a new drawing made.
             if (Convert.ToInt16(systemVariable) == 0)
             {
-                bModified = true;
+                bUntitled = true;
             }
 
-            if (!bModified)
+            if (!bUntitled)
                 return;
 
             IConfigurationSection userConfigurationSection = Application.UserConfigurationManager.OpenCurrentProfile();
