@@ -199,7 +199,7 @@ namespace AeccSurveyX
                                         // Convert.ToUInt32 throws on a negative, fractional or
                                         // non-numeric point number. The outer catch then clears
                                         // success, and no point is added for the line.
-                                        number = (uint)System.Convert.ToUInt32(parsed[1]);
+                                        number = System.Convert.ToUInt32(parsed[1]);
                                         i++;
                                         northing = System.Convert.ToDouble(parsed[2]);
                                         i++;
@@ -237,7 +237,7 @@ namespace AeccSurveyX
                                     if (i == 0)
                                     {
                                         i++;
-                                        number = (uint)System.Convert.ToUInt32(parsed[1]);
+                                        number = System.Convert.ToUInt32(parsed[1]);
                                         i++;
                                         northing = System.Convert.ToDouble(parsed[2]);
                                         i++;
@@ -262,7 +262,7 @@ namespace AeccSurveyX
                                     if (i == 0)
                                     {
                                         i++;
-                                        number = (uint)System.Convert.ToUInt32(parsed[1]);
+                                        number = System.Convert.ToUInt32(parsed[1]);
                                         i++;
                                         northing = System.Convert.ToDouble(parsed[2]);
                                         i++;
@@ -302,7 +302,7 @@ namespace AeccSurveyX
                                     if (i == 0)
                                     {
                                         i++;
-                                        number = (uint)System.Convert.ToUInt32(parsed[1]);
+                                        number = System.Convert.ToUInt32(parsed[1]);
                                         i++;
                                         northing = System.Convert.ToDouble(parsed[2]);
                                         i++;
@@ -335,7 +335,7 @@ namespace AeccSurveyX
                                     if (i == 0)
                                     {
                                         i++;
-                                        number = (uint)System.Convert.ToUInt32(parsed[1]);
+                                        number = System.Convert.ToUInt32(parsed[1]);
                                         i++;
                                         northing = System.Convert.ToDouble(parsed[2]);
                                         i++;
@@ -372,7 +372,7 @@ namespace AeccSurveyX
                                 if (i == 0)
                                 {
                                     i++;
-                                    number = (uint)System.Convert.ToUInt32(parsed[1]);
+                                    number = System.Convert.ToUInt32(parsed[1]);
                                     i++;
                                     northing = System.Convert.ToDouble(parsed[2]);
                                     i++;
@@ -410,7 +410,7 @@ namespace AeccSurveyX
                                 if (i == 0)
                                 {
                                     i++;
-                                    number = (uint)System.Convert.ToUInt32(parsed[1]);
+                                    number = System.Convert.ToUInt32(parsed[1]);
                                     i++;
                                     northing = System.Convert.ToDouble(parsed[2]);
                                     i++;
