@@ -596,7 +596,7 @@ public class Network
 				{
 					flag = false;
 				}
-				if (-1E+20 != (double)pSurveyPoints[j].pElevation)
+				if (-1E+20 != pSurveyPoints[j].pElevation)
 				{
 					if (flag)
 					{
@@ -706,7 +706,7 @@ public class Network
 				string text19 = pInstrumentSetups[m].pBSName.ToString();
 				string text20 = "";
 				// -1E+20 marks an unset value. A backsight circle of 0 is also treated as absent.
-				if ((double)pInstrumentSetups[m].pHI != -1E+20)
+				if (pInstrumentSetups[m].pHI != -1E+20)
 				{
 					text20 = pInstrumentSetups[m].pHI.ToString();
 				}
