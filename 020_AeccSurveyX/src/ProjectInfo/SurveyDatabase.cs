@@ -425,8 +425,8 @@ namespace ProjectInfo
             {
                 m_figuresSdb = value;
 
-                XmlElement sfXe = (XmlElement)m_xeFiguresSdb;
-                List<SurveyFigureInfo> sfList = (List<SurveyFigureInfo>)m_figuresSdb;
+                XmlElement sfXe = m_xeFiguresSdb;
+                List<SurveyFigureInfo> sfList = m_figuresSdb;
 
                 // Count is set from the new list before the rebuild, so it always equals the
                 // number of children appended below.
@@ -457,8 +457,8 @@ namespace ProjectInfo
             {
                 m_figuresDwg = value;
 
-                XmlElement sfXe = (XmlElement)m_xeFiguresDwg;
-                List<SurveyFigureInfo> sfList = (List<SurveyFigureInfo>)m_figuresDwg;
+                XmlElement sfXe = m_xeFiguresDwg;
+                List<SurveyFigureInfo> sfList = m_figuresDwg;
 
                 sfXe.SetAttribute("Count", (sfList.Count).ToString());
                 XmlNode xn = sfXe.FirstChild;
@@ -482,8 +482,8 @@ namespace ProjectInfo
             {
                 m_points = value;
 
-                XmlElement sf = (XmlElement)m_xePoints;
-                List<SurveyPointInfo> sfList = (List<SurveyPointInfo>)m_points;
+                XmlElement sf = m_xePoints;
+                List<SurveyPointInfo> sfList = m_points;
 
                 sf.SetAttribute("Count", (sfList.Count).ToString());
                 XmlNode xn = sf.FirstChild;
@@ -566,8 +566,8 @@ namespace ProjectInfo
             {
                 m_networks = value;
 
-                XmlElement sfXe = (XmlElement)m_xeNetworks;
-                List<SurveyNetworkInfo> networks = (List<SurveyNetworkInfo>)m_networks;
+                XmlElement sfXe = m_xeNetworks;
+                List<SurveyNetworkInfo> networks = m_networks;
 
                 // Same rebuild as the figure lists: Count first, then the old children are
                 // cleared, then each network's own element is appended.
