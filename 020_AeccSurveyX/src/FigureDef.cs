@@ -47,13 +47,13 @@ internal class FigureDef
     public void addCommand(string sCmd)
     {
         // Commands are kept in insertion order and duplicates are kept.
-        m_sCmds.Add((object)sCmd);
+        m_sCmds.Add(sCmd);
     }
     public string[] getCommands()
     {
         // Returns a new array, so changes to it do not affect the stored list.
         string[] cmds = new string[m_sCmds.Count];
-        m_sCmds.CopyTo((System.Array)cmds);
+        m_sCmds.CopyTo(cmds);
         return cmds;
     }
 }
