@@ -135,14 +135,14 @@ public class InstrumentSetup
     public void addComment(string sComment)
     {
         // Comments are kept in the order added.
-        m_comments.Add((object)sComment);
+        m_comments.Add(sComment);
     }
     /// @return      string[]
     public string[] getComments()
     {
         // Returns a new array, so changes to it do not affect the stored comments.
         string[] comments = new string[m_comments.Count];
-        m_comments.CopyTo((System.Array)comments);
+        m_comments.CopyTo(comments);
         return comments;
     }
     public string[] pComments
@@ -401,7 +401,7 @@ public class InstrumentSetup
     ////////////////////////////////////////////////////////////////////////////
     public void addObservation(Observation obs)
     {
-        m_observations.Add((object)obs);
+        m_observations.Add(obs);
         // A point number of 0 means the target is known only by name, so the name becomes its ID.
         if( obs.pToNumber == 0 )
         {
@@ -424,7 +424,7 @@ public class InstrumentSetup
     {
         // Returns a new array. The Observation objects inside are the stored ones, not copies.
         Observation[] observations = new Observation[m_observations.Count];
-        m_observations.CopyTo((System.Array)observations);
+        m_observations.CopyTo(observations);
         return observations;
     }
     public Observation[] pObservations
