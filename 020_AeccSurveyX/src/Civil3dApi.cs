@@ -2162,7 +2162,7 @@ public class Civil3dApi : Form
                         pt.pEasting = this.pSvDbSettings.ConvertMetricToUi(ctrlPt.Easting);
                         pt.pNorthing = this.pSvDbSettings.ConvertMetricToUi(ctrlPt.Northing);
                         pt.pElevation = this.pSvDbSettings.ConvertMetricToUi(ctrlPt.Elevation);
-                        pt.pDescription = (string)ctrlPt.Description;
+                        pt.pDescription = ctrlPt.Description;
                         pt.pLatitude = this.convertAngleFromRadians(ctrlPt.Latitude);
                         pt.pLongitude = this.convertAngleFromRadians(ctrlPt.Longitude);
                         bContinue = false;
@@ -2206,7 +2206,7 @@ public class Civil3dApi : Form
                         pt.pEasting = this.pSvDbSettings.ConvertMetricToUi(nonCtrlPt.Easting);
                         pt.pNorthing = this.pSvDbSettings.ConvertMetricToUi(nonCtrlPt.Northing);
                         pt.pElevation = this.pSvDbSettings.ConvertMetricToUi(nonCtrlPt.Elevation);
-                        pt.pDescription = (string)nonCtrlPt.Description;
+                        pt.pDescription = nonCtrlPt.Description;
                         pt.pLatitude = this.convertAngleFromRadians(nonCtrlPt.Latitude);
                         pt.pLongitude = this.convertAngleFromRadians(nonCtrlPt.Longitude);
                         bContinue = false;
@@ -2263,7 +2263,7 @@ public class Civil3dApi : Form
                             pt.pEasting = this.pSvDbSettings.ConvertMetricToUi(obs.Easting);
                             pt.pNorthing = this.pSvDbSettings.ConvertMetricToUi(obs.Northing);
                             pt.pElevation = this.pSvDbSettings.ConvertMetricToUi(obs.Elevation);
-                            pt.pDescription = (string)obs.Description;
+                            pt.pDescription = obs.Description;
                             pt.pLatitude = this.convertAngleFromRadians(obs.Latitude);
                             pt.pLongitude = this.convertAngleFromRadians(obs.Longitude);
 
@@ -3467,7 +3467,7 @@ public class Civil3dApi : Form
                     //Site
                     try
                     {
-                        thisxParInfo.Properties.Site = (string)aeccSite.Name;
+                        thisxParInfo.Properties.Site = aeccSite.Name;
                     }
                     catch (System.Exception)
                     {
