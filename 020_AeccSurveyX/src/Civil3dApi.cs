@@ -1478,7 +1478,7 @@ public class Civil3dApi : Form
             pgdlg.setMin(0);
             pgdlg.setMax(this.pSvFiguresCol.Count);
             pgdlg.Refresh();
-            for (int i = 0; i < (int)(this.pSvFiguresCol.Count); i++)
+            for (int i = 0; i < this.pSvFiguresCol.Count; i++)
             {
                 AeccAx.Survey.IAeccSurveyFigure fig = this.pSvFiguresCol[i];
                 pgdlg.setTaskText(STRING_UPDATING_FIGURES + fig.Name);
@@ -3370,10 +3370,10 @@ public class Civil3dApi : Form
             parcelInfos = new System.Collections.Generic.List<xParcelInfo>();
 
             // round number
-            int iRoundArea = (int)this.pAeccDb.Settings.ParcelSettings.AmbientSettings.AreaSettings.Precision.Value;
+            int iRoundArea = this.pAeccDb.Settings.ParcelSettings.AmbientSettings.AreaSettings.Precision.Value;
             // Area and perimeter are rounded to the drawing's parcel precision before being turned
             // into text. Example: precision 2 turns 1234.5678 into "1234.57".
-            int iRoundDist = (int)this.pAeccDb.Settings.ParcelSettings.AmbientSettings.DistanceSettings.Precision.Value;
+            int iRoundDist = this.pAeccDb.Settings.ParcelSettings.AmbientSettings.DistanceSettings.Precision.Value;
 
             int iParcelCounter = 0;
 
@@ -3702,8 +3702,8 @@ public class Civil3dApi : Form
             getTotalParcelCount();
 
             // round number
-            int iRoundArea = (int)this.pAeccDb.Settings.ParcelSettings.AmbientSettings.AreaSettings.Precision.Value;
-            int iRoundDist = (int)this.pAeccDb.Settings.ParcelSettings.AmbientSettings.DistanceSettings.Precision.Value;
+            int iRoundArea = this.pAeccDb.Settings.ParcelSettings.AmbientSettings.AreaSettings.Precision.Value;
+            int iRoundDist = this.pAeccDb.Settings.ParcelSettings.AmbientSettings.DistanceSettings.Precision.Value;
 
             //Loop through Sites
             Autodesk.AutoCAD.DatabaseServices.Polyline pln = null;
