@@ -365,12 +365,12 @@ namespace AeccPartPublishingWizard
 
                 //Create new block table records for the selected entities
                 var btr = new BlockTableRecord();
-                var branchLeaderLineBtr = new BlockTableRecord();
+                var centerlineBtr = new BlockTableRecord();
 
                 btr.Name = regappName;
                 // The centerline block record carries the same guid name with a "_3" suffix, so
                 // both records can be matched to the single block guid written in the manifest.
-                branchLeaderLineBtr.Name = regappName + "_3";
+                centerlineBtr.Name = regappName + "_3";
 
                 //An ID collection containing the selected objects
                 var objectIdColumn = new ObjectIdCollection();
@@ -427,9 +427,9 @@ namespace AeccPartPublishingWizard
                         var blockTable = (BlockTable)tTransaction.GetObject(db_other.BlockTableId, OpenMode.ForWrite);
                         
                         rowId = blockTable.Add(btr);
-                        rowId2 = blockTable.Add(branchLeaderLineBtr);
+                        rowId2 = blockTable.Add(centerlineBtr);
                         tTransaction.AddNewlyCreatedDBObject(btr, true);
-                        tTransaction.AddNewlyCreatedDBObject(branchLeaderLineBtr, true);
+                        tTransaction.AddNewlyCreatedDBObject(centerlineBtr, true);
                         tTransaction.Commit();
                     }
 
@@ -462,7 +462,7 @@ namespace AeccPartPublishingWizard
 
                         if (ids2.Value.IsValid)
                         {
-                            BlockTableRecord br = (BlockTableRecord)tTransaction1.GetObject(branchLeaderLineBtr.ObjectId, OpenMode.ForWrite);
+                            BlockTableRecord br = (BlockTableRecord)tTransaction1.GetObject(centerlineBtr.ObjectId, OpenMode.ForWrite);
                             ObjectIdCollection col = new ObjectIdCollection();
                             col.Add(ids2.Value);
                             br.AssumeOwnershipOf(col);
