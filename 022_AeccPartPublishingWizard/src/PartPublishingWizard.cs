@@ -373,10 +373,10 @@ namespace AeccPartPublishingWizard
                 centerlineBtr.Name = regappName + "_3";
 
                 //An ID collection containing the selected objects
-                var objectIdColumn = new ObjectIdCollection();
+                var selectedIds = new ObjectIdCollection();
                 ObjectId db_modelspace;
-                objectIdColumn.Add(outerSolid);
-                objectIdColumn.Add(centerline);
+                selectedIds.Add(outerSolid);
+                selectedIds.Add(centerline);
 
                 var modelSpaceIds = new ObjectIdCollection();
                 using (Transaction transaction = doc.TransactionManager.StartTransaction())
@@ -410,7 +410,7 @@ namespace AeccPartPublishingWizard
                     // Cloning into a fresh in-memory database copies the solid and centerline
                     // along with everything they depend on; the mapping is kept so the cloned ids
                     // can be found later by their original ids.
-                    db1.WblockCloneObjects(objectIdColumn, db_modelspace, m_Mapping, DuplicateRecordCloning.MangleName, false);
+                    db1.WblockCloneObjects(selectedIds, db_modelspace, m_Mapping, DuplicateRecordCloning.MangleName, false);
                     transaction.Commit();
                 }
 
