@@ -261,24 +261,24 @@ namespace AeccPartPublishingWizard
             {
                 //Display a prompt to get the part type from the user.
                 var ed = Application.DocumentManager.MdiActiveDocument.Editor;
-                var pkoUnits = new PromptKeywordOptions("\nSpecify the Part Type ") { AllowNone = true };
-                pkoUnits.Keywords.Add("Cap");
+                var pkoPartType = new PromptKeywordOptions("\nSpecify the Part Type ") { AllowNone = true };
+                pkoPartType.Keywords.Add("Cap");
                 // Capital letters mark the shortest input that selects the keyword, which keeps
                 // Coupling and Cross, and Plug and Pump, distinct.
-                pkoUnits.Keywords.Add("COupling");
-                pkoUnits.Keywords.Add("CRoss");
-                pkoUnits.Keywords.Add("Elbow");
-                pkoUnits.Keywords.Add("Hydrant");
-                pkoUnits.Keywords.Add("Plug");
-                pkoUnits.Keywords.Add("PUmp");
-                pkoUnits.Keywords.Add("Reducer");
-                pkoUnits.Keywords.Add("Tee");
-                pkoUnits.Keywords.Add("Valve");
-                pkoUnits.Keywords.Add("Wye");
-                pkoUnits.Keywords.Default = "Elbow";
+                pkoPartType.Keywords.Add("COupling");
+                pkoPartType.Keywords.Add("CRoss");
+                pkoPartType.Keywords.Add("Elbow");
+                pkoPartType.Keywords.Add("Hydrant");
+                pkoPartType.Keywords.Add("Plug");
+                pkoPartType.Keywords.Add("PUmp");
+                pkoPartType.Keywords.Add("Reducer");
+                pkoPartType.Keywords.Add("Tee");
+                pkoPartType.Keywords.Add("Valve");
+                pkoPartType.Keywords.Add("Wye");
+                pkoPartType.Keywords.Default = "Elbow";
 
                 //Get the user's input
-                var pr = ed.GetKeywords(pkoUnits);
+                var pr = ed.GetKeywords(pkoPartType);
                 if (pr.Status == PromptStatus.None || pr.Status == PromptStatus.OK)
                 {
                     // On Enter the default Elbow is expected; on cancel an empty string is
