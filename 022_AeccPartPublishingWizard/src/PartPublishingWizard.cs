@@ -639,13 +639,13 @@ namespace AeccPartPublishingWizard
         /// </summary>
         private static Assembly AssemblyResolve(object sender, ResolveEventArgs args)
         {
-            DirectoryInfo directoryInfo = GetRelativeDirectory("..\\..");  //Use this relative path to grab the ICSharpCode.Shlib
+            DirectoryInfo directoryInfo = GetRelativeDirectory("..\\..");  //Use this relative path to grab the ICSharpCode.SharpZipLib
             Assembly assembly = ProbeDirectory(args, directoryInfo);
             if (assembly != null)
                 return assembly;
 
             //Legacy sister Assemblies below
-            directoryInfo = GetRelativeDirectory("..\\..\\Map");  //Use this relative path to grab the ICSharpCode.Shlib
+            directoryInfo = GetRelativeDirectory("..\\..\\Map");  //Use this relative path to grab the ICSharpCode.SharpZipLib
             assembly = ProbeDirectory(args, directoryInfo);
             if (assembly != null)
                 return assembly;
