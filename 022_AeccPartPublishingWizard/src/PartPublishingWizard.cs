@@ -155,7 +155,7 @@ namespace AeccPartPublishingWizard
                     int connectionSequence = 0;
                     foreach (ObjectId objId in objCol)
                     {
-                        DBObject conDBObj = (DBObject)tr.GetObject(objId, OpenMode.ForRead);
+                        DBObject conDBObj = tr.GetObject(objId, OpenMode.ForRead);
                         //There is a weird AutodeskConnectGuid block issue
                         if (!(conDBObj is BlockReference))
                         {
@@ -382,7 +382,7 @@ namespace AeccPartPublishingWizard
                 using (Transaction transaction = doc.TransactionManager.StartTransaction())
                 {
                     var blockTable = (BlockTable)transaction.GetObject(working_db.BlockTableId, OpenMode.ForRead);
-                    modelSpaceIds.Add((ObjectId)blockTable[BlockTableRecord.ModelSpace]);
+                    modelSpaceIds.Add(blockTable[BlockTableRecord.ModelSpace]);
                     transaction.Commit();
                 }
 
