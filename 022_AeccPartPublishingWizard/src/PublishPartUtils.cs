@@ -69,7 +69,6 @@ namespace AeccPartPublishingWizard
             if (doc == null)
                 return;
 
-            var ed = doc.Editor;
             var db = doc.Database;
 
             var tr = doc.TransactionManager.StartTransaction();
@@ -137,7 +136,7 @@ namespace AeccPartPublishingWizard
             }
 
             //finally create the newly named directory and return the path
-            var di = Directory.CreateDirectory(tempFolderPath);
+            Directory.CreateDirectory(tempFolderPath);
             return tempFolderPath;
         }
 
