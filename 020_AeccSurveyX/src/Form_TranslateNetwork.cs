@@ -229,23 +229,23 @@ public class Form_TranslateNetwork : System.Windows.Forms.Form
 		this.m_colBP_Value.Text = Properties.Resources.STRING_VALUE;
 		this.m_colBP_Value.Width = 200;
 
-		this.m_pvBP_PointNumber.setDataType(2);
+		this.m_pvBP_PointNumber.setDataType(UserControl_PropertyValue.kUInt32);
 		this.m_pvBP_PointNumber.showPicker(false);
 		this.m_pvBP_PointNumber.setTextAlign(1);
 		this.m_pvBP_PointNumber.setBoldFont(true);
 
-		this.m_pvBP_Name.setDataType(3);
+		this.m_pvBP_Name.setDataType(UserControl_PropertyValue.kString);
 		this.m_pvBP_Name.showPicker(false);
 		this.m_pvBP_Name.setTextAlign(0);
 		this.m_pvBP_Name.setReadOnly(true);
 		this.m_pvBP_Name.setBoldFont(true);
 
-		this.m_pvBP_Easting.setDataType(0);
+		this.m_pvBP_Easting.setDataType(UserControl_PropertyValue.kDouble);
 		this.m_pvBP_Easting.showPicker(false);
 		this.m_pvBP_Easting.setTextAlign(1);
 		this.m_pvBP_Easting.setBoldFont(true);
 
-		this.m_pvBP_Northing.setDataType(0);
+		this.m_pvBP_Northing.setDataType(UserControl_PropertyValue.kDouble);
 		this.m_pvBP_Northing.showPicker(false);
 		this.m_pvBP_Northing.setTextAlign(1);
 		this.m_pvBP_Northing.setBoldFont(true);
@@ -256,7 +256,7 @@ public class Form_TranslateNetwork : System.Windows.Forms.Form
 		this.m_pvBP_Elevation.setBoldFont(true);
 
 		this.m_pvBP_Desc.showPicker(false);
-		this.m_pvBP_Desc.setDataType(3);
+		this.m_pvBP_Desc.setDataType(UserControl_PropertyValue.kString);
 		this.m_pvBP_Desc.setTextAlign(0);
 		this.m_pvBP_Desc.setReadOnly(true);
 		this.m_pvBP_Desc.setBoldFont(true);
@@ -329,7 +329,7 @@ public class Form_TranslateNetwork : System.Windows.Forms.Form
 		this.m_colRA_Value.Text = Properties.Resources.STRING_VALUE;
 		this.m_colRA_Value.Width = 200;
 
-		this.m_pvRA_RotationAngle.setDataType(4);
+		this.m_pvRA_RotationAngle.setDataType(UserControl_PropertyValue.kAngle);
 		this.m_pvRA_RotationAngle.setAngleUnit(m_c3d.getAngleUnit());
 		this.m_pvRA_RotationAngle.showPicker(false);
 		this.m_pvRA_RotationAngle.setTextAlign(1);
@@ -349,12 +349,12 @@ public class Form_TranslateNetwork : System.Windows.Forms.Form
 		this.m_colDP_Value.Text = Properties.Resources.STRING_VALUE;
 		this.m_colDP_Value.Width = 200;
 
-		this.m_pvDP_Easting.setDataType(0);
+		this.m_pvDP_Easting.setDataType(UserControl_PropertyValue.kDouble);
 		this.m_pvDP_Easting.showPicker(false);
 		this.m_pvDP_Easting.setTextAlign(1);
 		this.m_pvDP_Easting.setBoldFont(true);
 
-		this.m_pvDP_Northing.setDataType(0);
+		this.m_pvDP_Northing.setDataType(UserControl_PropertyValue.kDouble);
 		this.m_pvDP_Northing.showPicker(false);
 		this.m_pvDP_Northing.setTextAlign(1);
 		this.m_pvDP_Northing.setBoldFont(true);
@@ -369,7 +369,7 @@ public class Form_TranslateNetwork : System.Windows.Forms.Form
 		this.m_pvDP_Longitude.setReadOnly(true);
 		this.m_pvDP_Longitude.setBoldFont(true);
 
-		this.m_pvDP_DatumShift.setDataType(0);
+		this.m_pvDP_DatumShift.setDataType(UserControl_PropertyValue.kDouble);
 		this.m_pvDP_DatumShift.showPicker(false);
 		this.m_pvDP_DatumShift.setTextAlign(1);
 		this.m_pvDP_DatumShift.setBoldFont(true);
