@@ -203,22 +203,22 @@ namespace AeccSurveyX
             m_lvFigures.SmallImageList = m_il;
 
             m_pvName.showPicker(false);
-            m_pvName.setDataType(3u);
+            m_pvName.setDataType(UserControl_PropertyValue.kString);
 
             m_pvDesc.showPicker(false);
-            m_pvDesc.setDataType(3u);
+            m_pvDesc.setDataType(UserControl_PropertyValue.kString);
 
             m_pvInitialSta.showPicker(false);
-            m_pvInitialSta.setDataType(2u);
+            m_pvInitialSta.setDataType(UserControl_PropertyValue.kUInt32);
 
             m_pvInitialBS.showPicker(false);
-            m_pvInitialBS.setDataType(2u);
+            m_pvInitialBS.setDataType(UserControl_PropertyValue.kUInt32);
 
             m_pvFinalFS.showPicker(false);
-            m_pvFinalFS.setDataType(2u);
+            m_pvFinalFS.setDataType(UserControl_PropertyValue.kUInt32);
 
             m_pvStations.showPicker(false);
-            m_pvStations.setDataType(3u);
+            m_pvStations.setDataType(UserControl_PropertyValue.kString);
 
             m_colProperty.Text = Properties.Resources.STRING_PROPERTY;
             m_colValue.Text = Properties.Resources.STRING_VALUE;
