@@ -213,7 +213,7 @@ namespace AeccSurveyX
                         {
                             // Convert the input value to radians
                             // if the number is wrong turn back to the original value
-                            if (convertAngleToRadians(Convert.ToDouble(sValue)))
+                            if (isUnderFullTurn(Convert.ToDouble(sValue)))
                             {
                                 m_dValue = Convert.ToDouble(sValue);
                                 m_sValue = sValue; // this holds the old value if new one is not correct type 
@@ -436,7 +436,7 @@ namespace AeccSurveyX
         /// True only when the absolute value, converted to radians, is under one full turn. A
         /// negative angle is checked by its magnitude, and a full turn or more is rejected.
         /// </summary>
-        private bool convertAngleToRadians(double dValue)
+        private bool isUnderFullTurn(double dValue)
         {
             switch (m_iAngleUnit)
             {
