@@ -40,16 +40,16 @@ public class Observation
 		this.m_sFromName = "";
 		this.m_sAtName = "";
 		this.m_sToName = "";
-		this.m_dAngle = -1E+20;
+		this.m_dAngle = SurveyConstants.kNullValue;
 		// Angle type 9 and vertical type 3 are defaults that writeFBKFile maps to no angle code
 		// and no vertical code.
 		this.m_iAngleType = 9u;
-		this.m_dDistance = -1E+20;
-		this.m_iDistanceType = 2u;
-		this.m_dVertical = -1E+20;
-		this.m_iVerticalType = 3u;
-		this.m_dTarget = -1E+20;
-		this.m_iTargetType = 2u;
+		this.m_dDistance = SurveyConstants.kNullValue;
+		this.m_iDistanceType = DistanceType.kNone;
+		this.m_dVertical = SurveyConstants.kNullValue;
+		this.m_iVerticalType = VerticalType.kNone;
+		this.m_dTarget = SurveyConstants.kNullValue;
+		this.m_iTargetType = TargetType.kNone;
 		this.m_sDescription = "";
 		this.m_comments = new ArrayList();
 	}
