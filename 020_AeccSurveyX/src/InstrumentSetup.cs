@@ -54,21 +54,21 @@ public class InstrumentSetup
     ////////////////////////////////////////////////////////////////////////////
     public InstrumentSetup()
     {
-        // -1e+20 marks each numeric value that has not been set.
+        // kNullValue (-1e+20) marks each numeric value that has not been set.
         m_iStaNumber = 0;
         m_iBSNumber = 0;
         m_sStaName = "";
         m_sBSName = "";
-        m_dHI = -1e+20;
-        m_dInstrumentElevation = -1e+20;
-        m_dBSDirection = -1e+20;
-        m_dEasting = -1e+20;
-        m_dNorthing = -1e+20;
-        m_dElevation = -1e+20;
+        m_dHI = AeccSurveyX.SurveyConstants.kNullValue;
+        m_dInstrumentElevation = AeccSurveyX.SurveyConstants.kNullValue;
+        m_dBSDirection = AeccSurveyX.SurveyConstants.kNullValue;
+        m_dEasting = AeccSurveyX.SurveyConstants.kNullValue;
+        m_dNorthing = AeccSurveyX.SurveyConstants.kNullValue;
+        m_dElevation = AeccSurveyX.SurveyConstants.kNullValue;
         m_observations = new System.Collections.ArrayList();
-        m_dBSCircle = -1e+20;
-        m_dBSFace1 = -1e+20;
-        m_dBSFace2 = -1e+20;
+        m_dBSCircle = AeccSurveyX.SurveyConstants.kNullValue;
+        m_dBSFace1 = AeccSurveyX.SurveyConstants.kNullValue;
+        m_dBSFace2 = AeccSurveyX.SurveyConstants.kNullValue;
         m_sStaDesc = "";
         m_comments = new System.Collections.ArrayList();
     }
@@ -85,16 +85,16 @@ public class InstrumentSetup
         m_iBSNumber = 0;
         m_sStaName = "";
         m_sBSName = "";
-        m_dHI = -1e+20;
-        m_dInstrumentElevation = -1e+20;
-        m_dBSDirection = -1e+20;
-        m_dEasting = -1e+20;
-        m_dNorthing = -1e+20;
-        m_dElevation = -1e+20;
+        m_dHI = AeccSurveyX.SurveyConstants.kNullValue;
+        m_dInstrumentElevation = AeccSurveyX.SurveyConstants.kNullValue;
+        m_dBSDirection = AeccSurveyX.SurveyConstants.kNullValue;
+        m_dEasting = AeccSurveyX.SurveyConstants.kNullValue;
+        m_dNorthing = AeccSurveyX.SurveyConstants.kNullValue;
+        m_dElevation = AeccSurveyX.SurveyConstants.kNullValue;
         m_observations = new System.Collections.ArrayList();
-        m_dBSCircle = -1e+20;
-        m_dBSFace1 = -1e+20;
-        m_dBSFace2 = -1e+20;
+        m_dBSCircle = AeccSurveyX.SurveyConstants.kNullValue;
+        m_dBSFace1 = AeccSurveyX.SurveyConstants.kNullValue;
+        m_dBSFace2 = AeccSurveyX.SurveyConstants.kNullValue;
         m_sStaDesc = "";
         m_comments = new System.Collections.ArrayList();
     }
