@@ -35,9 +35,9 @@ public class Direction
         m_iToNumber = 0;
         m_sAtName = "";
         m_sToName = "";
-        // -1e+20 marks a direction that has not been set.
-        m_dDirection = -1e+20;
-        m_iDirectionType = 0;
+        // kNullValue (-1e+20) marks a direction that has not been set.
+        m_dDirection = SurveyConstants.kNullValue;
+        m_iDirectionType = DirectionType.kAzimuth;
     }
 
     ////////////////////////////////////////////////////////////////////////////
