@@ -245,7 +245,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
 
             // True until the first non-null delta is seen; both outputs stay 0.0 if no point has a
             // delta.
-            bool assigned = true;
+            bool isFirstDelta = true;
             foreach (var row in rows)
             {
                 var pointRowData = row.MillOrLevelPointsRowData;
@@ -253,9 +253,9 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                 {
                     if (point.DeltaElevation != null)
                     {
-                        if (assigned)
+                        if (isFirstDelta)
                         {
-                            assigned = false;
+                            isFirstDelta = false;
                             maxCutOut = point.DeltaElevation.Value;
                             minFillOut = point.DeltaElevation.Value;
                         }
