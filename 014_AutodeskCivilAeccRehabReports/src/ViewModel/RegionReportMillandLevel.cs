@@ -237,11 +237,11 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
         /// </summary>
         /// <param name="rows">row data of a region</param>
         /// <param name="maxCutOut">max cut of the rows</param>
-        /// <param name="minFillOut">min fill of the rows; its value may be positive.</param>
-        private void GetMaxAndMinValue(List<RehabReportRegionMillandLevelRowData> rows, out double maxCutOut, out double minFillOut)
+        /// <param name="maxFillOut">max fill of the rows; its value may be positive.</param>
+        private void GetMaxAndMinValue(List<RehabReportRegionMillandLevelRowData> rows, out double maxCutOut, out double maxFillOut)
         {
             maxCutOut = 0.0;
-            minFillOut = 0.0;
+            maxFillOut = 0.0;
 
             // True until the first non-null delta is seen; both outputs stay 0.0 if no point has a
             // delta.
@@ -257,12 +257,12 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                         {
                             isFirstDelta = false;
                             maxCutOut = point.DeltaElevation.Value;
-                            minFillOut = point.DeltaElevation.Value;
+                            maxFillOut = point.DeltaElevation.Value;
                         }
                         else
                         {
                             maxCutOut = Math.Min(maxCutOut, point.DeltaElevation.Value);
-                            minFillOut = Math.Max(minFillOut, point.DeltaElevation.Value);
+                            maxFillOut = Math.Max(maxFillOut, point.DeltaElevation.Value);
                         }
                     }
                 }
