@@ -911,7 +911,7 @@ namespace Autodesk.Civil.AeccRehabReports.View
 
         /// <summary>
         /// Applies a new sampling interval when Enter is pressed. Unparsable text, an unchanged
-        /// value, or a value outside the range (0.1, minimum lane width] restores the stored
+        /// value, or a value outside the range (0.1, maximum lane width] restores the stored
         /// interval.
         /// </summary>
         private void ebOffset_KeyDown(object sender, KeyEventArgs e)
@@ -935,12 +935,12 @@ namespace Autodesk.Civil.AeccRehabReports.View
                 {
                     return;
                 }
-                double minLaneWidths = this._currentRegionHasRehab.GetMinLaneWidths();
+                double maxLaneWidth = this._currentRegionHasRehab.GetMaxLaneWidth();
                 // The non-short-circuit | evaluates both comparisons. Both bounds are checked: 0.1
-                // itself is rejected, while a value equal to the minimum lane width is accepted.
-                if ((((double)offsetInterval).LessEqualThan(0.1)) | (((double)offsetInterval).GreaterThan(minLaneWidths)))
+                // itself is rejected, while a value equal to the maximum lane width is accepted.
+                if ((((double)offsetInterval).LessEqualThan(0.1)) | (((double)offsetInterval).GreaterThan(maxLaneWidth)))
                 {
-                    System.Windows.Forms.MessageBox.Show(string.Format(Properties.Resources.MsgInvalidInputLargeOffsetInterval, minLaneWidths), Properties.Resources.CpAlert);
+                    System.Windows.Forms.MessageBox.Show(string.Format(Properties.Resources.MsgInvalidInputLargeOffsetInterval, maxLaneWidth), Properties.Resources.CpAlert);
                     this.ebOffset.Text = formatter.AsString(regionReport.SamplingInterval);
                     return;
                 }

@@ -374,7 +374,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
             }
             return dictEdgePoints;
         }
-        internal double GetMinLaneWidths()
+        internal double GetMaxLaneWidth()
         {
             if (_laneIndices.Count == 0)
                 return 0;
