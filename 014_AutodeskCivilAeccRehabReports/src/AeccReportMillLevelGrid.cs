@@ -55,7 +55,7 @@ namespace Autodesk.Civil.AeccRehabReports.View
                     // worked out here can differ from the ones used when the row was first built.
                     int leftEdgeNumber = regionHeader.ReportEdgePointsList.Count(p => p.Side == LaneSideType.LeftSide);
                     int sampleOffsetNumber = offsetSampleList.Count;
-                    int leftHighLowNumber = regionHeader.ReportHLPointsList.Count;
+                    int highLowNumber = regionHeader.ReportHLPointsList.Count;
                     int leftControlNumber = regionHeader.ReportHLPointsList.Count(p => p.Side == LaneSideType.LeftSide);
 
                     // Five colour ranges are used only if the settings object is missing;
@@ -75,7 +75,7 @@ namespace Autodesk.Civil.AeccRehabReports.View
                     // colour.
                     _heatMapManager.DefaultColor = BackgroundColor;
                     FillDataGridViewRow(regionHeader, offsetSampleList, _heatMapManager, 
-                        data, row, leftEdgeNumber, sampleOffsetNumber, leftHighLowNumber, leftControlNumber);
+                        data, row, leftEdgeNumber, sampleOffsetNumber, highLowNumber, leftControlNumber);
                     // Only the first matching row is updated.
                     return;
                 }
@@ -118,18 +118,18 @@ namespace Autodesk.Civil.AeccRehabReports.View
                     header.Formatter.FormatDataGridViewCell(cell, data.Station, null);
                     row.Cells.Add(cell);
 
-                    int leftEdgeNumber = dataSource.RegionHeader.ReportEdgePointsList.Count;
+                    int edgeNumber = dataSource.RegionHeader.ReportEdgePointsList.Count;
 
 
-                    int leftControlNumber = dataSource.RegionHeader.ReportEdgePointsList.Count(p => p.Side == LaneSideType.LeftSide);
+                    int leftEdgeNumber = dataSource.RegionHeader.ReportEdgePointsList.Count(p => p.Side == LaneSideType.LeftSide);
                     int sampleOffsetNumber = offsetSampleList.Count;
-                    int leftHighLowNumber = dataSource.RegionHeader.ReportHLPointsList.Count;
+                    int highLowNumber = dataSource.RegionHeader.ReportHLPointsList.Count;
                     int leftHLNumber = dataSource.RegionHeader.ReportHLPointsList.Count(p => p.Side == LaneSideType.LeftSide);
 
                     // Two cells per edge point and per high/low point, one cell per sampled
                     // offset. For example, 4 edge points, 2 high/low points and 7 samples give (4
                     // + 2) * 2 + 7 = 19 cells after the station, 20 in all.
-                    for (int index = 0; index < (leftEdgeNumber + leftHighLowNumber) * 2 + sampleOffsetNumber; index++)
+                    for (int index = 0; index < (edgeNumber + highLowNumber) * 2 + sampleOffsetNumber; index++)
                     {
                         if (header != null)
                         {
@@ -141,7 +141,7 @@ namespace Autodesk.Civil.AeccRehabReports.View
                     // The row needs all its cells before filling, because FillDataGridViewRow
                     // writes by index and never adds cells.
                     FillDataGridViewRow(regionHeader,offsetSampleList,_heatMapManager, 
-                        data, row, leftControlNumber, sampleOffsetNumber, leftHighLowNumber, leftHLNumber);
+                        data, row, leftEdgeNumber, sampleOffsetNumber, highLowNumber, leftHLNumber);
                     Rows.Add(row);
                 }
 
