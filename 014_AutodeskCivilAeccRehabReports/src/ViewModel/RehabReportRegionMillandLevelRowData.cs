@@ -106,9 +106,9 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
             // Points are numbered from the centerline outward; the left-side count is needed to
             // number left points in reverse.
             int edgePointNumLeftSide = edgePoints.Count(p => p.Side == LaneSideType.LeftSide);
-            // Despite its name, this counter runs over all edge points, left and right, in list
+            // This counter runs over all edge points, left and right, in list
             // order.
-            int pointNumberOnRightSide = 0;
+            int pointIndex = 0;
             foreach (var edgePoint in edgePoints)
             {
                 // The elevations stay null unless the point is valid and the lookup succeeds, so
@@ -138,28 +138,28 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                     var mlReportPoint = new MillandLevelReportPoint(
                         MLReportCellDataType.EdgePoint,
                         edgePoint.Side,
-                        (int) (edgePointNumLeftSide - pointNumberOnRightSide),
+                        (int) (edgePointNumLeftSide - pointIndex),
                         offset,
                         deltaElevation,
                         elevationLevelCut,
                         elevationLevelFill,
                         elevationMillCut);
                     EdgePointsData.Add(mlReportPoint);
-                    pointNumberOnRightSide++;
+                    pointIndex++;
                 }
                 else
                 {
                     var mlReportPoint = new MillandLevelReportPoint(
                         MLReportCellDataType.EdgePoint,
                         edgePoint.Side,
-                        (int) (pointNumberOnRightSide - edgePointNumLeftSide + 1),
+                        (int) (pointIndex - edgePointNumLeftSide + 1),
                         offset,
                         deltaElevation,
                         elevationLevelCut,
                         elevationLevelFill,
                         elevationMillCut);
                     EdgePointsData.Add(mlReportPoint);
-                    pointNumberOnRightSide++;
+                    pointIndex++;
                 }
             }
 
@@ -179,7 +179,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
             // Numbering uses the same scheme as the edge points, counted separately over the
             // control point list.
             int controlPointNumLeftSide = controlPoints.Count(p => p.Side == LaneSideType.LeftSide);
-            pointNumberOnRightSide = 0;
+            pointIndex = 0;
             foreach (var controlPoint in controlPoints)
             {
                 double? deltaElevation = null;
@@ -210,28 +210,28 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                     var mlReportPoint = new MillandLevelReportPoint(
                         MLReportCellDataType.HighLowPoint,
                         controlPoint.Side,
-                        (int) (controlPointNumLeftSide - pointNumberOnRightSide),
+                        (int) (controlPointNumLeftSide - pointIndex),
                         offset,
                         deltaElevation,
                         elevationLevelCut,
                         elevationLevelFill,
                         elevationMillCut);
                     ControlPointsData.Add(mlReportPoint);
-                    pointNumberOnRightSide++;
+                    pointIndex++;
                 }
                 else
                 {
                     var mlReportPoint = new MillandLevelReportPoint(
                         MLReportCellDataType.HighLowPoint,
                         controlPoint.Side,
-                        (int) (pointNumberOnRightSide - controlPointNumLeftSide + 1),
+                        (int) (pointIndex - controlPointNumLeftSide + 1),
                         offset,
                         deltaElevation,
                         elevationLevelCut,
                         elevationLevelFill,
                         elevationMillCut);
                     ControlPointsData.Add(mlReportPoint);
-                    pointNumberOnRightSide++;
+                    pointIndex++;
                 }
             }
 
