@@ -113,16 +113,16 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
             {
                 // The elevations stay null unless the point is valid and the lookup succeeds, so
                 // such points are still listed but with blank values.
-                double? deltaElevation = null;
-                double? elevationLevelCut = null;
-                double? elevationLevelFill = null;
-                double? elevationMillCut = null;
+                double? levelElevation = null;
+                double? millElevation = null;
+                double? absLevelElevation = null;
+                double? absMillElevation = null;
 
                 bool isValid = edgePoint.IsValid;
                 if (isValid)
                 {
-                    isValid = rehabInfoAtStation.getDeltaElevationByOffset(edgePoint.SubAssemblyId, edgePoint.Offset, out deltaElevation, out elevationLevelCut,
-                        out elevationLevelFill, out elevationMillCut);
+                    isValid = rehabInfoAtStation.getDeltaElevationByOffset(edgePoint.SubAssemblyId, edgePoint.Offset, out levelElevation, out millElevation,
+                        out absLevelElevation, out absMillElevation);
                 }
 
                 double? offset = null;
@@ -140,10 +140,10 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                         edgePoint.Side,
                         (int) (edgePointNumLeftSide - pointIndex),
                         offset,
-                        deltaElevation,
-                        elevationLevelCut,
-                        elevationLevelFill,
-                        elevationMillCut);
+                        levelElevation,
+                        millElevation,
+                        absLevelElevation,
+                        absMillElevation);
                     EdgePointsData.Add(mlReportPoint);
                     pointIndex++;
                 }
@@ -154,10 +154,10 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                         edgePoint.Side,
                         (int) (pointIndex - edgePointNumLeftSide + 1),
                         offset,
-                        deltaElevation,
-                        elevationLevelCut,
-                        elevationLevelFill,
-                        elevationMillCut);
+                        levelElevation,
+                        millElevation,
+                        absLevelElevation,
+                        absMillElevation);
                     EdgePointsData.Add(mlReportPoint);
                     pointIndex++;
                 }
@@ -182,10 +182,10 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
             pointIndex = 0;
             foreach (var controlPoint in controlPoints)
             {
-                double? deltaElevation = null;
-                double? elevationLevelCut = null;
-                double? elevationLevelFill = null;
-                double? elevationMillCut = null;
+                double? levelElevation = null;
+                double? millElevation = null;
+                double? absLevelElevation = null;
+                double? absMillElevation = null;
 
                 bool isValid = controlPoint.IsValid;
                 if (isValid)
@@ -193,10 +193,10 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                     isValid = rehabInfoAtStation.getDeltaElevationByOffset(
                         controlPoint.SubAssemblyId,
                         controlPoint.Offset,
-                        out deltaElevation,
-                        out elevationLevelCut,
-                        out elevationLevelFill,
-                        out elevationMillCut);
+                        out levelElevation,
+                        out millElevation,
+                        out absLevelElevation,
+                        out absMillElevation);
                 }
 
                 double? offset = null;
@@ -212,10 +212,10 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                         controlPoint.Side,
                         (int) (controlPointNumLeftSide - pointIndex),
                         offset,
-                        deltaElevation,
-                        elevationLevelCut,
-                        elevationLevelFill,
-                        elevationMillCut);
+                        levelElevation,
+                        millElevation,
+                        absLevelElevation,
+                        absMillElevation);
                     ControlPointsData.Add(mlReportPoint);
                     pointIndex++;
                 }
@@ -226,10 +226,10 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                         controlPoint.Side,
                         (int) (pointIndex - controlPointNumLeftSide + 1),
                         offset,
-                        deltaElevation,
-                        elevationLevelCut,
-                        elevationLevelFill,
-                        elevationMillCut);
+                        levelElevation,
+                        millElevation,
+                        absLevelElevation,
+                        absMillElevation);
                     ControlPointsData.Add(mlReportPoint);
                     pointIndex++;
                 }
@@ -256,18 +256,18 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                 }
                 else
                 {
-                    double? deltaElevation = null;
-                    double? elevationLevelCut = null;
-                    double? elevationLevelFill = null;
-                    double? elevationMillCut = null;
+                    double? levelElevation = null;
+                    double? millElevation = null;
+                    double? absLevelElevation = null;
+                    double? absMillElevation = null;
                     // ObjectId.Null is passed because a sampling offset is not tied to one
                     // subassembly.
-                    var isValid = rehabInfoAtStation.getDeltaElevationByOffset(ObjectId.Null, offset, out deltaElevation, out elevationLevelCut,
-                        out elevationLevelFill, out elevationMillCut);
+                    var isValid = rehabInfoAtStation.getDeltaElevationByOffset(ObjectId.Null, offset, out levelElevation, out millElevation,
+                        out absLevelElevation, out absMillElevation);
                     if (isValid)
                     {
-                        mlReportPoint = new MillandLevelReportPoint(MLReportCellDataType.SamplingPoint, deltaElevation, elevationLevelCut,
-                            elevationLevelFill, elevationMillCut);
+                        mlReportPoint = new MillandLevelReportPoint(MLReportCellDataType.SamplingPoint, levelElevation, millElevation,
+                            absLevelElevation, absMillElevation);
                         _millOrLevelPointsRowData.Add(offset, mlReportPoint);
                     }
                 }
