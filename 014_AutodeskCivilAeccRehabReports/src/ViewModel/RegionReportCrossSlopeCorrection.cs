@@ -319,12 +319,12 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                         }
                         var appliedSubppc = appliedSubassemblyColl[laneInfo.SubAssemblyIndex];
 
-                        bool isCenterLine = true;
+                        bool hasLinks = true;
                         // An applied subassembly with no links is still added as a lane, but it is
                         // marked not valid, and the report shows empty cells for it.
                         if(appliedSubppc.Links.Count == 0)
                         {
-                            isCenterLine = false;
+                            hasLinks = false;
                         }
 
                         ObjectId subassemblyId = appliedSubppc.SubassemblyId;
@@ -344,7 +344,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                                 Lane lane = new Lane();
                                 // A lane without links is kept in the list so that column
                                 // positions stay aligned across rows.
-                                lane.IsValidLaneOrBreak = isCenterLine;
+                                lane.IsValidLaneOrBreak = hasLinks;
 
                                 subassemblyData.Lane = lane;
 
