@@ -114,7 +114,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                 // assembly is read, so later reads see the region as it is now.
                 RehabManager.Instance.ResetCurBaselineRegion(trans);
 
-                var laneInfoCollec = _rehabBaselineRegion.BaselineRegion.AppliedAssemblies;
+                var appliedAssemblies = _rehabBaselineRegion.BaselineRegion.AppliedAssemblies;
                 var stations = _rehabBaselineRegion.GetStations();
                 // At least two stations are required, because the read below takes stations[1].
                 if (stations.Count <= 1)
@@ -125,9 +125,9 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                 AeccRegionStationData aeccstddata = new AeccRegionStationData((double)station, _rehabBaselineRegion, tinSurface, alignment, profile);
 
                 RehabInfoAtStation rehabInfoAtStation = new RehabInfoAtStation(aeccstddata);
-                var appliedSubassemblyCollection = laneInfoCollec.GetItemAt(stations[1]).GetAppliedSubassemblies();
+                var appliedSubassemblyCollection = appliedAssemblies.GetItemAt(stations[1]).GetAppliedSubassemblies();
 
-                var appliedAssembly = laneInfoCollec.GetItemAt(station);
+                var appliedAssembly = appliedAssemblies.GetItemAt(station);
                 var appliedSubassemblyColl = appliedAssembly.GetAppliedSubassemblies();
 
                 List<Lane> lanes = new List<Lane>();
@@ -265,10 +265,10 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
 
                 RehabManager.Instance.ResetCurBaselineRegion(trans);
 
-                var laneInfoCollec = _rehabBaselineRegion.BaselineRegion.AppliedAssemblies;
+                var appliedAssemblies = _rehabBaselineRegion.BaselineRegion.AppliedAssemblies;
                 // A region with no applied assemblies, or with fewer than two stations, gives an
                 // empty report.
-                if(laneInfoCollec.Count == 0)
+                if(appliedAssemblies.Count == 0)
                 {
                     return;
                 }
@@ -282,7 +282,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                 // NewRehabInfoAtStation depends on it.
                 _laneIndices = _rehabBaselineRegion.LaneIndices;
 
-                var appliedSubassemblyCollection = laneInfoCollec.GetItemAt(stations[1]).GetAppliedSubassemblies();
+                var appliedSubassemblyCollection = appliedAssemblies.GetItemAt(stations[1]).GetAppliedSubassemblies();
 
                 // These side flags describe the whole region, not one station. They decide where
                 // the single-cross-slope entry goes and whether per-side maxima are computed.
@@ -294,7 +294,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                     SlopeCorrection slopeCorrection = new SlopeCorrection();
                     slopeCorrection.Station = station;
 
-                    var appliedAssembly = laneInfoCollec.GetItemAt(station);
+                    var appliedAssembly = appliedAssemblies.GetItemAt(station);
 
                     //this Subassembly collection only for reading values
                     var appliedSubassemblyColl = appliedAssembly.GetAppliedSubassemblies();
