@@ -610,7 +610,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                 return false;
             }
             double acceptedSlopeInput = formattedValue.Value;
-            SlopeCorrection slopeCurrent = null;
+            SlopeCorrection slopePrevious = null;
             for (int i = 0; i < SlopeCorrections.Count; ++i)
             {
                 var slopeCorrection = SlopeCorrections[i];
@@ -627,14 +627,14 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                         changedCells.AcceptedCrossSlopeCell.OldCellValue = lane.CorrectedCrossSlope;
                         changedCells.AcceptedCrossSlopeCell.CellValue = acceptedSlopeInput;
 
-                        // slopeCurrent holds the row before the matching station. The gradient
+                        // slopePrevious holds the row before the matching station. The gradient
                         // into this row uses the previous row's accepted slope for the same lane
                         // index.
-                        if (slopeCurrent != null)
+                        if (slopePrevious != null)
                         {
-                            var laneLast = slopeCurrent.GetLaneByLaneIndex(laneIndexInput);
+                            var laneLast = slopePrevious.GetLaneByLaneIndex(laneIndexInput);
 
-                            double stationGap = Math.Abs(slopeCurrent.Station - station);
+                            double stationGap = Math.Abs(slopePrevious.Station - station);
 
                             ReCalcAcceptedRelativeGradient(lane, laneLast, stationGap, changedCells.AcceptedRelGradientCell);
                         }
@@ -658,7 +658,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                         ApplyAcceptedSlopeAtStation(station, lane, acceptedSlopeInput);
                     }
                 }
-                slopeCurrent = slopeCorrection;
+                slopePrevious = slopeCorrection;
             }
             return true;
         }
@@ -675,7 +675,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                 return false;
             }
             double acceptedSlopeInput = formattedValue.Value;
-            SlopeCorrection slopeCurrent = null;
+            SlopeCorrection slopePrevious = null;
             for (int i = 0; i < SlopeCorrections.Count; ++i)
             {
                 var slopeCorrection = SlopeCorrections[i];
@@ -685,7 +685,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                     // against the neighbouring kept station.
                     if (i > 0)
                     {
-                        slopeCurrent = SlopeCorrections[i-1];
+                        slopePrevious = SlopeCorrections[i-1];
                     }
                     var singleCrossSlope = slopeCorrection.SingleCrossSlope;
                     if(singleCrossSlope == null)
@@ -714,11 +714,11 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                         changedCells.LaneBreakSlopeCell.CellValue = singleCrossSlope.LaneBreakSlope;
                     }
 
-                    if (slopeCurrent != null)
+                    if (slopePrevious != null)
                     {
-                        var previouisSingleCrossSlope = slopeCurrent.SingleCrossSlope;
+                        var previouisSingleCrossSlope = slopePrevious.SingleCrossSlope;
 
-                        double stationGap = Math.Abs(slopeCurrent.Station - station);
+                        double stationGap = Math.Abs(slopePrevious.Station - station);
                         if (leftLaneEdited)
                         {
                             changedCells.LaneRelGradientCell.OldCellValue = singleCrossSlope.OriginLeftLaneRelGradient;
@@ -767,7 +767,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                     // Only the first matching station is processed.
                     break;
                 }
-                slopeCurrent = slopeCorrection;
+                slopePrevious = slopeCorrection;
             }
             return true;
         }
