@@ -744,17 +744,17 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                         break;
                     }
                     var nextCrossSlope = slopeNext.SingleCrossSlope;
-                    double stationNext = Math.Abs(slopeNext.Station - station);
+                    double stationGapNext = Math.Abs(slopeNext.Station - station);
                     if (leftLaneEdited)
                     {
                         changedCells.LaneRelGradientCellNextRow.OldCellValue = nextCrossSlope.OriginLeftLaneRelGradient;
-                        nextCrossSlope.LeftLaneRelGradient = Math.Abs((double)nextCrossSlope.LeftLaneCrossSlope - (double)singleCrossSlope.LeftLaneCrossSlope) / stationNext;
+                        nextCrossSlope.LeftLaneRelGradient = Math.Abs((double)nextCrossSlope.LeftLaneCrossSlope - (double)singleCrossSlope.LeftLaneCrossSlope) / stationGapNext;
                         changedCells.LaneRelGradientCellNextRow.CellValue = nextCrossSlope.LeftLaneRelGradient;
                     }
                     else
                     {
                         changedCells.LaneRelGradientCellNextRow.OldCellValue = nextCrossSlope.OriginRightLaneRelGradient;
-                        nextCrossSlope.RightLaneRelGradient = Math.Abs((double)nextCrossSlope.RightLaneCrossSlope - (double)singleCrossSlope.RightLaneCrossSlope) / stationNext;
+                        nextCrossSlope.RightLaneRelGradient = Math.Abs((double)nextCrossSlope.RightLaneCrossSlope - (double)singleCrossSlope.RightLaneCrossSlope) / stationGapNext;
                         changedCells.LaneRelGradientCellNextRow.CellValue = nextCrossSlope.RightLaneRelGradient;
                     }
                     if (nextCrossSlope.LeftLaneCrossSlope.HasValue && nextCrossSlope.RightLaneCrossSlope.HasValue)
