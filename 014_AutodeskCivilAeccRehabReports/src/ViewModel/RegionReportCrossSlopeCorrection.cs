@@ -1002,7 +1002,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                         if (lane.OverlaySlopeOption != OverlaySlopeOptionType.UseIdealCrossSlope)
                         {
                             AppliedSubassemblyParam<int> overlaySlopeOptionsParam = appliedSubassembly.GetParameter<int>(OverlaySlopeOptionsParamName);
-                            overlaySlopeOptionsParam.Value = 5;
+                            overlaySlopeOptionsParam.Value = (int)OverlaySlopeOptionType.UseIdealCrossSlope;
                         }
                     }
                     // The station is rebuilt after all lanes' parameters are set, so the corridor
