@@ -164,9 +164,9 @@ namespace Autodesk.Civil.AeccRehabReports.View
             {
                 // The dictionary key is turned back into an offset and looked up in the header's
                 // sampling list to get the sample's column.
-                regionHeader.GetIndexOfSamplePointList(offsetSampleList,(double)key, out index);
+                regionHeader.GetIndexOfSamplePointList(offsetSampleList,key, out index);
                 MillandLevelReportPoint p = null;
-                if (row.MillOrLevelPointsRowData.TryGetValue((double)key, out p))
+                if (row.MillOrLevelPointsRowData.TryGetValue(key, out p))
                 {
                     // Null entries stand for offsets with no result and leave the cell blank.
                     if(p==null)
