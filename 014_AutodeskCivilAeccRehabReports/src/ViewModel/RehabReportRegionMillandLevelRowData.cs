@@ -138,7 +138,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                     var mlReportPoint = new MillandLevelReportPoint(
                         MLReportCellDataType.EdgePoint,
                         edgePoint.Side,
-                        (int) (edgePointNumLeftSide - pointIndex),
+                        edgePointNumLeftSide - pointIndex,
                         offset,
                         levelElevation,
                         millElevation,
@@ -152,7 +152,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                     var mlReportPoint = new MillandLevelReportPoint(
                         MLReportCellDataType.EdgePoint,
                         edgePoint.Side,
-                        (int) (pointIndex - edgePointNumLeftSide + 1),
+                        pointIndex - edgePointNumLeftSide + 1,
                         offset,
                         levelElevation,
                         millElevation,
@@ -210,7 +210,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                     var mlReportPoint = new MillandLevelReportPoint(
                         MLReportCellDataType.HighLowPoint,
                         controlPoint.Side,
-                        (int) (controlPointNumLeftSide - pointIndex),
+                        controlPointNumLeftSide - pointIndex,
                         offset,
                         levelElevation,
                         millElevation,
@@ -224,7 +224,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                     var mlReportPoint = new MillandLevelReportPoint(
                         MLReportCellDataType.HighLowPoint,
                         controlPoint.Side,
-                        (int) (pointIndex - controlPointNumLeftSide + 1),
+                        pointIndex - controlPointNumLeftSide + 1,
                         offset,
                         levelElevation,
                         millElevation,
