@@ -122,7 +122,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                     return null;
                 }
 
-                AeccRegionStationData aeccstddata = new AeccRegionStationData((double)station, _rehabBaselineRegion, tinSurface, alignment, profile);
+                AeccRegionStationData aeccstddata = new AeccRegionStationData(station, _rehabBaselineRegion, tinSurface, alignment, profile);
 
                 RehabInfoAtStation rehabInfoAtStation = new RehabInfoAtStation(aeccstddata);
                 var appliedSubassemblyCollection = appliedAssemblies.GetItemAt(stations[1]).GetAppliedSubassemblies();
