@@ -209,7 +209,7 @@ namespace Autodesk.Civil.AeccRehabReports.View
                     if (row != null)
                     {
                         double stationOnRibbon = Autodesk.Civil.AeccUiMgd.Roadway.CorridorSectionEditorData.Instance().CurrentStation.m_dRawStation;
-                        double stationInRow = (double)row.Station;
+                        double stationInRow = row.Station;
                         // Skips navigation when the editor is already on this station, which stops
                         // the select/navigate feedback loop.
                         if (stationOnRibbon.EqualTo(stationInRow))
