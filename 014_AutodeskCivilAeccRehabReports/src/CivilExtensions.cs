@@ -77,7 +77,7 @@ namespace Autodesk.Civil.AeccRehabReports
         {
             try
             {
-                SuperelevationCrossSegmentType se = (SuperelevationCrossSegmentType)SuperelevationCrossSegmentType.Tangent;
+                SuperelevationCrossSegmentType se = SuperelevationCrossSegmentType.Tangent;
                 if (lane.LaneSide == LaneSideType.LeftSide)
                 {
                     if (lane.OverlaySlopeOption == ViewModel.OverlaySlopeOptionType.InsideLaneSuperelevation)
