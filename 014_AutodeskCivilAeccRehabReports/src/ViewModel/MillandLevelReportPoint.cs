@@ -36,7 +36,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                 }
                 else
                 {
-                    return (double?)null;
+                    return null;
                 }
             }
         }
