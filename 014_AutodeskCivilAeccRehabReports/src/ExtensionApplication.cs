@@ -50,13 +50,13 @@ namespace Autodesk.Civil.AeccRehabReports
             {
                 return;
             }
-            RehabDocsMgr prj = RehabDocsMgr.Instance();
+            RehabDocsMgr docsMgr = RehabDocsMgr.Instance();
 
             // All three checks must pass before the early return, so a palette that is hidden or
             // missing is reused or created instead of blocked.
-            if (prj.Contains(doc.Database)
-                && prj.GetPaletteSet(doc.Database) != null
-                && (prj.GetPaletteSet(doc.Database)).Visible)
+            if (docsMgr.Contains(doc.Database)
+                && docsMgr.GetPaletteSet(doc.Database) != null
+                && (docsMgr.GetPaletteSet(doc.Database)).Visible)
             {
                 doc.Editor.WriteMessage(Properties.Resources.RehabDialogShownYet + Environment.NewLine);
                 return;
@@ -108,13 +108,13 @@ namespace Autodesk.Civil.AeccRehabReports
         public void AECCREHABMANAGERFORTEST_Command()
         {
             Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
-            RehabDocsMgr prj = RehabDocsMgr.Instance();
+            RehabDocsMgr docsMgr = RehabDocsMgr.Instance();
 
             // Corridor, baseline and region are picked by index. A single item is taken without a
             // prompt, and a prompt that does not return OK leaves the index at 0.
-            if (prj.Contains(doc.Database)
-                && prj.GetPaletteSet(doc.Database) != null
-                && (prj.GetPaletteSet(doc.Database)).Visible)
+            if (docsMgr.Contains(doc.Database)
+                && docsMgr.GetPaletteSet(doc.Database) != null
+                && (docsMgr.GetPaletteSet(doc.Database)).Visible)
             {
                 doc.Editor.WriteMessage(Properties.Resources.RehabDialogShownYet + Environment.NewLine);
                 return;
@@ -220,7 +220,7 @@ namespace Autodesk.Civil.AeccRehabReports
             ps.Visible = true;
             ps.KeepFocus = true;
             ps.Focus();
-            prj.AddOrUpdate(doc.Database, ps, report, true);
+            docsMgr.AddOrUpdate(doc.Database, ps, report, true);
             t.Dispose();
         }
 
@@ -352,19 +352,19 @@ namespace Autodesk.Civil.AeccRehabReports
 
             // One palette per database. Handlers are attached only when it is created, so repeated
             // calls never subscribe twice.
-            PaletteSet prj = RehabDocsMgr.Instance().GetPaletteSet(AeccApi.CurDatabase);
-            if (prj == null)
+            PaletteSet ps = RehabDocsMgr.Instance().GetPaletteSet(AeccApi.CurDatabase);
+            if (ps == null)
             {
-                prj = new PaletteSet(Autodesk.Civil.AeccRehabReports.Properties.Resources.PaletteNameRehabReports, new Guid());
-                prj.MinimumSize = new System.Drawing.Size(900, 300);
+                ps = new PaletteSet(Autodesk.Civil.AeccRehabReports.Properties.Resources.PaletteNameRehabReports, new Guid());
+                ps.MinimumSize = new System.Drawing.Size(900, 300);
                 View.AeccRehabReportUI report = new View.AeccRehabReportUI();
                 // Restores the size saved by PaletteSet_SizeChanged.
                 report.Size = new System.Drawing.Size(Properties.Settings.Default.WindowWidth, Properties.Settings.Default.WindowHeight);
-                prj.Add(Autodesk.Civil.AeccRehabReports.Properties.Resources.PaletteNameRehabReports, report);
-                prj.StateChanged += new PaletteSetStateEventHandler(PaletteSet_StateChanged);
-                prj.SizeChanged += new PaletteSetSizeEventHandler(PaletteSet_SizeChanged);
-                prj.Help += new PaletteSetHelpEventHandler(RehabHelp);
-                RehabDocsMgr.Instance().AddOrUpdate(doc.Database, prj, report,true);
+                ps.Add(Autodesk.Civil.AeccRehabReports.Properties.Resources.PaletteNameRehabReports, report);
+                ps.StateChanged += new PaletteSetStateEventHandler(PaletteSet_StateChanged);
+                ps.SizeChanged += new PaletteSetSizeEventHandler(PaletteSet_SizeChanged);
+                ps.Help += new PaletteSetHelpEventHandler(RehabHelp);
+                RehabDocsMgr.Instance().AddOrUpdate(doc.Database, ps, report,true);
                 // The report is registered with RehabDocsMgr before the section editor selection
                 // is applied.
                 report.TryToDoSelectionByCSEData();
@@ -392,8 +392,8 @@ namespace Autodesk.Civil.AeccRehabReports
 
             // Set only on the success path, after the palette exists.
             RehabManager.Instance.CurrentBaselineIndex = baselineIndex;
-            prj.Visible = true;
-            prj.Focus();
+            ps.Visible = true;
+            ps.Focus();
             return;
         }
 
