@@ -57,11 +57,11 @@ namespace Autodesk.Civil.AeccRehabReports.View
             {
                 return;
             }
-            var activated = Autodesk.Civil.AeccUiMgd.Roadway.CorridorSectionEditorData.Instance().IsCSVForCorridorRehab;
-            var activated2 = Autodesk.Civil.AeccUiMgd.Roadway.CorridorSectionEditorData.Instance().IsCorridorSectionEditorCommandActive;
+            var isForRehab = Autodesk.Civil.AeccUiMgd.Roadway.CorridorSectionEditorData.Instance().IsCSVForCorridorRehab;
+            var isEditorActive = Autodesk.Civil.AeccUiMgd.Roadway.CorridorSectionEditorData.Instance().IsCorridorSectionEditorCommandActive;
             // This only acts when the section editor is open for corridor rehab and exactly one
             // row is selected. Multi-row selections never move the editor.
-            if (activated && activated2 && correctSlopeTable.SelectedRows.Count == 1)
+            if (isForRehab && isEditorActive && correctSlopeTable.SelectedRows.Count == 1)
             {
                 var report = RehabManager.Instance.CurrentRegionHasRehab.GetRegionReport(ReportType.CrossSlopeCorrection);
                 if (report != null)
@@ -196,9 +196,9 @@ namespace Autodesk.Civil.AeccRehabReports.View
             }
             // Both flags must be set: the editor is open for corridor rehab and its command is
             // active.
-            var activated = Autodesk.Civil.AeccUiMgd.Roadway.CorridorSectionEditorData.Instance().IsCSVForCorridorRehab;
-            var activated2 = Autodesk.Civil.AeccUiMgd.Roadway.CorridorSectionEditorData.Instance().IsCorridorSectionEditorCommandActive;
-            if (activated && activated2 && millLevelReportTable.SelectedRows.Count == 1)
+            var isForRehab = Autodesk.Civil.AeccUiMgd.Roadway.CorridorSectionEditorData.Instance().IsCSVForCorridorRehab;
+            var isEditorActive = Autodesk.Civil.AeccUiMgd.Roadway.CorridorSectionEditorData.Instance().IsCorridorSectionEditorCommandActive;
+            if (isForRehab && isEditorActive && millLevelReportTable.SelectedRows.Count == 1)
             {
                 var report = RehabManager.Instance.CurrentRegionHasRehab.GetRegionReport(ReportType.MillingAndLeveling) as RegionReportMillandLevel;
                 if (report != null)
@@ -1075,9 +1075,9 @@ namespace Autodesk.Civil.AeccRehabReports.View
         /// </summary>
         public void TryToDoSelectionByCSEData()
         {
-            var activated = Autodesk.Civil.AeccUiMgd.Roadway.CorridorSectionEditorData.Instance().IsCSVForCorridorRehab;
-            var activated2 = Autodesk.Civil.AeccUiMgd.Roadway.CorridorSectionEditorData.Instance().IsCorridorSectionEditorCommandActive;
-            if (activated && activated2)
+            var isForRehab = Autodesk.Civil.AeccUiMgd.Roadway.CorridorSectionEditorData.Instance().IsCSVForCorridorRehab;
+            var isEditorActive = Autodesk.Civil.AeccUiMgd.Roadway.CorridorSectionEditorData.Instance().IsCorridorSectionEditorCommandActive;
+            if (isForRehab && isEditorActive)
             {
                 if (RehabManager.Instance.CurrentRegionHasRehab.StartStation.LessEqualThan(Autodesk.Civil.AeccUiMgd.Roadway.CorridorSectionEditorData.Instance().CurrentStation.m_dRawStation)
                     && RehabManager.Instance.CurrentRegionHasRehab.EndStation.GreaterEqualThan(Autodesk.Civil.AeccUiMgd.Roadway.CorridorSectionEditorData.Instance().CurrentStation.m_dRawStation))
