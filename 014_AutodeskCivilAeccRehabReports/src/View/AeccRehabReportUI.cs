@@ -699,8 +699,8 @@ namespace Autodesk.Civil.AeccRehabReports.View
         /// </summary>
         private void exportReport_Click(object sender, EventArgs e)
         {
-            var report = RehabManager.Instance.CurrentRegionHasRehab;
-            if (report != null)
+            var region = RehabManager.Instance.CurrentRegionHasRehab;
+            if (region != null)
             {
                 switch (this.tabControl1.SelectedIndex)
                 {
@@ -708,7 +708,7 @@ namespace Autodesk.Civil.AeccRehabReports.View
                     {
                         Internal.AdpWaypoint RehabExportCrossSlopeReport = new Internal.AdpWaypoint("CIV3D.RehabExportCrossSlopeReport");
                         RehabExportCrossSlopeReport.reached();
-                        RegionReportCrossSlopeCorrection csReport = report.GetRegionReport(ReportType.CrossSlopeCorrection) as RegionReportCrossSlopeCorrection;
+                        RegionReportCrossSlopeCorrection csReport = region.GetRegionReport(ReportType.CrossSlopeCorrection) as RegionReportCrossSlopeCorrection;
                         string reportRowCount = Properties.Resources.MsgReportRowsCount + csReport.ReportRows.Count + Environment.NewLine;
                         AeccApi.CurEditor.WriteMessage(reportRowCount);
                         // This becomes the pseudo-attribute text of the XML stylesheet instruction
@@ -721,7 +721,7 @@ namespace Autodesk.Civil.AeccRehabReports.View
                     {
                         var p = new Internal.AdpWaypoint("CIV3D.RehabExportMillAndLevelReport");
                         p.reached();
-                        RegionReportMillandLevel mlReport = report.GetRegionReport(ReportType.MillingAndLeveling) as RegionReportMillandLevel;
+                        RegionReportMillandLevel mlReport = region.GetRegionReport(ReportType.MillingAndLeveling) as RegionReportMillandLevel;
                         string reportRowCount = Properties.Resources.MsgReportRowsCount + mlReport.Rows.Count + Environment.NewLine;
                         AeccApi.CurEditor.WriteMessage(reportRowCount);
                         string xslStr = "type =\"text/xsl\" href=\"" + xslPathForMillAndLevel + "\"";
