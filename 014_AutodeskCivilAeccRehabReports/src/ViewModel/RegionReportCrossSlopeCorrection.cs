@@ -137,9 +137,9 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                 // outermost right lane.
                 foreach (LaneInfo laneInfo in _laneIndices)
                 {
-                    var appliedSubppc = appliedSubassemblyColl[laneInfo.SubAssemblyIndex];
+                    var appliedSubassembly = appliedSubassemblyColl[laneInfo.SubAssemblyIndex];
 
-                    ObjectId subassemblyId = appliedSubppc.SubassemblyId;
+                    ObjectId subassemblyId = appliedSubassembly.SubassemblyId;
 
                     if (!subassemblyId.InvalidOrErased())
                     {
@@ -151,9 +151,9 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
 
                             // The last argument tells the subassembly data which side of the
                             // baseline the lane is on.
-                            RehabSubassemblyData subassemblyData = rehabInfoAtStation.CreateSubassemblyData(appliedSubppc, type.Type, laneInfo.LaneInfoSide == LaneSideType.LeftSide);
+                            RehabSubassemblyData subassemblyData = rehabInfoAtStation.CreateSubassemblyData(appliedSubassembly, type.Type, laneInfo.LaneInfoSide == LaneSideType.LeftSide);
 
-                            rehabInfoAtStation.GenerateEdgePointsAndControlPoints(appliedSubppc, subassemblyData, subassembly.ObjectId, laneInfo.LaneInfoSide);
+                            rehabInfoAtStation.GenerateEdgePointsAndControlPoints(appliedSubassembly, subassemblyData, subassembly.ObjectId, laneInfo.LaneInfoSide);
 
                             Lane lane = new Lane();
 
@@ -166,7 +166,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                             lane.SlopeTolerance = laneInfo.SlopeTolerance;
                             lane.SubAssemblyIndex = laneInfo.SubAssemblyIndex;
 
-                            var parames = appliedSubppc.Parameters;
+                            var parames = appliedSubassembly.Parameters;
 
                             var idealSlopeParam = parames.FirstOrDefault(p => p.KeyName == laneInfo.IdealSlopeParam);
                             if (idealSlopeParam != null)
@@ -317,17 +317,17 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                         {
                             continue;
                         }
-                        var appliedSubppc = appliedSubassemblyColl[laneInfo.SubAssemblyIndex];
+                        var appliedSubassembly = appliedSubassemblyColl[laneInfo.SubAssemblyIndex];
 
                         bool hasLinks = true;
                         // An applied subassembly with no links is still added as a lane, but it is
                         // marked not valid, and the report shows empty cells for it.
-                        if(appliedSubppc.Links.Count == 0)
+                        if(appliedSubassembly.Links.Count == 0)
                         {
                             hasLinks = false;
                         }
 
-                        ObjectId subassemblyId = appliedSubppc.SubassemblyId;
+                        ObjectId subassemblyId = appliedSubassembly.SubassemblyId;
 
                         if (!subassemblyId.InvalidOrErased())
                         {
@@ -337,9 +337,9 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                             if (type.IsRehab)
                             {
 
-                                RehabSubassemblyData subassemblyData = rehabInfoAtStation.CreateSubassemblyData(appliedSubppc, type.Type, laneInfo.LaneInfoSide == LaneSideType.LeftSide);
+                                RehabSubassemblyData subassemblyData = rehabInfoAtStation.CreateSubassemblyData(appliedSubassembly, type.Type, laneInfo.LaneInfoSide == LaneSideType.LeftSide);
 
-                                rehabInfoAtStation.GenerateEdgePointsAndControlPoints(appliedSubppc, subassemblyData, subassembly.ObjectId, laneInfo.LaneInfoSide);
+                                rehabInfoAtStation.GenerateEdgePointsAndControlPoints(appliedSubassembly, subassemblyData, subassembly.ObjectId, laneInfo.LaneInfoSide);
 
                                 Lane lane = new Lane();
                                 // A lane without links is kept in the list so that column
@@ -355,7 +355,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                                 lane.SlopeTolerance = laneInfo.SlopeTolerance;
                                 lane.SubAssemblyIndex = laneInfo.SubAssemblyIndex;
 
-                                var parames = appliedSubppc.Parameters;
+                                var parames = appliedSubassembly.Parameters;
 
                                 var idealSlopeParam = parames.FirstOrDefault(p => p.KeyName == laneInfo.IdealSlopeParam);
                                 if (idealSlopeParam!=null)
