@@ -18,7 +18,7 @@ namespace Autodesk.Civil.AeccRehabReports
             return !obj.IsValid || obj.IsErased || obj.IsEffectivelyErased;
         }
 
-        internal static bool ValidAndNotEased(this ObjectId obj)
+        internal static bool ValidAndNotErased(this ObjectId obj)
         {
             return obj.IsValid && !obj.IsErased && !obj.IsEffectivelyErased;
         }

@@ -103,9 +103,9 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
         {
             using (var transaction = _rehabReportCorridor.CorridorId.Database.TransactionManager.StartTransaction())
             {
-                // The profile is loaded only when the id passes ValidAndNotEased; otherwise
+                // The profile is loaded only when the id passes ValidAndNotErased; otherwise
                 // BaselineProfile stays null.
-                if (_baseline.ProfileId.ValidAndNotEased())
+                if (_baseline.ProfileId.ValidAndNotErased())
                 {
                     _baselineProfile = transaction.GetObject(_baseline.ProfileId, OpenMode.ForRead) as Profile;
                 }
