@@ -252,9 +252,9 @@ namespace Autodesk.Civil.AeccRehabReports.View
         /// </summary>
         internal void SetRowsVisiability(RegionReportMillandLevel millAndLevelRegionReportData)
         {
-            int altCount = millAndLevelRegionReportData.Rows.Count;
+            int dataRowCount = millAndLevelRegionReportData.Rows.Count;
             //check the rows count is equal, since the data has changed;
-            if (altCount != Rows.Count)
+            if (dataRowCount != Rows.Count)
             {
                 throw new Exception("Rows UI/Data counts are not aligned.");
             }
