@@ -168,8 +168,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                 if (info.TargetType == SubassemblyLogicalNameType.Surface &&
                     info.TargetIds.Count != 0)
                 {
-                    ObjectId targetSurfaceId = info.TargetIds[0];
-                    return targetSurfaceId;
+                    return info.TargetIds[0];
                 }
             }
             return ObjectId.Null;
@@ -287,8 +286,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                 return 0;
             // All shapes that carry the code are added together, so a code used on several shapes
             // gives their total area.
-            double sumArea = shapes.Select(p => p.Area).Sum();
-            return sumArea;
+            return shapes.Select(p => p.Area).Sum();
         }
         #endregion
 
@@ -378,8 +376,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
         {
             if (_laneIndices.Count == 0)
                 return 0;
-            double wMax = _laneIndices.Max(p => p.LaneWidth);
-            return wMax;
+            return _laneIndices.Max(p => p.LaneWidth);
         }
         #endregion
         #region Private Methods
