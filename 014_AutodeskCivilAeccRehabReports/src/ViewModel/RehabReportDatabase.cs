@@ -238,8 +238,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                 {
                     if (corridorId == corr.CorridorId)
                     {
-                        RehabReportBaseline baseline = corr.GetCurrentBaseline(baselineName);
-                        return baseline;
+                        return corr.GetCurrentBaseline(baselineName);
                     }
                 }
             }
