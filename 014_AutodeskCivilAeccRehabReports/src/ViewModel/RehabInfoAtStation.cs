@@ -316,8 +316,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
             float textHeight = textWidth*2/textContent.Length;
 
             // Centres the label horizontally: the left edge is at X + W*(1-0.3)/2.
-            TextCanvasItem item = new TextCanvasItem(new Point2d(bounds.X + bounds.Width * (1 - percentageTextWidth) / 2, bounds.Y + bounds.Height + textHeight * upperLeftPointPercentageTextHeight), textContent, textWidth,textHeight);
-            return item;
+            return new TextCanvasItem(new Point2d(bounds.X + bounds.Width * (1 - percentageTextWidth) / 2, bounds.Y + bounds.Height + textHeight * upperLeftPointPercentageTextHeight), textContent, textWidth,textHeight);
         }
         #endregion
 
