@@ -58,9 +58,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
         public int CompareTo(HighLowPoint other)
         {
             if (other == null) return -1;
-            int iSortResult = _offset.CompareTo(other.Offset);
-
-            return iSortResult;
+            return _offset.CompareTo(other.Offset);
         }
     }
 }
