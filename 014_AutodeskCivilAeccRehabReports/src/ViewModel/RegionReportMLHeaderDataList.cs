@@ -42,11 +42,11 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
             List<double> samplingOffsets = _report.SamplingOffsets;
             double fromValue = samplingOffsets.First();
 
-            foreach (double interval in samplingOffsets)
+            foreach (double offset in samplingOffsets)
             {
-                MLHeaderColumnData headerData = new MLHeaderColumnData(MLHeaderColumnDataType.SamplePoint, interval);
+                MLHeaderColumnData headerData = new MLHeaderColumnData(MLHeaderColumnDataType.SamplePoint, offset);
                 _reportOffsetSamplingList.Add(headerData);
-                fromValue = interval;
+                fromValue = offset;
             }
         }
 
