@@ -289,14 +289,14 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
 
                 writer.WriteElementString("SamplingInterval", distanceformatter.AsString(_samplingInterval));
                 // Rows outside the region's station range are kept in memory but not written.
-                foreach (RehabReportRegionMillandLevelRowData rows in _mlRows)
+                foreach (RehabReportRegionMillandLevelRowData row in _mlRows)
                 {
-                    if (!_rehabBaselineRegion.StationInRange(rows.Station))
+                    if (!_rehabBaselineRegion.StationInRange(row.Station))
                     {
                         continue;
                     }
-                    var row = new XmlSerializer(rows.GetType());
-                    row.Serialize(writer, rows);
+                    var serializer = new XmlSerializer(row.GetType());
+                    serializer.Serialize(writer, row);
                 }
             }catch(System.Exception err)
             {
