@@ -12,6 +12,8 @@ fi
 dotnet build CivilParts.slnx -nologo -v q || exit 1
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 export MONO_IOMAP=all
+# The tests' files go to a fresh folder: the file dialogs list it, and Mono's dialog fails on a busy /tmp.
+export TMPDIR=$(mktemp -d)
 timeout 1800 xvfb-run -a mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" bin/Tests.dll -noshadow -xml bin/test-results.xml
 status=$?
 python3 - <<'PY'
