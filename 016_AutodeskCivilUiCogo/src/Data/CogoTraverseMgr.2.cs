@@ -108,7 +108,7 @@ namespace Autodesk.Civil.UiCogo.Data
         {
             balanceViewModel = balanceViewModelInput;
             SetAdjustCurveParameters();
-            // The constructor fills the per-rule list, and it is refilled whenever it is cleared.
+            // Only the constructor fills the per-rule list; elsewhere only each rule's results are cleared.
             _ssAdjustedResultsCollection.Clear();
             foreach (var rule in CogoAdjustmentRuleManager.Rules)
                 _ssAdjustedResultsCollection.Add(new CogoAdjustResults(rule));
@@ -289,7 +289,7 @@ namespace Autodesk.Civil.UiCogo.Data
         {
             _adjustOptionViewModel = adjustOp;
             _angularBalanceResults = null;
-            // With too few vertices, all results are wiped and the rule list is rebuilt empty.
+            // With too few vertices, all results are wiped; the rule list stays.
             if (CogoAdjustResults.ItemsCountWithoutSideShot(SubSetInputResults) < MIN_VALID_POINTS_NUM)
             {
                 InputResults.Clear();
@@ -297,9 +297,6 @@ namespace Autodesk.Civil.UiCogo.Data
                 {
                     ss.AdjustedResults.Clear();
                 }
-                _ssAdjustedResultsCollection.Clear();
-                foreach (var rule in CogoAdjustmentRuleManager.Rules)
-                    _ssAdjustedResultsCollection.Add(new CogoAdjustResults(rule));
                 return;
             }
             // Balance runs first. When present, the rules adjust the balanced points, not the raw

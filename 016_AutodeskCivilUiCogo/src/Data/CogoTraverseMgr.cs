@@ -108,8 +108,8 @@ namespace Autodesk.Civil.UiCogo.Data
         {
             this.balanceViewModel = balanceViewModelInput;
             SetAdjustCurveParameters();
-            // The constructor fills the per-rule result list, and it is refilled whenever it is
-            // cleared.
+            // The constructor is the only place that fills the per-rule result list; elsewhere only
+            // each rule's results are cleared.
             _ssAdjustedResultsCollection.Clear();
             foreach (var rule in CogoAdjustmentRuleManager.Rules)
                 _ssAdjustedResultsCollection.Add(new CogoAdjustResults(rule));
@@ -294,8 +294,7 @@ namespace Autodesk.Civil.UiCogo.Data
             // The angular result is cleared first, so a failed or skipped balance never leaves a
             // stale one in use.
             _angularBalanceResults = null;
-            // With too few vertices, input and every rule result are wiped and the rule list
-            // is rebuilt empty.
+            // With too few vertices, input and every rule result are wiped; the rule list stays.
             if (CogoAdjustResults.ItemsCountWithoutSideShot(SubSetInputResults) < MIN_VALID_POINTS_NUM)
             {
                 InputResults.Clear();
@@ -303,9 +302,6 @@ namespace Autodesk.Civil.UiCogo.Data
                 {
                     ss.AdjustedResults.Clear();
                 }
-                _ssAdjustedResultsCollection.Clear();
-                foreach (var rule in CogoAdjustmentRuleManager.Rules)
-                    _ssAdjustedResultsCollection.Add(new CogoAdjustResults(rule));
                 return;
             }
             // Angular balance must run before the rules. When it is present, each rule adjusts the
