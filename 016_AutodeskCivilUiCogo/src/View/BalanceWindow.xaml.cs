@@ -436,8 +436,11 @@ namespace Autodesk.Civil.UiCogo.View
         /// <param name="e"></param>
         void POC_LostFocus(object sender, RoutedEventArgs e)
         {
-            string txt = tbPointOfClosure.Text.Trim();
-            ProcessInputPOCText(txt);
+            if (_balanceViewModel.POC != null)
+            {
+                string txt = tbPointOfClosure.Text.Trim();
+                ProcessInputPOCText(txt);
+            }
         }
 
         /// <summary>
