@@ -1019,6 +1019,10 @@ namespace Autodesk.Civil.UiCogo.View
         /// <param name="e"></param>
         private void ExportAppliedAdjustmentMenu_Click(Object sender, RoutedEventArgs e)
         {
+            if (_balanceViewModel.SelectedCogoAdjustResults == null)
+            {
+                return;
+            }
             AdjustmentReport report = new AdjustmentReport();
             CreateReportHeader(report);
             CreateTraverseData(report);
@@ -1034,6 +1038,10 @@ namespace Autodesk.Civil.UiCogo.View
         /// <param name="e"></param>
         private void ExportAvailableAjustmentsMenu_Click(Object sender, RoutedEventArgs e)
         {
+            if (_balanceViewModel.SelectedCogoAdjustResults == null)
+            {
+                return;
+            }
             AdjustmentReport report = new AdjustmentReport();
             CreateReportHeader(report);
             CreateTraverseData(report);
