@@ -436,8 +436,11 @@ namespace Autodesk.Civil.UiCogo.View
         /// <param name="e"></param>
         void POC_LostFocus(object sender, RoutedEventArgs e)
         {
-            string txt = tbPointOfClosure.Text.Trim();
-            ProcessInputPOCText(txt);
+            if (_balanceViewModel.POC != null)
+            {
+                string txt = tbPointOfClosure.Text.Trim();
+                ProcessInputPOCText(txt);
+            }
         }
 
         /// <summary>
@@ -1016,6 +1019,10 @@ namespace Autodesk.Civil.UiCogo.View
         /// <param name="e"></param>
         private void ExportAppliedAdjustmentMenu_Click(Object sender, RoutedEventArgs e)
         {
+            if (_balanceViewModel.SelectedCogoAdjustResults == null)
+            {
+                return;
+            }
             AdjustmentReport report = new AdjustmentReport();
             CreateReportHeader(report);
             CreateTraverseData(report);
@@ -1031,6 +1038,10 @@ namespace Autodesk.Civil.UiCogo.View
         /// <param name="e"></param>
         private void ExportAvailableAjustmentsMenu_Click(Object sender, RoutedEventArgs e)
         {
+            if (_balanceViewModel.SelectedCogoAdjustResults == null)
+            {
+                return;
+            }
             AdjustmentReport report = new AdjustmentReport();
             CreateReportHeader(report);
             CreateTraverseData(report);
