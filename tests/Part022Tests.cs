@@ -2,8 +2,10 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
+using Autodesk.AutoCAD.DatabaseServices;
 using ICSharpCode.SharpZipLib.Zip;
 using Xunit;
+using Application = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 
 namespace Tests
 {
@@ -65,6 +67,18 @@ namespace Tests
             Assert.Contains("Neither 3D Solid nor Entity contain connection points", output);
             Assert.DoesNotContain("Part content written", output);
             Assert.DoesNotContain("HideConnectorsLayer", File.ReadAllText(drawing));
+        }
+
+        [Fact]
+        public void CancellingTheCenterlinePromptPutsTheSolidBackOnItsLayer()
+        {
+            var drawing = HostSession.CopyOf("part.xml");
+            HostSession.Run(drawing, "PublishPartContent", "40");   // the end of input cancels the centerline's prompt
+            Application.DocumentManager.MdiActiveDocument.Database.SaveAs(drawing, DwgVersion.Current);
+
+            var saved = XElement.Load(drawing);
+            Assert.Equal("Parts", (string)saved.Elements("Solid3d").Single(s => (string)s.Attribute("Handle") == "40").Attribute("Layer"));
+            Assert.DoesNotContain("HideConnectorsLayer", saved.ToString());
         }
     }
 }

@@ -104,6 +104,14 @@ namespace AeccPartPublishingWizard
 
                 if (entityRes.Status != PromptStatus.OK)
                 {
+                    // The solid goes back to its layer before the hiding layer is removed.
+                    using (Transaction tranCancel = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.TransactionManager.StartTransaction())
+                    {
+                        Entity entity = tranCancel.GetObject(outerSolid, OpenMode.ForWrite) as Entity;
+                        if (entity != null)
+                            entity.SetLayerId(originalLayer, true);
+                        tranCancel.Commit();
+                    }
                     CleanUp();
                     return;
                 }
