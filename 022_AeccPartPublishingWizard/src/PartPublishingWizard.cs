@@ -730,6 +730,7 @@ namespace AeccPartPublishingWizard
                     {
                         dbObject.Erase();
                     }
+                    transaction.Commit();
                 }
             }
         }
