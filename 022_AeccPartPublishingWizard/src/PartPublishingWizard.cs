@@ -354,6 +354,7 @@ namespace AeccPartPublishingWizard
                         {
                             var vtableRec = tran7.GetObject(working_db.ViewportTableId, OpenMode.ForWrite) as ViewportTable;
                             var vportRec = tran7.GetObject(vtableRec["*Active"], OpenMode.ForWrite) as ViewportTableRecord;
+                            vportRec.VisualStyleId = currVisualStyle;
                         }
                     }
                     catch (System.Exception ex)
