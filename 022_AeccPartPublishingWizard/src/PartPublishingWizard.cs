@@ -104,6 +104,14 @@ namespace AeccPartPublishingWizard
 
                 if (entityRes.Status != PromptStatus.OK)
                 {
+                    // The solid goes back to its layer before the hiding layer is removed.
+                    using (Transaction tranCancel = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.TransactionManager.StartTransaction())
+                    {
+                        Entity entity = tranCancel.GetObject(outerSolid, OpenMode.ForWrite) as Entity;
+                        if (entity != null)
+                            entity.SetLayerId(originalLayer, true);
+                        tranCancel.Commit();
+                    }
                     CleanUp();
                     return;
                 }
@@ -346,6 +354,7 @@ namespace AeccPartPublishingWizard
                         {
                             var vtableRec = tran7.GetObject(working_db.ViewportTableId, OpenMode.ForWrite) as ViewportTable;
                             var vportRec = tran7.GetObject(vtableRec["*Active"], OpenMode.ForWrite) as ViewportTableRecord;
+                            vportRec.VisualStyleId = currVisualStyle;
                         }
                     }
                     catch (System.Exception ex)
@@ -722,6 +731,7 @@ namespace AeccPartPublishingWizard
                     {
                         dbObject.Erase();
                     }
+                    transaction.Commit();
                 }
             }
         }
