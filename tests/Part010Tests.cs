@@ -92,10 +92,10 @@ namespace Tests
         [Fact]
         public void SetMultiFeatureGradeTakesTheStartAndEndElevationsFromASurface()
         {
-            // EG gives 45 at the start (0,10) and 49 at the end (20,30); the Surface answer of the end is shown twice.
+            // EG gives 45 at the start (0,10) and 49 at the end (20,30); the surface of the end is asked for once.
             var (output, drawing) = Run("AeccSetMultiFeatureGrade", "61", "0,10",
                 "Surface", "comboBoxSurfaces = EG", "buttonOK click", "10,10 20,10 20,20 20,30",
-                "Elevation", "Surface", "comboBoxSurfaces = EG", "buttonOK click", "comboBoxSurfaces = EG", "buttonOK click");
+                "Elevation", "Surface", "comboBoxSurfaces = EG", "buttonOK click");
             Assert.Equal(new[] { "0,10,45", "10,10,46", "20,10,47" }, Points(drawing, "61"));
             Assert.Equal(new[] { "20,10,47", "20,20,48", "20,30,49" }, Points(drawing, "62"));
         }

@@ -1311,7 +1311,9 @@ namespace ValbeMex.Managers
 
                     if (_pdrEndZ != null)
                     {
-                        if (_pdrEndZ.StringResult == _sGlobalName_Surface)
+                        // Once the surface's elevation decided the method above, the loop ends and
+                        // the surface is not asked for again.
+                        if (_pdrEndZ.StringResult == _sGlobalName_Surface && _bContinued)
                         {
                             if (_frmSelectSurf.ShowDialog() == DialogResult.OK)
                             {
