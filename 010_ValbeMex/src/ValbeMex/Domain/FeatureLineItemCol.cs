@@ -259,8 +259,7 @@ namespace ValbeMex.Domain
         }
         /// <summary>
         /// Returns true once a vertex matching p3dFL within 0.0001 has been found. The check runs
-        /// at the start of the next item, so a match only on the last item in fliList still returns
-        /// false.
+        /// at the start of the next item, and once more after the last item.
         /// </summary>
         public static bool PointIntersects(Point3d p3dFL, ref FeatureLineItem fliBase, ref List<FeatureLineItem> fliList)
         {
@@ -285,6 +284,7 @@ namespace ValbeMex.Domain
                         }
                     }
                 }
+                bFound = pIntsList.Count > 0;
             }
             catch (System.Exception)
             {
