@@ -2889,9 +2889,9 @@ namespace Autodesk.CS.Civil3d.Services
                 // Read the source dwg into a temp database
                 AcDb.Database sourceDb = null;
                 // Opens the file as a side database with shared read access, so the drawing can
-                // stay open elsewhere. It is never added to the editor.
+                // stay open elsewhere. It is never added to the editor. It is not disposed here:
+                // the returned styles live in it, and the caller disposes it (their Database).
                 AcDbService.SetDatabaseFromFile(ref sourceDb, sDwgFile, AcDb.FileOpenMode.OpenForReadAndAllShare);
-                using (sourceDb)
                 {
                     object oStyleColl = null;
                     Civil.ApplicationServices.CivilDocument srcCvDoc = null;
