@@ -101,6 +101,16 @@ namespace Tests
         }
 
         [Fact]
+        public void SetMultiFeatureGradeAsksTheEndElevationAgainWhenTheSurfaceIsCancelled()
+        {
+            // The command looped without end; now 47 typed after the cancel grades 48 to 47 over 40.
+            var run = System.Threading.Tasks.Task.Run(() => Run("AeccSetMultiFeatureGrade", "61", "0,10", "48",
+                "10,10 20,10 20,20 20,30", "Elevation", "Surface", "buttonCancel click", "47"));
+            Assert.True(run.Wait(60000));
+            Assert.Equal(new[] { "20,10,47.5", "20,20,47.25", "20,30,47" }, Points(run.Result.drawing, "62"));
+        }
+
+        [Fact]
         public void SetMultiFeatureGradeRefusesALineConnectedToNoOther()
         {
             var (output, _) = Run("AeccSetMultiFeatureGrade", "63");

@@ -1324,8 +1324,9 @@ namespace ValbeMex.Managers
                             }
                             else
                             {
+                                // cancelled: the end elevation is asked for again
                                 _p3dEnd = new Point3d(_p3dEnd.X, _p3dEnd.Y, Double.NaN);
-                                _pdrEndZ = null;
+                                _pdrEndZ = _ed.GetDouble(_pdoEndZ);
                             }
                         }
                         else if (_pdrEndZ.StringResult == _sGlobalName_Difference)
