@@ -1311,7 +1311,9 @@ namespace ValbeMex.Managers
 
                     if (_pdrEndZ != null)
                     {
-                        if (_pdrEndZ.StringResult == _sGlobalName_Surface)
+                        // Once the surface's elevation decided the method above, the loop ends and
+                        // the surface is not asked for again.
+                        if (_pdrEndZ.StringResult == _sGlobalName_Surface && _bContinued)
                         {
                             if (_frmSelectSurf.ShowDialog() == DialogResult.OK)
                             {
@@ -1322,8 +1324,9 @@ namespace ValbeMex.Managers
                             }
                             else
                             {
+                                // cancelled: the end elevation is asked for again
                                 _p3dEnd = new Point3d(_p3dEnd.X, _p3dEnd.Y, Double.NaN);
-                                _pdrEndZ = null;
+                                _pdrEndZ = _ed.GetDouble(_pdoEndZ);
                             }
                         }
                         else if (_pdrEndZ.StringResult == _sGlobalName_Difference)
