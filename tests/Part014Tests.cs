@@ -194,6 +194,24 @@ namespace Tests
             Assert.Equal("-2.10", rows[1].Split('\t')[5]);
         }
 
+        /// <summary>Takes the right lane (subassembly 42) out of station 0, the first region's first station.</summary>
+        private void DropRightLaneAtStationZero()
+        {
+            var doc = XDocument.Load(drawing);
+            doc.Descendants("AppliedAssembly").First(a => (string)a.Attribute("Station") == "0")
+                .Elements("AppliedSubassembly").First(s => (string)s.Attribute("SubassemblyId") == "42").Remove();
+            doc.Save(drawing);
+        }
+
+        [Fact]
+        public void AcceptedSlopeEditAtAStationLackingALaneIsTaken()
+        {
+            DropRightLaneAtStationZero();
+            var output = Run("AECCREHABMANAGER", PickRegion1, "UI correctSlopeTable 0 7 = -3", "UI correctSlopeTable print");
+            Assert.DoesNotContain("Cannot do", output);
+            Assert.Equal("-3.00", Printed(output, 0)[0].Split('\t')[7]);
+        }
+
         [Fact]
         public void MillAndLevelGivesNoDepthWhereTheGroundIsMissing()
         {

@@ -137,6 +137,12 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                 // outermost right lane.
                 foreach (LaneInfo laneInfo in _laneIndices)
                 {
+                    // A lane whose subassembly index does not exist at this station is skipped,
+                    // as in ForceReadRows.
+                    if(appliedSubassemblyColl == null || laneInfo.SubAssemblyIndex >= appliedSubassemblyColl.Count)
+                    {
+                        continue;
+                    }
                     var appliedSubassembly = appliedSubassemblyColl[laneInfo.SubAssemblyIndex];
 
                     ObjectId subassemblyId = appliedSubassembly.SubassemblyId;
