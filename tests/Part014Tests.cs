@@ -213,6 +213,28 @@ namespace Tests
         }
 
         [Fact]
+        public void SingleCrossSlopeOfAStationLackingASideHasNoValue()
+        {
+            var settings = typeof(AeccApi).Assembly.GetType("Autodesk.Civil.AeccRehabReports.Properties.Settings").GetProperty("Default").GetValue(null);
+            var singleLaneSlope = settings.GetType().GetProperty("SingleLaneSlope");
+            var was = singleLaneSlope.GetValue(settings);
+            try
+            {
+                DropRightLaneAtStationZero();
+                var output = Run(
+                    "AECCREHABMANAGER", PickRegion1, "UI showSettings click", "SingleLaneSlope = true", "OK click",
+                    "UI correctSlopeTable print", "UI correctSlopeTable 1 13 = -3");
+                // Station 10's crown (left slope, gradient, break, right slope, gradient): no right gradient from station 0.
+                Assert.Equal(new[] { "-2.10", "0.010", "4.20", "-2.10", "n/a" }, Printed(output, 0)[1].Split('\t').Skip(10).Take(5));
+                Assert.DoesNotContain("Cannot do", output);
+            }
+            finally
+            {
+                singleLaneSlope.SetValue(settings, was);
+            }
+        }
+
+        [Fact]
         public void MillAndLevelGivesNoDepthWhereTheGroundIsMissing()
         {
             // The surface ends 2 left of the centre line, so the left lane's edge at -3.6 has no ground.

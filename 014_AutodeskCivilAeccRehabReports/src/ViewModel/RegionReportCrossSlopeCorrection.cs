@@ -451,8 +451,9 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                     }
                     // The single cross slope for each side is the largest accepted slope among
                     // that side's lanes. Breaks, the crown entry and the other side's lanes return
-                    // negative infinity, so they never win the Max.
-                    if (hasLeftLane && slopeCorrection.LaneAndBreaks!=null && slopeCorrection.LaneAndBreaks.Count > 0)
+                    // negative infinity, so they never win the Max. A side with no lane at this
+                    // station keeps no value.
+                    if (hasLeftLane && slopeCorrection.LaneAndBreaks!=null && slopeCorrection.LaneAndBreaks.OfType<Lane>().Any(p => p.LaneSide == LaneSideType.LeftSide))
                     {
                         singleCrossSlope.LeftLaneCrossSlope = slopeCorrection.LaneAndBreaks.Max(p =>
                         {
@@ -464,7 +465,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                             return Double.NegativeInfinity;
                         });
                     }
-                    if(hasRightLane && slopeCorrection.LaneAndBreaks != null && slopeCorrection.LaneAndBreaks.Count > 0)
+                    if(hasRightLane && slopeCorrection.LaneAndBreaks != null && slopeCorrection.LaneAndBreaks.OfType<Lane>().Any(p => p.LaneSide == LaneSideType.RightSide))
                     {
                         singleCrossSlope.RightLaneCrossSlope = slopeCorrection.LaneAndBreaks.Max(p =>
                         {
@@ -725,7 +726,8 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                         var previouisSingleCrossSlope = slopePrevious.SingleCrossSlope;
 
                         double stationGap = Math.Abs(slopePrevious.Station - station);
-                        if (leftLaneEdited)
+                        // A side that the neighbouring station lacks gives no gradient.
+                        if (leftLaneEdited && previouisSingleCrossSlope.LeftLaneCrossSlope.HasValue)
                         {
                             changedCells.LaneRelGradientCell.OldCellValue = singleCrossSlope.OriginLeftLaneRelGradient;
                             // The gradient is the slope change divided by the station gap. For
@@ -733,7 +735,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                             singleCrossSlope.LeftLaneRelGradient = Math.Abs((double)singleCrossSlope.LeftLaneCrossSlope - (double)previouisSingleCrossSlope.LeftLaneCrossSlope) / stationGap;
                             changedCells.LaneRelGradientCell.CellValue = singleCrossSlope.LeftLaneRelGradient;
                         }
-                        else
+                        else if (!leftLaneEdited && previouisSingleCrossSlope.RightLaneCrossSlope.HasValue)
                         {
                             changedCells.LaneRelGradientCell.OldCellValue = singleCrossSlope.OriginRightLaneRelGradient;
                             singleCrossSlope.RightLaneRelGradient = Math.Abs((double)singleCrossSlope.RightLaneCrossSlope - (double)previouisSingleCrossSlope.RightLaneCrossSlope) / stationGap;
@@ -751,13 +753,13 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                     }
                     var nextCrossSlope = slopeNext.SingleCrossSlope;
                     double stationGapNext = Math.Abs(slopeNext.Station - station);
-                    if (leftLaneEdited)
+                    if (leftLaneEdited && nextCrossSlope.LeftLaneCrossSlope.HasValue)
                     {
                         changedCells.LaneRelGradientCellNextRow.OldCellValue = nextCrossSlope.OriginLeftLaneRelGradient;
                         nextCrossSlope.LeftLaneRelGradient = Math.Abs((double)nextCrossSlope.LeftLaneCrossSlope - (double)singleCrossSlope.LeftLaneCrossSlope) / stationGapNext;
                         changedCells.LaneRelGradientCellNextRow.CellValue = nextCrossSlope.LeftLaneRelGradient;
                     }
-                    else
+                    else if (!leftLaneEdited && nextCrossSlope.RightLaneCrossSlope.HasValue)
                     {
                         changedCells.LaneRelGradientCellNextRow.OldCellValue = nextCrossSlope.OriginRightLaneRelGradient;
                         nextCrossSlope.RightLaneRelGradient = Math.Abs((double)nextCrossSlope.RightLaneCrossSlope - (double)singleCrossSlope.RightLaneCrossSlope) / stationGapNext;
