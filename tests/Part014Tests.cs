@@ -136,6 +136,17 @@ namespace Tests
         }
 
         [Fact]
+        public void MillAndLevelAfterAResetReadsTheResetSlopes()
+        {
+            var output = Run(
+                "AECCREHABMANAGER", PickRegion1,
+                "UI correctSlopeTable 1 7 = -5", "UI reset click",
+                "UI ebOffset = 2", "UI ebOffset key Enter", "UI millLevelReportTable print");
+            // Station 10's left edge depth as before the edit, not by the -5 % that the reset took off.
+            Assert.Equal("-0.062", Printed(output, 0)[1].Split('\t')[2]);
+        }
+
+        [Fact]
         public void SamplingIntervalIsTakenAboveOneTenthUpToTheWidestLane()
         {
             var output = Run(

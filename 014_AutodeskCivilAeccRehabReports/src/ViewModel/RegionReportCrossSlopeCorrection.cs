@@ -239,12 +239,14 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
         }
 
         /// <summary>
-        /// Rebuilds every row from the corridor. The slope list and the overridden-station list are
-        /// reset first, so corrections recorded before the rebuild are no longer tracked.
+        /// Rebuilds every row from the corridor. The slope list, the stations' rehab data and the
+        /// overridden-station list are reset first, so corrections recorded before the rebuild are
+        /// no longer tracked.
         /// </summary>
         protected override void ForceReadRows()
         {
             _slopeCorrections = new List<SlopeCorrection>();
+            RehabInfoAtStationList.Clear();
 
             if (_overriddenStations != null)
             {
@@ -308,8 +310,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                     AeccRegionStationData aeccstddata = new AeccRegionStationData(station, _rehabBaselineRegion, tinSurface, alignment, profile);
 
                     RehabInfoAtStation rehabInfoAtStation = new RehabInfoAtStation(aeccstddata);
-                    // Every read appends to this list. It is not cleared here, so each station can
-                    // appear once for every read.
+                    // The list was cleared when the read began, so each station appears once.
                     RehabInfoAtStationList.Add(rehabInfoAtStation);
 
                     SingleCrossSlope singleCrossSlope = new SingleCrossSlope();
