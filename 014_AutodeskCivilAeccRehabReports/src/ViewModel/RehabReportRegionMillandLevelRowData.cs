@@ -164,17 +164,9 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
             }
 
             //sample the control points of rehab lanes
-            List<HighLowPoint> controlPoints = _rehabInfoAtStation.GetControlPointsAtStation();
-            // No control points also ends the build before the regular sampling offsets are
-            // sampled.
-            if (controlPoints == null)
-            {
-                return;
-            }
-            if (controlPoints.Count == 0)
-            {
-                return;
-            }
+            // No control points adds no control point; the regular sampling offsets below are
+            // still sampled.
+            List<HighLowPoint> controlPoints = _rehabInfoAtStation.GetControlPointsAtStation() ?? new List<HighLowPoint>();
 
             // Numbering uses the same scheme as the edge points, counted separately over the
             // control point list.
