@@ -349,11 +349,11 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                         writer.WriteStartElement("SamplePoint");
 
                         double offsedValue;
-                        // For regular interval columns the header offset is used as the key, which
-                        // relies on it equalling the sampled double exactly.
+                        // For regular interval columns the sampled offset that was mapped to this
+                        // column is used as the key, which may differ slightly from the header's.
                         if (sampledDataList[i].Type == MLHeaderColumnDataType.SamplePoint)
                         {
-                            offsedValue = sampledDataList[i].Offset;
+                            offsedValue = sampledPointDic[i];
                         }
                         else
                         {
