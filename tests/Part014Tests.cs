@@ -136,6 +136,17 @@ namespace Tests
         }
 
         [Fact]
+        public void MillAndLevelAfterAResetReadsTheResetSlopes()
+        {
+            var output = Run(
+                "AECCREHABMANAGER", PickRegion1,
+                "UI correctSlopeTable 1 7 = -5", "UI reset click",
+                "UI ebOffset = 2", "UI ebOffset key Enter", "UI millLevelReportTable print");
+            // Station 10's left edge depth as before the edit, not by the -5 % that the reset took off.
+            Assert.Equal("-0.062", Printed(output, 0)[1].Split('\t')[2]);
+        }
+
+        [Fact]
         public void SamplingIntervalIsTakenAboveOneTenthUpToTheWidestLane()
         {
             var output = Run(
@@ -192,6 +203,46 @@ namespace Tests
             var rows = Printed(Run("AECCREHABMANAGER", PickRegion1, "UI correctSlopeTable print"), 0);
             Assert.Equal(new[] { "0+000.00", "0+010.00", "0+020.00" }, rows.Select(r => r.Split('\t')[0]));
             Assert.Equal("-2.10", rows[1].Split('\t')[5]);
+        }
+
+        /// <summary>Takes the right lane (subassembly 42) out of station 0, the first region's first station.</summary>
+        private void DropRightLaneAtStationZero()
+        {
+            var doc = XDocument.Load(drawing);
+            doc.Descendants("AppliedAssembly").First(a => (string)a.Attribute("Station") == "0")
+                .Elements("AppliedSubassembly").First(s => (string)s.Attribute("SubassemblyId") == "42").Remove();
+            doc.Save(drawing);
+        }
+
+        [Fact]
+        public void AcceptedSlopeEditAtAStationLackingALaneIsTaken()
+        {
+            DropRightLaneAtStationZero();
+            var output = Run("AECCREHABMANAGER", PickRegion1, "UI correctSlopeTable 0 7 = -3", "UI correctSlopeTable print");
+            Assert.DoesNotContain("Cannot do", output);
+            Assert.Equal("-3.00", Printed(output, 0)[0].Split('\t')[7]);
+        }
+
+        [Fact]
+        public void SingleCrossSlopeOfAStationLackingASideHasNoValue()
+        {
+            var settings = typeof(AeccApi).Assembly.GetType("Autodesk.Civil.AeccRehabReports.Properties.Settings").GetProperty("Default").GetValue(null);
+            var singleLaneSlope = settings.GetType().GetProperty("SingleLaneSlope");
+            var was = singleLaneSlope.GetValue(settings);
+            try
+            {
+                DropRightLaneAtStationZero();
+                var output = Run(
+                    "AECCREHABMANAGER", PickRegion1, "UI showSettings click", "SingleLaneSlope = true", "OK click",
+                    "UI correctSlopeTable print", "UI correctSlopeTable 1 13 = -3");
+                // Station 10's crown (left slope, gradient, break, right slope, gradient): no right gradient from station 0.
+                Assert.Equal(new[] { "-2.10", "0.010", "4.20", "-2.10", "n/a" }, Printed(output, 0)[1].Split('\t').Skip(10).Take(5));
+                Assert.DoesNotContain("Cannot do", output);
+            }
+            finally
+            {
+                singleLaneSlope.SetValue(settings, was);
+            }
         }
 
         [Fact]

@@ -137,6 +137,12 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                 // outermost right lane.
                 foreach (LaneInfo laneInfo in _laneIndices)
                 {
+                    // A lane whose subassembly index does not exist at this station is skipped,
+                    // as in ForceReadRows.
+                    if(appliedSubassemblyColl == null || laneInfo.SubAssemblyIndex >= appliedSubassemblyColl.Count)
+                    {
+                        continue;
+                    }
                     var appliedSubassembly = appliedSubassemblyColl[laneInfo.SubAssemblyIndex];
 
                     ObjectId subassemblyId = appliedSubassembly.SubassemblyId;
@@ -233,12 +239,14 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
         }
 
         /// <summary>
-        /// Rebuilds every row from the corridor. The slope list and the overridden-station list are
-        /// reset first, so corrections recorded before the rebuild are no longer tracked.
+        /// Rebuilds every row from the corridor. The slope list, the stations' rehab data and the
+        /// overridden-station list are reset first, so corrections recorded before the rebuild are
+        /// no longer tracked.
         /// </summary>
         protected override void ForceReadRows()
         {
             _slopeCorrections = new List<SlopeCorrection>();
+            RehabInfoAtStationList.Clear();
 
             if (_overriddenStations != null)
             {
@@ -302,8 +310,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                     AeccRegionStationData aeccstddata = new AeccRegionStationData(station, _rehabBaselineRegion, tinSurface, alignment, profile);
 
                     RehabInfoAtStation rehabInfoAtStation = new RehabInfoAtStation(aeccstddata);
-                    // Every read appends to this list. It is not cleared here, so each station can
-                    // appear once for every read.
+                    // The list was cleared when the read began, so each station appears once.
                     RehabInfoAtStationList.Add(rehabInfoAtStation);
 
                     SingleCrossSlope singleCrossSlope = new SingleCrossSlope();
@@ -445,8 +452,9 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                     }
                     // The single cross slope for each side is the largest accepted slope among
                     // that side's lanes. Breaks, the crown entry and the other side's lanes return
-                    // negative infinity, so they never win the Max.
-                    if (hasLeftLane && slopeCorrection.LaneAndBreaks!=null && slopeCorrection.LaneAndBreaks.Count > 0)
+                    // negative infinity, so they never win the Max. A side with no lane at this
+                    // station keeps no value.
+                    if (hasLeftLane && slopeCorrection.LaneAndBreaks!=null && slopeCorrection.LaneAndBreaks.OfType<Lane>().Any(p => p.LaneSide == LaneSideType.LeftSide))
                     {
                         singleCrossSlope.LeftLaneCrossSlope = slopeCorrection.LaneAndBreaks.Max(p =>
                         {
@@ -458,7 +466,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                             return Double.NegativeInfinity;
                         });
                     }
-                    if(hasRightLane && slopeCorrection.LaneAndBreaks != null && slopeCorrection.LaneAndBreaks.Count > 0)
+                    if(hasRightLane && slopeCorrection.LaneAndBreaks != null && slopeCorrection.LaneAndBreaks.OfType<Lane>().Any(p => p.LaneSide == LaneSideType.RightSide))
                     {
                         singleCrossSlope.RightLaneCrossSlope = slopeCorrection.LaneAndBreaks.Max(p =>
                         {
@@ -719,7 +727,8 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                         var previouisSingleCrossSlope = slopePrevious.SingleCrossSlope;
 
                         double stationGap = Math.Abs(slopePrevious.Station - station);
-                        if (leftLaneEdited)
+                        // A side that the neighbouring station lacks gives no gradient.
+                        if (leftLaneEdited && previouisSingleCrossSlope.LeftLaneCrossSlope.HasValue)
                         {
                             changedCells.LaneRelGradientCell.OldCellValue = singleCrossSlope.OriginLeftLaneRelGradient;
                             // The gradient is the slope change divided by the station gap. For
@@ -727,7 +736,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                             singleCrossSlope.LeftLaneRelGradient = Math.Abs((double)singleCrossSlope.LeftLaneCrossSlope - (double)previouisSingleCrossSlope.LeftLaneCrossSlope) / stationGap;
                             changedCells.LaneRelGradientCell.CellValue = singleCrossSlope.LeftLaneRelGradient;
                         }
-                        else
+                        else if (!leftLaneEdited && previouisSingleCrossSlope.RightLaneCrossSlope.HasValue)
                         {
                             changedCells.LaneRelGradientCell.OldCellValue = singleCrossSlope.OriginRightLaneRelGradient;
                             singleCrossSlope.RightLaneRelGradient = Math.Abs((double)singleCrossSlope.RightLaneCrossSlope - (double)previouisSingleCrossSlope.RightLaneCrossSlope) / stationGap;
@@ -745,13 +754,13 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
                     }
                     var nextCrossSlope = slopeNext.SingleCrossSlope;
                     double stationGapNext = Math.Abs(slopeNext.Station - station);
-                    if (leftLaneEdited)
+                    if (leftLaneEdited && nextCrossSlope.LeftLaneCrossSlope.HasValue)
                     {
                         changedCells.LaneRelGradientCellNextRow.OldCellValue = nextCrossSlope.OriginLeftLaneRelGradient;
                         nextCrossSlope.LeftLaneRelGradient = Math.Abs((double)nextCrossSlope.LeftLaneCrossSlope - (double)singleCrossSlope.LeftLaneCrossSlope) / stationGapNext;
                         changedCells.LaneRelGradientCellNextRow.CellValue = nextCrossSlope.LeftLaneRelGradient;
                     }
-                    else
+                    else if (!leftLaneEdited && nextCrossSlope.RightLaneCrossSlope.HasValue)
                     {
                         changedCells.LaneRelGradientCellNextRow.OldCellValue = nextCrossSlope.OriginRightLaneRelGradient;
                         nextCrossSlope.RightLaneRelGradient = Math.Abs((double)nextCrossSlope.RightLaneCrossSlope - (double)singleCrossSlope.RightLaneCrossSlope) / stationGapNext;
