@@ -161,6 +161,15 @@ namespace Tests
         }
 
         [Fact]
+        public void ArcIsClockwiseFromAreaAgreesForPoint2dAndPoint3d()
+        {
+            // (0,0), (1,0), (0,1) run counter-clockwise; reversed they run clockwise.
+            Assert.False(Calc.Arc_IsCW_From_Area(new Autodesk.AutoCAD.Geometry.Point2d(0, 0), new Autodesk.AutoCAD.Geometry.Point2d(1, 0), new Autodesk.AutoCAD.Geometry.Point2d(0, 1)));
+            Assert.False(Calc.Arc_IsCW_From_Area(new Autodesk.AutoCAD.Geometry.Point3d(0, 0, 0), new Autodesk.AutoCAD.Geometry.Point3d(1, 0, 0), new Autodesk.AutoCAD.Geometry.Point3d(0, 1, 0)));
+            Assert.True(Calc.Arc_IsCW_From_Area(new Autodesk.AutoCAD.Geometry.Point3d(0, 1, 0), new Autodesk.AutoCAD.Geometry.Point3d(1, 0, 0), new Autodesk.AutoCAD.Geometry.Point3d(0, 0, 0)));
+        }
+
+        [Fact]
         public void ManageParcelPropertiesSavesEditsExportsTickedRowsAndFollowsTheActiveDrawing()
         {
             var drawing = HostSession.CopyOf("parcels.xml");

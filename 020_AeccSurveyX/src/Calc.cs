@@ -202,15 +202,15 @@ public sealed class Calc
         // * (0 + 0 + 1 * (0 - 1)) = -0.5.
         dMathAreaOfC3 = 0.5 * (p1x * (p3y - p2y) + p3x * (p2y - p1y) + p2x * (p1y - p3y));
 
-        // In this overload a negative area (counter-clockwise order) returns true, and zero or
-        // positive returns false.
+        // As in the Point2d overload, a negative area (counter-clockwise order) returns false, and
+        // zero or positive returns true.
         if (dMathAreaOfC3 < 0)
         {
-            Arc_IsCW = true;
+            Arc_IsCW = false;
         }
         else
         {
-            Arc_IsCW = false;
+            Arc_IsCW = true;
         }
         return Arc_IsCW;
     }
