@@ -59,6 +59,18 @@ namespace Tests
         }
 
         [Fact]
+        public void EditLsiFileSavesAnAddedPointWhoseFixedBoxWasNeverClickedAsNotFixed()
+        {
+            var lsi = Temp(".lsi");
+            File.Copy(HostSession.Data("network.lsi"), lsi);
+            HostSession.Run(HostSession.Data("survey.xml"), "AeccEditLsiFile", "UI m_btnOpen click", "Yes click", "type " + lsi, "enter",
+                "UI m_btnExpandAll click", "UI m_dgv_NE 3 m_colPN_NE = 4", "UI m_dgv_NE 3 m_colN_NE = 5200", "UI m_dgv_NE 3 m_colE_NE = 5050",
+                "UI m_dgv_NE 3 m_colZ_NE = 99", "UI m_btnSave click");
+            Application.OpenForms.Cast<Form>().Last(f => f.Visible && f.Text.StartsWith("Edit Least Squares Input File - ")).Close();
+            Assert.Contains("?NEZ 4 5200 5050 99", Lines(lsi));
+        }
+
+        [Fact]
         public void EditLsiFileStopsWithoutAnOpenOrWritableSurveyDatabase()
         {
             var output = HostSession.Run(null, "AeccEditLsiFile", "enter", "UI m_btnOpen click");

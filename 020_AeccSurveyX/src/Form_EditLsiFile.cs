@@ -2410,14 +2410,14 @@ public class Form_EditLsiFile : Form_Custom {
             bValid = false;
           }
 
-          // A point row is written only when every filled cell parses and the Fixed cell holds a
-          // value. A check box that was never set keeps a null value, because the column's
-          // NullValue only affects display, so that row is left out of the file.
-          if (bValid && bFixed) {
-            if ((bool)m_dgv_NE.Rows[i].Cells["m_colFixed_NE"].Value == false) {
+          // A point row is written only when every filled cell parses and the Fixed cell or the
+          // point number holds a value. A check box that was never set keeps a null value,
+          // because the column's NullValue only affects display, so that row is not fixed.
+          if (bValid && (bFixed || bPN)) {
+            if ((bool?)m_dgv_NE.Rows[i].Cells["m_colFixed_NE"].Value == false) {
               bIsFixed = false;
             }
-            if ((bool)m_dgv_NE.Rows[i].Cells["m_colFixed_NE"].Value == true) {
+            if ((bool?)m_dgv_NE.Rows[i].Cells["m_colFixed_NE"].Value == true) {
               bIsFixed = true;
             }
 

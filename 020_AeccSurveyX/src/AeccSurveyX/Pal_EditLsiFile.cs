@@ -2327,7 +2327,7 @@ namespace AeccSurveyX
 					// throws, and the outer catch reports the exception.
 					uint pointNum = 0;
 					//Do not process nonsense rows
-					if (m_dgv_NE.Rows[i].Cells["m_colFixed_NE"].Value == null)
+					if (m_dgv_NE.Rows[i].Cells["m_colFixed_NE"].Value == null && m_dgv_NE.Rows[i].Cells["m_colPN_NE"].Value == null)
 						bValueEntered = false;
 					if (m_dgv_NE.Rows[i].Cells["m_colPN_NE"].Value == null)
 						bHasPointID = false;
@@ -2361,14 +2361,14 @@ namespace AeccSurveyX
 					} catch {
 						bValueEntered = false;
 					}
-					// A row whose Fixed cell holds no value is skipped entirely, even when its
-					// coordinates are filled. A row where any filled cell fails to convert is
-					// skipped too.
+					// A row whose Fixed cell and point number both hold no value is skipped; a
+					// Fixed cell that was never set writes a point that is not fixed. A row where
+					// any filled cell fails to convert is skipped too.
 					if (bValueEntered) {
-						if ((bool)m_dgv_NE.Rows[i].Cells["m_colFixed_NE"].Value == false) {
+						if ((bool?)m_dgv_NE.Rows[i].Cells["m_colFixed_NE"].Value == false) {
 							bPointFixed = false;
 						}
-						if ((bool)m_dgv_NE.Rows[i].Cells["m_colFixed_NE"].Value == true) {
+						if ((bool?)m_dgv_NE.Rows[i].Cells["m_colFixed_NE"].Value == true) {
 							bPointFixed = true;
 						}
 						if (!bPointFixed) {
