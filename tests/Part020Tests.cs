@@ -192,9 +192,10 @@ namespace Tests
                 "UI m_dgv 0 m_colDescription = Inner lot", "UI m_dgv 1 10 = R2", "UI m_dgv 1 m_colStyle = Standard", "UI m_tbSave click",
                 "UI m_tbExport click", "OK click",
                 "UI m_dgv 1 m_colSelect = true", "UI m_tbExport click", "type " + csv, "enter", "SAVE", "",
-                // An unsaved edit: Reload asks first (No keeps it); a drawing switch saves it (Yes) and reloads.
-                "UI m_dgv 0 9 = Brown", "UI m_tbReload click", "No click", "OPEN", other, "Yes click", "UI m_dgv print",
-                "CLOSE", "UI m_dgv print", "UI escape");
+                // An unsaved edit: Reload asks first (No keeps it); a drawing switch asks whether to discard it: No saves
+                // it and reloads. Another edit, discarded (Yes) at the next switch, is not saved.
+                "UI m_dgv 0 9 = Brown", "UI m_tbReload click", "No click", "OPEN", other, "No click", "UI m_dgv print",
+                "CLOSE", "UI m_dgv print", "UI m_dgv 0 9 = Green", "OPEN", other, "Yes click", "CLOSE", "UI m_dgv print", "UI escape");
 
             // No ticked row: a message box (captioned like the export) instead of the file dialog.
             Assert.Contains("Export to file> OK click", output);
@@ -206,11 +207,12 @@ namespace Tests
             var saved = System.Xml.Linq.XDocument.Load(drawing).Root.Elements("Parcel").ToArray();
             Assert.Equal(("Inner lot", "Smith"), ((string)saved[0].Attribute("Description"), (string)saved[0].Elements("UDP").First(u => (string)u.Attribute("Name") == "Owner").Attribute("Value")));
             Assert.Equal(("Standard", "R2"), ((string)saved[1].Attribute("Style"), (string)saved[1].Elements("UDP").First(u => (string)u.Attribute("Name") == "Zoning").Attribute("Value")));
-            // The other drawing's rows, then the first drawing's again with the edit that the switch saved.
+            // The other drawing's rows, then the first drawing's again with the edit that the switch saved, twice: the discarded one is not.
             var rows = output.Split('\n').Where(l => l.StartsWith("False\tLot 1")).ToArray();
-            Assert.Equal(2, rows.Length);
+            Assert.Equal(3, rows.Length);
             Assert.Contains("\tJones\t", rows[0]);
             Assert.Contains("\tBrown\t", rows[1]);
+            Assert.Contains("\tBrown\t", rows[2]);
         }
 
         /// <summary>The lines that REGEN prints: each object's handle, class and the texts that it drew.</summary>

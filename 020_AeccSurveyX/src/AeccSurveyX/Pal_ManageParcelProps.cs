@@ -332,7 +332,7 @@ namespace AeccSurveyX
 
         /// <summary>
         /// Callable from outside the palette. Writes every row back, unless there are unsaved edits
-        /// and the user answers No to the discard prompt. Unlike m_tbSave_Click, it writes even
+        /// and the user answers Yes to the discard prompt. Unlike m_tbSave_Click, it writes even
         /// with no edits and leaves m_bIsDirty unchanged.
         /// </summary>
         public void saveChanges()
@@ -342,7 +342,7 @@ namespace AeccSurveyX
             if ( m_bIsDirty )
             {
                 string sCaption = Resources.STRING_SAVE_PARCEL_PROPS;
-                if ( MessageBox.Show( Resources.STRING_DISCARD_PARCEL_PROPS, sCaption, MessageBoxButtons.YesNo ) == DialogResult.No )
+                if ( MessageBox.Show( Resources.STRING_DISCARD_PARCEL_PROPS, sCaption, MessageBoxButtons.YesNo ) == DialogResult.Yes )
                 { bSave = false; }
             }
 
