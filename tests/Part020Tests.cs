@@ -307,6 +307,16 @@ namespace Tests
         }
 
         [Fact]
+        public void NetworkDataComeFromTheNamedNetwork()
+        {
+            HostSession.Run(HostSession.Data("survey-network.xml"));
+            var c3d = new Civil3dApi();
+            c3d.getNetworkData("Net");
+            Assert.Equal(("Net", "Net"), (c3d.getCurrentSurveyNetwork().Name, c3d.pSvCurrentNetwork));
+            Assert.Equal(new[] { "T1" }, c3d.getTraverseNames());
+        }
+
+        [Fact]
         public void DefineTraverseTakesItsStationsFromTheChosenFiguresPoints()
         {
             var saved = Temp(".xml");

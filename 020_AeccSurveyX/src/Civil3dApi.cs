@@ -744,7 +744,8 @@ public class Civil3dApi : Form
     {
         try
         {
-            this.SvNetworks.FindItem(sNetwork);
+            this.m_oAeccSvNetwork = this.SvNetworks.FindItem(sNetwork);
+            this.m_sSvCurrentNetwork = m_oAeccSvNetwork.Name;
             getTraverses();
         }
         catch (Autodesk.AutoCAD.Runtime.Exception ex)
@@ -816,8 +817,8 @@ public class Civil3dApi : Form
     }
 
     /// <summary>
-    /// The collection getters below read m_oAeccSvNetwork. The network must already be selected
-    /// through pSvCurrentNetwork or setCurrentSurveyNetwork.
+    /// The collection getters below read m_oAeccSvNetwork, which getSurveyNetwork sets to the
+    /// named network.
     /// </summary>
     public void getNetworkData(string sNetwork)
     {
