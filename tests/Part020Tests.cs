@@ -59,6 +59,18 @@ namespace Tests
         }
 
         [Fact]
+        public void EditLsiFileSavesAnAddedPointWhoseFixedBoxWasNeverClickedAsNotFixed()
+        {
+            var lsi = Temp(".lsi");
+            File.Copy(HostSession.Data("network.lsi"), lsi);
+            HostSession.Run(HostSession.Data("survey.xml"), "AeccEditLsiFile", "UI m_btnOpen click", "Yes click", "type " + lsi, "enter",
+                "UI m_btnExpandAll click", "UI m_dgv_NE 3 m_colPN_NE = 4", "UI m_dgv_NE 3 m_colN_NE = 5200", "UI m_dgv_NE 3 m_colE_NE = 5050",
+                "UI m_dgv_NE 3 m_colZ_NE = 99", "UI m_btnSave click");
+            Application.OpenForms.Cast<Form>().Last(f => f.Visible && f.Text.StartsWith("Edit Least Squares Input File - ")).Close();
+            Assert.Contains("?NEZ 4 5200 5050 99", Lines(lsi));
+        }
+
+        [Fact]
         public void EditLsiFileStopsWithoutAnOpenOrWritableSurveyDatabase()
         {
             var output = HostSession.Run(null, "AeccEditLsiFile", "enter", "UI m_btnOpen click");
@@ -161,6 +173,15 @@ namespace Tests
         }
 
         [Fact]
+        public void ArcIsClockwiseFromAreaAgreesForPoint2dAndPoint3d()
+        {
+            // (0,0), (1,0), (0,1) run counter-clockwise; reversed they run clockwise.
+            Assert.False(Calc.Arc_IsCW_From_Area(new Autodesk.AutoCAD.Geometry.Point2d(0, 0), new Autodesk.AutoCAD.Geometry.Point2d(1, 0), new Autodesk.AutoCAD.Geometry.Point2d(0, 1)));
+            Assert.False(Calc.Arc_IsCW_From_Area(new Autodesk.AutoCAD.Geometry.Point3d(0, 0, 0), new Autodesk.AutoCAD.Geometry.Point3d(1, 0, 0), new Autodesk.AutoCAD.Geometry.Point3d(0, 1, 0)));
+            Assert.True(Calc.Arc_IsCW_From_Area(new Autodesk.AutoCAD.Geometry.Point3d(0, 1, 0), new Autodesk.AutoCAD.Geometry.Point3d(1, 0, 0), new Autodesk.AutoCAD.Geometry.Point3d(0, 0, 0)));
+        }
+
+        [Fact]
         public void ManageParcelPropertiesSavesEditsExportsTickedRowsAndFollowsTheActiveDrawing()
         {
             var drawing = HostSession.CopyOf("parcels.xml");
@@ -171,9 +192,10 @@ namespace Tests
                 "UI m_dgv 0 m_colDescription = Inner lot", "UI m_dgv 1 10 = R2", "UI m_dgv 1 m_colStyle = Standard", "UI m_tbSave click",
                 "UI m_tbExport click", "OK click",
                 "UI m_dgv 1 m_colSelect = true", "UI m_tbExport click", "type " + csv, "enter", "SAVE", "",
-                // An unsaved edit: Reload asks first (No keeps it); a drawing switch saves it (Yes) and reloads.
-                "UI m_dgv 0 9 = Brown", "UI m_tbReload click", "No click", "OPEN", other, "Yes click", "UI m_dgv print",
-                "CLOSE", "UI m_dgv print", "UI escape");
+                // An unsaved edit: Reload asks first (No keeps it); a drawing switch asks whether to discard it: No saves
+                // it and reloads. Another edit, discarded (Yes) at the next switch, is not saved.
+                "UI m_dgv 0 9 = Brown", "UI m_tbReload click", "No click", "OPEN", other, "No click", "UI m_dgv print",
+                "CLOSE", "UI m_dgv print", "UI m_dgv 0 9 = Green", "OPEN", other, "Yes click", "CLOSE", "UI m_dgv print", "UI escape");
 
             // No ticked row: a message box (captioned like the export) instead of the file dialog.
             Assert.Contains("Export to file> OK click", output);
@@ -185,11 +207,12 @@ namespace Tests
             var saved = System.Xml.Linq.XDocument.Load(drawing).Root.Elements("Parcel").ToArray();
             Assert.Equal(("Inner lot", "Smith"), ((string)saved[0].Attribute("Description"), (string)saved[0].Elements("UDP").First(u => (string)u.Attribute("Name") == "Owner").Attribute("Value")));
             Assert.Equal(("Standard", "R2"), ((string)saved[1].Attribute("Style"), (string)saved[1].Elements("UDP").First(u => (string)u.Attribute("Name") == "Zoning").Attribute("Value")));
-            // The other drawing's rows, then the first drawing's again with the edit that the switch saved.
+            // The other drawing's rows, then the first drawing's again with the edit that the switch saved, twice: the discarded one is not.
             var rows = output.Split('\n').Where(l => l.StartsWith("False\tLot 1")).ToArray();
-            Assert.Equal(2, rows.Length);
+            Assert.Equal(3, rows.Length);
             Assert.Contains("\tJones\t", rows[0]);
             Assert.Contains("\tBrown\t", rows[1]);
+            Assert.Contains("\tBrown\t", rows[2]);
         }
 
         /// <summary>The lines that REGEN prints: each object's handle, class and the texts that it drew.</summary>
@@ -281,6 +304,16 @@ namespace Tests
             var nodes = objects.First(o => (string)o.Attribute("Handle") == "40").Elements("Node")
                 .Select(n => (Math.Round((double)n.Attribute("X") - 5000, 3), Math.Round((double)n.Attribute("Y") - 6000, 3))).ToArray();
             Assert.Equal(new[] { (0.0, 0.0), (67.816, 73.491) }, nodes.Take(2));
+        }
+
+        [Fact]
+        public void NetworkDataComeFromTheNamedNetwork()
+        {
+            HostSession.Run(HostSession.Data("survey-network.xml"));
+            var c3d = new Civil3dApi();
+            c3d.getNetworkData("Net");
+            Assert.Equal(("Net", "Net"), (c3d.getCurrentSurveyNetwork().Name, c3d.pSvCurrentNetwork));
+            Assert.Equal(new[] { "T1" }, c3d.getTraverseNames());
         }
 
         [Fact]
