@@ -102,20 +102,6 @@ namespace AeccPartPublishingWizard
                 promptEntityOptions1.AddAllowedClass(typeof(Entity), false);
                 var entityRes = ed.GetEntity(promptEntityOptions1);
 
-                if (entityRes.Status != PromptStatus.OK)
-                {
-                    // The solid goes back to its layer before the hiding layer is removed.
-                    using (Transaction tranCancel = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.TransactionManager.StartTransaction())
-                    {
-                        Entity entity = tranCancel.GetObject(outerSolid, OpenMode.ForWrite) as Entity;
-                        if (entity != null)
-                            entity.SetLayerId(originalLayer, true);
-                        tranCancel.Commit();
-                    }
-                    CleanUp();
-                    return;
-                }
-
                 centerline = entityRes.ObjectId;
 
                 //Show Connectors
@@ -129,6 +115,13 @@ namespace AeccPartPublishingWizard
                         entity.SetLayerId(originalLayer, true);
                     }
                     tran2.Commit();
+                }
+
+                // A cancelled pick returns only now, with the solid back on its layer.
+                if (entityRes.Status != PromptStatus.OK)
+                {
+                    CleanUp();
+                    return;
                 }
 
                 #endregion
