@@ -115,6 +115,7 @@ namespace Tests
                 "UI refresh click",
                 "UI correctSlopeTable 1 7 = nonsense", "UI correctSlopeTable 1 7 = -3", "UI correctSlopeTable print",
                 "SAVE", drawing + ".edited.xml",
+                "UI correctSlopeTable 1 7 = -2", "SAVE", drawing + ".ideal.xml",
                 "UI refresh click", "Cancel click",
                 "UI reset click", "SAVE", drawing + ".reset.xml");
             // The edited lane: accepted -3.00, its relative grade |-3.0 - -2.0| / 10, the crown break |-3.0 + -2.1|;
@@ -129,6 +130,8 @@ namespace Tests
             // Every lane of the station is written: the right one's accepted -2.1 differs from its ideal -2.0.
             Assert.Equal("-0.021", (string)Subassembly(drawing + ".edited.xml", 10, "42").Elements("Param").First().Attribute("Override"));
             Assert.Empty(Subassembly(drawing + ".edited.xml", 20, "41").Elements("Param").Where(p => p.Attribute("Override") != null));
+            // Set back to its ideal -2.0, the edited lane's override takes that value too.
+            Assert.Equal("-0.02", (string)Subassembly(drawing + ".ideal.xml", 10, "41").Elements("Param").First(p => (string)p.Attribute("Key") == "DefaultSlope").Attribute("Override"));
 
             // The refresh asks only once the corridor changed; reset takes the overrides off again.
             Assert.Single(output.Split(new[] { "Control Point Search/Detection Setttings> Cancel click" }, StringSplitOptions.None).Skip(1));

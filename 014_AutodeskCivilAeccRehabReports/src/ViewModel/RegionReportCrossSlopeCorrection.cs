@@ -998,11 +998,12 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
 
                         var newAcceptedSlope = acceptedslope.Item2;
 
-                        // The default slope is written only when it differs from the lane's ideal
-                        // slope. A lane accepted at its ideal value keeps its parameter unchanged.
-                        if (!lane.IdealSlope.EqualTo(newAcceptedSlope))
+                        // The default slope is written when it differs from the lane's ideal slope or
+                        // an earlier edit overrode it. A lane never edited and accepted at its ideal
+                        // value keeps its parameter unchanged.
+                        AppliedSubassemblyParam<double> defaultSlopeParam = appliedSubassembly.GetParameter<double>(DefaultSlopeParamName);
+                        if (!lane.IdealSlope.EqualTo(newAcceptedSlope) || defaultSlopeParam.IsOverriden)
                         {
-                            AppliedSubassemblyParam<double> defaultSlopeParam = appliedSubassembly.GetParameter<double>(DefaultSlopeParamName);
                             defaultSlopeParam.Value = newAcceptedSlope;
                         }
 
