@@ -584,6 +584,7 @@ namespace Autodesk.CS.AutoCAD.Services
                             // creating a new entry.
                             ObjectId oid = adb.GetObjectId(false, hnd, 0);
                             e = (Entity)oid.GetObject(OpenMode.ForRead);
+                            atrans.Commit();
                         }
                     }
                 }
@@ -615,6 +616,7 @@ namespace Autodesk.CS.AutoCAD.Services
                     {
                         ObjectId oid = db.GetObjectId(false, hnd, 0);
                         e = (Entity)oid.GetObject(OpenMode.ForRead);
+                        atrans.Commit();
                     }
                 }
             }

@@ -2999,6 +2999,7 @@ namespace Autodesk.CS.Civil3d.Services
                             }
                         }
 
+                        tran.Commit();
                     }
                 }
             }
