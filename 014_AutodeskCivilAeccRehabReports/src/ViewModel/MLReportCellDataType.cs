@@ -8,7 +8,7 @@ namespace Autodesk.Civil.AeccRehabReports.ViewModel
 	internal enum MLReportCellDataType
 	{
 		/// <summary>
-		/// Values are implicit (0, 1, 2); inserting a member renumbers those after it.
+		/// Values are implicit (0, 1, 2, ...); inserting a member renumbers those after it.
 		/// </summary>
 		SamplingPoint,
 		EdgePoint,
